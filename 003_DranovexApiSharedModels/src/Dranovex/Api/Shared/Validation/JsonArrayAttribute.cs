@@ -1,0 +1,32 @@
+using System.ComponentModel.DataAnnotations;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Dranovex.Api.Shared.Validation
+{
+    /// <summary>
+    /// Passes only text that parses as a JSON array; null and blank text pass.
+    /// </summary>
+    public class JsonArrayAttribute : ValidationAttribute
+    {
+        protected override ValidationResult IsValid(object value, ValidationContext validationContext)
+        {
+            if (value == null) return ValidationResult.Success;
+
+            var jsonValue = value.ToString().Trim();
+            if (string.IsNullOrEmpty(jsonValue)) return ValidationResult.Success;
+
+            try
+            {
+                // A valid JSON object or scalar still throws here and is reported as an invalid
+                // array.
+                JArray.Parse(jsonValue);
+                return ValidationResult.Success;
+            }
+            catch (JsonReaderException)
+            {
+                return new ValidationResult("Invalid JSON array.");
+            }
+        }
+    }
+}

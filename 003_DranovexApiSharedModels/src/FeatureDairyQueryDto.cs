@@ -1,0 +1,23 @@
+namespace Dranovex.Api.Shared.Models
+{
+    /// <summary>
+    /// Feature dairy query with a consultant name and an assigned flag.
+    /// </summary>
+    public class FeatureDairyQueryDto : QueryDto
+    {
+        public bool? IsAssigned { get; set; }
+        public string ConsultantName { get; set; }
+
+        public override string AsQueryString()
+        {
+            // consultantName is always sent and is empty when null; the name is not escaped, so
+            // '&' or '#' in it would break the query.
+            var queryString = base.AsQueryString() + "&consultantName=" + ConsultantName;
+            if (IsAssigned.HasValue)
+            {
+                queryString += $"&isAssigned={IsAssigned}";
+            }
+            return queryString;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Dranovex.Api.Shared.Models.Cows;
+using Dranovex.Api.Shared.Extensions;
+using Dranovex.Models.Cows;
+using Dranovex.Models.Interfaces;
+
+namespace Dranovex.Api.Shared.Models.Herd
+{
+    public class CowTestDayDto : CowTestDayBaseDto, IEntity
+    {
+        public ulong Id { get; set; }
+    }
+}

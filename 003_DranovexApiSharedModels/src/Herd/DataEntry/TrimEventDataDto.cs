@@ -1,0 +1,9 @@
+namespace Dranovex.Api.Shared.Models.Herd.DataEntry
+{
+    /// <summary>
+    /// Trim entry adding nothing beyond the protocol fields.
+    /// </summary>
+    public class TrimEventDataDto : ProtocolEventDataDto
+    {
+    }
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+namespace Dranovex.Api.Shared.Models.Herd
+{
+    /// <summary>
+    /// Node of the sum tree. Depth gives its level, and InitialOrderIndex keeps the original
+    /// ordering.
+    /// </summary>
+    public class SumNodeDto
+    {
+        public string Name { get; set; }
+
+        public int Depth { get; set; }
+
+        /// <summary>
+        /// Has a private setter, so this type cannot change the count from outside.
+        /// </summary>
+        public int Count { get; private set; }
+
+        public decimal Percentage { get; set; }
+
+        public IList<ItemSumDto> ItemSums { get; set; }
+
+        public object Value { get; set; }
+
+        public int InitialOrderIndex { get; set; }
+    }
+}

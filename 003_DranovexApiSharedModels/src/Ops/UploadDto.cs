@@ -1,0 +1,8 @@
+namespace Dranovex.Api.Shared.Models.Ops {
+    /// <summary>
+    /// Location of an uploaded resource.
+    /// </summary>
+    public class UploadDto {
+        public string ResourceUrl { get; set; }
+    }
+}

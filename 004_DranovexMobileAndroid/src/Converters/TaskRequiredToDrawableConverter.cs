@@ -1,0 +1,21 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Globalization;
+using MvvmCross.Converters;
+using Dranovex.Mobile.Application.Resources;
+
+namespace Dranovex.Mobile.Android.Converters
+{
+    [ExcludeFromCodeCoverage]
+    public class TaskRequiredToDrawableConverter : MvxValueConverter<bool, int>
+    {
+        protected override int Convert(bool value, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (!value)
+            {
+                return Resource.Drawable.ic_checkbox_empty;
+            }
+            return Resource.Drawable.ic_checkbox_green_check;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Dranovex.Mobile.Application.Helpers
+{
+    /// <summary>
+    /// Numbering starts at 2; the values are explicit and must not be renumbered.
+    /// </summary>
+    public enum ClientType
+    {
+        PlatformAndroid = 2,
+        PlatformIOS = 3
+    }
+}

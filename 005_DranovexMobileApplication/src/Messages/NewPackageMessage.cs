@@ -1,0 +1,17 @@
+using MvvmCross.Plugin.Messenger;
+
+namespace Dranovex.Mobile.Application.Messages
+{
+    /// <summary>
+    /// Messenger payload that carries the notification count for a new package.
+    /// </summary>
+    public class NewPackageMessage : MvxMessage
+    {
+        public NewPackageMessage(object sender, int notificationCount) : base(sender)
+        {
+            NotificationCount = notificationCount;
+        }
+
+        public int NotificationCount { get; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Dranovex.Mobile.Application.ViewModels
+{
+    /// <summary>
+    /// Entries of the account menu.
+    /// </summary>
+    public enum MyAccountOption
+    {
+        Feedback,
+        SignOut,
+        Settings
+    }
+}

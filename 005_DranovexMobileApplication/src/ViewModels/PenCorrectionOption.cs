@@ -1,0 +1,13 @@
+namespace Dranovex.Mobile.Application.ViewModels
+{
+    /// <summary>
+    /// Choices when an animal is not in the expected pen.
+    /// </summary>
+    public enum PenCorrectionOption
+    {
+        Stay,
+        Move,
+        MoveAll,
+        MoveNone
+    }
+}

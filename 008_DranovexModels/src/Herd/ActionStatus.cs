@@ -1,0 +1,11 @@
+namespace Dranovex.Models.Herd
+{
+    public enum ActionStatus
+    {
+        Undefined,
+        ToDo,
+        Completed,
+        Skipped,
+        Cancelled
+    }
+}

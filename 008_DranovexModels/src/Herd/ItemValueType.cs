@@ -1,0 +1,26 @@
+namespace Dranovex.Models.Herd
+{
+    public enum ItemValueType
+    {
+        /// <summary>
+        /// Undefined is 0; the rest run from 1 in the order listed.
+        /// </summary>
+        Undefined,
+        Cow,
+        Sire,
+        Pen,
+        Technician,
+        Eid,
+        Date,
+        Time,
+        Integer,
+        Float,
+        String,
+        Boolean,
+        DateTime,
+        Calf,
+        Int64,
+        Embryo,
+        Hex
+    }
+}

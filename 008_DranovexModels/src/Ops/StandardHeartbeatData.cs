@@ -1,0 +1,13 @@
+using Humanizer;
+using Dranovex.Models.CommonObjects.Integrations;
+
+namespace Dranovex.Models.Ops
+{
+    /// <summary>
+    /// Heartbeat payload that identifies the sending device only by its serial number.
+    /// </summary>
+    public class StandardHeartbeatData
+    {
+        public string SerialNumber { get; set; }
+    }
+}
