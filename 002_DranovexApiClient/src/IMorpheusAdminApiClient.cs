@@ -1,7 +1,5 @@
 using Dranovex.Api.Shared.Models.Ops;
 using Refit;
-using Dranovex.Api.Shared.Models.Opsplanning;
-using Dranovex.Api.Shared.Clients;
 using Dranovex.Models.Ops;
 using Dranovex.Api.Client.Result;
 using Dranovex.Api.Client.Clients.HerdConfiguration;

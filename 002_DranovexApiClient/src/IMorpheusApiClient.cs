@@ -3,20 +3,14 @@ using Dranovex.Api.Shared.Models;
 using Dranovex.Api.Shared.Models.Auth;
 using Dranovex.Api.Shared.Models.Ops;
 using Dranovex.Api.Shared.Models.Herd;
-using Dranovex.Api.Shared.Models.Opsplanning;
-using Dranovex.Api.Shared.Models.Insemination;
-using Dranovex.Api.Shared.Models.CullCow;
-using Dranovex.Api.Shared.Models.ZoneIntegrations;
 using Refit;
 using Dranovex.Api.Client.Clients;
-using Dranovex.Api.Shared.Clients;
 using Dranovex.Models.Ops;
 using Dranovex.Api.Client.Clients.Interfaces;
 using Dranovex.Api.Shared.Models.Reporting;
 using Dranovex.Models.Herd;
 using Dranovex.Api.Client.RestClient;
 using Dranovex.Api.Client.Result;
-using Dranovex.Models.INeedCoding;
 using Dranovex.Api.Client.Clients.HerdConfiguration;
 
 namespace Dranovex.Api.Client

@@ -24,13 +24,13 @@ namespace Dranovex.Api.Shared.Models
             {
                 // Empty parts are removed, so "a,,b" sends "a,b"; each name is escaped separately
                 // so the commas stay as separators.
-                var ingredientTypesEncoded = IngredientTypes.Split(new[] { "," }, System.StringSplitOptions.RemoveEmptyEntries).Select(System.Uri.EscapeDataString);
+                var ingredientTypesEncoded = IngredientTypes.Split(new[] { "," }, global::System.StringSplitOptions.RemoveEmptyEntries).Select(global::System.Uri.EscapeDataString);
                 queryString.Append($"&ingredientTypes=" + string.Join(",", ingredientTypesEncoded));
             }
 
             if (!string.IsNullOrEmpty(LocationNames))
             {
-                var locationNamesEncoded = LocationNames.Split(new[] { "," }, System.StringSplitOptions.RemoveEmptyEntries).Select(System.Uri.EscapeDataString);
+                var locationNamesEncoded = LocationNames.Split(new[] { "," }, global::System.StringSplitOptions.RemoveEmptyEntries).Select(global::System.Uri.EscapeDataString);
                 queryString.Append($"&locationNames=" + string.Join(",", locationNamesEncoded));
             }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using Dranovex.Api.Shared.Validation;
-using Dranovex.Api.Shared.Validation.HerdStoredItem;
 using Dranovex.Models.Herd;
 
 namespace Dranovex.Api.Shared.Models

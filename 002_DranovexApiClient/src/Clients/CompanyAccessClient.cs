@@ -85,7 +85,7 @@ namespace Dranovex.Api.Client.Clients
             return result.ToBooleanRestResult();
         }
 
-        public async Task<RestResult<QueryResultDto<CompanyAccessRequestDto>>> GetAccessRequestsForCompanyAsync(ulong companyId, AccessRequestQueryDto filter, SortingDto<Models.Sorting.AccessRequestSort> sorting)
+        public async Task<RestResult<QueryResultDto<CompanyAccessRequestDto>>> GetAccessRequestsForCompanyAsync(ulong companyId, AccessRequestQueryDto filter, SortingDto<Dranovex.Models.Sorting.AccessRequestSort> sorting)
         {
             // filter and sorting must not be null. They are joined with "&", so an empty part
             // leaves a stray separator.

@@ -40,7 +40,7 @@ namespace Dranovex.Api.Client.Clients
             return result;
         }
 
-        public async Task<RestResult<QueryResultDto<DashboardSummaryDto>>> GetCompanyDashboardsSummaryAsync(ulong companyId, DashboardDefinitionQueryDto queryDto, SortingDto<Models.Sorting.DashboardSort> sortingDto)
+        public async Task<RestResult<QueryResultDto<DashboardSummaryDto>>> GetCompanyDashboardsSummaryAsync(ulong companyId, DashboardDefinitionQueryDto queryDto, SortingDto<Dranovex.Models.Sorting.DashboardSort> sortingDto)
         {
             // Either DTO may be null and then adds nothing. The two query strings are put together
             // with no "&", so when both are present the first one's last value runs into the

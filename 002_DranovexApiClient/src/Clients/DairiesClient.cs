@@ -124,7 +124,7 @@ namespace Dranovex.Api.Client.Clients
             // instances.
             var queryDto = new QueryDto { Page = page, PageSize = pageSize };
 
-            SortingDto<Models.Sorting.DairyUserSort> sorting = new()
+            SortingDto<Dranovex.Models.Sorting.DairyUserSort> sorting = new()
             {
                 Field = sortBy,
                 Order = sortOrder
@@ -172,7 +172,7 @@ namespace Dranovex.Api.Client.Clients
         public DairyProductType AllDairyProductTypesButDCLite =>
             Enum.GetValues(typeof(DairyProductType)).Cast<DairyProductType>()
                 .Where(dpt => dpt != DairyProductType.None)
-                .Where(dpt => dpt != DairyProductType.DataCollectionLite && dpt != DairyProductType.SoloData)
+                .Where(dpt => dpt != DairyProductType.DCGO && dpt != DairyProductType.SoloData)
                 .Aggregate((c, d) => c | d);
     }
 }

@@ -177,9 +177,9 @@ namespace Dranovex.Api.Client.Clients
         /// The namespace is written out in full here so the herd model type is the one that is
         /// used.
         /// </summary>
-        public async Task<RestResult<CollectionDto<Models.Herd.StandardItemNumber>>> GetUnassignedStandardItemNumbersAsync(ulong dairyId)
+        public async Task<RestResult<CollectionDto<Dranovex.Models.Herd.StandardItemNumber>>> GetUnassignedStandardItemNumbersAsync(ulong dairyId)
         {
-            return await _restClient.GetAsync<CollectionDto<Models.Herd.StandardItemNumber>>(
+            return await _restClient.GetAsync<CollectionDto<Dranovex.Models.Herd.StandardItemNumber>>(
                 $"{BaseUri}/{dairyId}/config/availableStandardItemNumbers");
         }
     }

@@ -7,7 +7,6 @@ using Dranovex.Api.Client.Clients.Interfaces;
 using Dranovex.Api.Client.Result;
 using Dranovex.Api.Client.RestClient;
 using Dranovex.Api.Shared.Models;
-using Dranovex.Api.Shared.Models.Extensions;
 using Dranovex.Api.Shared.Models.Herd;
 using Dranovex.Api.Shared.Models.Ops;
 using Dranovex.Models.Extensions;
@@ -231,7 +230,7 @@ namespace Dranovex.Api.Client.Clients
 
         public async Task<RestResult<DairyCowPatchDto>> PatchDairyCowAsync(ulong dairyId, ulong dairyCowId, DairyCowPatchDto dairyCowPatchDto)
         {
-            return await _restClient.PatchAsync(
+            return await _restClient.PatchAsync<DairyCowPatchDto>(
                 $"{_baseUri}/{dairyId}/cows/{dairyCowId}",
                 dairyCowPatchDto);
         }

@@ -6,6 +6,7 @@ using Dranovex.Api.Client.RestClient;
 using Dranovex.Api.Client.Result;
 using Dranovex.Api.Shared.Models;
 using Dranovex.Api.Shared.Models.Herd;
+using Dranovex.Api.Shared.Models.Ops;
 using Dranovex.Api.Shared.Models.Reporting;
 
 namespace Dranovex.Api.Client.Clients

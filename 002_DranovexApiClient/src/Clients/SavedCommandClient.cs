@@ -38,11 +38,11 @@ namespace Dranovex.Api.Client.Clients
             .ToBooleanRestResult();
 
         /// <summary>
-        /// Query must not be null. This uses Dranovex.Api.Client.Models.PaginatedResult, which is a
+        /// Query must not be null. This uses Dranovex.Models.PaginatedResult, which is a
         /// distinct type from the Shared models namespace.
         /// </summary>
-        public async Task<RestResult<Models.PaginatedResult<SavedCommandDto>>> GetSavedCommandListAsync(ulong dairyId, SavedCommandQueryDto savedCommandQueryDto) =>
-            await _restClient.GetAsync<Models.PaginatedResult<SavedCommandDto>>($"{BaseUri}/{dairyId}/savedCommands?{savedCommandQueryDto.AsQueryString()}");
+        public async Task<RestResult<Dranovex.Models.PaginatedResult<SavedCommandDto>>> GetSavedCommandListAsync(ulong dairyId, SavedCommandQueryDto savedCommandQueryDto) =>
+            await _restClient.GetAsync<Dranovex.Models.PaginatedResult<SavedCommandDto>>($"{BaseUri}/{dairyId}/savedCommands?{savedCommandQueryDto.AsQueryString()}");
 
         /// <summary>
         /// The statement is inserted into the path without escaping, so characters such as "/" or

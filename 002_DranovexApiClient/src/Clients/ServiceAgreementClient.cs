@@ -27,28 +27,28 @@ namespace Dranovex.Api.Client.Clients
 
 
         /// <summary>
-        /// ClientType.Unknown omits the query entirely, so the server picks its default document.
+        /// ClientType.NotSet omits the query entirely, so the server picks its default document.
         /// The other agreement getters below follow the same rule.
         /// </summary>
         public async Task<RestResult<string>> GetUserAgreementAsHtmlAsync(ClientType clientType) =>
             await _restClient.GetAsync<string>(
-                $"agreements/userAgreement.html{(clientType == ClientType.Unknown ? string.Empty : $"?clientType={clientType}")}");
+                $"agreements/userAgreement.html{(clientType == ClientType.NotSet ? string.Empty : $"?clientType={clientType}")}");
 
         public async Task<RestResult<string>> GetPrivacyPolicyAsHtmlAsync(ClientType clientType) =>
             await _restClient.GetAsync<string>(
-                $"agreements/privacyPolicy.html{(clientType == ClientType.Unknown ? string.Empty : $"?clientType={clientType}")}");
+                $"agreements/privacyPolicy.html{(clientType == ClientType.NotSet ? string.Empty : $"?clientType={clientType}")}");
 
         public async Task<RestResult<string>> GetUserDataReleaseAgreementAsHtmlAsync(ClientType clientType) =>
             await _restClient.GetAsync<string>(
-                $"agreements/dra.html{(clientType == ClientType.Unknown ? string.Empty : $"?clientType={clientType}")}");
+                $"agreements/dra.html{(clientType == ClientType.NotSet ? string.Empty : $"?clientType={clientType}")}");
 
         public async Task<RestResult<string>> GetTermsAndConditionsAsHtmlAsync(ClientType clientType) =>
             await _restClient.GetAsync<string>(
-                $"agreements/termsAndConditions.html{(clientType == ClientType.Unknown ? string.Empty : $"?clientType={clientType}")}");
+                $"agreements/termsAndConditions.html{(clientType == ClientType.NotSet ? string.Empty : $"?clientType={clientType}")}");
 
         public async Task<RestResult<string>> GetEulaAsHtmlAsync(ClientType clientType) =>
             await _restClient.GetAsync<string>(
-                $"agreements/eula.html{(clientType == ClientType.Unknown ? string.Empty : $"?clientType={clientType}")}");
+                $"agreements/eula.html{(clientType == ClientType.NotSet ? string.Empty : $"?clientType={clientType}")}");
 
         public async Task<RestResult<LoginTokenDto>> AcceptUserAgreementAsync(AgreementAcceptanceDto acceptanceDto)
         {

@@ -31,17 +31,17 @@ namespace Dranovex.Api.Client.RestClient
         /// HEAD requests carry no response body, so TResource will usually stay at its default.
         /// </summary>
         Task<RestResult<TResource>> HeadAsync<TResource>(string relativeUrl);
-        Task<RestResult<TResource>> PostAsync<TResource>(string relativeUrl, object body);
+        Task<RestResult<TResource>> PostAsync<TResource>(string relativeUrl, object body = null);
         /// <summary>
         /// Sends one file under the given form field name. Extra form fields go in formData, which
         /// may be left empty.
         /// </summary>
-        Task<RestResult<TResource>> PostFileAsync<TResource>(string relativeUrl, UploadFile file, string fieldName, params KeyValuePair<string, string>[] formData);
+        Task<RestResult<TResource>> PostFileAsync<TResource>(string relativeUrl, UploadFile file, string fieldName = "file", params KeyValuePair<string, string>[] formData);
         /// <summary>
         /// Sends several files under the same form field name, along with any extra form fields.
         /// </summary>
         Task<RestResult<TResource>> PostFilesAsync<TResource>(string relativeUrl, List<UploadFile> file, string fieldName, params KeyValuePair<string, string>[] formData);
-        Task<RestResult<TResource>> PutAsync<TResource>(string relativeUrl, object body);
+        Task<RestResult<TResource>> PutAsync<TResource>(string relativeUrl, object body = null);
         Task<RestResult<TResource>> PatchAsync<TResource>(string relativeUrl, object body);
 
         /// <summary>

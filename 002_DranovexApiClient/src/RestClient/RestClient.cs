@@ -48,13 +48,13 @@ namespace Dranovex.Api.Client.RestClient
             if (!Uri.TryCreate(baseUri, UriKind.Absolute, out _baseUri)) { throw new ArgumentException("Invalid base URL for RestClient", "baseUri"); }
         }
 
-        public async Task<RestResult<TResource>> PostAsync<TResource>(string relativeUrl, object body)
+        public async Task<RestResult<TResource>> PostAsync<TResource>(string relativeUrl, object body = null)
         {
             var requestBody = body == null ? null : EncodeBody(body);
             return await ExecuteRequest<TResource>(HttpMethod.Post, relativeUrl, requestBody);
         }
 
-        public async Task<RestResult<TResource>> PostFileAsync<TResource>(string relativeUrl, UploadFile file, string fieldName, params KeyValuePair<string, string>[] formData)
+        public async Task<RestResult<TResource>> PostFileAsync<TResource>(string relativeUrl, UploadFile file, string fieldName = "file", params KeyValuePair<string, string>[] formData)
         {
             // A null file still sends the POST, just with no body.
             if (file == null)
@@ -112,7 +112,7 @@ namespace Dranovex.Api.Client.RestClient
             return await ExecuteRequest<TResource>(HttpMethod.Head, relativeUrl, null);
         }
 
-        public async Task<RestResult<TResource>> PutAsync<TResource>(string relativeUrl, object body)
+        public async Task<RestResult<TResource>> PutAsync<TResource>(string relativeUrl, object body = null)
         {
             var requestBody = body == null ? null : EncodeBody(body);
             return await ExecuteRequest<TResource>(HttpMethod.Put, relativeUrl, requestBody);

@@ -31,7 +31,7 @@ namespace Dranovex.Api.Shared.Models.Herd
         /// Null when the command ran without a session date.
         /// </summary>
         public DateTimeOffset? SessionDate { get; set; }
-        public ReportCommandType ReportCommandType { get; set; } = ReportCommandType.CowCount;
+        public ReportCommandType ReportCommandType { get; set; } = ReportCommandType.Count;
         public string ResultKey { get;  set; }
         public int Count { get; set; }
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Dranovex.Api.Shared.Models.Cows;
 using Dranovex.Api.Shared.Models.Ops;
 
 namespace Dranovex.Api.Shared.Models.Herd

@@ -1,4 +1,3 @@
-using Dranovex.Api.Shared.Models.Cows;
 using Dranovex.Api.Shared.Models.Ops;
 using System;
 using System.Collections.Generic;

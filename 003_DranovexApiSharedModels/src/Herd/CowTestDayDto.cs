@@ -1,6 +1,4 @@
-using Dranovex.Api.Shared.Models.Cows;
 using Dranovex.Api.Shared.Extensions;
-using Dranovex.Models.Cows;
 using Dranovex.Models.Interfaces;
 
 namespace Dranovex.Api.Shared.Models.Herd

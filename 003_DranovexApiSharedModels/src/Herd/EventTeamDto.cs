@@ -1,6 +1,6 @@
 namespace Dranovex.Api.Shared.Models.Herd
 {
-    using System;
+    using global::System;
 
     /// <summary>
     /// A team of dairy technicians belonging to one dairy, identified within it by TeamNumber.
@@ -60,6 +60,6 @@ namespace Dranovex.Api.Shared.Models.Herd
         /// Gets or sets the dairy technicians.
         /// </summary>
         /// <value>The dairy technicians.</value>
-        public System.Collections.Generic.IList<EventTeamsDairyTechnicianDto> EventTeamsDairyTechnicians { get; set; }
+        public global::System.Collections.Generic.IList<EventTeamsDairyTechnicianDto> EventTeamsDairyTechnicians { get; set; }
     }
 }

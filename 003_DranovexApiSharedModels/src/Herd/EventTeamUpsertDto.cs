@@ -1,7 +1,7 @@
 namespace Dranovex.Api.Shared.Models.Herd
 {
-    using System.Collections.Generic;
-    using System.ComponentModel.DataAnnotations;
+    using global::System.Collections.Generic;
+    using global::System.ComponentModel.DataAnnotations;
 
     /// <summary>
     /// Input for creating or updating a team; Id, dairy and team number are not accepted here.

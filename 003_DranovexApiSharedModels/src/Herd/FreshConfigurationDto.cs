@@ -1,7 +1,7 @@
 namespace Dranovex.Api.Shared.Models.Herd
 {
-    using System;
-    using System.Collections.Generic;
+    using global::System;
+    using global::System.Collections.Generic;
 
     /// <summary>
     /// Item-number rules applied at a fresh event; each tuple pairs a source item number with a

@@ -1,6 +1,6 @@
 namespace Dranovex.Api.Shared.Models.Herd
 {
-    using System;
+    using global::System;
 
     /// <summary>
     /// Summary view of one animal extending its minimal identity with pedigree and offspring

@@ -1,8 +1,8 @@
 namespace Dranovex.Api.Shared.Models.Herd
 {
-    using System;
-    using System.Collections.Generic;
-    using System.ComponentModel.DataAnnotations;
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.ComponentModel.DataAnnotations;
     using Ops;
     using Reporting;
     using Dranovex.Models.Herd;

@@ -1,6 +1,6 @@
 namespace Dranovex.Api.Shared.Models.Herd
 {
-    using System;
+    using global::System;
     using Ops;
     using Reporting;
     using Dranovex.Models.Herd;

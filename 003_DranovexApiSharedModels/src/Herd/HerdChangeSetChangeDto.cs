@@ -1,6 +1,6 @@
 namespace Dranovex.Api.Shared.Models.Herd
 {
-    using System;
+    using global::System;
 
     /// <summary>
     /// One change within a change set; ChangeData and EntityKey are untyped and are read according

@@ -1,7 +1,7 @@
 namespace Dranovex.Api.Shared.Models.Herd
 {
-    using System;
-    using System.ComponentModel.DataAnnotations;
+    using global::System;
+    using global::System.ComponentModel.DataAnnotations;
     using Dranovex.Models.Herd;
 
     /// <summary>

@@ -1,7 +1,7 @@
 namespace Dranovex.Api.Shared.Models.Herd
 {
-    using System;
-    using System.Linq;
+    using global::System;
+    using global::System.Linq;
     using Herd;
 
     /// <summary>
@@ -37,12 +37,12 @@ namespace Dranovex.Api.Shared.Models.Herd
         /// <summary>
         /// If item #[Fresh] is entered followed by a set of switches, these are the list of By Items
         /// </summary>
-        public System.Collections.Generic.IList<ItemReferenceDto> ByItems;
+        public global::System.Collections.Generic.IList<ItemReferenceDto> ByItems;
 
         /// <summary>
         /// If item #[Fresh] is entered followed by a set of switches, these are the list of Down By Items
         /// </summary>
-        public System.Collections.Generic.IList<ItemReferenceDto> DownByItems;
+        public global::System.Collections.Generic.IList<ItemReferenceDto> DownByItems;
 
         /// <summary>
         /// The parameters of the appended query required to solve this statement plus the statement minus this appended query.

@@ -1,6 +1,6 @@
 namespace Dranovex.Api.Shared.Models.Herd
 {
-    using System.Collections.Generic;
+    using global::System.Collections.Generic;
     using Dranovex.Models;
     using Dranovex.Models.Herd;
 

@@ -1,7 +1,7 @@
 namespace Dranovex.Api.Shared.Models.Herd
 {
-	using System;
-	using System.ComponentModel.DataAnnotations.Schema;
+	using global::System;
+	using global::System.ComponentModel.DataAnnotations.Schema;
 	using Newtonsoft.Json;
 	using Dranovex.Models.Interfaces;
 

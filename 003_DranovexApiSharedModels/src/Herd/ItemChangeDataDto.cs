@@ -1,6 +1,6 @@
 namespace Dranovex.Api.Shared.Models.Herd
 {
-	using System.Diagnostics;
+	using global::System.Diagnostics;
 	using Dranovex.Models.Herd;
 
 	/// <summary>

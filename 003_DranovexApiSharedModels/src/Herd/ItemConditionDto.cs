@@ -11,6 +11,6 @@ namespace Dranovex.Api.Shared.Models.Herd
 
 		public string Operator;
 
-		public System.Object[] TestValues;
+		public global::System.Object[] TestValues;
 	}
 }

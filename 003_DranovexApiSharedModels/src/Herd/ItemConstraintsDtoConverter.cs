@@ -1,6 +1,6 @@
 namespace Dranovex.Api.Shared.Models.Herd
 {
-    using System;
+    using global::System;
     using Humanizer;
     using Dranovex.Api.Shared.Models.Herd;
     using Newtonsoft.Json;

@@ -1,4 +1,3 @@
-using Dranovex.Models.Enums;
 
 namespace Dranovex.Api.Shared.Models.Herd
 {

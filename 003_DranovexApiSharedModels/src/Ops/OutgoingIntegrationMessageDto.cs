@@ -18,8 +18,8 @@ namespace Dranovex.Api.Shared.Models.Ops
 
         /// <summary>
         /// A public field, not a property, so it is handled apart from the property members. It
-        /// defaults to PmsClient.
+        /// defaults to OutgoingIntegration.
         /// </summary>
-        public AuthorType AuthorType = AuthorType.PmsClient;
+        public AuthorType AuthorType = AuthorType.OutgoingIntegration;
     }
 }

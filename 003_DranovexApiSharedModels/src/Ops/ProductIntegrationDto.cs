@@ -11,8 +11,8 @@ namespace Dranovex.Api.Shared.Models.Ops
         
         public bool IsDeleted { get; set; }
         
-        public System.DateTimeOffset CreatedAt { get; set; }
+        public global::System.DateTimeOffset CreatedAt { get; set; }
         
-        public System.DateTimeOffset? UpdatedAt { get; set; }
+        public global::System.DateTimeOffset? UpdatedAt { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace Dranovex.Api.Shared.Models.Ops {
         public string ReportDescription { get;  set; }
         public string ReportName { get;  set; }
         public int RetentionCount { get; set; }
-        public System.TimeSpan StartTime { get; set; }
+        public global::System.TimeSpan StartTime { get; set; }
         public int FrequencyInMinutes { get; set; }
         /// <summary>
         /// Dynamic like ReportDataSourceDto.Source; its shape follows SourceType.

@@ -4,5 +4,7 @@ namespace Dranovex.Api.Shared.Models.Ops {
     /// </summary>
     public class UploadDto {
         public string ResourceUrl { get; set; }
+
+        public string Image { get; set; }
     }
 }

@@ -174,13 +174,13 @@ namespace Dranovex.Api.Shared.Models.Ops
     /// </summary>
     public class ZoneIntegrationCreateDto
     {
-        [System.ComponentModel.DataAnnotations.Required]
+        [global::System.ComponentModel.DataAnnotations.Required]
         public string Name { get; set; }
         /// <summary>
         /// Required on a value type does not reject a missing value, because an omitted enum still
         /// deserializes to its default.
         /// </summary>
-        [System.ComponentModel.DataAnnotations.Required]
+        [global::System.ComponentModel.DataAnnotations.Required]
         public ZoneIntegrationType IntegrationType { get; set; }
         [Validation.JsonObject]
         public string IntegrationData { get; set; }

@@ -1,11 +1,8 @@
 #nullable enable
 using System;
-using Dranovex.Api.Shared.Models.App;
 using Dranovex.Api.Shared.Models.Herd;
-using Dranovex.Api.Shared.Models.OpenApi;
 using Dranovex.Api.Shared.Models.Ops;
 using Dranovex.Models.Herd;
-using Dranovex.Models.ModelProperty;
 using Dranovex.Models.Ops;
 using Dranovex.Models.Reporting;
 

@@ -2,7 +2,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using Dranovex.Models.Herd;
-using Dranovex.Models.ModelProperty;
 using Dranovex.Models.Reporting;
 
 namespace Dranovex.Api.Shared.Models.Reporting;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Dranovex.Models.Ops;
 using Dranovex.Models.Herd.DataEntry;
-using Dranovex.Models.Contracts;
 
 namespace Dranovex.Models.Herd
 {

@@ -156,6 +156,17 @@ namespace Dranovex.Models.Herd
         /// </summary>
         CountOfProtocolPlans = 2000,
         CountOfOpenTasksByDate = 2100,
-        ZoneInformation = 2200
+        ZoneInformation = 2200,
+
+        /// <summary>
+        /// Boolean conditions on an animal or an entry.
+        /// </summary>
+        AnimalIsEnrolledInProtocol = 2300,
+        AnimalLacksDataField = 2301,
+        MilkWithdrawalActive = 2302,
+        DateEntryIsIllegal = 2303,
+        ReproductionCodeEntryIsIllegal = 2304,
+        NumericEntryIsOutOfRange = 2305,
+        AnimalHasBeenSoldOrDied = 2306
     }
 }

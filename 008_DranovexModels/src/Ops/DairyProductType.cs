@@ -25,6 +25,27 @@ namespace Dranovex.Models.Ops
         /// <summary>Cargill</summary>
         Cargill = 1 << 4,
 
+        /// <summary>
+        /// Product lines named by the apps and the language lists.
+        /// </summary>
+        DRANOVEX = 1 << 5,
+
+        DRANOVEXOnly = 1 << 6,
+
+        Cooperative = 1 << 7,
+
+        Dairy = 1 << 8,
+
+        Vac = 1 << 9,
+
+        SoloData = 1 << 10,
+
+        Beef = 1 << 11,
+
+        Conventional = 1 << 12,
+
+        CowManagement = 1 << 13,
+
         Basis = 1 << 30
     }
 }

@@ -1,13 +1,6 @@
 namespace Dranovex.Models.Ops
 {
     /// <summary>
-    /// Marker interface for feature payloads.
-    /// </summary>
-    public interface IFeatureData
-    {
-    }
-
-    /// <summary>
     /// Feature flags for each product; the same type name is resolved by namespace.
     /// </summary>
     public class FeatureData : IFeatureData

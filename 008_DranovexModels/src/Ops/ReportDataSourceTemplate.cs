@@ -1,5 +1,4 @@
 using System;
-using Dranovex.Models.CommonObjects;
 using Dranovex.Models.Reporting;
 
 namespace Dranovex.Models.Ops

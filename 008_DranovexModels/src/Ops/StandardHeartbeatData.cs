@@ -1,5 +1,4 @@
 using Humanizer;
-using Dranovex.Models.CommonObjects.Integrations;
 
 namespace Dranovex.Models.Ops
 {

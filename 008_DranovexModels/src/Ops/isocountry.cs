@@ -1,8 +1,6 @@
 using NodaTime;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using Dranovex.Models.Business;
-using Dranovex.Models.Operations;
 
 namespace Dranovex.Models.Ops
 {

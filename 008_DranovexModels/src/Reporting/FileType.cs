@@ -32,6 +32,8 @@ namespace Dranovex.Models.Reporting
         /// </summary>
         AgSourceDMEvents = 7,
 
+        Alert = 8,
+
 
         /// <summary>
         /// Within each vendor block, offset 0 is Milk, 1 is MilkJson, 2 is DranovexHerdStatus, 3 is

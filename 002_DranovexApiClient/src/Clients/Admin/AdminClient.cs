@@ -10,6 +10,7 @@ using Dranovex.Api.Shared.Models;
 using Dranovex.Api.Shared.Models.Auth;
 using Dranovex.Api.Shared.Models.Ops;
 using Dranovex.Api.Shared.Models.Reporting;
+using Dranovex.Api.Shared.Models.Reporting.Files;
 using Dranovex.Models.Extensions;
 using Dranovex.Models.Ops;
 using Dranovex.Models.Sorting;

@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using Dranovex.Api.Client.Clients.Interfaces;
 using Dranovex.Api.Client.RestClient;
 using Dranovex.Api.Client.Result;
-using Dranovex.Api.Client.ResultExtensions;
 using Dranovex.Api.Shared.Models;
 using Dranovex.Api.Shared.Models.Ops;
 

@@ -9,6 +9,7 @@ using Dranovex.Api.Client.Result;
 using System.IO;
 using System.Collections.Generic;
 using Dranovex.Api.Shared.Models.Reporting;
+using Dranovex.Api.Shared.Models.Reporting.Files;
 using Dranovex.Models.Ops;
 using Dranovex.Models.Sorting;
 

@@ -24,7 +24,7 @@ namespace Dranovex.Api.Client.Clients.Interfaces
         /// which is fully qualified here.
         /// </summary>
         [Get("/dairies/{dairyId}/widgettemplates")]
-        Task<RestResult<QueryResultDto<WidgetDefinitionDto>>> GetWidgetDefinitionsAsync(ulong dairyId, [Query(CollectionFormat.Multi)] Models.Ops.DomainType[] domainTypes, int page, int pageSize);
+        Task<RestResult<QueryResultDto<WidgetDefinitionDto>>> GetWidgetDefinitionsAsync(ulong dairyId, [Query(CollectionFormat.Multi)] Dranovex.Models.Ops.DomainType[] domainTypes, int page, int pageSize);
 
         /// <summary>
         /// Widget data can be fetched by template id or by widget definition id. The two routes use

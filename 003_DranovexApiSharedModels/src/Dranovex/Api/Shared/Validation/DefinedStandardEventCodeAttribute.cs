@@ -13,13 +13,13 @@ namespace Dranovex.Api.Shared.Validation
         {
             if (value == null) return ValidationResult.Success;
 
-            // An undefined number cast to the enum is rejected here before the NotSet check.
+            // An undefined number cast to the enum is rejected here before the UNDEFINED check.
             if (!Enum.IsDefined(typeof(StandardEventCode), value))
             {
                 return new ValidationResult("Must be a valid StandardEventCode.");
             }
 
-            if (value.Equals(StandardEventCode.NotSet))
+            if (value.Equals(StandardEventCode.UNDEFINED))
             {
                 return new ValidationResult("StandardEventCode must be defined.");
             }

@@ -33,12 +33,12 @@ namespace Dranovex.Mobile.Data.Context {
           // before and after the rename both load.
           if (value == KeyPlatform || value == DairyProductType.DRANOVEX.ToString())
             return DairyProductType.DRANOVEX;
-          else if (value == KeyDairyCompPRO || value == DairyProductType.Local.ToString())
-            return DairyProductType.Local;
-          else if (value == KeyDCLite || value == DairyProductType.DCLite.ToString())
-            return DairyProductType.DCLite;
-          else if (value == KeyDairyCompGO || value == DairyProductType.DCLite.ToString())
-            return DairyProductType.DCLite;
+          else if (value == KeyDairyCompPRO || value == DairyProductType.DCPRO.ToString())
+            return DairyProductType.DCPRO;
+          else if (value == KeyDCLite || value == DairyProductType.DCGO.ToString())
+            return DairyProductType.DCGO;
+          else if (value == KeyDairyCompGO || value == DairyProductType.DCGO.ToString())
+            return DairyProductType.DCGO;
           else if (value == DairyProductType.None.ToString())
             return DairyProductType.None;
           else if (value == DairyProductType.Cooperative.ToString())

@@ -11,13 +11,12 @@ namespace Dranovex.Mobile.Data.Context
   public class LocalDbContext : LiteDatabase {
 
     /// <summary>
-    /// Shared mode lets several LiteDatabase instances open the same file; Exclusive locks it to
-    /// this one.
+    /// A shared connection lets several LiteDatabase instances open the same file; a direct one
+    /// keeps it to this one.
     /// </summary>
     public LocalDbContext(string dbpath, bool exclusive = false)
       : base(@"Filename=" + dbpath +
-             @";Mode=" + ((exclusive) ? @"Exclusive" : @"Shared") +
-             @";Journal=false" +
+             @";Connection=" + ((exclusive) ? @"Direct" : @"Shared") +
              @";Timeout=00:20:00") {
 
       // Empty strings are stored as empty strings, not turned into null.
@@ -45,7 +44,7 @@ namespace Dranovex.Mobile.Data.Context
     /// Each dairy gets its own collection, named with a TR_ prefix plus the dairy id, e.g. dairy 42
     /// uses "TR_42".
     /// </summary>
-    public LiteCollection<Responsible> Responsibles(ulong dairyId) {
+    public ILiteCollection<Responsible> Responsibles(ulong dairyId) {
       var key = $"TR_{dairyId}";
       return GetCollection<Responsible>(key);
     }
@@ -55,24 +54,24 @@ namespace Dranovex.Mobile.Data.Context
     /// <summary>
     /// Per-dairy collection named PP_ plus the dairy id, e.g. "PP_42".
     /// </summary>
-    public LiteCollection<ProtocolPlan> ProtocolPlans(ulong dairyId) {
+    public ILiteCollection<ProtocolPlan> ProtocolPlans(ulong dairyId) {
       var key = $"PP_{dairyId}";
       return GetCollection<ProtocolPlan>(key);
     }
 
-    public LiteCollection<DairyCowCreate> DairyCowsCreatedQueue {
+    public ILiteCollection<DairyCowCreate> DairyCowsCreatedQueue {
       get {
         return GetCollection<DairyCowCreate>();
       }
     }
 
-    public LiteCollection<ItemChangeData> ItemChangeDataQueue {
+    public ILiteCollection<ItemChangeData> ItemChangeDataQueue {
       get {
         return GetCollection<ItemChangeData>();
       }
     }
 
-    public LiteCollection<DairyFeatures> DairyFeatures {
+    public ILiteCollection<DairyFeatures> DairyFeatures {
       get {
         return GetCollection<DairyFeatures>();
       }
@@ -80,7 +79,7 @@ namespace Dranovex.Mobile.Data.Context
 
 
 
-    public LiteCollection<PenCorrectionCow> PenCorrectionQueue {
+    public ILiteCollection<PenCorrectionCow> PenCorrectionQueue {
       get {
         return GetCollection<PenCorrectionCow>();
       }
@@ -88,7 +87,7 @@ namespace Dranovex.Mobile.Data.Context
 
     #region Cow Change
 
-    public LiteCollection<EventChangeData> EventChangeQueue {
+    public ILiteCollection<EventChangeData> EventChangeQueue {
       get {
         return GetCollection<EventChangeData>();
       }
@@ -98,7 +97,7 @@ namespace Dranovex.Mobile.Data.Context
 
     #region Vet Event
 
-    public LiteCollection<EventChangeDataVetlist> VetlistEventChangeQueue {
+    public ILiteCollection<EventChangeDataVetlist> VetlistEventChangeQueue {
       get {
         return GetCollection<EventChangeDataVetlist>();
       }
@@ -108,13 +107,13 @@ namespace Dranovex.Mobile.Data.Context
 
     #region Worklist
 
-    public LiteCollection<WorklistCow> WorklistCows {
+    public ILiteCollection<WorklistCow> WorklistCows {
       get {
         return GetCollection<WorklistCow>();
       }
     }
 
-    public LiteCollection<HerdChangeUpsert> WorklistChangeQueue {
+    public ILiteCollection<HerdChangeUpsert> WorklistChangeQueue {
       get {
         return GetCollection<HerdChangeUpsert>();
       }
@@ -125,7 +124,7 @@ namespace Dranovex.Mobile.Data.Context
     /// The collection name is the bare dairy id, e.g. "42"; GetMyDairies also uses a bare number
     /// (the user id), so a dairy id equal to a user id gives the same name.
     /// </summary>
-    public LiteCollection<HerdOpenWorklist> GetOpenWorklists(ulong dairyId) {
+    public ILiteCollection<HerdOpenWorklist> GetOpenWorklists(ulong dairyId) {
       var key = $"{dairyId}";
       return GetCollection<HerdOpenWorklist>(key);
     }
@@ -133,23 +132,23 @@ namespace Dranovex.Mobile.Data.Context
     /// <summary>
     /// Per-dairy collection named PA_ plus the dairy id, e.g. "PA_42".
     /// </summary>
-    public LiteCollection<ProtocolAction> TodayTasks(ulong dairyId) {
+    public ILiteCollection<ProtocolAction> TodayTasks(ulong dairyId) {
       var key = $"PA_{dairyId}";
       return GetCollection<ProtocolAction>(key);
     }
 
-    public LiteCollection<HerdWorklist> Worklists {
+    public ILiteCollection<HerdWorklist> Worklists {
       get {
         return GetCollection<HerdWorklist>();
       }
     }
-    public LiteCollection<HerdChange> WorklistChanges {
+    public ILiteCollection<HerdChange> WorklistChanges {
       get {
         return GetCollection<HerdChange>();
       }
     }
 
-    public LiteCollection<HerdWorklistStatus> WorklistStatuses {
+    public ILiteCollection<HerdWorklistStatus> WorklistStatuses {
       get {
         return GetCollection<HerdWorklistStatus>();
       }
@@ -159,7 +158,7 @@ namespace Dranovex.Mobile.Data.Context
     /// Unkeyed collection of HerdOpenWorklist, separate from the per-dairy collections returned by
     /// GetOpenWorklists.
     /// </summary>
-    public LiteCollection<HerdOpenWorklist> WorklistsWithDetails {
+    public ILiteCollection<HerdOpenWorklist> WorklistsWithDetails {
       get {
         return GetCollection<HerdOpenWorklist>();
       }
@@ -172,7 +171,7 @@ namespace Dranovex.Mobile.Data.Context
 
     #region Dairy
 
-    public LiteCollection<DairyProfile> MyDairiesProfiles {
+    public ILiteCollection<DairyProfile> MyDairiesProfiles {
       get {
         return GetCollection<DairyProfile>();
       }
@@ -181,14 +180,14 @@ namespace Dranovex.Mobile.Data.Context
     /// <summary>
     /// Per-user collection named with the bare user id.
     /// </summary>
-    public LiteCollection<DairySummary> GetMyDairies(ulong userId) {
+    public ILiteCollection<DairySummary> GetMyDairies(ulong userId) {
       var key = $"{userId}";
       return GetCollection<DairySummary>(key);
     }
     #endregion Dairy
 
     #region User
-    public LiteCollection<User> Users {
+    public ILiteCollection<User> Users {
       get {
         return GetCollection<User>();
       }

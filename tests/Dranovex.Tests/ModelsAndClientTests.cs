@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Dranovex.Api.Shared.Models;
+using Dranovex.Api.Shared.Models.Auth;
+using Dranovex.Api.Shared.Models.Herd;
+using Dranovex.Mobile.Data.Context;
+using Dranovex.Mobile.Data.Entities;
+using Newtonsoft.Json;
+using Xunit;
+using RestClientImpl = Dranovex.Api.Client.RestClient.RestClient;
+
+namespace Dranovex.Tests
+{
+    public class ModelsAndClientTests
+    {
+        [Fact]
+        public void EventDetailsConverter_PicksTheDetailsTypeFromTheFieldsPresent()
+        {
+            HerdEventDto Read(string details) => JsonConvert.DeserializeObject<HerdEventDto>($"{{\"eventDetails\":{details}}}");
+
+            Assert.IsType<BredEventDetailsDto>(Read("{\"interval\":21,\"breedingCode\":\"A\"}").EventDetails);
+            Assert.IsType<IntervalEventDetailsDto>(Read("{\"interval\":21}").EventDetails);
+            Assert.IsType<MoveEventDetailsDto>(Read("{\"fromPenNumber\":3}").EventDetails);
+            Assert.Null(Read("{\"unknown\":1}").EventDetails);
+        }
+
+        private class Responder : HttpMessageHandler
+        {
+            public HttpStatusCode Status;
+            public string Body;
+
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+                => Task.FromResult(new HttpResponseMessage(Status) { Content = new StringContent(Body, Encoding.UTF8, "application/json"), RequestMessage = request });
+        }
+
+        [Fact]
+        public async Task RestClient_TurnsAnErrorResponseIntoTheErrorOfItsResult()
+        {
+            var handler = new Responder { Status = HttpStatusCode.Unauthorized, Body = "{\"errorCode\":13,\"errorDescription\":\"bad\"}" };
+            var client = new RestClientImpl("http://127.0.0.1/api/", new HttpClient(handler));
+
+            var result = await client.PostAsync<LoginTokenDto>("auth/login", new { });
+            Assert.False(result.IsSuccessResult);
+            Assert.Equal(HttpStatusCode.Unauthorized, result.HttpStatusCode);
+            Assert.Equal(ErrorMessageDto.ErrorCodes.InvalidUserOrPassword, result.ErrorValue.ErrorCode);
+
+            handler.Status = HttpStatusCode.BadRequest;
+            handler.Body = "{\"Email\":[\"required\"]}";
+            result = await client.PostAsync<LoginTokenDto>("auth/login");
+            Assert.Equal(new[] { "required" }, result.ValidationErrors["Email"]);
+        }
+
+        [Fact]
+        public void LocalDbContext_KeepsQueuesAndProfilesOnLiteDb5()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "local.db");
+            using (var db = new LocalDbContext(path))
+            {
+                var id = db.EventChangeQueue.Insert(new EventChangeData { DairyId = 7, EventCode = 3 }).AsInt32;
+                db.EventChangeQueue.Insert(new EventChangeData { DairyId = 8, EventCode = 3 });
+                db.MyDairiesProfiles.Upsert(new DairyProfile { DairyId = 42, Name = "North" });
+
+                Assert.Equal(7UL, db.EventChangeQueue.FindById(id).DairyId);
+                Assert.Equal(1, db.EventChangeQueue.DeleteMany(c => c.DairyId == 8));
+                Assert.Equal("North", db.MyDairiesProfiles.FindById(42).Name);
+                Assert.Throws<LiteDB.LiteException>(() => db.MyDairiesProfiles.Insert(new DairyProfile { DairyId = 42 }));
+            }
+        }
+    }
+}
