@@ -31,6 +31,11 @@ namespace Dranovex.Mobile.Data.Entities
         public FileMetadata HerdPackageMetadata { get; set; }
 
         public DairyProductType ProductType { get; set; }
+
+        /// <summary>
+        /// GO dairies have their care package built when asked for, not kept ready.
+        /// </summary>
+        public bool IsOnDemandCP => ProductType.HasFlag(DairyProductType.DCGO);
     }
 
     /// <summary>

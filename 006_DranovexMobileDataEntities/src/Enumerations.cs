@@ -190,7 +190,11 @@ namespace Dranovex.Mobile.Data.Entities {
     Failed,
     DataProblem,
     EmbryoAlreadyUsed,
-    PenAlreadyUsed
+    PenAlreadyUsed,
+    // Kept in the queue while the device is offline.
+    Offline,
+    OfflineAlreadyUsedPen,
+    OfflineAlreadyUsedEmbryo
   }
   #endregion Miscellaneous Enums
 
@@ -210,6 +214,12 @@ namespace Dranovex.Mobile.Data.Entities {
     TryAgain = 5,
     Failed = 6,
     FailedClosed = 7,
+    // Worklist change states kept on the phone.
+    Approved = 8,
+    Rejected = 9,
+    Pending = 10,
+    Updated = 11,
+    Synced = 12,
   }
   #endregion Sync Server Status Enums
 }

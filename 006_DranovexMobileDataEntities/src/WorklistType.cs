@@ -11,7 +11,9 @@ namespace Dranovex.Mobile.Data.Entities {
     Todo,
     Hospital,
     Veterinary,
-    Event
+    Event,
+    // The user's own task list; same value as in Dranovex.Models.Herd.WorklistType.
+    MyTasks = 20
   }
   #endregion Worklist
 }

@@ -1,5 +1,6 @@
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Models.Herd;
+using ReproductionCode = Dranovex.Mobile.Data.Entities.ReproductionCode;
 
 namespace Dranovex.Mobile.Domain.EventRules
 {

@@ -14,25 +14,25 @@ namespace Dranovex.Mobile.Domain.EventRules
 
         static EventRuleCheckContext()
         {
-            _eventRuleChecks.Add(StandardEventCode.Bred, new BredEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.BRED, new BredEventRuleCheck());
             // TXFXR reuses the same rules as Bred through its own instance.
-            _eventRuleChecks.Add(StandardEventCode.TXFXR, new BredEventRuleCheck());
-            _eventRuleChecks.Add(StandardEventCode.Move, new MoveEventRuleCheck());
-            _eventRuleChecks.Add(StandardEventCode.Heat, new HeatEventRuleCheck());
-            _eventRuleChecks.Add(StandardEventCode.Open, new OpenEventRuleCheck());
-            _eventRuleChecks.Add(StandardEventCode.Preg, new PregEventRuleCheck());
-            _eventRuleChecks.Add(StandardEventCode.Sold, new SoldEventRuleCheck());
-            _eventRuleChecks.Add(StandardEventCode.Xid, new XidEventRuleCheck());
-            _eventRuleChecks.Add(StandardEventCode.Died, new DiedEventRuleCheck());
-            _eventRuleChecks.Add(StandardEventCode.Fresh, new FreshEventRuleCheck());
-            _eventRuleChecks.Add(StandardEventCode.Prev, new PrevEventRuleCheck());
-            _eventRuleChecks.Add(StandardEventCode.Dry, new DryEventRuleCheck());
-            _eventRuleChecks.Add(StandardEventCode.Abort, new AbortEventRuleCheck());
-            _eventRuleChecks.Add(StandardEventCode.Dnb, new DnbEventRuleCheck());
-            _eventRuleChecks.Add(StandardEventCode.Check, new CheckEventRuleCheck());
-            _eventRuleChecks.Add(StandardEventCode.Ok, new OkEventRuleCheck());
-            _eventRuleChecks.Add(StandardEventCode.RechkOk, new RechkEventRuleCheck());
-            _eventRuleChecks.Add(StandardEventCode.Calfvac, new CalfvacEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.TRANSFER, new BredEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.MOVE, new MoveEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.HEAT, new HeatEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.OPEN, new OpenEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.PREG, new PregEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.SOLD, new SoldEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.XID, new XidEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.DIED, new DiedEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.FRESH, new FreshEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.PREV, new PrevEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.DRY, new DryEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.ABORT, new AbortEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.DNB, new DnbEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.CHCK, new CheckEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.OK, new OkEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.RECHK, new RechkEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.CALFVAC, new CalfvacEventRuleCheck());
         }
 
         /// <summary>

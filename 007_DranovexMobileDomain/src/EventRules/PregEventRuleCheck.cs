@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Models.Herd;
+using ReproductionCode = Dranovex.Mobile.Data.Entities.ReproductionCode;
 
 namespace Dranovex.Mobile.Domain.EventRules
 {
@@ -13,7 +14,7 @@ namespace Dranovex.Mobile.Domain.EventRules
         public override EventChangeResult Validate(Cow cow, IEventRuleParams ruleParams)
         {
             // The DaysBeforeRebred setting is used here with a default of 15 days when absent.
-            var minDaysBetweenAIBredEvents = ruleParams?.OverheadItems?.Items?.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.DaysBeforeRebred)?.Value ?? 15;
+            var minDaysBetweenAIBredEvents = ruleParams?.OverheadItems?.Items?.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.MinimumDaysSinceLastHeatForPregnancyEntry)?.Value ?? 15;
 
             var result = base.Validate(cow, ruleParams);
 

@@ -9,7 +9,6 @@ using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.CarePackages;
 using Dranovex.Mobile.Domain.Mapper.CustomDto;
 using Dranovex.Mobile.Domain.Models;
-using Dranovex.Mobile.Infrastructure.Services.Herd;
 using Dranovex.Models.Herd;
 using Dranovex.Models.Herd.DataEntry;
 using AddressDto = Dranovex.Api.Shared.Models.Ops.AddressDto;
@@ -20,19 +19,16 @@ using DairyDto = Dranovex.Api.Shared.Models.Ops.DairyDto;
 using DairyEmbryoDto = Dranovex.Api.Shared.Models.Herd.DairyEmbryoDto;
 using DairyEmbryo = Dranovex.Mobile.Data.Entities.DairyEmbryo;
 using EventChangeData = Dranovex.Mobile.Data.Entities.EventChangeData;
-using EventCode = Dranovex.Mobile.Data.Entities.EventCode;
 using EventEntryDefinitionCustomDto =
     Dranovex.Mobile.Domain.Mapper.CustomDto.EventEntryDefinitionCustomDto;
 using DairySummary = Dranovex.Mobile.Data.Entities.DairySummary;
 using ItemChangeData = Dranovex.Mobile.Data.Entities.ItemChangeData;
 using ItemsChangeData = Dranovex.Mobile.Data.Entities.ItemsChangeData;
+using ItemConstraints = Dranovex.Mobile.Data.Entities.ItemConstraints;
 using MyDairySummaryDto = Dranovex.Api.Shared.Models.Ops.MyDairySummaryDto;
 using ProtocolChangeData = Dranovex.Mobile.Data.Entities.ProtocolChangeData;
 using ReproductionCode = Dranovex.Mobile.Data.Entities.ReproductionCode;
 using RequestStatus = Dranovex.Mobile.Data.Entities.RequestStatus;
-using RequestStatusVersion1 = Dranovex.Mobile.Domain.Models.RequestStatus;
-using ProtocolDefinitionCustomDto =
-    Dranovex.Mobile.Domain.Mapper.CustomDto.ProtocolDefinitionCustomDto;
 using UserProfileDto = Dranovex.Api.Shared.Models.Ops.UserProfileDto;
 using CowDailyMilkDto = Dranovex.Api.Shared.Models.Herd.CowDailyMilkDto;
 using CowMilkWeightDto = Dranovex.Api.Shared.Models.Herd.CowMilkWeightDto;
@@ -200,15 +196,15 @@ namespace Dranovex.Mobile.Domain.Mapper
             {
                 switch (valueType)
                 {
-                    case ItemValueType.Duration:
+                    case ItemValueType.Time:
                     case ItemValueType.Date:
                         entry.MinimumValue = ((DateItemConstraintsDto)dto).MinimumDateValue;
                         break;
-                    case ItemValueType.Int:
+                    case ItemValueType.Integer:
                         entry.MinimumValue = ((IntegerItemConstraintsDto)dto)?.MinimumIntValue;
                         entry.MaximumValue = ((IntegerItemConstraintsDto)dto)?.MaximumIntValue;
                         break;
-                    case ItemValueType.Decimal:
+                    case ItemValueType.Float:
                         entry.MinimumValue = ((DecimalItemConstraintsDto)dto)?.MinimumDecimalValue;
                         entry.MaximumValue = ((DecimalItemConstraintsDto)dto).MaximumDecimalValue;
                         break;
@@ -241,15 +237,15 @@ namespace Dranovex.Mobile.Domain.Mapper
             {
                 switch (valueType)
                 {
-                    case ItemValueType.Duration:
+                    case ItemValueType.Time:
                     case ItemValueType.Date:
                         entry.MinimumValue = dto.MinimumDateValue;
                         break;
-                    case ItemValueType.Int:
+                    case ItemValueType.Integer:
                         entry.MinimumValue = dto.MinimumIntValue;
                         entry.MaximumValue = dto.MaximumIntValue;
                         break;
-                    case ItemValueType.Decimal:
+                    case ItemValueType.Float:
                         entry.MinimumValue = dto.MinimumDecimalValue;
                         entry.MaximumValue = dto.MaximumDecimalValue;
                         break;
@@ -511,15 +507,15 @@ namespace Dranovex.Mobile.Domain.Mapper
                 EntryType = itemEventChange.EntryType,
                 ItemNumber = itemEventChange.ItemNumber,
                 Value = itemEventChange.Value != null &&
-                        eventChange.EventCode == (int)EventCode.Parturition &&
-                        (itemEventChange.ItemNumber == (int)ItemType.BirthdayCalf ||
-                         itemEventChange.ItemNumber == (int)ItemType.BirthdayHeifer ||
-                         itemEventChange.ItemNumber == (int)ItemType.BirthdayMaleCalf)
+                        eventChange.EventCode == (int)StandardEventCode.FRESH &&
+                        (itemEventChange.ItemNumber == (int)StandardItemNumber.CALF1 ||
+                         itemEventChange.ItemNumber == (int)StandardItemNumber.CALF2 ||
+                         itemEventChange.ItemNumber == (int)StandardItemNumber.CALF3)
                             ? JsonConvert
                                 .DeserializeObject<Data.Entities.CalfChangeData>(itemEventChange.Value?.ToString())
                             : itemEventChange.Value,
                 ValueType = itemEventChange.ValueType,
-                IsEnabled = eventChange.EventCode != (int)EventCode.CowFresh || eventChange.Protocol == null || itemEventChange.ItemNumber != (int)ItemType.CowLacNoEntry,
+                IsEnabled = eventChange.EventCode != (int)StandardEventCode.FRESH || eventChange.Protocol == null || itemEventChange.ItemNumber != (int)StandardItemNumber.LACT,
             };
 
             return data;
@@ -643,7 +639,7 @@ namespace Dranovex.Mobile.Domain.Mapper
             var protocolDto = new ProtocolChangeDataDto
             {
                 ProtocolNumber = protocol?.ProtocolNumber ?? 0,
-                ActionType = protocol?.ActionType ?? AnimalTaskType.Unknown,
+                ActionType = protocol?.ActionType ?? AnimalTaskType.Undefined,
                 Quarters = protocol?.Quarters ?? new List<StandardQuarter>(),
                 PenNumber = protocol != null && protocol.PenNumber.HasValue ? protocol.PenNumber.Value : 0
             };
@@ -982,8 +978,8 @@ namespace Dranovex.Mobile.Domain.Mapper
                 DairyCowId = dto.DairyCowId,
                 CurrentLactation = dto.CurrentLactation,
                 ReproductionCode = (ReproductionCode)dto.ReproductionCode,
-                Status = dto.HerdStatus,
-                CowType = dto.AnimalType,
+                Status = (Dranovex.Mobile.Data.Entities.CowStatus)dto.HerdStatus,
+                CowType = (Dranovex.Mobile.Data.Entities.CowType)dto.AnimalType,
                 CowName = dto.CowName ?? string.Empty,
                 SourceFarmId = dto.SourceFarmId ?? 0,
                 DisplayCowNumber = dto.DisplayCowNumber,
@@ -1153,9 +1149,9 @@ namespace Dranovex.Mobile.Domain.Mapper
                 CowNumber = cowIndex.CowNumber,
                 DairyCowId = cowIndex.DairyCowId,
                 CurrentLactation = cowIndex.CurrentLactation,
-                ReproductionCode = cowIndex.ReproductionCode,
-                Status = cowIndex.HerdStatus,
-                CowType = cowIndex.AnimalType,
+                ReproductionCode = (Dranovex.Mobile.Data.Entities.ReproductionCode)cowIndex.ReproductionCode,
+                Status = (Dranovex.Mobile.Data.Entities.CowStatus)cowIndex.HerdStatus,
+                CowType = (Dranovex.Mobile.Data.Entities.CowType)cowIndex.AnimalType,
                 CowName = cowIndex.CowName ?? string.Empty,
                 SourceFarmId = cowIndex.SourceFarmId ?? 0,
                 DisplayCowNumber = cowIndex.DisplayCowNumber,
@@ -1175,7 +1171,7 @@ namespace Dranovex.Mobile.Domain.Mapper
                 CurrentLactation = cowIndex.Lactation,
                 ReproductionCode = (ReproductionCode)cowIndex.ReproductionCode,
                 Status = (CowStatus)cowIndex.HerdStatus,
-                CowType = cowIndex.AnimalType,
+                CowType = (Dranovex.Mobile.Data.Entities.CowType)cowIndex.AnimalType,
                 CowName = cowIndex.CowName ?? string.Empty,
                 SourceFarmId = cowIndex.SourceFarmId ?? 0,
                 DisplayCowNumber = cowIndex.DisplayCowNumber,
@@ -1211,7 +1207,7 @@ namespace Dranovex.Mobile.Domain.Mapper
                 ListName = dto.ListName,
                 ListDescription = dto.ListDescription,
                 ListCommand = dto.ListCommand,
-                ListType = dto.ListType,
+                ListType = (Dranovex.Mobile.Data.Entities.WorklistType)dto.ListType,
                 ListDate = dto.ListDate,
                 CreatedAt = dto.CreatedAt,
                 OnDoneCommand = dto.OnDoneCommand,
@@ -1221,7 +1217,7 @@ namespace Dranovex.Mobile.Domain.Mapper
                 ClosedChangeCount = dto.ClosedChangeCount,
                 DeliveredChangeCount = dto.DeliveredChangeCount,
                 LastChange = dto.LastChange,
-                ListStatus = dto.ListStatus,
+                ListStatus = (Dranovex.Mobile.Data.Entities.ChangeStatus)dto.ListStatus,
                 UpdateAt = dto.UpdatedAt
             };
         }
@@ -1239,7 +1235,7 @@ namespace Dranovex.Mobile.Domain.Mapper
                 ListDescription = dto.ListDescription,
                 ListCommand = dto.ListCommand,
                 ListDate = dto.ListDate,
-                ListType = dto.ListType,
+                ListType = (Dranovex.Mobile.Data.Entities.WorklistType)dto.ListType,
                 OnDoneCommand = dto.OnDoneCommand,
                 PostProcessCommand = dto.PostProcessCommand,
                 ReferencedItems = dto.ReferencedItems
@@ -1292,7 +1288,7 @@ namespace Dranovex.Mobile.Domain.Mapper
                 ClosedChangeCount = dto.ClosedChangeCount,
                 DeliveredChangeCount = dto.DeliveredChangeCount,
                 LastChange = dto.LastChange,
-                ListStatus = dto.ListStatus
+                ListStatus = (Dranovex.Mobile.Data.Entities.ChangeStatus)dto.ListStatus
             };
         }
 
@@ -1310,8 +1306,8 @@ namespace Dranovex.Mobile.Domain.Mapper
                 DairyCowId = dto.DairyCowId,
                 PenId = dto.PenId,
                 IsDeleted = dto.IsDeleted,
-                IdentificationType = dto.IdentificationType,
-                ChangeStatus = dto.ChangeStatus,
+                IdentificationType = (Dranovex.Mobile.Data.Entities.IdentificationType)dto.IdentificationType,
+                ChangeStatus = (Dranovex.Mobile.Data.Entities.ChangeStatus)dto.ChangeStatus,
                 ChangeType = (HerdChangeType)dto.ChangeType,
                 ChangeData = dto.ChangeData != null
                     ? JsonConvert.DeserializeObject<EventsChangeData>(dto.ChangeData)
@@ -1334,8 +1330,8 @@ namespace Dranovex.Mobile.Domain.Mapper
                 DairyCowId = herdChange.DairyCowId,
                 PenId = herdChange.PenId,
                 IsDeleted = herdChange.IsDeleted,
-                IdentificationType = herdChange.IdentificationType,
-                ChangeStatus = herdChange.ChangeStatus,
+                IdentificationType = (Dranovex.Models.Herd.IdentificationType)herdChange.IdentificationType,
+                ChangeStatus = (Dranovex.Models.Herd.ChangeStatus)herdChange.ChangeStatus,
                 ChangeType = (int)herdChange.ChangeType,
                 ChangeData = JsonConvert.SerializeObject(herdChange.ChangeData)
             };
@@ -1367,7 +1363,7 @@ namespace Dranovex.Mobile.Domain.Mapper
                 ResponsibleId = herdChange.ResponsibleId,
                 PenId = herdChange.PenId,
                 DairyCowId = herdChange.DairyCowId,
-                IdentificationType = herdChange.IdentificationType,
+                IdentificationType = (Dranovex.Models.Herd.IdentificationType)herdChange.IdentificationType,
                 ChangeType = herdChange.ChangeType,
                 ChangeData = herdChange.ChangeData,
                 AddAnimalToList = herdChange.AddAnimalToList
@@ -1383,7 +1379,7 @@ namespace Dranovex.Mobile.Domain.Mapper
                 ResponsibleId = herdChange.ResponsibleId,
                 PenId = herdChange.PenId,
                 DairyCowId = herdChange.DairyCowId,
-                IdentificationType = herdChange.IdentificationType,
+                IdentificationType = (Dranovex.Models.Herd.IdentificationType)herdChange.IdentificationType,
                 ChangeType = (int)herdChange.ChangeType,
                 ChangeData = herdChange.ChangeData,
                 AddAnimalToList = herdChange.AddAnimalToList
@@ -1479,7 +1475,7 @@ namespace Dranovex.Mobile.Domain.Mapper
                 PenNumber = (ushort)dto.PenNumber,
                 IsWrongPen = dto.IsWrongPen,
                 ActionStatus = dto.ActionStatus,
-                IdentificationType = dto.IdentificationType
+                IdentificationType = (Dranovex.Models.Herd.IdentificationType?)dto.IdentificationType
             };
         }
 
@@ -1634,8 +1630,8 @@ namespace Dranovex.Mobile.Domain.Mapper
                 Message = dto.Message,
                 StartAt = dto.StartAt,
                 EndAt = dto.EndAt,
-                MessageType = dto.MessageType,
-                MessageFormat = dto.MessageFormat
+                MessageType = (Dranovex.Mobile.Data.Entities.MessageType)dto.MessageType,
+                MessageFormat = (Dranovex.Mobile.Data.Entities.MessageFormat)dto.MessageFormat
             };
 
             return result;

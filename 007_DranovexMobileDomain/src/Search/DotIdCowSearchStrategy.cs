@@ -33,7 +33,7 @@ namespace Dranovex.Mobile.Domain.Search
             return dictionary.Values
                 .Where(c =>
                 {
-                    var dotId = c.CowNumber.GetDotId(dotIdFactor);
+                    var dotId = DotIdHelper.GetDotId(c.CowNumber, dotIdFactor);
 
                     var sourceFarm = dotId.SourceFarmNumber.ToString() ?? string.Empty;
                     var cowNumber = dotId.CowNumber.ToString() ?? string.Empty;

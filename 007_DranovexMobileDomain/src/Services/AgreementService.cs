@@ -9,7 +9,6 @@ using Dranovex.Api.Shared.Models.Auth;
 using Dranovex.Api.Shared.Models.Ops;
 using Dranovex.Models.Ops;
 using Dranovex.Mobile.Data.Entities;
-using Dranovex.Mobile.Data.Repositories;
 using Dranovex.Mobile.Domain.Models;
 using Dranovex.Mobile.Domain.Services.Interfaces;
 using Dranovex.Mobile.Domain.Services.RequestHandler;
@@ -37,19 +36,19 @@ namespace Dranovex.Mobile.Domain.Services
 
         public async Task<string> GetUserAgreementAsync()
         {
-            var result = await CallApi(_morpheusApiClient.ServiceAgreementClient.GetUserAgreementAsHtmlAsync(ClientType.Mobile));
+            var result = await CallApi(_morpheusApiClient.ServiceAgreementClient.GetUserAgreementAsHtmlAsync(ClientType.PlatformAndroid));
             return result?.SuccessValue;
         }
 
         public async Task<string> GetPrivacyPolicyAsync()
         {
-            var result = await CallApi(_morpheusApiClient.ServiceAgreementClient.GetPrivacyPolicyAsHtmlAsync(ClientType.Mobile));
+            var result = await CallApi(_morpheusApiClient.ServiceAgreementClient.GetPrivacyPolicyAsHtmlAsync(ClientType.PlatformAndroid));
             return result?.SuccessValue;
         }
 
         public async Task<string> GetTermsAndConditionsAsync()
         {
-            var result = await CallApi(_morpheusApiClient.ServiceAgreementClient.GetTermsAndConditionsAsHtmlAsync(ClientType.Mobile));
+            var result = await CallApi(_morpheusApiClient.ServiceAgreementClient.GetTermsAndConditionsAsHtmlAsync(ClientType.PlatformAndroid));
             return result?.SuccessValue;
         }
 
@@ -84,7 +83,7 @@ namespace Dranovex.Mobile.Domain.Services
             userSession.WritableDairies.Clear();
             token.Permissions.DairyRoles.ForEach(r =>
             {
-                if (r.AccessLevels.Contains(DairyAccessLevels.Edit))
+                if (r.AccessLevels.Contains(DairyAccessLevels.HerdWrite))
                     userSession.WritableDairies.Add(r.DairyId);
             });
             _sessionManager.CurrentUser = userSession;

@@ -8,16 +8,15 @@ using Dranovex.Api.Client;
 using Dranovex.Api.Client.Result;
 using Dranovex.Api.Shared.Models;
 using Dranovex.Api.Shared.Models.Herd;
-using Dranovex.Api.Shared.Models.User;
 using Dranovex.Mobile.Data.Context;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.LocalStorage;
 using Dranovex.Mobile.Domain.Mapper;
 using Dranovex.Mobile.Domain.Services.Interfaces;
 using Dranovex.Mobile.Domain.Services.RequestHandler;
-using Dranovex.Mobile.Infrastructure.Managers.Interfaces;
 using Dranovex.Mobile.Infrastructure.Network;
 using Dranovex.Models.Herd;
+using ChangeStatus = Dranovex.Mobile.Data.Entities.ChangeStatus;
 
 namespace Dranovex.Mobile.Domain.Services
 {
@@ -50,24 +49,24 @@ namespace Dranovex.Mobile.Domain.Services
         /// </summary>
         private List<StandardEventCode?> _releasedEvents = new List<StandardEventCode?>
         {
-            StandardEventCode.Move,
+            StandardEventCode.MOVE,
             StandardEventCode.OK,
-            StandardEventCode.Heat,
-            StandardEventCode.Bred,
-            StandardEventCode.Rechk,
-            StandardEventCode.Xid,
-            StandardEventCode.Transfer,
-            StandardEventCode.Preg,
-            StandardEventCode.Open,
-            StandardEventCode.Sold,
-            StandardEventCode.Died,
-            StandardEventCode.Prev,
-            StandardEventCode.Abort,
-            StandardEventCode.Dry,
-            StandardEventCode.Check,
+            StandardEventCode.HEAT,
+            StandardEventCode.BRED,
+            StandardEventCode.RECHK,
+            StandardEventCode.XID,
+            StandardEventCode.TRANSFER,
+            StandardEventCode.PREG,
+            StandardEventCode.OPEN,
+            StandardEventCode.SOLD,
+            StandardEventCode.DIED,
+            StandardEventCode.PREV,
+            StandardEventCode.ABORT,
+            StandardEventCode.DRY,
+            StandardEventCode.CHCK,
             StandardEventCode.DNB,
-            StandardEventCode.Fresh,
-            StandardEventCode.Calfvac
+            StandardEventCode.FRESH,
+            StandardEventCode.CALFVAC
         };
 
         private const string BredEventFlag = "DairyComp.DataEntry.Bred";
@@ -202,7 +201,7 @@ namespace Dranovex.Mobile.Domain.Services
         public List<EventChangeData> GetEventChanges(int eventCode, ulong dairyId, ulong userId)
         {
             return _dbContext.EventChangeQueue.FindAll().Where(c => c.EventCode == eventCode && c.DairyId == dairyId && c.UserId == userId
-                                                                    && (c.Status == ChangeStatus.ReadyForProcess || c.Status == ChangeStatus.ProcessError)).ToList();
+                                                                    && (c.Status == ChangeStatus.Queued || c.Status == ChangeStatus.Failed)).ToList();
         }
 
         public IList<EventEntryDefinition> LoadEventDefinitions()
@@ -277,15 +276,15 @@ namespace Dranovex.Mobile.Domain.Services
         public async Task<Tuple<ProcessChangesStatus, string>> ProcessChangeQueueById(int eventCode, ulong dairyId, ulong userId, int changeId)
         {
             if (!_networkHelper.IsInternetConnectionAvailable)
-                return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Processed, string.Empty);
+                return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Delivered, string.Empty);
 
             var queueChanges = _dbContext.EventChangeQueue.FindAll().Where(c => c.EventCode == eventCode && c.DairyId == dairyId && c.UserId == userId
                                                                                     && c.Id == changeId
-                                                                                    && (c.Status == ChangeStatus.ReadyForProcess || c.Status == ChangeStatus.ProcessError)
+                                                                                    && (c.Status == ChangeStatus.Queued || c.Status == ChangeStatus.Failed)
                                                                                     && c.ReadyToProcess).ToList();
 
             if (!queueChanges.Any())
-                return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Processed, string.Empty);
+                return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Delivered, string.Empty);
 
             var changes = new CollectionDto<EventChangeDataDto>();
             changes.Items = queueChanges.Select(c => Mapper.Mapper.ToEventChangeDataDto(c)).ToList();
@@ -326,12 +325,12 @@ namespace Dranovex.Mobile.Domain.Services
                             return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.OfflineAlreadyUsedPen, failures[0].Errors.Keys.First());
 
                         default:
-                            return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Error, failures[0].Errors.Keys.First());
+                            return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Failed, failures[0].Errors.Keys.First());
                     }
                 }
             }
 
-            return new Tuple<ProcessChangesStatus, string>((result != null && result.IsSuccessResult) ? ProcessChangesStatus.Processed : ProcessChangesStatus.Offline, string.Empty);
+            return new Tuple<ProcessChangesStatus, string>((result != null && result.IsSuccessResult) ? ProcessChangesStatus.Delivered : ProcessChangesStatus.Offline, string.Empty);
         }
 
         /// <summary>
@@ -341,14 +340,14 @@ namespace Dranovex.Mobile.Domain.Services
         public async Task<Tuple<ProcessChangesStatus, string>> ProcessChangeQueue(int eventCode, ulong dairyId, ulong userId)
         {
             if (!_networkHelper.IsInternetConnectionAvailable)
-                return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Processed, string.Empty);
+                return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Delivered, string.Empty);
 
             var queueChanges = _dbContext.EventChangeQueue.FindAll().Where(c => c.EventCode == eventCode && c.DairyId == dairyId && c.UserId == userId
-                                                                                    && (c.Status == ChangeStatus.ReadyForProcess || c.Status == ChangeStatus.ProcessError)
+                                                                                    && (c.Status == ChangeStatus.Queued || c.Status == ChangeStatus.Failed)
                                                                                     && c.ReadyToProcess).ToList();
 
             if (!queueChanges.Any())
-                return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Processed, string.Empty);
+                return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Delivered, string.Empty);
 
             var changes = new CollectionDto<EventChangeDataDto>();
             changes.Items = queueChanges.Select(c => Mapper.Mapper.ToEventChangeDataDto(c)).ToList();
@@ -382,12 +381,12 @@ namespace Dranovex.Mobile.Domain.Services
                             return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.OfflineAlreadyUsedPen, failures[0].Errors.Keys.First());
 
                         default:
-                            return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Error, failures[0].Errors.Keys.First());
+                            return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Failed, failures[0].Errors.Keys.First());
                     }
                 }
             }
 
-            return new Tuple<ProcessChangesStatus, string>((result != null && result.IsSuccessResult) ? ProcessChangesStatus.Processed : ProcessChangesStatus.Offline, string.Empty);
+            return new Tuple<ProcessChangesStatus, string>((result != null && result.IsSuccessResult) ? ProcessChangesStatus.Delivered : ProcessChangesStatus.Offline, string.Empty);
         }
 
         /// <summary>
@@ -400,7 +399,7 @@ namespace Dranovex.Mobile.Domain.Services
                 return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Offline, string.Empty);
 
             var queueChanges = _dbContext.EventChangeQueue.FindAll().Where(c => c.DairyId == dairyId && c.UserId == userId
-                                                                                    && (c.Status == ChangeStatus.ReadyForProcess || c.Status == ChangeStatus.ProcessError)
+                                                                                    && (c.Status == ChangeStatus.Queued || c.Status == ChangeStatus.Failed)
                                                                                     && c.ReadyToProcess).ToList();
 
             if (!queueChanges.Any())
@@ -436,11 +435,11 @@ namespace Dranovex.Mobile.Domain.Services
                             return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.OfflineAlreadyUsedPen, failures[0].Errors.Keys.First());
 
                         default:
-                            return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Error, failures[0].Errors.Keys.First());
+                            return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Failed, failures[0].Errors.Keys.First());
                     }
             }
 
-            return new Tuple<ProcessChangesStatus, string>((result != null && result.IsSuccessResult) ? ProcessChangesStatus.Processed : ProcessChangesStatus.Offline, string.Empty);
+            return new Tuple<ProcessChangesStatus, string>((result != null && result.IsSuccessResult) ? ProcessChangesStatus.Delivered : ProcessChangesStatus.Offline, string.Empty);
         }
 
         /// <summary>
@@ -525,7 +524,7 @@ namespace Dranovex.Mobile.Domain.Services
         /// </summary>
         public async Task QueuePenCorrectionAsync(PenCorrectionCow penCorrectionCow)
         {
-            _dbContext.PenCorrectionQueue.Delete(pc => pc.Id == penCorrectionCow.Id);
+            _dbContext.PenCorrectionQueue.DeleteMany(pc => pc.Id == penCorrectionCow.Id);
             _dbContext.PenCorrectionQueue.Insert(penCorrectionCow);
             await ProcessPenCorrectionQueueAsync();
         }
@@ -703,25 +702,25 @@ namespace Dranovex.Mobile.Domain.Services
         /// </summary>
         private void InitializeEventFeatureFlagMap()
         {
-            _featureFlagEventCodeMapper.Add(TransferEventFlag, StandardEventCode.Transfer);
-            _featureFlagEventCodeMapper.Add(BullpenEventFlag, StandardEventCode.Bullpen);
-            _featureFlagEventCodeMapper.Add(DiedEventFlag, StandardEventCode.Died);
-            _featureFlagEventCodeMapper.Add(OpenEventFlag, StandardEventCode.Open);
-            _featureFlagEventCodeMapper.Add(PregEventFlag, StandardEventCode.Preg);
-            _featureFlagEventCodeMapper.Add(PrevEventFlag, StandardEventCode.Prev);
-            _featureFlagEventCodeMapper.Add(SoldEventFlag, StandardEventCode.Sold);
-            _featureFlagEventCodeMapper.Add(XidEventFlag, StandardEventCode.Xid);
-            _featureFlagEventCodeMapper.Add(BredEventFlag, StandardEventCode.Bred);
-            _featureFlagEventCodeMapper.Add(HeatEventFlag, StandardEventCode.Heat);
-            _featureFlagEventCodeMapper.Add(RecheckEventFlag, StandardEventCode.Rechk);
+            _featureFlagEventCodeMapper.Add(TransferEventFlag, StandardEventCode.TRANSFER);
+            _featureFlagEventCodeMapper.Add(BullpenEventFlag, StandardEventCode.BULLPEN);
+            _featureFlagEventCodeMapper.Add(DiedEventFlag, StandardEventCode.DIED);
+            _featureFlagEventCodeMapper.Add(OpenEventFlag, StandardEventCode.OPEN);
+            _featureFlagEventCodeMapper.Add(PregEventFlag, StandardEventCode.PREG);
+            _featureFlagEventCodeMapper.Add(PrevEventFlag, StandardEventCode.PREV);
+            _featureFlagEventCodeMapper.Add(SoldEventFlag, StandardEventCode.SOLD);
+            _featureFlagEventCodeMapper.Add(XidEventFlag, StandardEventCode.XID);
+            _featureFlagEventCodeMapper.Add(BredEventFlag, StandardEventCode.BRED);
+            _featureFlagEventCodeMapper.Add(HeatEventFlag, StandardEventCode.HEAT);
+            _featureFlagEventCodeMapper.Add(RecheckEventFlag, StandardEventCode.RECHK);
             _featureFlagEventCodeMapper.Add(OkEventFlag, StandardEventCode.OK);
-            _featureFlagEventCodeMapper.Add(MoveEventFlag, StandardEventCode.Move);
-            _featureFlagEventCodeMapper.Add(FreshEventFlag, StandardEventCode.Fresh);
-            _featureFlagEventCodeMapper.Add(DRYEventFlag, StandardEventCode.Dry);
-            _featureFlagEventCodeMapper.Add(AbortEventFlag, StandardEventCode.Abort);
+            _featureFlagEventCodeMapper.Add(MoveEventFlag, StandardEventCode.MOVE);
+            _featureFlagEventCodeMapper.Add(FreshEventFlag, StandardEventCode.FRESH);
+            _featureFlagEventCodeMapper.Add(DRYEventFlag, StandardEventCode.DRY);
+            _featureFlagEventCodeMapper.Add(AbortEventFlag, StandardEventCode.ABORT);
             _featureFlagEventCodeMapper.Add(DNBEventFlag, StandardEventCode.DNB);
-            _featureFlagEventCodeMapper.Add(CheckEventFlag, StandardEventCode.Check);
-            _featureFlagEventCodeMapper.Add(CalfvacEventFlag, StandardEventCode.Calfvac);
+            _featureFlagEventCodeMapper.Add(CheckEventFlag, StandardEventCode.CHCK);
+            _featureFlagEventCodeMapper.Add(CalfvacEventFlag, StandardEventCode.CALFVAC);
         }
     }
 }

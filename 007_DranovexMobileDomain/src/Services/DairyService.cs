@@ -15,6 +15,7 @@ using Dranovex.Mobile.Domain.Services.RequestHandler;
 using Dranovex.Mobile.Domain.LocalStorage;
 using Dranovex.Mobile.Infrastructure;
 using Dranovex.Models.Ops;
+using RequestStatus = Dranovex.Models.Ops.RequestStatus;
 using Dairy = Dranovex.Mobile.Data.Entities.Dairy;
 using VetCodeDefinition = Dranovex.Mobile.Data.Entities.VetCodeDefinition;
 
@@ -87,15 +88,15 @@ namespace Dranovex.Mobile.Domain.Services
             });
             if (myDairiesResult?.IsSuccessResult != false)
             {
-                // Only Accepted, Sent and Invited access states are cached. Any other status is
+                // Only Connected, Requested and Invited access states are cached. Any other status is
                 // dropped from the local list.
-                var myDairies = myDairiesResult.SuccessValue?.Items.Where(d => new[] { RequestStatus.Accepted, RequestStatus.Sent, RequestStatus.Invited }.Contains(d.AccessStatus)).ToList();
+                var myDairies = myDairiesResult.SuccessValue?.Items.Where(d => new[] { RequestStatus.Connected, RequestStatus.Requested, RequestStatus.Invited }.Contains(d.AccessStatus)).ToList();
                 // Snapshot the cached rows before the delete below, because both the metadata
                 // carry-over and the new-dairy check read from it.
                 var outdatesDairies = _dbContext.GetMyDairies(user.Id).FindAll().ToList();
                 // The cache is replaced wholesale rather than merged, so dairies the server no
                 // longer returns, or no longer returns with a kept status, disappear locally.
-                _dbContext.GetMyDairies(user.Id).Delete(Query.All());
+                _dbContext.GetMyDairies(user.Id).DeleteAll();
                 // Carries over each dairy's HerdPackageMetadata from the record it replaces,
                 // matched by Id. The server list has no such value, so without this the wipe on
                 // the line above would lose it.
@@ -158,7 +159,7 @@ namespace Dranovex.Mobile.Domain.Services
         /// <param name="dairyId">Dairy identifier.</param>
         public async Task<Address> FetchDairyAddressAsync(ulong dairyId)
         {
-            var restResult = await CallApi(_morpheusApiClient.Addresses.GetDairyAddressAsync(dairyId, AddressType.Main));
+            var restResult = await CallApi(_morpheusApiClient.Addresses.GetDairyAddressAsync(dairyId, AddressType.Default));
             return restResult?.SuccessValue?.ToAddress();
         }
 
@@ -373,7 +374,7 @@ namespace Dranovex.Mobile.Domain.Services
 
                 // Only the CowVantageAutomated integration is considered, and the first matching
                 // heartbeat in server order is taken.
-                var lastHeartbeat = heartbeats?.SuccessValue?.Items?.FirstOrDefault(x => x.IntegrationType == ZoneIntegrationType.CowVantageAutomated);
+                var lastHeartbeat = heartbeats?.SuccessValue?.Items?.FirstOrDefault(x => x.IntegrationType == ZoneIntegrationType.DairyComp305);
                 return lastHeartbeat != null ? lastHeartbeat.ToZoneHeartbeatSummary() : null;
             }
             catch
@@ -473,7 +474,7 @@ namespace Dranovex.Mobile.Domain.Services
                 var dairyFeaturesDto = productFeatureResponse.SuccessValue;
                 var dairyFeatures = dairyFeaturesDto?.ToDairyFeatures(dairyId, userId);
                 // Delete then insert keeps at most one features row per dairy and user pair.
-                _dbContext.DairyFeatures.Delete(x => x.DairyId == dairyId && x.UserId == userId);
+                _dbContext.DairyFeatures.DeleteMany(x => x.DairyId == dairyId && x.UserId == userId);
                 _dbContext.DairyFeatures.Insert(dairyFeatures);
                 return dairyFeatures;
             }

@@ -158,7 +158,7 @@ namespace Dranovex.Mobile.Domain.Services
         {     
             RestResult<QueryResultDto<CowEventDto>> onlineEventsResult = null;
             if (await EnsureSessionClient())
-                onlineEventsResult = await _morpheusApiClient.Herd.GetCowEventsAsync(dairyId, cowId, null, new List<StandardEventCode>() { eventCode}, paginationPending:0, int.MaxValue);
+                onlineEventsResult = await _morpheusApiClient.Herd.GetCowEventsAsync(dairyId, cowId, null, new List<StandardEventCode>() { eventCode}, 0, int.MaxValue);
             var isOnlineData = onlineEventsResult?.IsSuccessResult == true;
             var cowEvents = !isOnlineData
                 ? _localStorage.Herd.GetEvents(cowId).Where(e => e.EventCode == (int)eventCode)
@@ -179,7 +179,7 @@ namespace Dranovex.Mobile.Domain.Services
             try
             {
                 //first delete from the queue
-                _dbContext.ItemChangeDataQueue.Delete(wl => (wl.ItemNumber == itemChangeData.ItemNumber &&
+                _dbContext.ItemChangeDataQueue.DeleteMany(wl => (wl.ItemNumber == itemChangeData.ItemNumber &&
                                                              wl.CowId == itemChangeData.CowId &&
                                                              wl.DairyId == itemChangeData.DairyId));
                 //then insert it
@@ -211,7 +211,7 @@ namespace Dranovex.Mobile.Domain.Services
                 // older than the server's last change. The entry is written again so the flag and
                 // the date are stored.
                 itemChangeData.ShippingDate = DateTimeOffset.UtcNow;
-                _dbContext.ItemChangeDataQueue.Delete(wl => (wl.ItemNumber == itemChangeData.ItemNumber &&
+                _dbContext.ItemChangeDataQueue.DeleteMany(wl => (wl.ItemNumber == itemChangeData.ItemNumber &&
                                                              wl.CowId == itemChangeData.CowId &&
                                                              wl.DairyId == itemChangeData.DairyId));
                 _dbContext.ItemChangeDataQueue.Insert(itemChangeData);
@@ -234,7 +234,7 @@ namespace Dranovex.Mobile.Domain.Services
             try
             {
                 //first delete from the queue
-                _dbContext.DairyCowsCreatedQueue.Delete(wl => wl.Id == dairyCowCreate.Id);
+                _dbContext.DairyCowsCreatedQueue.DeleteMany(wl => wl.Id == dairyCowCreate.Id);
                 //then insert it
                 var result = _dbContext.DairyCowsCreatedQueue.Insert(dairyCowCreate);
 
@@ -254,7 +254,7 @@ namespace Dranovex.Mobile.Domain.Services
                 //success, mark this data as already sent
                 dairyCowCreate.AlreadySent = true;
                 dairyCowCreate.ShippingDate = DateTimeOffset.UtcNow;
-                _dbContext.DairyCowsCreatedQueue.Delete(wl => wl.Id == dairyCowCreate.Id);
+                _dbContext.DairyCowsCreatedQueue.DeleteMany(wl => wl.Id == dairyCowCreate.Id);
                 _dbContext.DairyCowsCreatedQueue.Insert(dairyCowCreate);
                 return true;
             }
@@ -301,7 +301,7 @@ namespace Dranovex.Mobile.Domain.Services
                 //mark this data as already sent
                 item.AlreadySent = true;
                 item.ShippingDate = DateTimeOffset.UtcNow;
-                _dbContext.ItemChangeDataQueue.Delete(wl => (wl.ItemNumber == item.ItemNumber &&
+                _dbContext.ItemChangeDataQueue.DeleteMany(wl => (wl.ItemNumber == item.ItemNumber &&
                                                              wl.CowId == item.CowId &&
                                                              wl.DairyId == item.DairyId));
                 _dbContext.ItemChangeDataQueue.Insert(item);
@@ -342,7 +342,7 @@ namespace Dranovex.Mobile.Domain.Services
                 {
                     item.AlreadySent = true;
                     item.ShippingDate = DateTimeOffset.UtcNow;
-                    _dbContext.ItemChangeDataQueue.Delete(wl => (wl.ItemNumber == item.ItemNumber &&
+                    _dbContext.ItemChangeDataQueue.DeleteMany(wl => (wl.ItemNumber == item.ItemNumber &&
                                                                  wl.CowId == item.CowId &&
                                                                  wl.DairyId == item.DairyId));
                     _dbContext.ItemChangeDataQueue.Insert(item);
@@ -376,7 +376,7 @@ namespace Dranovex.Mobile.Domain.Services
                 //success, mark this data as already sent
                 dairyCow.AlreadySent = true;
                 dairyCow.ShippingDate = DateTimeOffset.UtcNow;
-                _dbContext.DairyCowsCreatedQueue.Delete(wl => wl.Id == dairyCow.Id);
+                _dbContext.DairyCowsCreatedQueue.DeleteMany(wl => wl.Id == dairyCow.Id);
                 _dbContext.DairyCowsCreatedQueue.Insert(dairyCow);
             }
         }
@@ -390,13 +390,13 @@ namespace Dranovex.Mobile.Domain.Services
         {
             if (forceDelete)
             {
-                _dbContext.ItemChangeDataQueue.Delete(it => it.DairyId == dairyId && it.AlreadySent);
-                _dbContext.DairyCowsCreatedQueue.Delete(it => it.DairyId == dairyId && it.AlreadySent);
+                _dbContext.ItemChangeDataQueue.DeleteMany(it => it.DairyId == dairyId && it.AlreadySent);
+                _dbContext.DairyCowsCreatedQueue.DeleteMany(it => it.DairyId == dairyId && it.AlreadySent);
             }
             else
             {
-                _dbContext.ItemChangeDataQueue.Delete(it => it.DairyId == dairyId && it.AlreadySent && it.ShippingDate < lastModified);
-                _dbContext.DairyCowsCreatedQueue.Delete(it => it.DairyId == dairyId && it.AlreadySent && it.ShippingDate < lastModified);
+                _dbContext.ItemChangeDataQueue.DeleteMany(it => it.DairyId == dairyId && it.AlreadySent && it.ShippingDate < lastModified);
+                _dbContext.DairyCowsCreatedQueue.DeleteMany(it => it.DairyId == dairyId && it.AlreadySent && it.ShippingDate < lastModified);
             }
         }
 
@@ -409,7 +409,7 @@ namespace Dranovex.Mobile.Domain.Services
             EmbryoQueryConditionsDto embryoQueryConditionsDto = new EmbryoQueryConditionsDto() { PageSize = int.MaxValue };
             SortingDto<DairyEmbryoSort> sortingDtoo = new SortingDto<DairyEmbryoSort>()
             {
-                Field = DairyEmbryoSort.Date,
+                Field = DairyEmbryoSort.TransferDate,
                 Order = SortingOrder.Descending
             };
             RestResult<QueryResultDto<DairyEmbryoDto>> onlineEventsResult = null;
@@ -434,7 +434,7 @@ namespace Dranovex.Mobile.Domain.Services
             EmbryoQueryConditionsDto embryoQueryConditionsDto = new EmbryoQueryConditionsDto() { PageSize = int.MaxValue };
             SortingDto<DairyEmbryoSort> sortingDtoo = new SortingDto<DairyEmbryoSort>()
             {
-                Field = DairyEmbryoSort.Date,
+                Field = DairyEmbryoSort.TransferDate,
                 Order = SortingOrder.Descending
             };
             RestResult<QueryResultDto<DairyEmbryoDto>> onlineEventsResult = null;
@@ -459,7 +459,7 @@ namespace Dranovex.Mobile.Domain.Services
         {
             RestResult <QueryResultDto<CowEventDto>> onlineEventsResult = null;
             if (await EnsureSessionClient())
-                onlineEventsResult = await CallApi(_morpheusApiClient.Herd.GetCowEventsAsync(dairyId, cowId, lactation, new List<StandardEventCode>(), paginationPending:0, int.MaxValue));
+                onlineEventsResult = await CallApi(_morpheusApiClient.Herd.GetCowEventsAsync(dairyId, cowId, lactation, new List<StandardEventCode>(), 0, int.MaxValue));
             var isOnlineData = onlineEventsResult?.IsSuccessResult == true;
             var cowEvents = isOnlineData
                 ? onlineEventsResult.SuccessValue?.Items
@@ -473,7 +473,7 @@ namespace Dranovex.Mobile.Domain.Services
         {
             RestResult<QueryResultDto<CowTestDayDto>> onlineTestDaysResult = null;
             if (await EnsureSessionClient())
-                onlineTestDaysResult = await CallApi(_morpheusApiClient.Herd.GetCowTestDaysAsync(dairyId, cowId, lactation:null, paginationPending:0, int.MaxValue));
+                onlineTestDaysResult = await CallApi(_morpheusApiClient.Herd.GetCowTestDaysAsync(dairyId, cowId, lactation:null, 0, int.MaxValue));
             var isOnlineData = onlineTestDaysResult?.IsSuccessResult == true;
             var cowTestDays = isOnlineData
                 ? onlineTestDaysResult.SuccessValue.Items
@@ -684,9 +684,9 @@ namespace Dranovex.Mobile.Domain.Services
                 SearchProperty = dairyCowIdentityProperty,
                 Statuses = new List<DairyCowHerdStatus>()
                 {
-                    DairyCowHerdStatus.Alive
+                    DairyCowHerdStatus.Active
                 }
-            });
+            }, int.MaxValue);
             
             if(!onlineFindCowsResult.IsSuccessResult)
                 return null;
@@ -704,7 +704,7 @@ namespace Dranovex.Mobile.Domain.Services
             foreach (var itemChangeData in itemsChangeData)
             {
                 //first delete from the queue
-                _dbContext.ItemChangeDataQueue.Delete(wl => (wl.ItemNumber == itemChangeData.ItemNumber &&
+                _dbContext.ItemChangeDataQueue.DeleteMany(wl => (wl.ItemNumber == itemChangeData.ItemNumber &&
                                                              wl.CowId == itemChangeData.CowId &&
                                                              wl.DairyId == itemChangeData.DairyId));
                 //then insert it
@@ -731,7 +731,7 @@ namespace Dranovex.Mobile.Domain.Services
             {
                 itemChangeData.AlreadySent = true;
                 itemChangeData.ShippingDate = DateTimeOffset.UtcNow;
-                _dbContext.ItemChangeDataQueue.Delete(wl => (wl.ItemNumber == itemChangeData.ItemNumber &&
+                _dbContext.ItemChangeDataQueue.DeleteMany(wl => (wl.ItemNumber == itemChangeData.ItemNumber &&
                                                              wl.CowId == itemChangeData.CowId &&
                                                              wl.DairyId == itemChangeData.DairyId));
                 _dbContext.ItemChangeDataQueue.Insert(itemChangeData);

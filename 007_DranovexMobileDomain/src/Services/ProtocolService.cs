@@ -144,7 +144,7 @@ namespace Dranovex.Mobile.Domain.Services
                             }
                             else if (showCheckedIcon)
                             {
-                                activeProtocol.ProtocolStatus = ProtocolStatus.Checked;
+                                activeProtocol.ProtocolStatus = ProtocolStatus.CheckDate;
                             }
 
                             activeProtocols.Add(activeProtocol);
@@ -167,7 +167,7 @@ namespace Dranovex.Mobile.Domain.Services
 
             // When the call fails, the protocols cached in local storage are returned instead.
             return result?.IsSuccessResult == true
-                       ? result.SuccessValue?.Items?.Select(p => Mapper.ToProtocols(p)).ToList()
+                       ? result.SuccessValue?.Items?.Select(p => Mapper.Mapper.ToProtocols(p)).ToList()
                        : _localStorage.Herd.Protocols;
         }
 
@@ -177,7 +177,7 @@ namespace Dranovex.Mobile.Domain.Services
             // ProcessPendingTasks if the app is offline or the server call fails.
             protocolAction.Synchronized = false;
             //Update local database
-            _dbContext.TodayTasks(protocolAction.DairyId).Delete(tl =>
+            _dbContext.TodayTasks(protocolAction.DairyId).DeleteMany(tl =>
                                                                      tl.DairyId == protocolAction.DairyId &&
                                                                      tl.ProtocolPlanId ==
                                                                      protocolAction.ProtocolPlanId &&
@@ -188,13 +188,13 @@ namespace Dranovex.Mobile.Domain.Services
             if (!_networkHelper.IsInternetConnectionAvailable)
                 return true;
 
-            var responseProtocolUpdate = await _morpheusApiClient.AnimalTasks.UpdateAsync(protocolAction.DairyId, protocolAction.TaskId, Mapper.ToAnimalTaskUpdateDto(protocolAction));
+            var responseProtocolUpdate = await _morpheusApiClient.AnimalTasks.UpdateAsync(protocolAction.DairyId, protocolAction.TaskId, Mapper.Mapper.ToAnimalTaskUpdateDto(protocolAction));
             // On a failed response the stored row stays unsynchronized and the method still
             // returns true.
             if (responseProtocolUpdate.IsSuccessResult)
             {
                 protocolAction.Synchronized = true;
-                _dbContext.TodayTasks(protocolAction.DairyId).Delete(tl =>
+                _dbContext.TodayTasks(protocolAction.DairyId).DeleteMany(tl =>
                                                                          tl.DairyId == protocolAction.DairyId &&
                                                                          tl.ProtocolPlanId ==
                                                                          protocolAction.ProtocolPlanId &&
@@ -246,7 +246,7 @@ namespace Dranovex.Mobile.Domain.Services
                 foreach (var protocolAction in protocolActions)
                 {
                     //Update local database
-                    _dbContext.TodayTasks(dairyId).Delete(tl =>
+                    _dbContext.TodayTasks(dairyId).DeleteMany(tl =>
                                                               tl.DairyId == protocolAction.DairyId &&
                                                               tl.ProtocolPlanId ==
                                                               protocolAction.ProtocolPlanId &&
@@ -343,33 +343,33 @@ namespace Dranovex.Mobile.Domain.Services
             {
                 // A day of 0 or less means the event date is still ahead.
                 if (currentDay <= 0)
-                    if (!_protocolSounds.Contains(HospitalListSounds.ToInject))
-                        _protocolSounds.Add(HospitalListSounds.ToInject);
+                    if (!_protocolSounds.Contains(HospitalListSounds.DeviceDateEvents))
+                        _protocolSounds.Add(HospitalListSounds.DeviceDateEvents);
 
                 if (isActive & treatThisAnimal)
-                    if (!_protocolSounds.Contains(HospitalListSounds.ToTreat))
-                        _protocolSounds.Add(HospitalListSounds.ToTreat);
+                    if (!_protocolSounds.Contains(HospitalListSounds.TreatThisAnimal))
+                        _protocolSounds.Add(HospitalListSounds.TreatThisAnimal);
 
                 // Treatment is over but milk withdrawal is still running, which matches the
                 // Checked status.
                 if (!treatThisAnimal && milkDate.HasValue &&
                     milkDate.Value.DateTime.Date > DateTimeOffset.Now.DateTime.Date)
-                    if (!_protocolSounds.Contains(HospitalListSounds.ToCheck))
-                            _protocolSounds.Add(HospitalListSounds.ToCheck);
+                    if (!_protocolSounds.Contains(HospitalListSounds.EvaluateAndHold))
+                            _protocolSounds.Add(HospitalListSounds.EvaluateAndHold);
             }
 
             // The withdrawal date is today.
             if (!treatThisAnimal && milkDate.HasValue && milkDate.Value.DateTime.Date == DateTimeOffset.Now.DateTime.Date)
-                if (!_protocolSounds.Contains(HospitalListSounds.SynchMilk))
-                        _protocolSounds.Add(HospitalListSounds.SynchMilk);
+                if (!_protocolSounds.Contains(HospitalListSounds.CheckForResidue))
+                        _protocolSounds.Add(HospitalListSounds.CheckForResidue);
 
             if (!treatThisAnimal && beefDate.HasValue && beefDate.Value.DateTime.Date == DateTimeOffset.Now.DateTime.Date)
-                if (!_protocolSounds.Contains(HospitalListSounds.SynchBeef))
-                        _protocolSounds.Add(HospitalListSounds.SynchBeef);
+                if (!_protocolSounds.Contains(HospitalListSounds.ReadyForBeef))
+                        _protocolSounds.Add(HospitalListSounds.ReadyForBeef);
         }
 
         private ProtocolAction ToProtocolAction(AnimalTaskDto x)
-            => Mapper.ToProtocolAction(x, _localStorage.Herd.GetCow(x.DairyCowId));
+            => Mapper.Mapper.ToProtocolAction(x, _localStorage.Herd.GetCow(x.DairyCowId));
 
     }
 }

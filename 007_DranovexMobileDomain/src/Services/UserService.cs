@@ -46,7 +46,7 @@ namespace Dranovex.Mobile.Domain.Services
         /// </summary>
         public void SaveUser(User user)
         {
-            _dbContext.Users.Delete(u => u.Email == user.Email);
+            _dbContext.Users.DeleteMany(u => u.Email == user.Email);
             _dbContext.Users.Upsert(user);
             
             // Only one user may hold a PIN: saving a user with a PIN clears the PINs of all others

@@ -21,6 +21,7 @@ using Dranovex.Mobile.Infrastructure.Network;
 using Dranovex.Models.Herd;
 using Dranovex.Models.Herd.DataEntry;
 using WorklistType = Dranovex.Mobile.Data.Entities.WorklistType;
+using ChangeStatus = Dranovex.Mobile.Data.Entities.ChangeStatus;
 namespace Dranovex.Mobile.Domain.Services
 {
     public class WorklistService : ServiceBase, IWorklistService
@@ -66,7 +67,7 @@ namespace Dranovex.Mobile.Domain.Services
         public bool AddEventChange(EventChangeDataVetlist eventChange)
         {
 
-            _dbContext.VetlistEventChangeQueue.Delete(wl => wl.DairyCowId == eventChange.DairyCowId && wl.DairyId == eventChange.DairyId && wl.UserId == eventChange.UserId && wl.EventCode == eventChange.EventCode);
+            _dbContext.VetlistEventChangeQueue.DeleteMany(wl => wl.DairyCowId == eventChange.DairyCowId && wl.DairyId == eventChange.DairyId && wl.UserId == eventChange.UserId && wl.EventCode == eventChange.EventCode);
             var result = _dbContext.VetlistEventChangeQueue.Insert(eventChange);
 
             return true;
@@ -74,7 +75,7 @@ namespace Dranovex.Mobile.Domain.Services
 
         public bool RemoveEventChange(EventChangeDataVetlist eventChange)
         {
-            _dbContext.VetlistEventChangeQueue.Delete(wl => wl.DairyCowId == eventChange.DairyCowId && wl.DairyId == eventChange.DairyId && wl.UserId == eventChange.UserId && wl.EventCode == eventChange.EventCode);
+            _dbContext.VetlistEventChangeQueue.DeleteMany(wl => wl.DairyCowId == eventChange.DairyCowId && wl.DairyId == eventChange.DairyId && wl.UserId == eventChange.UserId && wl.EventCode == eventChange.EventCode);
             return true;
         }
 
@@ -114,7 +115,7 @@ namespace Dranovex.Mobile.Domain.Services
                     DairyId = dairyId,
                     CreatedAt = DateTimeOffset.Now,
                     UpdatedAt = DateTimeOffset.Now,
-                    ListStatus = WorklistStatus.Open,
+                    ListStatus = WorklistStatus.Todo,
                     ListType = Dranovex.Models.Herd.WorklistType.MyTasks,
                     TodoCount = worklists.SuccessValue.Tasks.TotalTasks,
                     ClosedChangeCount = worklists.SuccessValue.Tasks.DoneTasks,
@@ -126,7 +127,7 @@ namespace Dranovex.Mobile.Domain.Services
             }
             // Deletes before inserting so that ids coming back from the server replace their
             // cached rows instead of clashing with them.
-            _dbContext.GetOpenWorklists(dairyId).Delete(x => deleteIds.Contains(x.Id));
+            _dbContext.GetOpenWorklists(dairyId).DeleteMany(x => deleteIds.Contains(x.Id));
             _dbContext.GetOpenWorklists(dairyId).Insert(openWorklists.Select(wl => Mapper.Mapper.ToHerdOpenWorklist(wl)));
         }
 
@@ -340,7 +341,7 @@ namespace Dranovex.Mobile.Domain.Services
         {
             lock (_lock)
             {
-                _dbContext.WorklistChangeQueue.Delete(wl => wl.DairyCowId == herdChange.DairyCowId && wl.DairyId == herdChange.DairyId && wl.WorklistId == herdChange.WorklistId && wl.PenId == herdChange.PenId);
+                _dbContext.WorklistChangeQueue.DeleteMany(wl => wl.DairyCowId == herdChange.DairyCowId && wl.DairyId == herdChange.DairyId && wl.WorklistId == herdChange.WorklistId && wl.PenId == herdChange.PenId);
                 _dbContext.WorklistChangeQueue.Insert(herdChange);
             }
 
@@ -351,7 +352,7 @@ namespace Dranovex.Mobile.Domain.Services
         {
             lock (_lock)
             {
-                _dbContext.WorklistChangeQueue.Delete(wl => wl.DairyCowId == herdChange.DairyCowId && wl.DairyId == herdChange.DairyId && wl.WorklistId == herdChange.WorklistId && wl.PenId == herdChange.PenId);
+                _dbContext.WorklistChangeQueue.DeleteMany(wl => wl.DairyCowId == herdChange.DairyCowId && wl.DairyId == herdChange.DairyId && wl.WorklistId == herdChange.WorklistId && wl.PenId == herdChange.PenId);
             }
 
             return true;
@@ -407,8 +408,8 @@ namespace Dranovex.Mobile.Domain.Services
                 && (c.ChangeStatus == ChangeStatus.Queued
                     || (tryAgain && c.ChangeStatus == ChangeStatus.Rejected)
                     || (c.ChangeType == HerdChangeType.ReproductionData && c.ChangeStatus == ChangeStatus.Approved)
-                    || (c.ChangeType == HerdChangeType.AddEventsToCow && c.ChangeStatus == ChangeStatus.Approved)
-                    || (c.ChangeType == HerdChangeType.UpdateUserVetList && c.ChangeStatus == ChangeStatus.Approved)))
+                    || (c.ChangeType == HerdChangeType.AddEvent && c.ChangeStatus == ChangeStatus.Approved)
+                    || (c.ChangeType == HerdChangeType.VetList && c.ChangeStatus == ChangeStatus.Approved)))
                 .OrderBy(c => c.CreatedAt);
 
             if (changeQueue.Any() is false) return null;
@@ -433,7 +434,7 @@ namespace Dranovex.Mobile.Domain.Services
                 }
                 // Event-bearing change types are sent as Approved, and their queued vet events are
                 // attached as a JSON string in ChangeData.
-                if (change.ChangeType == HerdChangeType.AddEventsToCow || change.ChangeType == HerdChangeType.UpdateUserVetList || change.ChangeType == HerdChangeType.ReproductionData)
+                if (change.ChangeType == HerdChangeType.AddEvent || change.ChangeType == HerdChangeType.VetList || change.ChangeType == HerdChangeType.ReproductionData)
                 {
                     change.ChangeStatus = ChangeStatus.Approved;
 
@@ -580,13 +581,13 @@ namespace Dranovex.Mobile.Domain.Services
 
         public bool RemoveEventChange(ulong dairyCowId, ulong dairyId, ulong userId,int eventCode)
         {
-            _dbContext.VetlistEventChangeQueue.Delete(wl => wl.DairyCowId == dairyCowId && wl.DairyId == dairyId && wl.UserId == userId && wl.EventCode == eventCode);
+            _dbContext.VetlistEventChangeQueue.DeleteMany(wl => wl.DairyCowId == dairyCowId && wl.DairyId == dairyId && wl.UserId == userId && wl.EventCode == eventCode);
             return true;        
         }
 
         public bool RemoveEventChanges(ulong dairyCowId, ulong dairyId, ulong userId)
         {
-            _dbContext.VetlistEventChangeQueue.Delete(wl => wl.DairyCowId == dairyCowId && wl.DairyId == dairyId && wl.UserId == userId);
+            _dbContext.VetlistEventChangeQueue.DeleteMany(wl => wl.DairyCowId == dairyCowId && wl.DairyId == dairyId && wl.UserId == userId);
             return true;
         }
 
@@ -662,7 +663,7 @@ namespace Dranovex.Mobile.Domain.Services
         }
         public void ClearEventChanges(ulong dairyCowId, ulong dairyId, ulong userId)
         {
-          var result =  _dbContext.VetlistEventChangeQueue.Delete(wl => wl.DairyCowId == dairyCowId && wl.DairyId == dairyId && wl.UserId == userId);
+          var result =  _dbContext.VetlistEventChangeQueue.DeleteMany(wl => wl.DairyCowId == dairyCowId && wl.DairyId == dairyId && wl.UserId == userId);
         }
 
         public void AddEventChanges(IEnumerable<EventChangeDataVetlist> events)
@@ -695,8 +696,8 @@ namespace Dranovex.Mobile.Domain.Services
                         && (c.ChangeStatus == ChangeStatus.Queued
                             || (tryAgain && c.ChangeStatus == ChangeStatus.Rejected)
                             || (c.ChangeType == HerdChangeType.ReproductionData && c.ChangeStatus == ChangeStatus.Approved)
-                            || (c.ChangeType == HerdChangeType.AddEventsToCow && c.ChangeStatus == ChangeStatus.Approved)
-                            || (c.ChangeType == HerdChangeType.UpdateUserVetList && c.ChangeStatus == ChangeStatus.Approved)))
+                            || (c.ChangeType == HerdChangeType.AddEvent && c.ChangeStatus == ChangeStatus.Approved)
+                            || (c.ChangeType == HerdChangeType.VetList && c.ChangeStatus == ChangeStatus.Approved)))
                         .OrderBy(c => c.CreatedAt);
 
                     if (changeQueue.Any() is false) return;
@@ -714,7 +715,7 @@ namespace Dranovex.Mobile.Domain.Services
                                 _lock.Add(change.DairyCowId);
                             }
                         }
-                        if (change.ChangeType == HerdChangeType.AddEventsToCow || change.ChangeType == HerdChangeType.UpdateUserVetList || change.ChangeType==HerdChangeType.ReproductionData)
+                        if (change.ChangeType == HerdChangeType.AddEvent || change.ChangeType == HerdChangeType.VetList || change.ChangeType==HerdChangeType.ReproductionData)
                         {
                             change.ChangeStatus = ChangeStatus.Approved;
 
@@ -730,7 +731,7 @@ namespace Dranovex.Mobile.Domain.Services
                         // entry from the queue instead of saving its status.
                         if (result is not null && result.SuccessValue is null)
                         {
-                            _dbContext.WorklistChangeQueue.Delete(x => x.Id == change.Id);
+                            _dbContext.WorklistChangeQueue.DeleteMany(x => x.Id == change.Id);
                             _lock.Remove(change.DairyCowId);
                         }
                         else
@@ -774,7 +775,7 @@ namespace Dranovex.Mobile.Domain.Services
         /// </summary>
         public void AddWorklistWithDetails(HerdOpenWorklist openWorklist)
         {
-            _dbContext.WorklistsWithDetails.Delete(wl => wl.Id == openWorklist.Id && wl.DairyId == openWorklist.DairyId);
+            _dbContext.WorklistsWithDetails.DeleteMany(wl => wl.Id == openWorklist.Id && wl.DairyId == openWorklist.DairyId);
             _dbContext.WorklistsWithDetails.Upsert(openWorklist);
         }
 
@@ -831,7 +832,7 @@ namespace Dranovex.Mobile.Domain.Services
 
                 if (result.IsSuccessResult)
                 {
-                    _dbContext.WorklistChangeQueue.Delete(c => c.ChangeId == change.ChangeId);
+                    _dbContext.WorklistChangeQueue.DeleteMany(c => c.ChangeId == change.ChangeId);
                 }
             }
 
@@ -841,7 +842,7 @@ namespace Dranovex.Mobile.Domain.Services
 
                 if (result.IsSuccessResult)
                 {
-                    _dbContext.WorklistChanges.Delete(c => c.Id == change.Id);
+                    _dbContext.WorklistChanges.DeleteMany(c => c.Id == change.Id);
                 }
             }
         }
@@ -891,7 +892,7 @@ namespace Dranovex.Mobile.Domain.Services
 
             // The cached worklist is replaced only after a successful fetch, so a failure keeps
             // the old copy.
-            _dbContext.Worklists.Delete(wl => wl.Id == worklistId && wl.DairyId == dairyId);
+            _dbContext.Worklists.DeleteMany(wl => wl.Id == worklistId && wl.DairyId == dairyId);
 
             var result = _dbContext.Worklists.Insert(Mapper.Mapper.ToHerdWorklist(worklist.SuccessValue));
 
@@ -907,12 +908,12 @@ namespace Dranovex.Mobile.Domain.Services
             IEnumerable<ProtocolPlan> protocolPlans = result.SuccessValue.ProtocolPlans.Select(x => Mapper.Mapper.ToProtocolPlan(x));
             // Protocol plans and responsibles are replaced wholesale from the same response as the
             // tasks, so all three stay in step.
-            _dbContext.ProtocolPlans(dairyId).Delete(x => true);
+            _dbContext.ProtocolPlans(dairyId).DeleteMany(x => true);
             _dbContext.ProtocolPlans(dairyId).Insert(protocolPlans);
             IEnumerable<Responsible> responsibles = result.SuccessValue.Responsibles.Select(x => Mapper.Mapper.ToResponsible(x));
-            _dbContext.Responsibles(dairyId).Delete(x => true);
+            _dbContext.Responsibles(dairyId).DeleteMany(x => true);
             _dbContext.Responsibles(dairyId).Insert(responsibles);
-            _dbContext.TodayTasks(dairyId).Delete(tl => tl.DairyId == dairyId);
+            _dbContext.TodayTasks(dairyId).DeleteMany(tl => tl.DairyId == dairyId);
             int res = _dbContext.TodayTasks(dairyId).Insert(tasks);
             // An empty task list reports false even though the fetch succeeded.
             return res > 0;
@@ -923,7 +924,7 @@ namespace Dranovex.Mobile.Domain.Services
             var responseProtocolActions = await CallApi(_morpheusApiClient.AnimalTasks.GetTodaysTasksAsync(dairyId, new AnimalTaskQueryDto { PageSize = int.MaxValue }));
             IEnumerable<Responsible> responsibles =
                 responseProtocolActions.SuccessValue.Responsibles.Select(x => Mapper.Mapper.ToResponsible(x));
-            _dbContext.Responsibles(dairyId).Delete(x => true);
+            _dbContext.Responsibles(dairyId).DeleteMany(x => true);
             int result = _dbContext.Responsibles(dairyId).Insert(responsibles);
             return result > 0;
         }
@@ -933,7 +934,7 @@ namespace Dranovex.Mobile.Domain.Services
             var responseProtocolActions = await CallApi(_morpheusApiClient.AnimalTasks.GetTodaysTasksAsync(dairyId, new AnimalTaskQueryDto { PageSize = int.MaxValue }));
             IEnumerable<ProtocolPlan> protocolPlans =
                 responseProtocolActions.SuccessValue.ProtocolPlans.Select(x => Mapper.Mapper.ToProtocolPlan(x));
-            _dbContext.ProtocolPlans(dairyId).Delete(x => true);
+            _dbContext.ProtocolPlans(dairyId).DeleteMany(x => true);
             int result = _dbContext.ProtocolPlans(dairyId).Insert(protocolPlans);
             return result > 0;
         }

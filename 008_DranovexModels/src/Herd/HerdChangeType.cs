@@ -17,6 +17,7 @@ namespace Dranovex.Models.Herd
 		DeleteEvent,
 		UndeleteAnimal,
 		UpdateEvent,
+		ReproductionData,
 
 		#region Settings
 

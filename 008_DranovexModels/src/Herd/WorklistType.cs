@@ -8,6 +8,15 @@ namespace Dranovex.Models.Herd
         General = 0,
         Todo = 1,
         Hospital = 2,
-        Veterinary = 3
+        Veterinary = 3,
+
+        /// <summary>
+        /// Lists kept for a kind of work, and the user's own task list.
+        /// </summary>
+        Vaccinations = 10,
+        Health = 11,
+        Reproduction = 12,
+        Custom = 13,
+        MyTasks = 20
     }
 }

@@ -46,7 +46,7 @@ namespace Dranovex.Models.Reporting
 
         public DateTimeOffset? LastChange { get; set; }
 
-        public ChangeStatus ListStatus { get; set; }
+        public WorklistStatus ListStatus { get; set; }
     }
 
     /// <summary>

@@ -1,0 +1,19 @@
+namespace Dranovex.Mobile.Domain.Services
+{
+    /// <summary>
+    /// Item numbers that batch entry reads from an entry or a cow: the cow's id and pen, the three
+    /// calf items of a fresh event, and the prescription, sire id and protocol items.
+    /// </summary>
+    public enum ItemIds
+    {
+        CowNumber = 67,
+        ExistingNumber = 68,
+        OriginalNumber = 69,
+        Pen = 2,
+        PdRx = 9001,
+        FertilityRx = 9002,
+        IdFemale = 9003,
+        IdMale = 9004,
+        Protocol = 9005
+    }
+}
