@@ -17,6 +17,7 @@ namespace Java.Lang
         protected virtual Type ThresholdType => GetType();
         protected void SetHandle(IntPtr value, Android.Runtime.JniHandleOwnership transfer) => Handle = value;
         public static T GetObject<T>(IntPtr handle, Android.Runtime.JniHandleOwnership transfer) where T : class => null;
+        public static T GetObject<T>(IntPtr jnienv, IntPtr handle, Android.Runtime.JniHandleOwnership transfer) where T : class => null;
         public void Dispose() => Dispose(true);
         protected virtual void Dispose(bool disposing) { }
         public static implicit operator Object(int value) => new Integer(value);
@@ -147,10 +148,17 @@ namespace Android.Runtime
         public static string GetString(IntPtr handle, JniHandleOwnership transfer) => null;
         public static IntPtr NewString(string value) => IntPtr.Zero;
         public static void DeleteLocalRef(IntPtr handle) { }
+        public static IntPtr ToLocalJniHandle(object value) => IntPtr.Zero;
+    }
+
+    public static class JNINativeWrapper
+    {
+        public static Delegate CreateDelegate(Delegate dlg) => dlg;
     }
 
     public class JavaDictionary<K, V>
     {
         public static IntPtr ToLocalJniHandle(IDictionary<K, V> dictionary) => IntPtr.Zero;
+        public static IDictionary<K, V> FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => null;
     }
 }
