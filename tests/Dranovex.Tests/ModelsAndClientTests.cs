@@ -14,6 +14,9 @@ using Newtonsoft.Json;
 using Xunit;
 using RestClientImpl = Dranovex.Api.Client.RestClient.RestClient;
 
+// The app opens one LiteDB store at a time; LiteDB's global mapper is not built for parallel starts.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Dranovex.Tests
 {
     public class ModelsAndClientTests
