@@ -220,6 +220,8 @@ namespace Dranovex.Mobile.Data.Entities {
     Pending = 10,
     Updated = 11,
     Synced = 12,
+    // A worklist change the server found twice.
+    Duplicated = 13,
   }
   #endregion Sync Server Status Enums
 }

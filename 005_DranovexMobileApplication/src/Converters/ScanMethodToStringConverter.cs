@@ -14,9 +14,9 @@ namespace Dranovex.Mobile.Application.Converters
 		{
 			switch (value)
 			{
-				case IdentificationType.ScanBarcode:
+				case IdentificationType.Scan:
 					return LocalizedResources.Worklists_ScanType_Scanned;
-				case IdentificationType.SpokenNumber:
+				case IdentificationType.Voice:
 					return LocalizedResources.Worklists_ScanType_Voice;
 				default:
 					return LocalizedResources.Worklists_ScanType_Tapped;

@@ -28,18 +28,18 @@ namespace Dranovex.Mobile.Application.Converters
 
 			switch (value)
 			{
-				case ChangeStatus.QueuedAwaitingVerification:
+				case ChangeStatus.Queued:
 					return LocalizedResources.Worklist_Waiting_For_Connection;
 				// The enum's default value is shown as received, along with both received states.
 				case default(ChangeStatus):
-				case ChangeStatus.Received:
-				case ChangeStatus.ReceivedSuccess:
+				case ChangeStatus.Delivered:
+				case ChangeStatus.Synced:
 					return LocalizedResources.Worklist_Received;
-				case ChangeStatus.Processing:
+				case ChangeStatus.Pending:
 					return LocalizedResources.Worklist_Processing;
-				case ChangeStatus.ReceivedError:
+				case ChangeStatus.Failed:
 					return LocalizedResources.Worklist_System_Failed;
-				case ChangeStatus.Processed:
+				case ChangeStatus.Closed:
 					return LocalizedResources.Worklist_Processed;
 				default:
 					return string.Empty;

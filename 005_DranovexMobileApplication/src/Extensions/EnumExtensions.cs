@@ -52,7 +52,7 @@ namespace Dranovex.Mobile.Application.Extensions
         {
             switch (cowType)
             {
-                case CowType.Adult: return LocalizedResources.Cow_Adult;
+                case CowType.Cow: return LocalizedResources.Cow_Adult;
                 case CowType.Calf: return LocalizedResources.Cow_Calf;
                 case CowType.Heifer: return LocalizedResources.Cow_Heifer;
                 case CowType.Bull: return LocalizedResources.Cow_Bull;
@@ -68,7 +68,7 @@ namespace Dranovex.Mobile.Application.Extensions
         {
             switch (cowStatus)
             {
-                case CowStatus.Alive: return LocalizedResources.Cow_Alive;
+                case CowStatus.Active: return LocalizedResources.Cow_Alive;
                 case CowStatus.Dead: return LocalizedResources.Cow_Dead;
                 case CowStatus.Sold: return LocalizedResources.Cow_Sold;
                 default:
@@ -85,9 +85,9 @@ namespace Dranovex.Mobile.Application.Extensions
 			{
 				case PinSettings.Always:
 					return LocalizedResources.Account_Pin_Always;
-				case PinSettings.Hours:
+				case PinSettings.EightHours:
 					return LocalizedResources.Account_Pin_8hours;
-				case PinSettings.Once:
+				case PinSettings.Daily:
 					return LocalizedResources.Account_Pin_Daily;
 				default:
 					return string.Empty;
@@ -131,7 +131,7 @@ namespace Dranovex.Mobile.Application.Extensions
 		{
 			switch (setting)
 			{
-				case EmbryoOptions.New:
+				case EmbryoOptions.NewEmbryo:
 					return LocalizedResources.EmbryoSelection_New_Embryo;
 				default:
 					return string.Empty;
@@ -145,7 +145,7 @@ namespace Dranovex.Mobile.Application.Extensions
 		{
 			switch (setting)
 			{
-				case HerdOptions.New:
+				case HerdOptions.NewAnimal:
 					return LocalizedResources.HerdSection_New_Animal;
 				default:
 					return string.Empty;
@@ -197,7 +197,7 @@ namespace Dranovex.Mobile.Application.Extensions
 		{
 			switch (setting)
 			{
-				case ProtocolTypeOptions.All:
+				case ProtocolTypeOptions.AllProtocolTypes:
 					return LocalizedResources.Task_Entry_ProtocolType_All;
 				case ProtocolTypeOptions.Reproduction:
 					return LocalizedResources.Task_Entry_ProtocolType_Reproduction;

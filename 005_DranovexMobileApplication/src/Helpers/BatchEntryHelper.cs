@@ -7,6 +7,7 @@ using Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.Services.Interfaces;
 using Dranovex.Models.Herd;
+using WorklistType = Dranovex.Mobile.Data.Entities.WorklistType;
 
 namespace Dranovex.Mobile.Application.Helpers
 {
@@ -51,12 +52,12 @@ namespace Dranovex.Mobile.Application.Helpers
             {
                 // Cell indexes are copied from the dispatcher before the protocol is applied,
                 // because the remark and pen cells are later addressed by these indexes.
-                if (_navigationService.CurrentEvent.CellBuilder.ActionEntryDispacher.IndexDictionary.ContainsKey(StandardItemNumber.Pen))
+                if (_navigationService.CurrentEvent.CellBuilder.ActionEntryDispacher.IndexDictionary.ContainsKey(StandardItemNumber.PEN))
                     _navigationService.CurrentEvent.PenIndex =
-                        _navigationService.CurrentEvent.CellBuilder.ActionEntryDispacher.IndexDictionary[StandardItemNumber.Pen];
-                if (_navigationService.CurrentEvent.CellBuilder.ActionEntryDispacher.IndexDictionary.ContainsKey(StandardItemNumber.Remark))
+                        _navigationService.CurrentEvent.CellBuilder.ActionEntryDispacher.IndexDictionary[StandardItemNumber.PEN];
+                if (_navigationService.CurrentEvent.CellBuilder.ActionEntryDispacher.IndexDictionary.ContainsKey(StandardItemNumber.REM))
                     _navigationService.CurrentEvent.RemarkIndex =
-                        _navigationService.CurrentEvent.CellBuilder.ActionEntryDispacher.IndexDictionary[StandardItemNumber.Remark];
+                        _navigationService.CurrentEvent.CellBuilder.ActionEntryDispacher.IndexDictionary[StandardItemNumber.REM];
                 // Templates holding the quarter marker are not applied here.
                 if (!protocols.First().RemarkTemplate.Contains(QuarterString))
                     AddProtocolItemDataChange(protocols?.First());
@@ -81,9 +82,9 @@ namespace Dranovex.Mobile.Application.Helpers
             // the event comes from a herd, stored or local event list or from the cow card.
             if (_batchEntryService.AddEventProtocol(_navigationService.CurrentEvent.DairyCowId, _navigationService.CurrentEvent.EventCode,
                 _navigationService.CurrentDairySummary.Id, _navigationService.CurrentUser.User.Id, protocol)
-                || _navigationService?.CurrentList?.ListType == WorklistType.HerdEvents
-                || _navigationService?.CurrentList?.ListType == WorklistType.StoredEvents
-                || _navigationService?.CurrentList?.ListType == WorklistType.LocalEvents || _navigationService.AddEventFromCowcard)
+                || _navigationService?.CurrentList?.ListType == WorklistType.Veterinary
+                || _navigationService?.CurrentList?.ListType == WorklistType.Hospital
+                || _navigationService?.CurrentList?.ListType == WorklistType.Event || _navigationService.AddEventFromCowcard)
             {
                 //set data change on remark
                 if (protocolAction.RemarkTemplate != null
@@ -91,12 +92,12 @@ namespace Dranovex.Mobile.Application.Helpers
                 {
                     // The remark is applied only if the event defines a remark item.
                     var remarkItem =
-                        _navigationService.CurrentEvent.ItemsDefinitions.FirstOrDefault(x => x.ItemNumber == (ushort)StandardItemNumber.Remark);
+                        _navigationService.CurrentEvent.ItemsDefinitions.FirstOrDefault(x => x.ItemNumber == (ushort)StandardItemNumber.REM);
                     if (remarkItem != null)
                     {
                         var remarkChange = new ItemChangeData
                         {
-                            ItemNumber = (ushort)StandardItemNumber.Remark,
+                            ItemNumber = (ushort)StandardItemNumber.REM,
                             EntryType = remarkItem.EntryType,
                             ValueType = remarkItem.ValueType,
                             Value = protocolAction.RemarkTemplate
@@ -104,9 +105,9 @@ namespace Dranovex.Mobile.Application.Helpers
 
                         if (_batchEntryService.AddEventItemChange(_navigationService.CurrentEvent.DairyCowId, _navigationService.CurrentEvent.EventCode,
                             _navigationService.CurrentDairySummary.Id, _navigationService.CurrentUser.User.Id, remarkChange)
-                            || _navigationService?.CurrentList?.ListType == WorklistType.HerdEvents
-                            || _navigationService?.CurrentList?.ListType == WorklistType.StoredEvents
-                            || _navigationService?.CurrentList?.ListType == WorklistType.LocalEvents || _navigationService.AddEventFromCowcard)
+                            || _navigationService?.CurrentList?.ListType == WorklistType.Veterinary
+                            || _navigationService?.CurrentList?.ListType == WorklistType.Hospital
+                            || _navigationService?.CurrentList?.ListType == WorklistType.Event || _navigationService.AddEventFromCowcard)
                         {
                             // Any earlier remark change is removed first, so Items holds at most
                             // one entry per item number.
@@ -132,7 +133,7 @@ namespace Dranovex.Mobile.Application.Helpers
                     }
 
                     //set data change on pen
-                    var penItem = _navigationService.CurrentEvent.ItemsDefinitions.FirstOrDefault(x => x.ItemNumber == (ushort)StandardItemNumber.Pen);
+                    var penItem = _navigationService.CurrentEvent.ItemsDefinitions.FirstOrDefault(x => x.ItemNumber == (ushort)StandardItemNumber.PEN);
                     // The pen is set only for a real destination. An empty value, the localized
                     // "no change" text and PenZero all leave the pen untouched.
                     if (penItem != null
@@ -143,7 +144,7 @@ namespace Dranovex.Mobile.Application.Helpers
                         // A protocol's pen is locked, so the user cannot edit it.
                         var penChange = new ItemChangeData
                         {
-                            ItemNumber = (ushort)StandardItemNumber.Pen,
+                            ItemNumber = (ushort)StandardItemNumber.PEN,
                             EntryType = penItem.EntryType,
                             ValueType = penItem.ValueType,
                             Value = protocolAction.DestinationPen,
@@ -152,9 +153,9 @@ namespace Dranovex.Mobile.Application.Helpers
 
                         if (_batchEntryService.AddEventItemChange(_navigationService.CurrentEvent.DairyCowId, _navigationService.CurrentEvent.EventCode,
                             _navigationService.CurrentDairySummary.Id, _navigationService.CurrentUser.User.Id, penChange)
-                            || _navigationService?.CurrentList?.ListType == WorklistType.HerdEvents
-                            || _navigationService?.CurrentList?.ListType == WorklistType.StoredEvents
-                            || _navigationService?.CurrentList?.ListType == WorklistType.LocalEvents || _navigationService.AddEventFromCowcard)
+                            || _navigationService?.CurrentList?.ListType == WorklistType.Veterinary
+                            || _navigationService?.CurrentList?.ListType == WorklistType.Hospital
+                            || _navigationService?.CurrentList?.ListType == WorklistType.Event || _navigationService.AddEventFromCowcard)
                         {
                             // Any earlier pen change is removed first, so only one pen entry
                             // remains.

@@ -7,7 +7,7 @@ namespace Dranovex.Mobile.Application.Messages
     /// </summary>
     public class NewPackageMessage : MvxMessage
     {
-        public NewPackageMessage(object sender, int notificationCount) : base(sender)
+        public NewPackageMessage(object sender, int notificationCount = 0) : base(sender)
         {
             NotificationCount = notificationCount;
         }

@@ -16,6 +16,7 @@ using Dranovex.Mobile.Application.ViewModels.Tasks.Filters;
 using Dranovex.Mobile.Application.ViewModels.Worklist;
 using Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist;
 using Dranovex.Mobile.Data.Entities;
+using IdentificationType = Dranovex.Mobile.Data.Entities.IdentificationType;
 
 namespace Dranovex.Mobile.Application.Navigation
 {

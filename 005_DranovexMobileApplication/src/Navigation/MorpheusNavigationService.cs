@@ -28,6 +28,7 @@ namespace Dranovex.Mobile.Application.Navigation
     using Dranovex.Mobile.Data.Entities;
     using Dranovex.Models.Herd;
     using Dranovex.Models.Ops;
+    using IdentificationType = Dranovex.Mobile.Data.Entities.IdentificationType;
     using Task = System.Threading.Tasks.Task;
 
     public class MorpheusNavigationService : IMorpheusNavigationService
@@ -476,7 +477,7 @@ namespace Dranovex.Mobile.Application.Navigation
         public void ClearTodoTasksFilters()
         {
             TodoTaskTypeFilterSelection = TaskTypeOptions.All;
-            TodoTaskProtocolTypeFilterSelection = ProtocolTypeOptions.All;
+            TodoTaskProtocolTypeFilterSelection = ProtocolTypeOptions.AllProtocolTypes;
             TodoTaskExcludeOverdueFilterSelection = TaskOverdueOptions.DoNotExcludeTasks;
             TodoTaskRequiredFilterSelection = false;
             TodoTaskProtocolFilterSelection = null;
@@ -492,7 +493,7 @@ namespace Dranovex.Mobile.Application.Navigation
         {
             DoneTaskTypeFilterSelection = TaskTypeOptions.All;
             DoneTaskStatusFilterSelection = TaskStatusOptions.All;
-            DoneTaskProtocolTypeFilterSelection = ProtocolTypeOptions.All;
+            DoneTaskProtocolTypeFilterSelection = ProtocolTypeOptions.AllProtocolTypes;
             DoneTaskRequiredFilterSelection = false;
             DoneTaskProtocolFilterSelection = null;
             TmpDoneTaskProtocolFilterSelection = null;
@@ -515,11 +516,11 @@ namespace Dranovex.Mobile.Application.Navigation
         {
             // Pending and Scheduled count as to-do. Executing and Executed count as done. Any
             // other status appears in neither list.
-            return CurrentTasks.Where(x => x.TaskStatus == (ActionStatus.Pending) || x.TaskStatus == (ActionStatus.Scheduled)).ToList();
+            return CurrentTasks.Where(x => x.TaskStatus == (ActionStatus.ToDo) || x.TaskStatus == (ActionStatus.ToDo)).ToList();
         }
         public List<TaskItemViewModel> DoneTasks()
         {
-            return CurrentTasks.Where(x => x.TaskStatus == (ActionStatus.Executing) || x.TaskStatus == (ActionStatus.Executed)).ToList();
+            return CurrentTasks.Where(x => x.TaskStatus == (ActionStatus.Skipped) || x.TaskStatus == (ActionStatus.Completed)).ToList();
         }
 
         public bool MarkAsDone { get; set; }
@@ -687,13 +688,13 @@ namespace Dranovex.Mobile.Application.Navigation
             var sacredItemNumbers = new List<SacredItemNumber>
             {
                 SacredItemNumber.BodyConditionScore,
-                SacredItemNumber.AgeForHeifer,
-                SacredItemNumber.AgeForCow,
-                SacredItemNumber.PregnantDays,
-                SacredItemNumber.DaysInMilk,
-                SacredItemNumber.AverageMilk,
+                SacredItemNumber.AGE,
+                SacredItemNumber.AGE,
+                SacredItemNumber.DCC,
+                SacredItemNumber.DIM,
+                SacredItemNumber.MILK,
                 SacredItemNumber.LastFourWeekAverageMilk,
-                SacredItemNumber.ProcessedLastTestDate,
+                SacredItemNumber.TDAT,
                 SacredItemNumber.DaysSinceLastTest,
                 SacredItemNumber.CalvingAge
             }.ConvertAll(s => (int)s);

@@ -4,7 +4,6 @@ using MvvmCross.Commands;
 using Dranovex.Api.Client;
 using Dranovex.Mobile.Application.Extensions;
 using Dranovex.Mobile.Application.Navigation;
-using Dranovex.Mobile.Application.Resources;
 using Dranovex.Mobile.Application.ViewModels.PageViewModel;
 using Dranovex.Mobile.Domain.Services.Interfaces;
 

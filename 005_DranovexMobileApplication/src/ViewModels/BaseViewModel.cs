@@ -11,7 +11,6 @@ using MvvmCross.ViewModels;
 using Dranovex.Api.Shared;
 using Dranovex.Mobile.Application.Configuration;
 using Dranovex.Mobile.Application.Extensions;
-using Dranovex.Mobile.Application.Handlers;
 using Dranovex.Mobile.Application.Helpers;
 using Dranovex.Mobile.Application.Navigation;
 using Dranovex.Mobile.Application.ViewModels.Tasks;
@@ -20,10 +19,10 @@ using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.CarePackages;
 using Dranovex.Mobile.Domain.Services.Interfaces;
 using Dranovex.Mobile.Domain.Services.RequestHandler;
-using Dranovex.Mobile.Domain.Services.Services;
 using Dranovex.Mobile.Domain.Search;
 using Dranovex.Models.Herd;
 using Xamarin.Essentials;
+using IdentificationType = Dranovex.Mobile.Data.Entities.IdentificationType;
 
 namespace Dranovex.Mobile.Application.ViewModels
 {
@@ -74,24 +73,24 @@ namespace Dranovex.Mobile.Application.ViewModels
                 var currentIdentifyFilter = GetCurrentIdentifierSelected?.StandardItemNumber;
                 switch (currentIdentifyFilter)
                 {
-                    case StandardItemNumber.simCowNumber:
+                    case StandardItemNumber.ID:
                         {
-                            if (NavigationService.IsDotIdFactorEnabled && GetCurrentIdentifierByDefault.StandardItemNumber == StandardItemNumber.simCowNumber)
+                            if (NavigationService.IsDotIdFactorEnabled && GetCurrentIdentifierByDefault.StandardItemNumber == StandardItemNumber.ID)
                             {
                                 return !string.IsNullOrEmpty(cowIndex?.DisplayCowNumber) ? cowIndex.DisplayCowNumber : DefaultValue;
                             }
 
                             return string.IsNullOrEmpty(cowIndex?.CowNumber.ToString()) ? DefaultValue : cowIndex.CowNumber.ToString();
                         }
-                    case StandardItemNumber.doublePlBoardInterface:
+                    case StandardItemNumber.BNAME:
                         return !string.IsNullOrEmpty(cowIndex.CowName) ? cowIndex.CowName : DefaultValue;
-                    case StandardItemNumber.animalBreedIdISONumber:
+                    case StandardItemNumber.REG:
                         return !string.IsNullOrEmpty(cowIndex.IsoId) ? cowIndex.IsoId : DefaultValue;
-                    case StandardItemNumber.controlNumber:
+                    case StandardItemNumber.CNTL:
                         return cowIndex.ControlNumber == 0 ? DefaultValue : cowIndex.ControlNumber?.ToString();
-                    case StandardItemNumber.electronicIDformatFDX_B:
+                    case StandardItemNumber.EID:
                         return !string.IsNullOrEmpty(cowIndex.ElectronicId) ? cowIndex.ElectronicId : DefaultValue;
-                    case StandardItemNumber.simDisplayCowNbr:
+                    case StandardItemNumber.VISID:
                         return !string.IsNullOrEmpty(cowIndex.VisibleId) ? cowIndex.VisibleId : DefaultValue;
                     default:
                         return cowIndex.DisplayCowNumber;
@@ -133,17 +132,17 @@ namespace Dranovex.Mobile.Application.ViewModels
         {
             switch (GetCurrentIdentifierSelected?.StandardItemNumber)
             {
-                case StandardItemNumber.simCowNumber:
+                case StandardItemNumber.ID:
                     return null;
-                case StandardItemNumber.doublePlBoardInterface:
+                case StandardItemNumber.BNAME:
                     return CowSearchPattern.AlternativeName;
-                case StandardItemNumber.animalBreedIdISONumber:
+                case StandardItemNumber.REG:
                     return CowSearchPattern.Iso;
-                case StandardItemNumber.controlNumber:
+                case StandardItemNumber.CNTL:
                     return CowSearchPattern.ControlNumber;
-                case StandardItemNumber.electronicIDformatFDX_B:
+                case StandardItemNumber.EID:
                     return CowSearchPattern.ElectronicId;
-                case StandardItemNumber.simDisplayCowNbr:
+                case StandardItemNumber.VISID:
                     return CowSearchPattern.Visible;
                 default:
                     return null;
@@ -220,7 +219,7 @@ namespace Dranovex.Mobile.Application.ViewModels
 
         public async Task<bool> DisplayTagAssignationDialog(string electronicId, IHerdService herdService)
         {
-            NavigationService.IdentificationType = IdentificationType.ElectronicId;
+            NavigationService.IdentificationType = IdentificationType.Scan;
             string scannedEID = Regex.Replace(electronicId, TrimPattern, string.Empty);
             var cowId = await herdService.FetchCowIdByElectronicIdAsync(scannedEID, NavigationService.CurrentDairySummary.Id, NavigationService.DairyScannableIdsItems);
 
@@ -381,17 +380,17 @@ namespace Dranovex.Mobile.Application.ViewModels
         {
             switch (GetCurrentIdentifierSelected?.StandardItemNumber)
             {
-                case StandardItemNumber.simCowNumber:
+                case StandardItemNumber.ID:
                     return taskItemViewModels.OrderBy(a => a.CowIndex?.CowNumber).ThenBy(b => b.ActionDate).ThenBy(c => c.TaskName).ToList();
-                case StandardItemNumber.doublePlBoardInterface:
+                case StandardItemNumber.BNAME:
                     return taskItemViewModels.OrderBy(a => a.CowName).ThenBy(b => b.ActionDate).ThenBy(c => c.TaskName).ToList();
-                case StandardItemNumber.animalBreedIdISONumber:
+                case StandardItemNumber.REG:
                     return taskItemViewModels.OrderBy(a => a.IsoId).ThenBy(b => b.ActionDate).ThenBy(c => c.TaskName).ToList();
-                case StandardItemNumber.controlNumber:
+                case StandardItemNumber.CNTL:
                     return taskItemViewModels.OrderBy(a => a.ControlNumber).ThenBy(b => b.ActionDate).ThenBy(c => c.TaskName).ToList();
-                case StandardItemNumber.electronicIDformatFDX_B:
+                case StandardItemNumber.EID:
                     return taskItemViewModels.OrderBy(a => a.ElectronicId).ThenBy(b => b.ActionDate).ThenBy(c => c.TaskName).ToList();
-                case StandardItemNumber.simDisplayCowNbr:
+                case StandardItemNumber.VISID:
                     return taskItemViewModels.OrderBy(a => a.VisibleId).ThenBy(b => b.ActionDate).ThenBy(c => c.TaskName).ToList();
                 default:
                     return taskItemViewModels.OrderBy(a => a.CowIndex?.CowNumber).ThenBy(b => b.ActionDate).ThenBy(c => c.TaskName).ToList();

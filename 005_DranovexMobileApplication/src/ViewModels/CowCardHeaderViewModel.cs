@@ -17,6 +17,8 @@ using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.Services.Interfaces;
 using Dranovex.Models.Herd;
 using Dranovex.Models.Ops;
+using ReproductionCode = Dranovex.Mobile.Data.Entities.ReproductionCode;
+using IdentificationType = Dranovex.Mobile.Data.Entities.IdentificationType;
 
 namespace Dranovex.Mobile.Application.ViewModels
 {
@@ -227,7 +229,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                                       .Skip(1)
                                       .FirstOrDefault() ?? _dataSource.Last();
 
-                NavigationService.IdentificationType = IdentificationType.CowNumber;
+                NavigationService.IdentificationType = IdentificationType.Tap;
 
                 await ChangeCow(previousCow);
             }
@@ -253,7 +255,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                                   .Skip(1)
                                   .FirstOrDefault() ?? _dataSource.FirstOrDefault();
 
-                NavigationService.IdentificationType = IdentificationType.CowNumber;
+                NavigationService.IdentificationType = IdentificationType.Tap;
 
                 await ChangeCow(nextCow);
             }
@@ -292,42 +294,42 @@ namespace Dranovex.Mobile.Application.ViewModels
                 var local = Cow.Cow;
                 var isCalf = local.CowType == CowType.Calf;
                 // Only the two pregnant codes show a projected calving date; other codes show "-".
-                var isPregnant = local.ReproductionCode == ReproductionCode.EarlyPregnant || local.ReproductionCode == ReproductionCode.LatePregnant;
+                var isPregnant = local.ReproductionCode == ReproductionCode.Pregnant || local.ReproductionCode == ReproductionCode.Dry;
                 // A dead cow counts as archived even without the Archived code, and then shows its
                 // archive date instead of projected calving.
-                var isArchived = !local.Alive || local.ReproductionCode == ReproductionCode.Archived;
+                var isArchived = !local.Alive || local.ReproductionCode == ReproductionCode.SoldOrDead;
 
                 // The float is passed as the first argument of each item; the values used here run
                 // from 0.105 to 0.17.
                 var headerItems = new List<TitleValueViewModel>
                 {
-                    new TitleValueViewModel(0.105f, GetHeaderTitle(SacredItemNumber.Pen, LocalizedResources.Herd_Header_Pen), $"{local.Pen.PenNumber}"),
-                    new TitleValueViewModel(0.13f, GetHeaderTitle(SacredItemNumber.Lactation, LocalizedResources.Herd_Header_Lactation), $"{local.CurrentLactation}"),
-                    new TitleValueViewModel(0.17f, GetHeaderTitle(SacredItemNumber.CowCurrentReproCode, LocalizedResources.Herd_Header_ReproductionCode),
+                    new TitleValueViewModel(0.105f, GetHeaderTitle(SacredItemNumber.PEN, LocalizedResources.Herd_Header_Pen), $"{local.Pen.PenNumber}"),
+                    new TitleValueViewModel(0.13f, GetHeaderTitle(SacredItemNumber.LACT, LocalizedResources.Herd_Header_Lactation), $"{local.CurrentLactation}"),
+                    new TitleValueViewModel(0.17f, GetHeaderTitle(SacredItemNumber.RC, LocalizedResources.Herd_Header_ReproductionCode),
                         local.ReproductionCode.ToDescriptiveName() ?? "")
                 };
 
                 // A cow with no lactation yet has no days in milk, so age in days is shown under
                 // the age title instead.
                 headerItems.Add(new TitleValueViewModel(0.13f,
-                    (local.CurrentLactation == 0 ? LocalizedResources.Herd_Header_AgeInDays : GetHeaderTitle(SacredItemNumber.DaysInMilk, LocalizedResources.Herd_Header_DaysInMilk)) ?? "",
+                    (local.CurrentLactation == 0 ? LocalizedResources.Herd_Header_AgeInDays : GetHeaderTitle(SacredItemNumber.DIM, LocalizedResources.Herd_Header_DaysInMilk)) ?? "",
                     $"{(local.CurrentLactation == 0 ? local.AgeInDays : local.DaysInMilk)}"));
 
                 // Calves skip heat and days carried calf rows, and also the calving row unless
                 // archived.
                 if (!isCalf)
                 {
-                    headerItems.Add(new TitleValueViewModel(0.13f, GetHeaderTitle(SacredItemNumber.DaysSinceLastHeat, LocalizedResources.Herd_Header_DaysSinceLastHeat),
+                    headerItems.Add(new TitleValueViewModel(0.13f, GetHeaderTitle(SacredItemNumber.DSLH, LocalizedResources.Herd_Header_DaysSinceLastHeat),
                         $"{local.DaysSinceLastHeat}"));
-                    headerItems.Add(new TitleValueViewModel(0.105f, GetHeaderTitle(SacredItemNumber.DaysCarriedCalf, LocalizedResources.Herd_Header_DaysCarriedCalf),
+                    headerItems.Add(new TitleValueViewModel(0.105f, GetHeaderTitle(SacredItemNumber.DCC, LocalizedResources.Herd_Header_DaysCarriedCalf),
                         $"{local.DaysCarriedCalf}"));
                 }
 
                 if (isArchived)
-                    headerItems.Add(new TitleValueViewModel(0.17f, GetHeaderTitle(SacredItemNumber.ArchivedDate, LocalizedResources.Herd_Header_ArchivedDate),
+                    headerItems.Add(new TitleValueViewModel(0.17f, GetHeaderTitle(SacredItemNumber.XDAT, LocalizedResources.Herd_Header_ArchivedDate),
                                                             $"{local.ArchiveDate.ToString(UserViewModel.ShortDateFormat, useCurrentLocation: true)}"));
                 else if (!isCalf)
-                    headerItems.Add(new TitleValueViewModel(0.17f, GetHeaderTitle(SacredItemNumber.ProjectedCalvingDate, LocalizedResources.Herd_Header_ProjectedCalving), isPregnant
+                    headerItems.Add(new TitleValueViewModel(0.17f, GetHeaderTitle(SacredItemNumber.DUE, LocalizedResources.Herd_Header_ProjectedCalving), isPregnant
                         ? $"{local.ProjectedCalving.ToString(UserViewModel.ShortDateFormat, useCurrentLocation: true)}"
                         : "-"));
 
@@ -356,14 +358,14 @@ namespace Dranovex.Mobile.Application.ViewModels
 
         private void LoadHeaderTitles()
         {
-            _headerTitles.Add(SacredItemNumber.Pen, GetItemName(SacredItemNumber.Pen));
-            _headerTitles.Add(SacredItemNumber.Lactation, GetItemName(SacredItemNumber.Lactation));
-            _headerTitles.Add(SacredItemNumber.CowCurrentReproCode, GetItemName(SacredItemNumber.CowCurrentReproCode));
-            _headerTitles.Add(SacredItemNumber.DaysInMilk, GetItemName(SacredItemNumber.DaysInMilk));
-            _headerTitles.Add(SacredItemNumber.DaysSinceLastHeat, GetItemName(SacredItemNumber.DaysSinceLastHeat));
-            _headerTitles.Add(SacredItemNumber.DaysCarriedCalf, GetItemName(SacredItemNumber.DaysCarriedCalf));
-            _headerTitles.Add(SacredItemNumber.ArchivedDate, GetItemName(SacredItemNumber.ArchivedDate));
-            _headerTitles.Add(SacredItemNumber.ProjectedCalvingDate, GetItemName(SacredItemNumber.ProjectedCalvingDate));
+            _headerTitles.Add(SacredItemNumber.PEN, GetItemName(SacredItemNumber.PEN));
+            _headerTitles.Add(SacredItemNumber.LACT, GetItemName(SacredItemNumber.LACT));
+            _headerTitles.Add(SacredItemNumber.RC, GetItemName(SacredItemNumber.RC));
+            _headerTitles.Add(SacredItemNumber.DIM, GetItemName(SacredItemNumber.DIM));
+            _headerTitles.Add(SacredItemNumber.DSLH, GetItemName(SacredItemNumber.DSLH));
+            _headerTitles.Add(SacredItemNumber.DCC, GetItemName(SacredItemNumber.DCC));
+            _headerTitles.Add(SacredItemNumber.XDAT, GetItemName(SacredItemNumber.XDAT));
+            _headerTitles.Add(SacredItemNumber.DUE, GetItemName(SacredItemNumber.DUE));
         }
 
         private string GetItemName(SacredItemNumber itemNumber)

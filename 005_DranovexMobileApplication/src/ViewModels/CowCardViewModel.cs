@@ -9,7 +9,6 @@ using Dranovex.Mobile.Application.Configuration;
 using Dranovex.Mobile.Application.Helpers;
 using Dranovex.Mobile.Application.Navigation;
 using Dranovex.Mobile.Application.Notifications;
-using Dranovex.Mobile.Application.Resources;
 using Dranovex.Mobile.Application.ViewModels.Cohs.EditCowItem;
 using Dranovex.Mobile.Application.ViewModels.PageViewModel;
 using Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist;
@@ -17,6 +16,7 @@ using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.Services.Interfaces;
 using Dranovex.Models.Herd;
 using Xamarin.Essentials;
+using IdentificationType = Dranovex.Mobile.Data.Entities.IdentificationType;
 
 namespace Dranovex.Mobile.Application.ViewModels
 {
@@ -254,7 +254,7 @@ namespace Dranovex.Mobile.Application.ViewModels
 
         private async Task OnScanReceivedAsync(object sender, string electronicId)
         {
-            NavigationService.IdentificationType = IdentificationType.RfId;
+            NavigationService.IdentificationType = IdentificationType.Scan;
             // The raw scan is cleaned with TrimPattern before lookup, and this cleaned value is
             // also what the dialogs show and what is stored for tag assignment.
             var scannedEID = Regex.Replace(electronicId, TrimPattern, string.Empty);

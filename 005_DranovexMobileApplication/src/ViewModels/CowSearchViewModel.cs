@@ -15,16 +15,15 @@ using Dranovex.Mobile.Application.ViewModels.Cohs;
 using Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Data.Extensions;
-using Dranovex.Mobile.Data.Infrastructure;
 using Dranovex.Mobile.Domain.CarePackages;
 using Dranovex.Mobile.Domain.EventRules;
 using Dranovex.Mobile.Domain.Services;
 using Dranovex.Mobile.Domain.Services.Interfaces;
-using Dranovex.Mobile.Mvvmc.Utilities;
 using ListExtensions = Dranovex.Mobile.Data.Extensions.ListExtensions;
 using TaskExtensions = Dranovex.Mobile.Application.Helpers.TaskExtensions;
 using IEventRuleParams = Dranovex.Mobile.Domain.EventRules.IEventRuleParams;
 using Dranovex.Models.Herd;
+using IdentificationType = Dranovex.Mobile.Data.Entities.IdentificationType;
 
 namespace Dranovex.Mobile.Application.ViewModels
 {
@@ -170,7 +169,7 @@ namespace Dranovex.Mobile.Application.ViewModels
         {
             switch (itemNumber)
             {
-                case StandardItemNumber.DonorId:
+                case StandardItemNumber.EMBRYO_DONOR:
                     return LocalizedResources.Event_Entry_Donor_Search_Hint;
                 default:
                     return LocalizedResources.Herd_Search_Hint;
@@ -208,14 +207,14 @@ namespace Dranovex.Mobile.Application.ViewModels
                     return;
                 // The search screen identifies cows by tag number. It is switched to RFID below
                 // only when the tag-assignment flow is running.
-                NavigationService.IdentificationType = IdentificationType.TagNumber;
+                NavigationService.IdentificationType = IdentificationType.Tap;
                 SaveHistory(selectedCow);
                 cow.SourceFarmName = selectedCow.SourceFarmName;
                 NavigationService.CurrentCow = new CowViewModel(cow, _herdService);
 
                 if (NavigationService.RunFlowForAssignTag)
                 {
-                    NavigationService.IdentificationType = IdentificationType.RFID;
+                    NavigationService.IdentificationType = IdentificationType.Scan;
                     // The flag is cleared before navigating, so the assign-tag flow runs only once
                     // per request even if the screen is reopened.
                     NavigationService.RunFlowForAssignTag = false;
@@ -231,7 +230,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                             //CattleRegistry is in Event Module. Rule is AssignAnEvent dependent. So currently sending to event module
                             //later if we want same rule can be applied in Herd module, will have to update events.cattleregistry message handling. 
                             Type = ItemEntryType.Event,
-                            ItemNumber = StandardItemNumber.CattleRegistry,
+                            ItemNumber = StandardItemNumber.EID,
                             ValueType = ItemValueType.Date,
                             Title = LocalizedResources.RfId_AssignTitle,
                             CowItems = cowItems
@@ -248,10 +247,10 @@ namespace Dranovex.Mobile.Application.ViewModels
                     //Do the back here
                     var cowViewModel = new CowViewModel(cow, _herdService);
                     var itemsofcow = CohsHelper.PrepopulateOptionalItemsInformation();
-                    var anitalTagItem = itemsofcow.FirstOrDefault(x => x.ItemDefinition.ItemNumber == (uint)StandardItemNumber.AnimalTag);
-                    var ImporterIDItem = itemsofcow.FirstOrDefault(x => x.ItemDefinition.ItemNumber == (uint)StandardItemNumber.ImporterID);
-                    var stateBreedRegistryIDItem = itemsofcow.FirstOrDefault(x => x.ItemDefinition.ItemNumber == (uint)StandardItemNumber.StateBreedRegistryID);
-                    var PreferredRegIDItem = itemsofcow.FirstOrDefault(x => x.ItemDefinition.ItemNumber == (uint)StandardItemNumber.PrefferedRegIn);
+                    var anitalTagItem = itemsofcow.FirstOrDefault(x => x.ItemDefinition.ItemNumber == (uint)StandardItemNumber.ID);
+                    var ImporterIDItem = itemsofcow.FirstOrDefault(x => x.ItemDefinition.ItemNumber == (uint)StandardItemNumber.REG);
+                    var stateBreedRegistryIDItem = itemsofcow.FirstOrDefault(x => x.ItemDefinition.ItemNumber == (uint)StandardItemNumber.CBRD);
+                    var PreferredRegIDItem = itemsofcow.FirstOrDefault(x => x.ItemDefinition.ItemNumber == (uint)StandardItemNumber.BNAME);
 
                     anitalTagItem.DisplayValue = GetIdentifyValue(_herdService.GetCowFromIndex(cow.Id));
                     anitalTagItem.Value = cowViewModel.Cow.CowNumber.ToString();

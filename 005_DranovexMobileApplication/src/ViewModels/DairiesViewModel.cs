@@ -313,7 +313,7 @@ namespace Dranovex.Mobile.Application.ViewModels
 
         private async Task GetMyDairiesAsync()
         {
-            var dairyResult = await _dairyService.GetMyDairiesAsync(NavigationService.CurrentUser.User);
+            var dairyResult = await _dairyService.GetMyDairiesAsync(NavigationService.CurrentUser.User, 0, int.MaxValue);
 
             // Connected farms come first, then invited, then submitted, then all others, sorted by
             // name within each group. For example, a connected farm named "Z" appears before an

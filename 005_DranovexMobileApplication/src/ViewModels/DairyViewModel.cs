@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using NodaTime;
 using NodaTime.TimeZones;
 using Dranovex.Api.Client;
-using Dranovex.Api.Client.ApiClient;
 using Dranovex.Api.Shared;
 using Dranovex.Mobile.Application.AppCenter;
 using Dranovex.Mobile.Application.Extensions;

@@ -11,6 +11,8 @@ using Dranovex.Mobile.Domain;
 using Dranovex.Mobile.Domain.EventRules;
 using Dranovex.Mobile.Domain.Services.Interfaces;
 using Dranovex.Models;
+using WorklistType = Dranovex.Mobile.Data.Entities.WorklistType;
+using ItemConstraints = Dranovex.Mobile.Data.Entities.ItemConstraints;
 
 namespace Dranovex.Mobile.Application.ViewModels
 {
@@ -51,7 +53,7 @@ namespace Dranovex.Mobile.Application.ViewModels
 			ItemNumber = parameter.ItemNumber;
 			// The maximum is capped at the present time only for the event date item. A constraint
 			// passed in for any other item keeps its own limits.
-			if (Constraint != null && ItemNumber == StandardItemNumber.EventDate)
+			if (Constraint != null && ItemNumber == StandardItemNumber.EDAY)
 			{
 				// This writes into the constraint object held by the caller, so the lowered
 				// maximum is still in place after the picker closes.
@@ -104,7 +106,7 @@ namespace Dranovex.Mobile.Application.ViewModels
 				// The cow number is reset on every pick so a value left from an earlier use of the
 				// shared params does not reach the rule check.
 				_eventRuleParams.NewCowNumber = DefaultCowNumber;
-				if (ItemNumber == StandardItemNumber.EventDate)
+				if (ItemNumber == StandardItemNumber.EDAY)
 				{
 					var dairyTimeZone = new Models.TimeZone.TimeZoneHelper(NavigationService.CurrentDairy?.TimeZone?.ToString());
 					// The event date is converted to the dairy's zone before validation. The zoned
@@ -141,9 +143,9 @@ namespace Dranovex.Mobile.Application.ViewModels
 				// added regardless.
 				if (_batchEntryService.AddEventItemChange(NavigationService.CurrentEvent.DairyCowId, NavigationService.CurrentEvent.EventCode, NavigationService.CurrentDairySummary.Id,
 						NavigationService.CurrentUser.User.Id, itemChange) ||
-					NavigationService.CurrentList?.ListType == WorklistType.FemaleWorkList ||
-					NavigationService.CurrentList?.ListType == WorklistType.PregnancyWorkList ||
-					NavigationService.CurrentList?.ListType == WorklistType.SearchWorkList ||
+					NavigationService.CurrentList?.ListType == WorklistType.Veterinary ||
+					NavigationService.CurrentList?.ListType == WorklistType.Hospital ||
+					NavigationService.CurrentList?.ListType == WorklistType.Event ||
 					NavigationService.AddEventFromCowcard)
 					NavigationService.CurrentEvent.Items.Add(itemChange);
 			}

@@ -20,12 +20,11 @@ using Dranovex.Mobile.Application.Notifications;
 using Dranovex.Mobile.Application.ViewModels.BatchEntries;
 using Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal;
 using Dranovex.Mobile.Application.ViewModels.PageViewModel;
-using Dranovex.Mobile.Application.ViewModels.Saas.MultiStepTaskViewModel;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain;
 using Dranovex.Mobile.Domain.Services.Interfaces;
-using Dranovex.Mobile.Domain.Sessions;
 using Dranovex.Models.Herd;
+using IdentificationType = Dranovex.Mobile.Data.Entities.IdentificationType;
 
 namespace Dranovex.Mobile.Application.ViewModels
 {
@@ -238,7 +237,7 @@ namespace Dranovex.Mobile.Application.ViewModels
             {
                 if (selectedCow != null && selectedCow.Index != null)
                 {
-                    NavigationService.IdentificationType = IdentificationType.HerdScreen;
+                    NavigationService.IdentificationType = IdentificationType.Tap;
                     // The cast throws when there is no current dairy model. The catch below logs
                     // that case.
                     var cow = await this.RunSafe(() => _herdService.FetchCowAsync((ulong)NavigationService.CurrentDairy?.Model?.Id, selectedCow.Index.DairyCowId));

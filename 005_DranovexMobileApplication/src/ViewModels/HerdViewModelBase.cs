@@ -3,8 +3,6 @@ using MvvmCross.Plugin.Messenger;
 using NodaTime;
 using Dranovex.Mobile.Application.Messages;
 using Dranovex.Mobile.Application.Navigation;
-using Dranovex.Mobile.Application.PageNavigation;
-using Dranovex.Mobile.Domain.Services.FeatureConfigurationService.Interfaces;
 using Dranovex.Mobile.Domain.Services.Interfaces;
 
 namespace Dranovex.Mobile.Application.ViewModels

@@ -17,7 +17,6 @@ using Dranovex.Mobile.Application.ViewModels.PageViewModel;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.Services;
 using Dranovex.Mobile.Domain.Services.Interfaces;
-using Dranovex.Mobile.Domain.Services.Storage.Utils;
 using Dranovex.Models.Ops;
 using Xamarin.Essentials;
 

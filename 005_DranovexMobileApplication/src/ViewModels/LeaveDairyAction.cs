@@ -3,7 +3,6 @@ using MvvmCross.Commands;
 using Dranovex.Mobile.Application.Helpers;
 using Dranovex.Mobile.Application.Navigation;
 using Dranovex.Mobile.Domain.Services;
-using Dranovex.Mobile.Domain.Services.Storage.Utils;
 
 namespace Dranovex.Mobile.Application.ViewModels
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Dranovex.Mobile.Core.Extensions;
 using MvvmCross.ViewModels;
 using Dranovex.Mobile.Application.ViewModels.Worklist;
 using Dranovex.Mobile.Data.Entities;

@@ -2,7 +2,6 @@ using MvvmCross.Commands;
 using Dranovex.Mobile.Application.Configuration;
 using Dranovex.Mobile.Application.Extensions;
 using Dranovex.Mobile.Data.Entities;
-using Dranovex.Mobile.Models;
 using Dranovex.Mobile.Application.Navigation;
 using System;
 using System.Collections.Generic;

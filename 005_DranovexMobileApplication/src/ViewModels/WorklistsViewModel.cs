@@ -10,7 +10,6 @@ using Dranovex.Mobile.Application.Configuration;
 using Dranovex.Mobile.Application.Helpers;
 using Dranovex.Mobile.Application.Navigation;
 using Dranovex.Mobile.Application.Notifications;
-using Dranovex.Mobile.Application.Resources;
 using Dranovex.Mobile.Application.ViewModels.Tasks;
 using Dranovex.Mobile.Application.ViewModels.Worklist;
 using Dranovex.Mobile.Data.Entities;
@@ -222,7 +221,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                 // WorklistViewModel entries. Each kind is added only when its dairy setting is on.
                 for (int i = 0; i < openWorklists.Count; i++)
                 {
-                    if (openWorklists[i].ListType != WorklistType.Today)
+                    if (openWorklists[i].ListType != WorklistType.Todo)
                     {
                         if (NavigationService.CurrentDairy.EnableWorklistsTab)
                             worklists.Add(new WorklistViewModel(_batchEntryService, NavigationService, _worklistService, openWorklists[i], _herdService, _dairyService));
@@ -340,7 +339,7 @@ namespace Dranovex.Mobile.Application.ViewModels
             }
             // Details are loaded when they are missing or stale. Today lists are also reloaded on
             // every refresh.
-            if (!_worklistService.HasWorklistDetails(wl.OpenWorklist) || worklistsUpdated || (wl.ListType == WorklistType.Today && (refresh || !hasDetails)))
+            if (!_worklistService.HasWorklistDetails(wl.OpenWorklist) || worklistsUpdated || (wl.ListType == WorklistType.Todo && (refresh || !hasDetails)))
             {
                 await LoadWorklistDetail(wl, refresh, worklistsUpdated);
             }
@@ -350,9 +349,9 @@ namespace Dranovex.Mobile.Application.ViewModels
             if (!worklistsUpdated)
             {
                 if (_worklistService.HasWorklistDetails(wl.OpenWorklist))
-                    wl.DetailStatus = DetailStatus.Collected;
+                    wl.DetailStatus = DetailStatus.Complete;
                 else
-                    wl.DetailStatus = DetailStatus.NeedsDownload;
+                    wl.DetailStatus = DetailStatus.Pending;
             }
         }
 
@@ -374,7 +373,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                 var result = await this.RunSafe(() => _worklistService.FetchList(_dairyId, wl.ListType, wl.Id));
                 if (result)
                 {
-                    wl.DetailStatus = DetailStatus.Collected;
+                    wl.DetailStatus = DetailStatus.Complete;
                     _worklistService.AddWorklistWithDetails(wl.OpenWorklist);
                 }
             }
@@ -391,17 +390,17 @@ namespace Dranovex.Mobile.Application.ViewModels
             // notice is shown instead.
             switch (vm?.DetailStatus)
             {
-                case DetailStatus.Collecting:
+                case DetailStatus.Downloading:
                     _notificationHelper.ShowInfoNotification(LocalizedResources.Worklist_Loading_State);
                     return;
-                case DetailStatus.NeedsDownload:
+                case DetailStatus.Pending:
                     _notificationHelper.ShowInfoNotification(LocalizedResources.Worklist_Needs_Download_Details);
                     return;
             }
 
             switch (vm.ListType)
             {
-                case WorklistType.Today:
+                case WorklistType.Todo:
                     await TodayTaskFlow(vm);
                     break;
                 default:

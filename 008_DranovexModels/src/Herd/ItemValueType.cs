@@ -21,6 +21,8 @@ namespace Dranovex.Models.Herd
         Calf,
         Int64,
         Embryo,
-        Hex
+        Hex,
+        // The app's own set-completed cell; set apart so values above can grow.
+        SetCompletedCell = 100
     }
 }

@@ -111,5 +111,11 @@ namespace Dranovex.Models.Herd
         /// 88 is unused here.
         /// </summary>
         TECH = 89, // not in T1 manual
+        // Items the app shows that have no calculation type above; BodyConditionScore takes the value of
+        // StandardItemNumber.BCS, the others the unused 1000 block.
+        BodyConditionScore = 2202,
+        LastFourWeekAverageMilk = 1000,
+        DaysSinceLastTest = 1001,
+        CalvingAge = 1002
     };
 }

@@ -73,6 +73,9 @@ namespace Dranovex.Models.Herd
         /// 3000 and up are outside the 2000 range.
         /// </summary>
         TRANSFER = 3000,
-        TASK = 3001
+        TASK = 3001,
+        // Events the app enters that have no code above.
+        AddAnimal = 3002,
+        Milking = 3003
     }
 }

@@ -391,6 +391,16 @@ namespace Dranovex.Models.Herd
 
         // Platform Animal Data StandardItemNumber codes for Taurus Herd Size Dashboard
         REPRO_ENROLLED_PROT_COUNT = 6100,
-        OPEN_TASKS_BY_DATE_COUNT = 6200
+        OPEN_TASKS_BY_DATE_COUNT = 6200,
+        // Items the app names that have no code above: 0 marks a cell with no item, and the app's own
+        // cells and items sit in the unused 9000 block.
+        None = 0,
+        SetCompleted = 9000,
+        EventWithProtocol = 9001,
+        HealthIssues = 9002,
+        Monitor = 9003,
+        Protocol = 9004,
+        Ration = 9005,
+        SireRegNumber = 9006
     }
 }

@@ -38,7 +38,7 @@ namespace Dranovex.Mobile.Application.Actions.Tasks
         {
             // The status changes on the shared view model, so every view bound to this task sees
             // it reopened before the save finishes.
-            task.ProtocolAction.ActionStatus = ActionStatus.Open; //Set Back to Open 
+            task.ProtocolAction.ActionStatus = ActionStatus.ToDo; //Set Back to Open 
 
             // Tells the open-task flow that this item was reopened by undo, so an item that had
             // been auto-closed stays open.

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Dranovex.Mobile.Application.Navigation;
 using Dranovex.Mobile.Application.ViewModels.Tasks;
 using Dranovex.Models.Herd;
-using static Dranovex.Mobile.Application.Navigation.MorpheusNavigationServiceExtensions;
 
 namespace Dranovex.Mobile.Application.Helpers.Tasks
 {

@@ -186,14 +186,14 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 {
                     switch (result?.Item1)
                     {
-                        case ProcessChangesStatus.Success:
+                        case ProcessChangesStatus.Delivered:
                             // Both flags are set before closing so the screens beneath can read
                             // them once this one is gone.
                             NavigationService.AddedEventFlow = true;
                             NavigationService.BackToTheCowcard = true;
                             await BackCommandExecuteAsync();
                             break;
-                        case ProcessChangesStatus.NetworkError:
+                        case ProcessChangesStatus.Offline:
                         case ProcessChangesStatus.PartialError:
                             // The error text is looked up by the status name.
                             await ShowProcessMyChangesError(helper.GetErrorMessage(result.Item1.ToString()));
@@ -204,7 +204,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                         default:
                             // The message returned with the result is preferred; the generic Error
                             // text is used only when it is empty.
-                            await ShowProcessMyChangesError(helper.GetErrorMessage(string.IsNullOrEmpty(result.Item2) ? ProcessChangesStatus.Error.ToString() : result.Item2));
+                            await ShowProcessMyChangesError(helper.GetErrorMessage(string.IsNullOrEmpty(result.Item2) ? ProcessChangesStatus.Failed.ToString() : result.Item2));
                             break;
                     }
                 }
@@ -260,7 +260,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 ProtocolNumber = eventEntry.CurrentProtocol != null ? eventEntry.CurrentProtocol.ProtocolNumber : 0,
                 StandardEventCode = eventEntry.StandardEventCode,
                 Items = eventEntry.Items,
-                Status = ChangeStatus.Completed,
+                Status = ChangeStatus.Closed,
                 DryDate = eventEntry.DryDate,
                 ReadyToProcess = eventEntry.ToBeProcessed,
                 CowLactation = SelectedFemale.Cow.CurrentLactation

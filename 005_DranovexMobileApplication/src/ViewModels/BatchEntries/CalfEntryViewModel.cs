@@ -14,6 +14,8 @@ using Dranovex.Mobile.Domain.EventRules;
 using Dranovex.Mobile.Domain.Services.Interfaces;
 using Dranovex.Models.Herd;
 using Xamarin.Essentials;
+using WorklistType = Dranovex.Mobile.Data.Entities.WorklistType;
+using ItemConstraints = Dranovex.Mobile.Data.Entities.ItemConstraints;
 
 namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 {
@@ -245,8 +247,8 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
             if (CurrentCalfChangeData.IsSold && !UnKnownSwitchChecked)
             {
-                StatusItems.First(x => x.Setting == StatusOptions.Sold).Selected = true;
-                _statusSelection = StatusOptions.Sold;
+                StatusItems.First(x => x.Setting == StatusOptions.AliveAndSold).Selected = true;
+                _statusSelection = StatusOptions.AliveAndSold;
             }
 
             // Any saved items or a calf number means the calf was recorded alive, and this
@@ -526,7 +528,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                                    {
                                        CalfItem = calfItem,
                                        Type = ItemEntryType.Pen,
-                                       ItemNumber = StandardItemNumber.PenNumber,
+                                       ItemNumber = StandardItemNumber.PEN,
                                        ValueType = ItemValueType.Integer,
                                        Title = calfItem.ItemDefinition.ItemName,
                                        OptionItems = pens ?? new List<ChoiceDefinition>()
@@ -619,7 +621,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                                 break;
                             }
 
-                        case ItemValueType.Decimal:
+                        case ItemValueType.Float:
                             {
                                 if (!string.IsNullOrEmpty(calfItem.Value.ToString()))
                                     itemChangeEntryValue.Value = decimal.Parse(calfItem.Value.ToString());
@@ -640,7 +642,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 {
                     IsDead = _statusSelection == StatusOptions.Dead,
                     IsMale = _genderSelection == GenderOptions.Male,
-                    IsSold = _statusSelection == StatusOptions.Sold,
+                    IsSold = _statusSelection == StatusOptions.AliveAndSold,
                     Items = list.Count > 0 ? list : null,
                 };
 
@@ -679,9 +681,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 // The event is updated in memory when the service accepts the change, or for these
                 // list types and cow card entry even when it does not.
                 if (_batchEntryService.AddEventItemChange(NavigationService.CurrentEvent.DairyCowId, NavigationService.CurrentEvent.EventCode, NavigationService.CurrentDairySummary.Id, NavigationService.CurrentUser.User.Id, itemNoInformation)
-                    || NavigationService?.CurrentList?.ListType == WorklistType.SingleBarcode
-                    || NavigationService?.CurrentList?.ListType == WorklistType.LocalHerd
-                    || NavigationService?.CurrentList?.ListType == WorklistType.Treatment
+                    || NavigationService?.CurrentList?.ListType == WorklistType.Veterinary
+                    || NavigationService?.CurrentList?.ListType == WorklistType.Hospital
+                    || NavigationService?.CurrentList?.ListType == WorklistType.Event
                     || NavigationService.AddEventFromCowcard)
                 {
                     EventItemChangeViewModel currentEvent = NavigationService.CurrentEvent;
@@ -712,7 +714,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                         // card, which short-circuits the condition.
                         if ((ItemID != null &&
                            (_batchEntryService.AddEventItemChange(NavigationService.CurrentEvent.DairyCowId, NavigationService.CurrentEvent.EventCode, NavigationService.CurrentDairySummary.Id, NavigationService.CurrentUser.User.Id,
-                              itemChange) || NavigationService?.CurrentList?.ListType == WorklistType.SingleBarcode || NavigationService?.CurrentList?.ListType == WorklistType.LocalHerd || NavigationService?.CurrentList?.ListType == WorklistType.Treatment)) || NavigationService.AddEventFromCowcard)
+                              itemChange) || NavigationService?.CurrentList?.ListType == WorklistType.Veterinary || NavigationService?.CurrentList?.ListType == WorklistType.Hospital || NavigationService?.CurrentList?.ListType == WorklistType.Event)) || NavigationService.AddEventFromCowcard)
                         {
                             EventItemChangeViewModel currentEvent = NavigationService.CurrentEvent;
                             ItemChangeData itemChangess = currentEvent?.Items?.FirstOrDefault(x => x.ItemNumber == itemChange.ItemNumber);

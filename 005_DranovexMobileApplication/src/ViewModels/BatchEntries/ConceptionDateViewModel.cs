@@ -16,6 +16,8 @@ using Dranovex.Mobile.Domain;
 using Dranovex.Mobile.Application.ViewModels.Cohs.EditCowItem;
 using NodaTime;
 using Xamarin.Essentials;
+using WorklistType = Dranovex.Mobile.Data.Entities.WorklistType;
+using ItemConstraints = Dranovex.Mobile.Data.Entities.ItemConstraints;
 
 namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 {
@@ -139,8 +141,8 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 Subtitle = LocalizedResources.ConceptionDate_Choose_New_DCC_Dialog_Desc,
                 PrimaryActionText = LocalizedResources.Misc_Close.ToUpper(),
                 SecondaryActionText = LocalizedResources.Misc_Ok.ToUpper(),
-                ItemNumber = StandardItemNumber.DaysToConception,
-                ValueType = ItemValueType.Days,
+                ItemNumber = StandardItemNumber.DCC,
+                ValueType = ItemValueType.Integer,
                 EntryType = ItemEntryType.Spot,
                 Constraint = new ItemConstraints { MaximumValue = 285, MinimumValue = 25 },
                 Description = cDatOption.DisplayValue ?? string.Empty
@@ -291,7 +293,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
             // Only the first entry whose number is Sire or AlternativeSireRefForLactation is
             // updated. If there is none, the sire is not set.
-            var sireEditCowItem = NavigationService.CurrentItemEntryDefinitions.FirstOrDefault(it => it.ItemNumber == (int)StandardItemNumber.Sire || it.ItemNumber == (int)StandardItemNumber.AlternativeSireRefForLactation);
+            var sireEditCowItem = NavigationService.CurrentItemEntryDefinitions.FirstOrDefault(it => it.ItemNumber == (int)StandardItemNumber.SIR1 || it.ItemNumber == (int)StandardItemNumber.SIRC);
 
             if (sireEditCowItem == null)
             {
@@ -323,13 +325,13 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
         {
             // First throws if the event has no sire item definition.
             var entryDefinition = NavigationService.CurrentEvent.ItemsDefinitions.First(x =>
-                x.ItemNumber == (int)StandardItemNumber.Sire || x.ItemNumber == (int)StandardItemNumber.AlternativeSireRefForLactation);
+                x.ItemNumber == (int)StandardItemNumber.SIR1 || x.ItemNumber == (int)StandardItemNumber.SIRC);
 
             return new ItemChangeData
             {
                 ItemNumber = entryDefinition.ItemNumber,
                 EntryType = ItemEntryType.Text,
-                ValueType = ItemValueType.NumericId,
+                ValueType = ItemValueType.Integer,
                 Value = sire,
             };
         }
@@ -374,9 +376,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                                                         NavigationService.CurrentDairySummary.Id,
                                                         NavigationService.CurrentUser.User.Id,
                                                         itemChange) == false
-                    && NavigationService?.CurrentList?.ListType != WorklistType.BatchEntry
-                    && NavigationService?.CurrentList?.ListType != WorklistType.QuickAdd
-                    && NavigationService?.CurrentList?.ListType != WorklistType.BatchDataEntry)
+                    && NavigationService?.CurrentList?.ListType != WorklistType.Veterinary
+                    && NavigationService?.CurrentList?.ListType != WorklistType.Hospital
+                    && NavigationService?.CurrentList?.ListType != WorklistType.Event)
                     || NavigationService.AddEventFromCowcard)
             {
                 NavigationService.CurrentEvent.Items.Add(itemChange);
@@ -411,7 +413,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 var events = await Task.Run(() => _herdService.FetchCowEventsByEventCodeAsync(
                     NavigationService.CurrentDairySummary.Id,
                     NavigationService.CurrentEvent?.DairyCowId ?? NavigationService.CurrentCow?.Cow.Id ?? 0,
-                    StandardEventCode.BreedingRecord));
+                    StandardEventCode.BRED));
 
                 DateTimeOffset minimunValue = NavigationService.CurrentDairy.MinimumDate.Date;
 

@@ -5,6 +5,7 @@ using Dranovex.Models.Herd;
 using MvvmCross.Navigation;
 using System.Globalization;
 using Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal;
+using ItemConstraints = Dranovex.Mobile.Data.Entities.ItemConstraints;
 
 namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 {
@@ -49,10 +50,10 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             {
                 // Commas become dots so decimal parsing with the invariant culture accepts either
                 // separator; body condition values keep their comma.
-                if (ItemNumber != StandardItemNumber.BodyCondition)
+                if (ItemNumber != StandardItemNumber.BCS)
                     value = value.Replace(",", ".");
 
-                if (ValueType != ItemValueType.WholeNumber && ValueType != ItemValueType.DecimalNumber) {
+                if (ValueType != ItemValueType.Integer && ValueType != ItemValueType.Float) {
 
                     // A MaximumLength of 0, or no Constraint at all, falls back to 16 characters;
                     // longer text is cut, not rejected.
@@ -79,7 +80,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                         return;
                     }                     
                     try {
-                        if (ValueType == ItemValueType.WholeNumber)
+                        if (ValueType == ItemValueType.Integer)
                         {
                             // Also rejects "-0" and "-05" style input. Empty input is flagged here
                             // but then cleared below, since the message is only shown for

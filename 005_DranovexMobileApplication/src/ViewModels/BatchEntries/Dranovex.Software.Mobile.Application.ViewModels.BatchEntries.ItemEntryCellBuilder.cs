@@ -203,7 +203,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                                     cell.Title = cell.GetDefaultTitle(true);
                                 cell.Value = item.Value;
                             }
-                            else if (item.ValueType == ItemValueType.CalfNumber)
+                            else if (item.ValueType == ItemValueType.Calf)
                             {
                                 try
                                 {
@@ -237,7 +237,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                             else
                             {
                                 // Milk Weight
-                                if (item.ItemNumber == (int)StandardItemNumber.MilkWeight)
+                                if (item.ItemNumber == (int)StandardItemNumber.MILK)
                                     cell.Title = item.DisplayValue?.ToString() ?? cell.GetDefaultTitle(true);
                                 else
                                     cell.Title = item.Value?.ToString() ?? cell.GetDefaultTitle(true);

@@ -11,6 +11,7 @@ using Dranovex.Mobile.Domain.Services.Interfaces;
 using Dranovex.Mobile.Domain.EventRules;
 using Dranovex.Models.Herd;
 using System.Linq;
+using WorklistType = Dranovex.Mobile.Data.Entities.WorklistType;
 
 namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 {
@@ -59,7 +60,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             Configuration = parameter;
             Configuration.PropertyChanged += DialogEntryOnPropertyChanged;
             // Only whole numbers get the numeric keyboard; decimals need a separator key.
-            EnableNumericKeyboard = Configuration.ValueType == ItemValueType.WholeNumber;
+            EnableNumericKeyboard = Configuration.ValueType == ItemValueType.Integer;
             PrimaryActionCommand = new MvxAsyncCommand(PrimaryActionCommandExecute);
             SecondaryActionCommand = new MvxAsyncCommand(SecondaryActionCommandExecute);
         }
@@ -120,14 +121,14 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             if (Configuration.CalfItem == null && Configuration.AddAnimalItem == null)
             {
                 if (!string.IsNullOrEmpty(Configuration.Description) &&
-                    Configuration.ItemNumber == StandardItemNumber.NewCowNumber &&
-                    Configuration.ValueType == ItemValueType.WholeNumber)
+                    Configuration.ItemNumber == StandardItemNumber.ID &&
+                    Configuration.ValueType == ItemValueType.Integer)
                 {
                     // A new cow number is checked against calving rules before anything is stored;
                     // a failed check closes this dialog first and then shows the warning.
                     _eventRuleParams.NewCowNumber = int.Parse(Configuration.Description);
                     EventChangeResult ruleResult =
-                        EventRuleCheckContext.Validate(StandardEventCode.Calving, new Cow(), _eventRuleParams);
+                        EventRuleCheckContext.Validate(StandardEventCode.FRESH, new Cow(), _eventRuleParams);
 
                     if (!ruleResult.ReadyToProcess)
                     {
@@ -170,9 +171,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                         _navigationService.CurrentEvent.EventCode,
                         _navigationService.CurrentDairySummary.Id,
                         _navigationService.CurrentUser.User.Id,
-                        itemChange) || _navigationService?.CurrentList?.ListType == WorklistType.Breeder ||
-                                         _navigationService?.CurrentList?.ListType == WorklistType.Vetlist ||
-                                         _navigationService?.CurrentList?.ListType == WorklistType.ProvenResults ||
+                        itemChange) || _navigationService?.CurrentList?.ListType == WorklistType.Hospital ||
+                                         _navigationService?.CurrentList?.ListType == WorklistType.Veterinary ||
+                                         _navigationService?.CurrentList?.ListType == WorklistType.Event ||
                                         _navigationService.AddEventFromCowcard
                         )
                     _navigationService.CurrentEvent.Items.Add(itemChange);
@@ -180,12 +181,12 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             else
             {
                 if (!string.IsNullOrEmpty(Configuration.Description) &&
-                    Configuration.ItemNumber == StandardItemNumber.NewCowNumber &&
-                    Configuration.ValueType == ItemValueType.WholeNumber)
+                    Configuration.ItemNumber == StandardItemNumber.ID &&
+                    Configuration.ValueType == ItemValueType.Integer)
                 {
                     _eventRuleParams.NewCowNumber = int.Parse(Configuration.Description);
                     EventChangeResult ruleResult =
-                        EventRuleCheckContext.Validate(StandardEventCode.Calving, new Cow(), _eventRuleParams);
+                        EventRuleCheckContext.Validate(StandardEventCode.FRESH, new Cow(), _eventRuleParams);
 
                         // For calves and new animals, the number must also be free as a calf id;
                         // an event code of 0 is passed when there is no current event.
@@ -219,11 +220,11 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                     {
                     // Empty numeric input leaves the previous Value unchanged, but DisplayValue is
                     // still set to the empty text.
-                    case ItemValueType.WholeNumber:
+                    case ItemValueType.Integer:
                         if (!string.IsNullOrEmpty(Configuration.Description))
                             Configuration.CalfItem.Value = int.Parse(Configuration.Description);
                         break;
-                    case ItemValueType.DecimalNumber:
+                    case ItemValueType.Float:
                         if (!string.IsNullOrEmpty(Configuration.Description))
                             Configuration.CalfItem.Value = decimal.Parse(Configuration.Description, CultureInfo.InvariantCulture);
                         break;
@@ -241,11 +242,11 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                     Configuration.AddAnimalItem.DisplayValue = Configuration.Description;
                     switch (Configuration.ValueType)
                     {
-                        case ItemValueType.WholeNumber:
+                        case ItemValueType.Integer:
                             if (!string.IsNullOrEmpty(Configuration.Description))
                                 Configuration.AddAnimalItem.Value = int.Parse(Configuration.Description);
                             break;
-                        case ItemValueType.DecimalNumber:
+                        case ItemValueType.Float:
                             if (!string.IsNullOrEmpty(Configuration.Description))
                                 Configuration.AddAnimalItem.Value = decimal.Parse(Configuration.Description, CultureInfo.InvariantCulture);
                             break;
@@ -288,11 +289,11 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
             switch (Configuration.ValueType)
             {
-                case ItemValueType.WholeNumber:
+                case ItemValueType.Integer:
                     if (!string.IsNullOrEmpty(value.ToString()))
                         item.Value = int.Parse(value.ToString());
                     break;
-                case ItemValueType.DecimalNumber:
+                case ItemValueType.Float:
                     if (!string.IsNullOrEmpty(value.ToString())) 
                         item.Value = decimal.Parse(value.ToString(), CultureInfo.InvariantCulture);
                     break;

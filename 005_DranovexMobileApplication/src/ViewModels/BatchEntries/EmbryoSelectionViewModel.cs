@@ -6,8 +6,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
-using Dranovex.Api.Client.Client;
-using Dranovex.Api.Client.Http;
 using Dranovex.Api.Shared.Models;
 using Dranovex.Mobile.Application.Configuration;
 using Dranovex.Mobile.Application.Extensions;
@@ -18,6 +16,7 @@ using Dranovex.Mobile.Domain.Services.Interfaces;
 using Dranovex.Models.Herd;
 using Dranovex.Models.Sorting;
 using Xamarin.Essentials;
+using WorklistType = Dranovex.Mobile.Data.Entities.WorklistType;
 
 namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 {
@@ -207,8 +206,8 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
         {
             // Same check as for a fresh or frozen choice: when the transfer batch cell has already
             // been filled, the user must confirm before it is overwritten.
-            var showOverride = NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.TransferBatchID]].Title !=
-                               NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.TransferBatchID]]
+            var showOverride = NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_ID]].Title !=
+                               NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_ID]]
                                    .GetDefaultTitle(true);
 
             if (showOverride)
@@ -221,14 +220,14 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             // recorded as "no information". This way no sire, donor or embryo detail from an
             // earlier pick survives the no-embryo option.
             foreach (var itemIndex in EmbryoDefinition.IndexDictionary.Values
-                .Where(itemIndex => itemIndex >= 1 && itemIndex != EmbryoDefinition.IndexDictionary[StandardItemNumber.Technician]))
+                .Where(itemIndex => itemIndex >= 1 && itemIndex != EmbryoDefinition.IndexDictionary[StandardItemNumber.TECH]))
             {
                 NavigationService.CurrentEvent.Cells[itemIndex].Title = string.Empty;
                 NavigationService.CurrentEvent.Cells[itemIndex].Value = null;
                 _itemsChanges.Add(GetItemChange(NavigationService.CurrentEvent.Cells[itemIndex], null, noInformation: true));
             }
 
-            var embryoCell = NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.TransferBatchID]];
+            var embryoCell = NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_ID]];
             embryoCell.Title = LocalizedResources.EmbryoSelection_Option;
             _itemsChanges.Add(GetItemChange(embryoCell, NEW_EMBRYO_ID));
 
@@ -267,8 +266,8 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             // default title, which means an embryo or the no-embryo option was already recorded.
             // Answering No leaves the event unchanged and returns. On this path the embryo has
             // already been reserved by that point.
-            var showOverride = NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.TransferBatchID]].Title !=
-                               NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.TransferBatchID]]
+            var showOverride = NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_ID]].Title !=
+                               NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_ID]]
                                    .GetDefaultTitle(true);
 
             if (showOverride)
@@ -291,32 +290,32 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
             if (cow != null)
             {
-                currentEventCells[indexDictionary[StandardItemNumber.Sire]].Title = cow.SireDefault;
-                _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.Sire]], cow.SireDefault, isEnabled: false));
+                currentEventCells[indexDictionary[StandardItemNumber.SIR1]].Title = cow.SireDefault;
+                _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.SIR1]], cow.SireDefault, isEnabled: false));
             }
             else
             {
-                currentEventCells[indexDictionary[StandardItemNumber.Sire]].Title = selectedEmbryo.Sire;
-                _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.Sire]], selectedEmbryo.Sire, isEnabled: false));
+                currentEventCells[indexDictionary[StandardItemNumber.SIR1]].Title = selectedEmbryo.Sire;
+                _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.SIR1]], selectedEmbryo.Sire, isEnabled: false));
             }
 
             // The transfer batch cell shows cane and straw, for example "C12 / 4", while the
             // stored value is the embryo ID.
-            currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.TransferBatchID]].Title = selectedEmbryo.Cane + SLASH + selectedEmbryo.Straw;
-            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.TransferBatchID]], selectedEmbryo.Id));
+            currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_ID]].Title = selectedEmbryo.Cane + SLASH + selectedEmbryo.Straw;
+            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_ID]], selectedEmbryo.Id));
 
-            currentEventCells[indexDictionary[StandardItemNumber.Donor]].Title = selectedEmbryo.Donor;
-            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.Donor]], selectedEmbryo.Donor, isEnabled: false));
+            currentEventCells[indexDictionary[StandardItemNumber.EMBRYO_DONOR]].Title = selectedEmbryo.Donor;
+            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_DONOR]], selectedEmbryo.Donor, isEnabled: false));
 
-            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.AutosomalBreed]], selectedEmbryo.Breed, isEnabled: false));
-            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EmbryoStage]], selectedEmbryo.Stage));
-            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EmbryoGrade]], selectedEmbryo.Grade));
-            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.TankID]], selectedEmbryo.Storage, isEnabled: false));
-            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EmbryoRecoveryMethod]],
+            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_BREED]], selectedEmbryo.Breed, isEnabled: false));
+            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_STAGE]], selectedEmbryo.Stage));
+            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_GRADE]], selectedEmbryo.Grade));
+            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_STORAGE]], selectedEmbryo.Storage, isEnabled: false));
+            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.RECOVERY_TYPE]],
                 selectedEmbryo.RecoveryType, isEnabled: false));
             // EmbryoAge is a decimal and decimal.ToInt32 truncates toward zero, so 6.8 is stored
             // as 6.
-            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EmbryoAge]],
+            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_AGE]],
                 decimal.ToInt32(selectedEmbryo.EmbryoAge), isEnabled: false));
 
             await _batchEntryService.ReleaseEmbryo(NavigationService.CurrentDairySummary.Id, NavigationService.CurrentEvent.EmbryoId);
@@ -457,12 +456,12 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             var currentEvent = NavigationService.CurrentEvent;
             foreach (var itemChange in currentEvent.Items)
             {
-                if (itemChange.ItemNumber != (int) StandardItemNumber.AutosomalBreed &&
-                    itemChange.ItemNumber != (int) StandardItemNumber.EmbryoGrade &&
-                    itemChange.ItemNumber != (int) StandardItemNumber.TankID &&
-                    itemChange.ItemNumber != (int) StandardItemNumber.EmbryoStage &&
-                    itemChange.ItemNumber != (int) StandardItemNumber.EmbryoRecoveryMethod && 
-                    itemChange.ItemNumber != (int) StandardItemNumber.EmbryoAge)
+                if (itemChange.ItemNumber != (int) StandardItemNumber.EMBRYO_BREED &&
+                    itemChange.ItemNumber != (int) StandardItemNumber.EMBRYO_GRADE &&
+                    itemChange.ItemNumber != (int) StandardItemNumber.EMBRYO_STORAGE &&
+                    itemChange.ItemNumber != (int) StandardItemNumber.EMBRYO_STAGE &&
+                    itemChange.ItemNumber != (int) StandardItemNumber.RECOVERY_TYPE && 
+                    itemChange.ItemNumber != (int) StandardItemNumber.EMBRYO_AGE)
                     continue;
 
                 var cell = currentEvent.Cells.Where(i => itemChange.ItemNumber == (int) i.ItemNumber);
@@ -556,9 +555,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 // was added from the cow card.
                 if (!_batchEntryService.AddEventItemChange(NavigationService.CurrentEvent.DairyCowId, NavigationService.CurrentEvent.EventCode,
                     NavigationService.CurrentDairySummary.Id, NavigationService.CurrentUser.User.Id, itemChange) ||
-                    (NavigationService?.CurrentList?.ListType == WorklistType.DescriptiveMating ||
-                     NavigationService?.CurrentList?.ListType == WorklistType.TimedMating ||
-                     NavigationService?.CurrentList?.ListType == WorklistType.StaticStatus
+                    (NavigationService?.CurrentList?.ListType == WorklistType.Veterinary ||
+                     NavigationService?.CurrentList?.ListType == WorklistType.Hospital ||
+                     NavigationService?.CurrentList?.ListType == WorklistType.Event
                      || NavigationService.AddEventFromCowcard))
                     NavigationService.CurrentEvent.Items.Add(itemChange);
 

@@ -3,6 +3,7 @@ using Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols;
 using Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Models.Herd;
+using ItemConstraints = Dranovex.Mobile.Data.Entities.ItemConstraints;
 
 namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 {

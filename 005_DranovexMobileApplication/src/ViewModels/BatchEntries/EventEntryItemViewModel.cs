@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Dranovex.Mobile.Application.Misc.Extensions;
 using Dranovex.Mobile.Application.Themes.Interface;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Models.Herd;

@@ -19,12 +19,11 @@ using Dranovex.Mobile.Application.Notifications;
 using Dranovex.Mobile.Application.ViewModels;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.EventRules;
-using Dranovex.Mobile.Domain.Services.Implementations;
 using Dranovex.Mobile.Domain.Services.Interfaces;
-using Dranovex.Mobile.Domain.Services.Rest;
 using Dranovex.Models;
 using Dranovex.Models.Herd;
 using Xamarin.Essentials;
+using ChangeStatus = Dranovex.Mobile.Data.Entities.ChangeStatus;
 
 #endregion
 
@@ -211,7 +210,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 UserId = NavigationService.CurrentUser.User.Id,
                 EventCode = (int)EventDefinition.EventCode,
                 Items = eventEntry.Items,
-                Status = ChangeStatus.Valid,
+                Status = ChangeStatus.Open,
                 EmbryoId = eventEntry.EmbryoId,
                 ReadyToProcess = false,
                 ProtocolNumber = 0,
@@ -399,7 +398,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
             var item = lastItemEntryChange?.Items?.FirstOrDefault(x => x.ItemNumber == (int)StandardItemNumber.Ration);
 
-            if (item != null && EventDefinition.EventCode != StandardEventCode.DryOff)
+            if (item != null && EventDefinition.EventCode != StandardEventCode.DRY)
             {
                 // The pen is matched by pen number. An unknown pen leaves both flags false.
                 var pen = _batchEntryService.GetPens().FirstOrDefault(p => p.PenNumber == TryGetUlong(item.Value));
@@ -407,7 +406,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 _eventRuleParams.IsMilkingPen = pen?.IsMilkingPen ?? false;
                 _eventRuleParams.IsDryPen = pen?.IsDryPen ?? false;
                 var cow = await _herdService.FetchCowAsync(NavigationService.CurrentDairy.Model.Id, NavigationService.FemaleSelected.Cow.Id);
-                var ruleResult = EventRuleCheckContext.Validate(StandardEventCode.Move, cow, _eventRuleParams);
+                var ruleResult = EventRuleCheckContext.Validate(StandardEventCode.MOVE, cow, _eventRuleParams);
                 ruleResult.AnimalId = GetIdentifyValue(_herdService.GetCowFromIndex(cow.Id));
                 if (!ruleResult.ReadyToProcess)
                     addAnimal = await ShowEventEntryWarning(ruleResult);
@@ -440,7 +439,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 {
                     new ItemChangeData
                     {
-                        ItemNumber = (int)StandardItemNumber.EnteredDate,
+                        ItemNumber = (int)StandardItemNumber.EDAT,
                         EntryType = ItemEntryType.Override,
                         ValueType = ItemValueType.DateTime,
                         Value = DateTime.UtcNow
@@ -466,7 +465,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                     // For NewBorn, the calf tag is not copied but incremented from the previous
                     // tag, using the CalfInfo overhead setting as the source. An unparsable
                     // setting falls back to 0.
-                    if ((int)lastItemEntryChange.Cells[i].ItemNumber == (int)StandardItemNumber.CalfInfo && eventItem.EventCode == (int)StandardEventCode.NewBorn)
+                    if ((int)lastItemEntryChange.Cells[i].ItemNumber == (int)StandardItemNumber.CALF1 && eventItem.EventCode == (int)StandardEventCode.BORN)
                     {
                         var sourceTestDay = _herdService?.OverheadItems.Items.FirstOrDefault(x => x.ItemNumber == OverheadItemNumber.CalfInfo)?.Value ?? 0;
                         // Records the position of the CalfInfo cell. It is used below to add the
@@ -475,26 +474,26 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                         eventItem.Cells[i].Title = CalfInfoHelper.IncrementTag(lastItemEntryChange.Cells[i].Title,
                             (TestDaySource)(Enum.TryParse(sourceTestDay.ToString(), out TestDaySource sourceValue) ? (int)sourceValue : 0));
                     }
-                    else if (lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.Date &&
-                        lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.EnteredDate &&
-                        lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.Weight &&
+                    else if (lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.EDAY &&
+                        lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.EDAT &&
+                        lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.WEIGHT &&
                         lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.HealthIssues &&
-                        lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.MetricWeight &&
+                        lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.WEIGHT &&
                         ((lastItemEntryChange.Protocols?.Count == 0 && eventItem.Protocols?.Count == 0) ||
                           (lastItemEntryChange.Protocols?.Count > 0 && lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.Protocol &&
                            lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.Ration)) &&
-                        ((eventItem.EventCode != (int)StandardEventCode.Bred) || (eventItem.EventCode == (int)StandardEventCode.Bred &&
-                           lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.Technician &&
+                        ((eventItem.EventCode != (int)StandardEventCode.BRED) || (eventItem.EventCode == (int)StandardEventCode.BRED &&
+                           lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.TECH &&
                            lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.SireRegNumber &&
-                           lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.SireNumber)) &&
-                        ((eventItem.EventCode != (int)StandardEventCode.InseminationFlushed) || (eventItem.EventCode == (int)StandardEventCode.InseminationFlushed &&
+                           lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.SIR1)) &&
+                        ((eventItem.EventCode != (int)StandardEventCode.TRANSFER) || (eventItem.EventCode == (int)StandardEventCode.TRANSFER &&
                            lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.SireRegNumber &&
-                           lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.SireNumber)) &&
-                        ((eventItem.EventCode != (int)StandardEventCode.Abortion) || (eventItem.EventCode == (int)StandardEventCode.Abortion &&
-                           lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.GestDaysMonths &&
+                           lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.SIR1)) &&
+                        ((eventItem.EventCode != (int)StandardEventCode.ABORT) || (eventItem.EventCode == (int)StandardEventCode.ABORT &&
+                           lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.DCC &&
                            lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.Monitor)) &&
-                        ((eventItem.EventCode != (int)StandardEventCode.FlushInventory) || (eventItem.EventCode == (int)StandardEventCode.FlushInventory &&
-                        lastItemEntryChange.Cells[i].ItemNumber == StandardItemNumber.EmbryoIdentity)))
+                        ((eventItem.EventCode != (int)StandardEventCode.TRANSFER) || (eventItem.EventCode == (int)StandardEventCode.TRANSFER &&
+                        lastItemEntryChange.Cells[i].ItemNumber == StandardItemNumber.EMBRYO_ID)))
                     {
                         eventItem.Cells[i].Title = lastItemEntryChange.Cells[i].Title;
                     }
@@ -505,44 +504,44 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
                 // Items follow the same carry-over rules as the cells. In addition, the NewBorn
                 // CalfInfo item is excluded here and added back below from the incremented tag.
-                eventItem.Items.AddRange(lastItemEntryChange.Items.Where(x => x.ItemNumber != (int)StandardItemNumber.Date &&
-                                                                              x.ItemNumber != (int)StandardItemNumber.EnteredDate &&
-                                                                              x.ItemNumber != (int)StandardItemNumber.Date &&
-                                                                              x.ItemNumber != (int)StandardItemNumber.Weight &&
+                eventItem.Items.AddRange(lastItemEntryChange.Items.Where(x => x.ItemNumber != (int)StandardItemNumber.EDAY &&
+                                                                              x.ItemNumber != (int)StandardItemNumber.EDAT &&
+                                                                              x.ItemNumber != (int)StandardItemNumber.EDAY &&
+                                                                              x.ItemNumber != (int)StandardItemNumber.WEIGHT &&
                                                                               x.ItemNumber != (int)StandardItemNumber.HealthIssues &&
-                                                                              x.ItemNumber != (int)StandardItemNumber.MetricWeight &&
+                                                                              x.ItemNumber != (int)StandardItemNumber.WEIGHT &&
                                                                               ((lastItemEntryChange.Protocols?.Count == 0) ||
                                                                                (lastItemEntryChange.Protocols?.Count > 0 &&
                                                                                 x.ItemNumber != (int)StandardItemNumber.Protocol &&
                                                                                 x.ItemNumber != (int)StandardItemNumber.Ration)) &&
-                                                                              (eventItem.EventCode != (int)StandardEventCode.Bred ||
-                                                                               (eventItem.EventCode == (int)StandardEventCode.Bred &&
-                                                                                x.ItemNumber != (int)StandardItemNumber.Technician &&
+                                                                              (eventItem.EventCode != (int)StandardEventCode.BRED ||
+                                                                               (eventItem.EventCode == (int)StandardEventCode.BRED &&
+                                                                                x.ItemNumber != (int)StandardItemNumber.TECH &&
                                                                                 x.ItemNumber != (int)StandardItemNumber.SireRegNumber &&
-                                                                                x.ItemNumber != (int)StandardItemNumber.SireNumber)) &&
-                                                                              (eventItem.EventCode != (int)StandardEventCode.InseminationFlushed ||
-                                                                               (eventItem.EventCode == (int)StandardEventCode.InseminationFlushed &&
+                                                                                x.ItemNumber != (int)StandardItemNumber.SIR1)) &&
+                                                                              (eventItem.EventCode != (int)StandardEventCode.TRANSFER ||
+                                                                               (eventItem.EventCode == (int)StandardEventCode.TRANSFER &&
                                                                                 x.ItemNumber != (int)StandardItemNumber.SireRegNumber &&
-                                                                                x.ItemNumber != (int)StandardItemNumber.SireNumber)) &&
-                                                                              (eventItem.EventCode != (int)StandardEventCode.Abortion ||
-                                                                               (eventItem.EventCode == (int)StandardEventCode.Abortion &&
-                                                                                x.ItemNumber != (int)StandardItemNumber.GestDaysMonths &&
+                                                                                x.ItemNumber != (int)StandardItemNumber.SIR1)) &&
+                                                                              (eventItem.EventCode != (int)StandardEventCode.ABORT ||
+                                                                               (eventItem.EventCode == (int)StandardEventCode.ABORT &&
+                                                                                x.ItemNumber != (int)StandardItemNumber.DCC &&
                                                                                 x.ItemNumber != (int)StandardItemNumber.Monitor)) &&
-                                                                              (eventItem.EventCode != (int)StandardEventCode.NewBorn ||
-                                                                               (eventItem.EventCode == (int)StandardEventCode.NewBorn &&
-                                                                                x.ItemNumber != (int)StandardItemNumber.CalfInfo)) &&
-                                                                              (eventItem.EventCode != (int)StandardEventCode.FlushInventory ||
-                                                                               (eventItem.EventCode == (int)StandardEventCode.FlushInventory &&
-                                                                                x.ItemNumber == (int)StandardItemNumber.EmbryoIdentity))).ToList());
+                                                                              (eventItem.EventCode != (int)StandardEventCode.BORN ||
+                                                                               (eventItem.EventCode == (int)StandardEventCode.BORN &&
+                                                                                x.ItemNumber != (int)StandardItemNumber.CALF1)) &&
+                                                                              (eventItem.EventCode != (int)StandardEventCode.TRANSFER ||
+                                                                               (eventItem.EventCode == (int)StandardEventCode.TRANSFER &&
+                                                                                x.ItemNumber == (int)StandardItemNumber.EMBRYO_ID))).ToList());
 
                 // The incremented tag is added only when it differs from the cell's default title,
                 // so an untouched cell adds no CalfInfo item.
-                if (eventItem.EventCode == (int)StandardEventCode.NewBorn && metricWeightCellPos > 0 && eventItem.Cells[metricWeightCellPos].Title
+                if (eventItem.EventCode == (int)StandardEventCode.BORN && metricWeightCellPos > 0 && eventItem.Cells[metricWeightCellPos].Title
                      != eventItem.Cells[metricWeightCellPos].GetDefaultTitle(true))
                 {
                     eventItem.Items.Add(new ItemChangeData
                     {
-                        ItemNumber = (int)StandardItemNumber.CalfInfo,
+                        ItemNumber = (int)StandardItemNumber.CALF1,
                         EntryType = ItemEntryType.Override,
                         ValueType = ItemValueType.String,
                         IsEnabled = true,
@@ -600,7 +599,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                     ItemsDefinitions = EventDefinition.Items
                 };
 
-                if (eventItemViewModel.EventCode == (int) StandardEventCode.FlushInventory) NavigationService.UsedEmbryos.Add(eventItemViewModel.EmbryoId);
+                if (eventItemViewModel.EventCode == (int) StandardEventCode.TRANSFER) NavigationService.UsedEmbryos.Add(eventItemViewModel.EmbryoId);
                 eventItemViewModel.Cells = _cellBuilder.GetPrePopulatedCellItemEntry(eventItemViewModel);
 
                 eventItemViewModel.PropertyChanged += EventItemChangeOnPropertyChanged;
@@ -757,12 +756,12 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
         {
             switch (EventDefinition.StandardEventCode)
             {
-                case StandardEventCode.NewBorn:
+                case StandardEventCode.BORN:
                     // For NewBorn events that define a CalfInfo item, a warning is shown when any
                     // entry has no calf tag.
-                    if (EventDefinition.Items.Any(x => x.ItemNumber == (int)StandardItemNumber.CalfInfo))
+                    if (EventDefinition.Items.Any(x => x.ItemNumber == (int)StandardItemNumber.CALF1))
                     {
-                        if (Events.Any(x => !x.Items.Any(i => i.ItemNumber == (int)StandardItemNumber.CalfInfo)))
+                        if (Events.Any(x => !x.Items.Any(i => i.ItemNumber == (int)StandardItemNumber.CALF1)))
                         {
                             var ruleResult = new EventChangeResult(string.Empty);
                             ruleResult.Warnings.Add(DCRuleKey.MTagNotSet);

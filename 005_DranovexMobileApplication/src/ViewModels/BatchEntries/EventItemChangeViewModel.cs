@@ -12,6 +12,7 @@ using Dranovex.Mobile.Application.Themes.Interface;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.Services.Interfaces;
 using Dranovex.Models.Herd;
+using WorklistType = Dranovex.Mobile.Data.Entities.WorklistType;
 
 namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 {
@@ -202,7 +203,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
         /// <summary>
         /// A protocol is shown only on worklist-type lists, even when one is set.
         /// </summary>
-        public bool HasProtocol => CurrentProtocol != null && _navigationService.CurrentList.ListType == WorklistType.Worklist;
+        public bool HasProtocol => CurrentProtocol != null && _navigationService.CurrentList.ListType == WorklistType.General;
 
         public string Protocol => CurrentProtocol != null
             ? string.Format(LocalizedResources.Vetlist_Protocol_Label, CurrentProtocol.ProtocolName)

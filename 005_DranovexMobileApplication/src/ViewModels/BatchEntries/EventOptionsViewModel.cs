@@ -6,16 +6,12 @@ using MvvmCross;
 using MvvmCross.Commands;
 using MvvmCross.Plugin.Messenger;
 using MvvmCross.ViewModels;
-using Dranovex.Mobile.Application.Custom;
 using Dranovex.Mobile.Application.Extensions;
 using Dranovex.Mobile.Application.Helpers;
 using Dranovex.Mobile.Application.Navigation;
-using Dranovex.Mobile.Application.ViewModels.Home;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain;
 using Dranovex.Mobile.Domain.EventRules;
-using Dranovex.Mobile.Domain.Services.Core;
-using Dranovex.Mobile.Domain.Services.Exceptions;
 using Dranovex.Mobile.Domain.Services.Interfaces;
 using Dranovex.Mobile.Domain.Settings;
 using Dranovex.Models.Herd;
@@ -24,6 +20,7 @@ using Dranovex.Mobile.Application.Notifications;
 using Xamarin.Essentials;
 
 using System.Windows.Input;
+using WorklistType = Dranovex.Mobile.Data.Entities.WorklistType;
 
 
 namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
@@ -77,7 +74,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
             try
             {
-                if (_eventItem.ValueType == Dranovex.Models.Herd.ItemValueType.RFID)
+                if (_eventItem.ValueType == Dranovex.Models.Herd.ItemValueType.Eid)
                 {
 
 
@@ -104,7 +101,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
                     }
                 }else if (NavigationService.CurrentEvent.StandardEventCode == StandardEventCode.AddAnimal &&
-                         parameter.ItemNumber == StandardItemNumber.ReproductiveCode)
+                         parameter.ItemNumber == StandardItemNumber.RC)
                 {
                     _options = parameter.OptionItems.Select(x => new OptionItemViewModel
                     {
@@ -167,7 +164,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
         {
             switch (itemNumber)
             {
-                case StandardItemNumber.BreedCode:
+                case StandardItemNumber.CBRD:
                     return LocalizedResources.Event_Entry_Breed_Search_Hint;
                default:
                    return  LocalizedResources.Herd_Search_Hint;
@@ -192,7 +189,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
         /// For RFID items without a subtitle, the subtitle names the current cow by its identify
         /// value.
         /// </summary>
-        public string SubTitle => _eventItem.SubTitle ?? (_eventItem.ValueType == Dranovex.Models.Herd.ItemValueType.RFID?
+        public string SubTitle => _eventItem.SubTitle ?? (_eventItem.ValueType == Dranovex.Models.Herd.ItemValueType.Eid?
                                                           string.Format(LocalizedResources.RfId_AssignSubTitle, GetIdentifyValue(
                                                                                                                                 _herdService.GetCowFromIndex(
                                                                                                                                                              NavigationService
@@ -228,7 +225,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
            // The pause lets the close finish before navigating back to cow search to resume tag
            // assignment.
            await Task.Delay(100);
-           if (_eventItem.ValueType==Dranovex.Models.Herd.ItemValueType.RFID)
+           if (_eventItem.ValueType==Dranovex.Models.Herd.ItemValueType.Eid)
            {
                NavigationService.RunFlowForAssignTag = true;
                await NavigationService.Navigation.Navigate<CowSearchViewModel>();
@@ -249,7 +246,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
         private async Task SelectOptionCommandExecuteAsync(OptionItemViewModel option)
         {
-            if (_eventItem.ValueType == Dranovex.Models.Herd.ItemValueType.RFID)
+            if (_eventItem.ValueType == Dranovex.Models.Herd.ItemValueType.Eid)
             {
                 // EmptyValue ("-") marks a cow with no tag yet, which needs no confirmation. Any
                 // other value asks before overwriting the existing tag.
@@ -341,7 +338,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             else if (_eventItem.AddAnimalItem != null)
             {
                 // For dam and sire, the value text (AdditionalInfo) is shown instead of the label.
-                _eventItem.AddAnimalItem.DisplayValue = _eventItem.ItemNumber == StandardItemNumber.Dam || _eventItem.ItemNumber == StandardItemNumber.Sire ? option.AdditionalInfo : option.ValueDisplay;
+                _eventItem.AddAnimalItem.DisplayValue = _eventItem.ItemNumber == StandardItemNumber.DID || _eventItem.ItemNumber == StandardItemNumber.SID ? option.AdditionalInfo : option.ValueDisplay;
                 _eventItem.AddAnimalItem.Value = option.Value;
                 await NavigationService.Navigation.Close(this);
             }
@@ -385,13 +382,13 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 // event, is checked against its own event code. Every other case is validated with
                 // code 0.
                 var eventType = (_eventItem.Type == ItemEntryType.Milking && stdEventCode == StandardEventCode.Milking)
-                                || (_eventItem.ItemNumber == StandardItemNumber.CowStatus && stdEventCode == StandardEventCode.AddAnimal)
+                                || (_eventItem.ItemNumber == StandardItemNumber.STAT && stdEventCode == StandardEventCode.AddAnimal)
                     ? stdEventCode
                     : 0;
 
                 // Lactation status is verified only when an add-animal event sets cow status to
                 // NewLactationOption (1). int.Parse throws on a non-numeric value.
-                _eventRuleParams.VerifyLactationStatus = (_eventItem.ItemNumber == StandardItemNumber.CowStatus && stdEventCode == StandardEventCode.AddAnimal &&(int.Parse(option.Value.ToString())) == NewLactationOption);
+                _eventRuleParams.VerifyLactationStatus = (_eventItem.ItemNumber == StandardItemNumber.STAT && stdEventCode == StandardEventCode.AddAnimal &&(int.Parse(option.Value.ToString())) == NewLactationOption);
                 _eventRuleParams.EventDate = NavigationService.CurrentEvent.EventDate;
                 var ruleResult = EventRuleCheckContext.Validate(eventType, cow, _eventRuleParams);
                 // The animal id is set after validation because the warning dialog title uses it.
@@ -421,9 +418,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 // If the save fails, the change is still applied to the current event when it was
                 // opened from the cow card or from a sort, batch or calving list.
                 currentEvent = NavigationService.AddEventFromCowcard
-                    || (NavigationService?.CurrentList?.ListType == WorklistType.SortList
-                    || NavigationService?.CurrentList?.ListType == WorklistType.BatchList
-                    || NavigationService?.CurrentList?.ListType == WorklistType.CalvingList);
+                    || (NavigationService?.CurrentList?.ListType == WorklistType.Veterinary
+                    || NavigationService?.CurrentList?.ListType == WorklistType.Hospital
+                    || NavigationService?.CurrentList?.ListType == WorklistType.Event);
             }
             else
             {

@@ -10,7 +10,6 @@ using Dranovex.Mobile.Application.Extensions;
 using Dranovex.Mobile.Application.Helpers;
 using Dranovex.Mobile.Application.Navigation;
 using Dranovex.Mobile.Application.Notifications;
-using Dranovex.Mobile.Application.Resources;
 using Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Data.Extensions;

@@ -10,8 +10,8 @@ using Dranovex.Mobile.Application.ViewModels.BatchEntries;
 using Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.Services.Interfaces;
-using Dranovex.Mobile.Domain.Utils;
 using Dranovex.Models.Herd;
+using ItemConstraints = Dranovex.Mobile.Data.Entities.ItemConstraints;
 
 namespace Dranovex.Mobile.Application.ViewModels.Cohs
 {
@@ -37,14 +37,14 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
             // because that lookup reads this static list; constraints built earlier fall back to
             // the per-value-type defaults.
             _itemsEntryDefinitions = _herdService.LoadItemsDefinitions();
-            var breedDefinition = await _herdService.LoadItemDefinitionsByItemId(dairyId, (int)StandardItemNumber.BREED);
+            var breedDefinition = await _herdService.LoadItemDefinitionsByItemId(dairyId, (int)StandardItemNumber.CBRD);
             _breedChoices = breedDefinition?.Choices;
             // Stored statically before the breed constraints are built, because
             // CreateItemConstraintsByItemId takes the breed default from this field rather than
             // from the general definitions list.
             _breedDefaultValue = breedDefinition?.Constraints?.DefaultValue;
-            var breedConstraints = CreateItemConstraintsByItemId((int)StandardItemNumber.BREED, ItemValueType.String);
-            var rcDefinition = await _herdService.LoadItemDefinitionsByItemId(dairyId, (int)StandardItemNumber.REPRODUCTION_STATUS);
+            var breedConstraints = CreateItemConstraintsByItemId((int)StandardItemNumber.CBRD, ItemValueType.String);
+            var rcDefinition = await _herdService.LoadItemDefinitionsByItemId(dairyId, (int)StandardItemNumber.RPRO);
             // Only reproduction-status choices whose value parses to an integer from 1 to 6 are
             // kept. A value that is not an integer string throws FormatException, and a null
             // Choices list leaves the result null rather than empty.
@@ -62,11 +62,11 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     {
                         ValueType = ItemValueType.Integer,
                         EntryType = ItemEntryType.Number,
-                        ItemName = StandardItemNumber.TAG.ToString(),
+                        ItemName = StandardItemNumber.ID.ToString(),
                         Label = LocalizedResources.Add_Animal_ID,
-                        ItemNumber = (int)StandardItemNumber.TAG,
+                        ItemNumber = (int)StandardItemNumber.ID,
                         Value = tempCowNumber,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.TAG, ItemValueType.Integer)
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.ID, ItemValueType.Integer)
                     }
                 },
                 new AddAnimalItemViewModel
@@ -89,10 +89,10 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     {
                         ValueType = ItemValueType.DateTime,
                         EntryType = ItemEntryType.Number,
-                        ItemName = StandardItemNumber.BIRTH.ToString(),
+                        ItemName = StandardItemNumber.BDAT.ToString(),
                         Label = LocalizedResources.Add_Animal_Birthdate,
-                        ItemNumber = (int)StandardItemNumber.BIRTH,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.BIRTH, ItemValueType.DateTime)
+                        ItemNumber = (int)StandardItemNumber.BDAT,
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.BDAT, ItemValueType.DateTime)
                     }
                 },
                 new AddAnimalItemViewModel
@@ -107,7 +107,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                         Value = breedConstraints.DefaultValue,
                         ItemName = LocalizedResources.Add_Animal_Breed,
                         Label = LocalizedResources.Add_Animal_Breed,
-                        ItemNumber = (int)StandardItemNumber.BREED,
+                        ItemNumber = (int)StandardItemNumber.CBRD,
                         Constraints = breedConstraints,
                         Choices =  _breedChoices
                     }
@@ -133,8 +133,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                         EntryType = ItemEntryType.Picklist,
                         ItemName = LocalizedResources.Add_Animal_RPRO,
                         Label = LocalizedResources.Add_Animal_RPRO,
-                        ItemNumber = (int)StandardItemNumber.REPRODUCTION_STATUS,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.REPRODUCTION_STATUS, ItemValueType.Integer),
+                        ItemNumber = (int)StandardItemNumber.RPRO,
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.RPRO, ItemValueType.Integer),
                         Choices = _rcChoices
                     }
                 },
@@ -145,10 +145,10 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     {
                         ValueType = ItemValueType.Integer,
                         EntryType = ItemEntryType.String,
-                        ItemName = StandardItemNumber.LACTATION_NUMBER.ToString(),
+                        ItemName = StandardItemNumber.LACT.ToString(),
                         Label = LocalizedResources.Add_Animal_LACT,
-                        ItemNumber = (int)StandardItemNumber.LACTATION_NUMBER,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.LACTATION_NUMBER, ItemValueType.Integer)
+                        ItemNumber = (int)StandardItemNumber.LACT,
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.LACT, ItemValueType.Integer)
                     }
                 },
                 new AddAnimalItemViewModel
@@ -158,10 +158,10 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     {
                         ValueType = ItemValueType.DateTime,
                         EntryType = ItemEntryType.Number,
-                        ItemName = StandardItemNumber.AGE_MONTHS.ToString(),
+                        ItemName = StandardItemNumber.AGE.ToString(),
                         Label = LocalizedResources.Add_Animal_AGE,
-                        ItemNumber = (int)StandardItemNumber.AGE_MONTHS,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.AGE_MONTHS, ItemValueType.DateTime)
+                        ItemNumber = (int)StandardItemNumber.AGE,
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.AGE, ItemValueType.DateTime)
                     }
                 }
             };
@@ -186,12 +186,12 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     Label = LocalizedResources.Add_Animal_EID,
                     ItemDefinition = new ItemEntryDefinition
                     {
-                        ValueType = ItemValueType.Long,
+                        ValueType = ItemValueType.Int64,
                         EntryType = ItemEntryType.String,
                         ItemName = StandardItemNumber.EID.ToString(),
                         Label = LocalizedResources.Add_Animal_EID,
                         ItemNumber = (int)StandardItemNumber.EID,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.EID, ItemValueType.Long)
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.EID, ItemValueType.Int64)
                     }
                 },
                 new AddAnimalItemViewModel
@@ -199,12 +199,12 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     Label = LocalizedResources.Add_Animal_REG,
                     ItemDefinition = new ItemEntryDefinition
                     {
-                        ValueType = ItemValueType.Long,
+                        ValueType = ItemValueType.Int64,
                         EntryType = ItemEntryType.String,
                         ItemName = StandardItemNumber.REG.ToString(),
                         Label = LocalizedResources.Add_Animal_REG,
                         ItemNumber = (int)StandardItemNumber.REG,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.REG, ItemValueType.Long)
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.REG, ItemValueType.Int64)
                     }
                 },
                 new AddAnimalItemViewModel
@@ -214,10 +214,10 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     {
                         ValueType = ItemValueType.String,
                         EntryType = ItemEntryType.String,
-                        ItemName = StandardItemNumber.NAME.ToString(),
+                        ItemName = StandardItemNumber.BNAME.ToString(),
                         Label = LocalizedResources.Add_Animal_BNAME,
-                        ItemNumber = (int)StandardItemNumber.NAME,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.NAME,ItemValueType.String),
+                        ItemNumber = (int)StandardItemNumber.BNAME,
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.BNAME,ItemValueType.String),
 
                     }
                 },
@@ -241,10 +241,10 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     {
                         ValueType = ItemValueType.String,
                         EntryType = ItemEntryType.Group,
-                        ItemName = StandardItemNumber.SIRE.ToString(),
+                        ItemName = StandardItemNumber.DID.ToString(),
                         Label = LocalizedResources.Add_Animal_DID,
-                        ItemNumber = (int)StandardItemNumber.SIRE,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.SIRE, ItemValueType.Integer),
+                        ItemNumber = (int)StandardItemNumber.DID,
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.DID, ItemValueType.Integer),
 
                     }
                 },
@@ -253,12 +253,12 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     Label = LocalizedResources.Add_Animal_DREG,
                     ItemDefinition = new ItemEntryDefinition
                     {
-                        ValueType = ItemValueType.Long,
+                        ValueType = ItemValueType.Int64,
                         EntryType = ItemEntryType.String,
-                        ItemName = StandardItemNumber.REG_FATHER.ToString(),
+                        ItemName = StandardItemNumber.DREG.ToString(),
                         Label = LocalizedResources.Add_Animal_DREG,
-                        ItemNumber = (int)StandardItemNumber.REG_FATHER,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.REG_FATHER, ItemValueType.Long)
+                        ItemNumber = (int)StandardItemNumber.DREG,
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.DREG, ItemValueType.Int64)
                     }
                 },
                 new AddAnimalItemViewModel
@@ -271,7 +271,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                         ItemName = LocalizedResources.Add_Animal_DBRD,
                         Label = LocalizedResources.Add_Animal_DBRD,
                         ItemNumber = 9,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.REG_FATHER, ItemValueType.String),
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.DREG, ItemValueType.String),
                         Choices = _breedChoices,
                     }
                 },
@@ -282,9 +282,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     {
                         ValueType = ItemValueType.String,
                         EntryType = ItemEntryType.String,
-                        ItemName = StandardItemNumber.SIRE_NAME.ToString(),
+                        ItemName = StandardItemNumber.DNAME.ToString(),
                         Label = LocalizedResources.Add_Animal_DNAME,
-                        ItemNumber = (int)StandardItemNumber.SIRE_NAME,
+                        ItemNumber = (int)StandardItemNumber.DNAME,
                         Constraints = new ItemConstraints
                         {
                             DefaultValue = string.Empty,
@@ -301,10 +301,10 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     {
                         ValueType = ItemValueType.Boolean,
                         EntryType = ItemEntryType.CowSearch,
-                        ItemName = StandardItemNumber.DAM.ToString(),
+                        ItemName = StandardItemNumber.SID.ToString(),
                         Label = LocalizedResources.Add_Animal_SID,
-                        ItemNumber = (int)StandardItemNumber.DAM,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.DAM, ItemValueType.Boolean)
+                        ItemNumber = (int)StandardItemNumber.SID,
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.SID, ItemValueType.Boolean)
 
                     }
                 }
@@ -338,12 +338,12 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                             // A DateTime item with the BRED_CD number opens the conception-date
                             // screen, which takes no add-animal item; every other DateTime item
                             // opens the date picker.
-                            if (itemDefinition.ItemNumber == (int)StandardItemNumber.BRED_CD)
+                            if (itemDefinition.ItemNumber == (int)StandardItemNumber.CDAT)
                                 SelectCDateCommandExecuteAsync(itemDefinition);
                             else
                                 DatePromptCommand(itemDefinition, addAnimalItem);
                             break;
-                        case ItemValueType.TimeSpan:
+                        case ItemValueType.Time:
                             TimePromptCommand(itemDefinition, addAnimalItem);
                             break;
 
@@ -394,9 +394,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
             {
                 switch (itemNumber)
                 {
-                    case (int)StandardItemNumber.TAG:
+                    case (int)StandardItemNumber.ID:
                     case (int)StandardItemNumber.PEN:
-                    case (int)StandardItemNumber.REPRODUCTION_STATUS:
+                    case (int)StandardItemNumber.RPRO:
                         return new ItemConstraints
                         {
                             DefaultValue = constraint.DefaultValue,
@@ -406,8 +406,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                             MinimumLength = constraint.MinimumLength,
                             IsRequired = true
                         };
-                    case (int)StandardItemNumber.BIRTH:
-                    case (int)StandardItemNumber.AGE_MONTHS:
+                    case (int)StandardItemNumber.BDAT:
+                    case (int)StandardItemNumber.AGE:
                         return new ItemConstraints
                         {
                             DefaultValue = constraint.DefaultValue,
@@ -418,7 +418,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     
                     // Lactation ignores the loaded definition and is fixed to a range of 1 to 25
                     // with a default of 1.
-                    case (int)StandardItemNumber.LACTATION_NUMBER:
+                    case (int)StandardItemNumber.LACT:
                         return new ItemConstraints
                         {
                             DefaultValue = 1,
@@ -428,7 +428,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                         };
                     // Breed keeps the loaded min and max but takes its default from the separately
                     // loaded breed definition in _breedDefaultValue.
-                    case (int)StandardItemNumber.BREED:
+                    case (int)StandardItemNumber.CBRD:
                         return new ItemConstraints
                         {
                             DefaultValue = _breedDefaultValue,
@@ -470,7 +470,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                         MaximumValue = DateTimeOffset.UtcNow,
                         IsRequired = true
                     };
-                case ItemValueType.Long:
+                case ItemValueType.Int64:
                 case ItemValueType.String:
                     return new ItemConstraints
                     {

@@ -3,7 +3,6 @@ using MvvmCross.Plugin.Messenger;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
-using Dranovex.Mobile.Application.Controls;
 using Dranovex.Mobile.Application.Helpers;
 using Dranovex.Mobile.Application.Helpers.Tasks;
 using Dranovex.Mobile.Application.Navigation;

@@ -45,8 +45,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
         /// Only open tasks (to do or pending) can be overdue, and only once today's local date is
         /// past the action date; a task due today is not overdue.
         /// </summary>
-        public bool IsOverdue => (ProtocolAction.ActionStatus == ActionStatus.ActionToBePerformed ||
-                                  ProtocolAction.ActionStatus == ActionStatus.Pending) &&
+        public bool IsOverdue => (ProtocolAction.ActionStatus == ActionStatus.ToDo ||
+                                  ProtocolAction.ActionStatus == ActionStatus.ToDo) &&
                                  DateTimeOffset.Now.Date > ProtocolAction.ActionDate.DateTime;
 
         public MvxColor StatusColor
@@ -55,9 +55,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
             {
                 switch (ProtocolAction.ActionStatus)
                 {
-                    case ActionStatus.ActionCompleted:
+                    case ActionStatus.Completed:
                         return _theme.GreenTaskStatus;
-                    case ActionStatus.ActionSkipped:
+                    case ActionStatus.Skipped:
                         return _theme.YellowTaskStatus;
                     default:
                         return _theme.BlueV2;
@@ -71,12 +71,11 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
             {
                 switch (ProtocolAction.ActionStatus)
                 {
-                    case ActionStatus.Pending:
-                    case ActionStatus.ActionToBePerformed:
+                    case ActionStatus.ToDo:
                         return LocalizedResources.Misc_ToDo.ToUpper();
-                    case ActionStatus.ActionCompleted:
+                    case ActionStatus.Completed:
                         return LocalizedResources.Misc_Completed.ToUpper();
-                    case ActionStatus.ActionSkipped:
+                    case ActionStatus.Skipped:
                         return LocalizedResources.Misc_Skipped.ToUpper();
                     default:
                         return string.Empty;
@@ -96,7 +95,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
         /// </summary>
         private async Task MarkTaskAsCompletedCommandExecuteAsync()
         {
-            ProtocolAction.ActionStatus = ActionStatus.ActionCompleted;
+            ProtocolAction.ActionStatus = ActionStatus.Completed;
             await UpdateProtocolActionStatusAsync();
 
             // The sound runs fire-and-forget on the thread pool, so the command finishes without
@@ -153,8 +152,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
         {
             if (currentTask == null)
                 return;
-            if (currentTask?.ProtocolAction.ActionStatus == ActionStatus.ActionCompleted ||
-                currentTask?.ProtocolAction.ActionStatus == ActionStatus.ActionSkipped)
+            if (currentTask?.ProtocolAction.ActionStatus == ActionStatus.Completed ||
+                currentTask?.ProtocolAction.ActionStatus == ActionStatus.Skipped)
             {
                 NavigationService.TodoFilteredTask?.Remove(currentTask);
                 if (NavigationService.OpenTaskFilterDone == null ||
@@ -173,13 +172,13 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
         private async Task UndoCommandExecuteAsync()
         {
             // Undo always goes back to ActionToBePerformed, even if the task was pending before.
-            ProtocolAction.ActionStatus = ActionStatus.ActionToBePerformed;
+            ProtocolAction.ActionStatus = ActionStatus.ToDo;
             await UpdateProtocolActionStatusAsync();
         }
 
         private async Task MarkTaskAsSkippedCommandExecuteAsync()
         {
-            ProtocolAction.ActionStatus = ActionStatus.ActionSkipped;
+            ProtocolAction.ActionStatus = ActionStatus.Skipped;
             await UpdateProtocolActionStatusAsync();
 
             _ = Task.Run(async () => await _worklistSoundHelper.PlayTaskSound(NavigationService.CurrentDairySummary.Id, ProtocolAction.ActionStatus, TaskNameOriginal));

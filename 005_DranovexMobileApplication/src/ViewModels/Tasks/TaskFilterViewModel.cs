@@ -238,7 +238,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 				case TaskTabs.ToDo:
 					var filteredTodo = new List<TaskItemViewModel>();
 
-					foreach (var tasks in NavigationService.CurrentTasks.Where(x => x.TaskStatus == ActionStatus.Due || x.TaskStatus == ActionStatus.Open))
+					foreach (var tasks in NavigationService.CurrentTasks.Where(x => x.TaskStatus == ActionStatus.ToDo || x.TaskStatus == ActionStatus.ToDo))
 					{
 						if (_filterTodo.ApplyFilter(tasks))
 							filteredTodo.Add(tasks);
@@ -251,7 +251,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 					break;
 				case TaskTabs.Done:
 					var filteredDone = new List<TaskItemViewModel>();
-					foreach (TaskItemViewModel tasks in NavigationService.CurrentTasks.Where(x => x.TaskStatus == ActionStatus.Completed || x.TaskStatus == ActionStatus.Rejected))
+					foreach (TaskItemViewModel tasks in NavigationService.CurrentTasks.Where(x => x.TaskStatus == ActionStatus.Completed || x.TaskStatus == ActionStatus.Skipped))
 					{
 						if (_filterDone.ApplyFilter(tasks))
 							filteredDone.Add(tasks);
@@ -285,7 +285,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 
 			
 			var filteredTodo = new List<TaskItemViewModel>();
-			foreach (var tasks in NavigationService.CurrentTasks.Where(x => x.TaskStatus == ActionStatus.Due || x.TaskStatus == ActionStatus.Open))
+			foreach (var tasks in NavigationService.CurrentTasks.Where(x => x.TaskStatus == ActionStatus.ToDo || x.TaskStatus == ActionStatus.ToDo))
 			{
 				if ((_filterTodo != null && _filterTodo.ApplyFilter(tasks)) || _filterTodo == null)
 					filteredTodo.Add(tasks);
@@ -296,7 +296,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 			
 
 			var filteredDone = new List<TaskItemViewModel>();
-			foreach (TaskItemViewModel tasks in NavigationService.CurrentTasks.Where(x => x.TaskStatus == ActionStatus.Completed || x.TaskStatus == ActionStatus.Rejected))
+			foreach (TaskItemViewModel tasks in NavigationService.CurrentTasks.Where(x => x.TaskStatus == ActionStatus.Completed || x.TaskStatus == ActionStatus.Skipped))
 			{
 				if ((_filterDone != null && _filterDone.ApplyFilter(tasks)) || _filterDone == null)
 					filteredDone.Add(tasks);

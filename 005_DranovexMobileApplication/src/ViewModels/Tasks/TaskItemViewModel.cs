@@ -141,15 +141,15 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
         /// Skip is offered only for non-required tasks that are still open (neither Done nor
         /// Skipped) and only with write access.
         /// </summary>
-        public bool ShowSkippedButton => HasWriteAccess && !_protocolAction.IsRequired && ProtocolAction.ActionStatus != ActionStatus.Done && ProtocolAction.ActionStatus != ActionStatus.Skipped;
+        public bool ShowSkippedButton => HasWriteAccess && !_protocolAction.IsRequired && ProtocolAction.ActionStatus != ActionStatus.Completed && ProtocolAction.ActionStatus != ActionStatus.Skipped;
 
-        public bool ShowDoneButton => HasWriteAccess && ProtocolAction.ActionStatus != ActionStatus.Done && ProtocolAction.ActionStatus != ActionStatus.Skipped;
+        public bool ShowDoneButton => HasWriteAccess && ProtocolAction.ActionStatus != ActionStatus.Completed && ProtocolAction.ActionStatus != ActionStatus.Skipped;
 
         /// <summary>
         /// Undo is the complement of Done for open tasks: with write access exactly one of Done or
         /// Undo shows.
         /// </summary>
-        public bool ShowUndoButton => HasWriteAccess && (ProtocolAction.ActionStatus == ActionStatus.Done || ProtocolAction.ActionStatus == ActionStatus.Skipped);
+        public bool ShowUndoButton => HasWriteAccess && (ProtocolAction.ActionStatus == ActionStatus.Completed || ProtocolAction.ActionStatus == ActionStatus.Skipped);
 
         public ulong DairyCowId => ProtocolAction.DairyCowId;
 
@@ -182,15 +182,14 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
             {
                 // Open tasks whose action date falls before today read as overdue, which takes
                 // precedence over the plain to-do label.
-                if ((ProtocolAction.ActionStatus == ActionStatus.ToDo || ProtocolAction.ActionStatus == ActionStatus.Incompleted) && DateTimeOffset.Now.Date > ProtocolAction.ActionDate.DateTime)
+                if ((ProtocolAction.ActionStatus == ActionStatus.ToDo || ProtocolAction.ActionStatus == ActionStatus.ToDo) && DateTimeOffset.Now.Date > ProtocolAction.ActionDate.DateTime)
                     return LocalizedResources.Misc_Overdue.ToUpper();
 
                 switch (ProtocolAction.ActionStatus)
                 {
-                    case ActionStatus.Incompleted:
                     case ActionStatus.ToDo:
                         return LocalizedResources.Misc_ToDo.ToUpper();
-                    case ActionStatus.Done:
+                    case ActionStatus.Completed:
                         return LocalizedResources.Misc_Completed.ToUpper();
                     case ActionStatus.Skipped:
                         return LocalizedResources.Misc_Skipped.ToUpper();

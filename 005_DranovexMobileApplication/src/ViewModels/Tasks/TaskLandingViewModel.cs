@@ -10,7 +10,6 @@ using Dranovex.Mobile.Application.ViewModels.Worklist;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.CarePackages;
 using Dranovex.Mobile.Domain.Services.Interfaces;
-using Dranovex.Mobile.Extensions;
 using Dranovex.Models.Herd;
 using Xamarin.Essentials;
 
@@ -109,7 +108,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
                     {
                         // Counts done or skipped across the whole pen group, not per animal, so
                         // every row in a pen gets the same totals.
-                        var numDone = item.Where(x => x.ActionStatus == ActionStatus.Done || x.ActionStatus == ActionStatus.Skipped).Count();
+                        var numDone = item.Where(x => x.ActionStatus == ActionStatus.Completed || x.ActionStatus == ActionStatus.Skipped).Count();
                         var cowIndex = NavigationService.Herd.FirstOrDefault(c => c.Index.DairyCowId == pentask.DairyCowId);
                         // Tasks for animals missing from the loaded herd get no row and do not
                         // count in the pen's totals.
@@ -190,7 +189,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
         /// Counts from the worklist's own TodayTasks, while TotalTasks counts pen rows, so the two
         /// can differ when rows were skipped for unknown animals.
         /// </summary>
-        public int DoneTasksCount => Task.TodayTasks.Where(x => x.ActionStatus == ActionStatus.Skipped || x.ActionStatus == ActionStatus.Done).ToList()?.Count ?? 0;
+        public int DoneTasksCount => Task.TodayTasks.Where(x => x.ActionStatus == ActionStatus.Skipped || x.ActionStatus == ActionStatus.Completed).ToList()?.Count ?? 0;
 
         /// <summary>
         /// Excludes the all-pens entry, whose rows duplicate every pen's rows.

@@ -35,7 +35,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
         /// </summary>
         public override void Refresh()
         {
-            DoneItems = Tasks.Where(x => x.TaskStatus == ActionStatus.Done || x.TaskStatus == ActionStatus.Skipped).Count();
+            DoneItems = Tasks.Where(x => x.TaskStatus == ActionStatus.Completed || x.TaskStatus == ActionStatus.Skipped).Count();
             RaisePropertyChanged(() => DoneItems);
             RaisePropertyChanged(() => TotalItems);
             RaisePropertyChanged(() => ProgressLabel);

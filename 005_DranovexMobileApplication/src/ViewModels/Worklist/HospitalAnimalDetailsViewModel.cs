@@ -7,13 +7,11 @@ using MvvmCross.Commands;
 using Dranovex.Mobile.Application.Extensions;
 using Dranovex.Mobile.Application.Helpers;
 using Dranovex.Mobile.Application.Navigation;
-using Dranovex.Mobile.Application.ViewModels.Helper;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.Models;
 using Dranovex.Mobile.Domain.Services.Interfaces;
 using Dranovex.Mobile.Application.AppCenter;
 using Xamarin.Essentials;
-using LocationPickerViewModel = Dranovex.Mobile.Application.ViewModels.PenSelection.LocationPickerViewModel;
 
 namespace Dranovex.Mobile.Application.ViewModels.Worklist
 {
@@ -225,7 +223,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                         showAssignationDialog = false;
                         // A missing status or ChangeStatus.None means the cow still needs work.
                         // Any other status gets the done sound instead.
-                        var isNeeded = WorklistAnimalsViewModel?.SelectedAnimal?.Status == null || WorklistAnimalsViewModel?.SelectedAnimal?.Status == ChangeStatus.None;
+                        var isNeeded = WorklistAnimalsViewModel?.SelectedAnimal?.Status == null || WorklistAnimalsViewModel?.SelectedAnimal?.Status == ChangeStatus.Open;
                         if (isNeeded)
                         {
                             // A positive result means the needed-cow sounds have already played;

@@ -5,7 +5,6 @@ using Dranovex.Mobile.Application.Navigation;
 using System.Threading.Tasks;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
-using Dranovex.Mobile.Domain.Util;
 
 namespace Dranovex.Mobile.Application.ViewModels.Worklist
 {

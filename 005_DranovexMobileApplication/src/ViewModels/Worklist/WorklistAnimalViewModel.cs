@@ -5,7 +5,6 @@ using System.Linq;
 using Dranovex.Mobile.Application.Navigation;
 using Dranovex.Mobile.Application.ViewModels.BatchEntries;
 using Dranovex.Mobile.Data.Entities;
-using Dranovex.Mobile.Data.Entities.Extensions;
 
 namespace Dranovex.Mobile.Application.ViewModels.Worklist
 {
@@ -61,9 +60,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             // Event definitions, item definitions and the event lists are only set up for vet,
             // hospital and event read-write lists; on other lists they stay null, so the vet and
             // hospital setters below filter nothing.
-            if (NavigationService?.CurrentList?.ListType == WorklistType.VetReadWrite ||
-                NavigationService?.CurrentList?.ListType == WorklistType.HospitalReadWrite ||
-                NavigationService?.CurrentList?.ListType == WorklistType.EventsReadWrite)
+            if (NavigationService?.CurrentList?.ListType == WorklistType.Veterinary ||
+                NavigationService?.CurrentList?.ListType == WorklistType.Hospital ||
+                NavigationService?.CurrentList?.ListType == WorklistType.Event)
             {
                 EventsDefinitions = eventsDefinitions;
                 _itemDefinitions = cowItemsDefinitions;
@@ -259,7 +258,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         /// hides it from the needed state and lets the undo button show.
         /// </summary>
         public bool IsNeeded => HasWriteAccess && (Status == null || Status == ChangeStatus.Queued);
-        public bool IsSystemFail => Status != null && Status.HasValue && Status == ChangeStatus.SystemFail;
+        public bool IsSystemFail => Status != null && Status.HasValue && Status == ChangeStatus.Failed;
 
         public IdentificationType IdentificationType
         {
@@ -294,19 +293,19 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         public bool IsQueueEnable => Status == null;
 
         public bool ShowEventButton =>
-            HasWriteAccess && Status != ChangeStatus.Duplicated && Status != ChangeStatus.Processed &&
+            HasWriteAccess && Status != ChangeStatus.Duplicated && Status != ChangeStatus.Closed &&
             (IsEventListAnimal);
 
         public bool ShowQueueButton => HasWriteAccess && IsQueueEnable && IsVetListAnimal;
         public bool ShowTodoButton => HasWriteAccess && IsQueueAnimal && IsVetListAnimal;
-        public bool ShowUndoButton => HasWriteAccess && !IsNeeded && Status != ChangeStatus.Duplicated && Status != ChangeStatus.Processed;
+        public bool ShowUndoButton => HasWriteAccess && !IsNeeded && Status != ChangeStatus.Duplicated && Status != ChangeStatus.Closed;
         /// <summary>
         /// The Status == null test is already covered by the two inequality checks, which are true
         /// for null; the grid shows for vet and hospital animals unless the status is Duplicated or
         /// Processed.
         /// </summary>
-        public bool ShowEventGrid => HasWriteAccess && ((IsHospitalListAnimal || IsVetListAnimal) && (Status == null || (Status != ChangeStatus.Duplicated && Status != ChangeStatus.Processed)));
-        public bool IsEventListAndNotProcessed => IsEventListAnimal && Status != ChangeStatus.Processed &&
+        public bool ShowEventGrid => HasWriteAccess && ((IsHospitalListAnimal || IsVetListAnimal) && (Status == null || (Status != ChangeStatus.Duplicated && Status != ChangeStatus.Closed)));
+        public bool IsEventListAndNotProcessed => IsEventListAnimal && Status != ChangeStatus.Closed &&
                                                   Status != ChangeStatus.Duplicated;
         /// <summary>
         /// The event list needs at least one added event, so it stays hidden on lists where

@@ -8,15 +8,11 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Dranovex.Api.Client.Client;
-using Dranovex.Api.Client.Domain.Models.Events;
 using Dranovex.Mobile.Application.Configuration;
 using Dranovex.Mobile.Application.Helpers;
 using Dranovex.Mobile.Application.Messages;
 using Dranovex.Mobile.Application.Navigation;
-using Dranovex.Mobile.Application.Services;
 using Dranovex.Mobile.Application.ViewModels.BatchEntries;
-using Dranovex.Mobile.Application.ViewModels.EventEntries.Coliving;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.Mapper;
 using Dranovex.Mobile.Domain.Services.Interfaces;
@@ -217,7 +213,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             NavigationService.AllPenMode = pen is Dranovex.Mobile.Application.ViewModels.Tasks.AllPensTodoLists;
             // Events are synchronized only for Breeding, Dairy and Vetlist lists; every other list
             // type goes straight to the animals screen.
-            if (!(Worklist.ListType != WorklistType.Breeding && Worklist.ListType != WorklistType.Dairy) || Worklist.ListType == WorklistType.Vetlist)
+            if (!(Worklist.ListType != WorklistType.Hospital && Worklist.ListType != WorklistType.Event) || Worklist.ListType == WorklistType.Veterinary)
                 SyncronizeEventChanges(pen);
             await NavigationService.Navigation.Navigate<WorklistAnimalsViewModel, WorklistPenViewModel>(pen);
         }
@@ -258,7 +254,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                                 }
                             }
                         }
-                        else if (change.ChangeStatus == ChangeStatus.Syncing || change.ChangeStatus == ChangeStatus.SynchronizeError)
+                        else if (change.ChangeStatus == ChangeStatus.Queued || change.ChangeStatus == ChangeStatus.TryAgain)
                         {
                             if (cow != null)
                             {

@@ -3,7 +3,6 @@ using MvvmCross.ViewModels;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
-using Dranovex.Mobile.Application.MasterPageItems;
 using Dranovex.Mobile.Application.Navigation;
 using Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist;
 using Dranovex.Mobile.Data.Entities;
@@ -91,11 +90,11 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             var changeStatusesToFetch = new List<ChangeStatus>
             {
-                ChangeStatus.ToDo,
+                ChangeStatus.QueuedTodo,
                 ChangeStatus.Delivered,
                 ChangeStatus.Open,
-                ChangeStatus.ClosedSystemFail,
-                ChangeStatus.ClosedFromCanceledList
+                ChangeStatus.FailedClosed,
+                ChangeStatus.Closed
             };
             // Keeps only changes for animals shown in this pen; the all-pens entry (-1) takes
             // every pen. GroupBy then First keeps one change per cow, so a cow with several
@@ -118,11 +117,11 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             DoneItems = onlineChanges.Count + onlineQueuedChanges.Count;
 
             CloseItems = onlineChanges.Count(c => c.ChangeStatus == ChangeStatus.Delivered
-                || c.ChangeStatus == ChangeStatus.ClosedSystemFail
-                || c.ChangeStatus == ChangeStatus.ClosedFromCanceledList);
+                || c.ChangeStatus == ChangeStatus.FailedClosed
+                || c.ChangeStatus == ChangeStatus.Closed);
 
-            ToBeProcessedAnimals = onlineChanges.Where(c => c.ChangeStatus == ChangeStatus.ToDo || c.ChangeStatus == ChangeStatus.Open).Count() + onlineQueuedChanges.Count;
-            FailedClosedAnimals = onlineChanges.Count(c => c.ChangeStatus == ChangeStatus.ClosedSystemFail);
+            ToBeProcessedAnimals = onlineChanges.Where(c => c.ChangeStatus == ChangeStatus.QueuedTodo || c.ChangeStatus == ChangeStatus.Open).Count() + onlineQueuedChanges.Count;
+            FailedClosedAnimals = onlineChanges.Count(c => c.ChangeStatus == ChangeStatus.FailedClosed);
             // Assigned on every refresh, so the banner hides again once no system failures remain.
             ShowSystemFail = FailedClosedAnimals > 0;
 
@@ -175,7 +174,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 // animals; otherwise the list type decides for all of them.
                 animal.IsVetListAnimal = NavigationService.CurrentList is null
                     ? animal.Status == ChangeStatus.Closed
-                    : NavigationService.CurrentList.ListType == WorklistType.Vet;
+                    : NavigationService.CurrentList.ListType == WorklistType.Veterinary;
                 animal.IsHospitalListAnimal =
                     NavigationService.CurrentList != null && NavigationService.CurrentList.ListType == WorklistType.Hospital;
                 animal.IsEventListAnimal =

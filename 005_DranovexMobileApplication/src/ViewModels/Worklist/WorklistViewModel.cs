@@ -1,9 +1,9 @@
 using System.Collections.Generic;
+using MvvmCross.ViewModels;
 using System.Linq;
 using MvvmCross.Plugin.Messenger;
 using NodaTime;
 using System;
-using Dranovex.Mobile.Application.MasterPageItems;
 using Dranovex.Mobile.Application.Navigation;
 using Dranovex.Mobile.Application.ViewModels.Tasks;
 using Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist;

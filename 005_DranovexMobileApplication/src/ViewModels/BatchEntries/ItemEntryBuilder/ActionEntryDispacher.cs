@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Dranovex.Mobile.Application.Navigation;
 using Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols;
-using Dranovex.Mobile.Application.Views.Events;
-using Dranovex.Mobile.Application.Views.Sires;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.Services.Interfaces;
 using Dranovex.Models.Herd;
@@ -51,15 +49,14 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
                 case ItemEntryType.Prompt:
                     switch (valueType)
                     {
-                        case ItemValueType.Number:
-                        case ItemValueType.Text:
                         case ItemValueType.Integer:
+                        case ItemValueType.String:
                             return () => SelectPromptCommandExecuteAsync(itemNum, entryType, valueType);
                         case ItemValueType.Date:
                             // Only the ConceptionDate item of a CDate event gets the conception
                             // date screen. Every other date item, including ConceptionDate on
                             // other events, uses the plain date picker.
-                            if (itemNum == StandardItemNumber.ConceptionDate && CurrentEvent.EventCode == (int)StandardEventCode.CDate)
+                            if (itemNum == StandardItemNumber.CDAT && CurrentEvent.EventCode == (int)StandardEventCode.PREG)
                                 return () => SelectCDateCommandExecuteAsync(itemNum);
                             else
                                 return () => DatePromptCommand(itemNum, entryType, valueType, itemName);
@@ -69,7 +66,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
                         // Any other value type falls back to a text prompt, not to the value type
                         // that was passed in.
                         default:
-                            return () => SelectPromptCommandExecuteAsync(itemNum, entryType, ItemValueType.Text);
+                            return () => SelectPromptCommandExecuteAsync(itemNum, entryType, ItemValueType.String);
                     }
                 case ItemEntryType.List:
                 case ItemEntryType.YesNo:
@@ -102,11 +99,11 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
         {
             _navigationService.CurrentEvent = CurrentEvent;
             await UpdateCurrentCowAsync();
-            if (_indexDictionary.ContainsKey(StandardItemNumber.PenId))
-                _navigationService.CurrentEvent.PenIndex = _indexDictionary[StandardItemNumber.PenId];
+            if (_indexDictionary.ContainsKey(StandardItemNumber.PEN))
+                _navigationService.CurrentEvent.PenIndex = _indexDictionary[StandardItemNumber.PEN];
 
-            if (_indexDictionary.ContainsKey(StandardItemNumber.Remark))
-                _navigationService.CurrentEvent.RemarkIndex = _indexDictionary[StandardItemNumber.Remark];
+            if (_indexDictionary.ContainsKey(StandardItemNumber.REM))
+                _navigationService.CurrentEvent.RemarkIndex = _indexDictionary[StandardItemNumber.REM];
 
             await _navigationService.Navigation.Navigate<ProtocolSelectionViewModel, object>(CurrentEvent.Protocols);
         }
@@ -167,10 +164,10 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
         /// </summary>
         private int? GetSireItemNumber()
         {
-            if (_indexDictionary.ContainsKey(StandardItemNumber.FirstSireName))
-                return _indexDictionary[StandardItemNumber.FirstSireName];
-            if (_indexDictionary.ContainsKey(StandardItemNumber.AISireName))
-                return _indexDictionary[StandardItemNumber.AISireName];
+            if (_indexDictionary.ContainsKey(StandardItemNumber.SIR1))
+                return _indexDictionary[StandardItemNumber.SIR1];
+            if (_indexDictionary.ContainsKey(StandardItemNumber.SIR2))
+                return _indexDictionary[StandardItemNumber.SIR2];
             return null;
         }
 
@@ -244,7 +241,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
         private async void SelectPenCommandExecuteAsync()
         {
             if (CurrentEvent.StandardEventCode == null)
-                CurrentEvent.StandardEventCode = StandardEventCode.CollectBlood;
+                CurrentEvent.StandardEventCode = StandardEventCode.BLSERUM;
             _navigationService.CurrentEvent = CurrentEvent;
             await UpdateCurrentCowAsync();
             // Pens come from the batch entry service. A pen is shown only if its number, compared
@@ -265,10 +262,10 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
                new EventChoiceSelection()
                {
                    Type = ItemEntryType.Pen,
-                   ItemNumber = StandardItemNumber.PenId,
-                   ValueType = ItemValueType.Number,
-                   Title = _navigationService.CurrentEvent.Cells[_indexDictionary[StandardItemNumber.PenId]].GetDefaultTitle(),
-                   Index = _indexDictionary[StandardItemNumber.PenId],
+                   ItemNumber = StandardItemNumber.PEN,
+                   ValueType = ItemValueType.Integer,
+                   Title = _navigationService.CurrentEvent.Cells[_indexDictionary[StandardItemNumber.PEN]].GetDefaultTitle(),
+                   Index = _indexDictionary[StandardItemNumber.PEN],
                    OptionItems = filteredPens ?? new List<ChoiceDefinition>(),
                });
         }
@@ -281,9 +278,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
             new EventChoiceSelection()
             {
                 Type = ItemEntryType.Donor,
-                ItemNumber = StandardItemNumber.DonorCode,
-                ValueType = ItemValueType.Text,
-                Index = _indexDictionary[StandardItemNumber.DonorCode]
+                ItemNumber = StandardItemNumber.EMBRYO_DONOR,
+                ValueType = ItemValueType.String,
+                Index = _indexDictionary[StandardItemNumber.EMBRYO_DONOR]
             });
         }
 

@@ -8,6 +8,7 @@ using Dranovex.Mobile.Application.Navigation;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.Services.Interfaces;
 using Dranovex.Models.Herd;
+using WorklistType = Dranovex.Mobile.Data.Entities.WorklistType;
 
 namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
 {
@@ -415,9 +416,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
             if (_batchEntryService.AddEventProtocol(_navigationService.CurrentEvent.DairyCowId,
                     _navigationService.CurrentEvent.EventCode, _navigationService.CurrentDairySummary.Id,
                     _navigationService.CurrentUser.User.Id, _navigationService.CurrentEvent.CurrentProtocol) ||
-                _navigationService?.CurrentList?.ListType == WorklistType.BatchRegister ||
-                _navigationService?.CurrentList?.ListType == WorklistType.Custom ||
-                _navigationService?.CurrentList?.ListType == WorklistType.DairyNeedGave ||
+                _navigationService?.CurrentList?.ListType == WorklistType.Veterinary ||
+                _navigationService?.CurrentList?.ListType == WorklistType.Hospital ||
+                _navigationService?.CurrentList?.ListType == WorklistType.Event ||
                 _navigationService.AddEventFromCowcard)
             {
                 // With an empty protocol remark there is nothing to fill in. The pen change is
@@ -464,9 +465,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                         if (_batchEntryService.AddEventItemChange(_navigationService.CurrentEvent.DairyCowId,
                                 _navigationService.CurrentEvent.EventCode, _navigationService.CurrentDairySummary.Id,
                                 _navigationService.CurrentUser.User.Id, remarkChange) ||
-                            _navigationService?.CurrentList?.ListType == WorklistType.BatchRegister ||
-                            _navigationService?.CurrentList?.ListType == WorklistType.Custom ||
-                            _navigationService?.CurrentList?.ListType == WorklistType.DairyNeedGave ||
+                            _navigationService?.CurrentList?.ListType == WorklistType.Veterinary ||
+                            _navigationService?.CurrentList?.ListType == WorklistType.Hospital ||
+                            _navigationService?.CurrentList?.ListType == WorklistType.Event ||
                             _navigationService.AddEventFromCowcard)
                         {
                             // This keeps at most one item 21 in the event by replacing any earlier
@@ -513,9 +514,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                         if (_batchEntryService.AddEventItemChange(_navigationService.CurrentEvent.DairyCowId,
                                 _navigationService.CurrentEvent.EventCode, _navigationService.CurrentDairySummary.Id,
                                 _navigationService.CurrentUser.User.Id, penChange) ||
-                            _navigationService?.CurrentList?.ListType == WorklistType.BatchRegister ||
-                            _navigationService?.CurrentList?.ListType == WorklistType.Custom ||
-                            _navigationService?.CurrentList?.ListType == WorklistType.DairyNeedGave ||
+                            _navigationService?.CurrentList?.ListType == WorklistType.Veterinary ||
+                            _navigationService?.CurrentList?.ListType == WorklistType.Hospital ||
+                            _navigationService?.CurrentList?.ListType == WorklistType.Event ||
                             _navigationService.AddEventFromCowcard)
                         {
                             var itemToDelete = _navigationService.CurrentEvent.Items.FirstOrDefault(x =>

@@ -12,6 +12,7 @@ using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.Services.Interfaces;
 using Dranovex.Models.Herd;
 using Xamarin.Essentials;
+using WorklistType = Dranovex.Mobile.Data.Entities.WorklistType;
 
 namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
 {
@@ -210,8 +211,8 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                     {
                         ProtocolItem = protocolItemViewModel,
                         Type = ItemEntryType.PenSelection,
-                        ItemNumber = StandardItemNumber.PenNumber,
-                        ValueType = ItemValueType.Int,
+                        ItemNumber = StandardItemNumber.PEN,
+                        ValueType = ItemValueType.Integer,
                         Title = LocalizedResources.Event_Entry_Pen_Title,
                         SubTitle = hospitalPens.Count > 1
                                     ? LocalizedResources.Event_With_Protocols_Select_Hospital_Pen
@@ -243,9 +244,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                 NavigationService.CurrentEvent.EventCode,
                 NavigationService.CurrentDairySummary.Id,
                 NavigationService.CurrentUser.User.Id, protocolChange)
-                    || NavigationService?.CurrentList?.ListType == WorklistType.MultiProtocol
-                    || NavigationService?.CurrentList?.ListType == WorklistType.MultiTreatment
-                    || NavigationService?.CurrentList?.ListType == WorklistType.Protocol
+                    || NavigationService?.CurrentList?.ListType == WorklistType.Veterinary
+                    || NavigationService?.CurrentList?.ListType == WorklistType.Hospital
+                    || NavigationService?.CurrentList?.ListType == WorklistType.Event
                     || NavigationService.AddEventFromCowcard)
             {
                 // A non-blank remark replaces any earlier remark item. A blank remark removes the
@@ -253,13 +254,13 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                 // the previous protocol's remark behind.
                 if (protocolItemViewModel.Remark != null && !string.IsNullOrWhiteSpace(protocolItemViewModel.Remark))
                 {
-                    var remarkDefinition = NavigationService.CurrentEvent.ItemsDefinitions.FirstOrDefault(x => x.ItemNumber == (int)StandardItemNumber.Remark);
+                    var remarkDefinition = NavigationService.CurrentEvent.ItemsDefinitions.FirstOrDefault(x => x.ItemNumber == (int)StandardItemNumber.REM);
 
                     if (remarkDefinition != null)
                     {
                         var remarkChange = new ItemChangeData
                         {
-                            ItemNumber = (int)StandardItemNumber.Remark,
+                            ItemNumber = (int)StandardItemNumber.REM,
                             EntryType = remarkDefinition.EntryType,
                             ValueType = remarkDefinition.ValueType,
                             Value = protocolItemViewModel.Remark
@@ -269,8 +270,8 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                         NavigationService.CurrentEvent.EventCode,
                         NavigationService.CurrentDairySummary.Id,
                         NavigationService.CurrentUser.User.Id, remarkChange)
-                            || NavigationService?.CurrentList?.ListType == WorklistType.MultiTreatment
-                            || NavigationService?.CurrentList?.ListType == WorklistType.Protocol
+                            || NavigationService?.CurrentList?.ListType == WorklistType.Hospital
+                            || NavigationService?.CurrentList?.ListType == WorklistType.Event
                             || NavigationService.AddEventFromCowcard)
                         {
                             // Any earlier item with the same number is removed before the new one
@@ -286,12 +287,12 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                 }
                 else
                 {
-                    var remarkChange = NavigationService.CurrentEvent.Items.FirstOrDefault(x => x.ItemNumber == (int)StandardItemNumber.Remark);
+                    var remarkChange = NavigationService.CurrentEvent.Items.FirstOrDefault(x => x.ItemNumber == (int)StandardItemNumber.REM);
                     if (remarkChange != null)
                     {
                         _batchEntryService.RemoveEventItemChange(NavigationService.CurrentEvent.DairyCowId, NavigationService.CurrentEvent.EventCode,
                         NavigationService.CurrentDairySummary.Id,
-                        NavigationService.CurrentUser.User.Id, (int)StandardItemNumber.Remark);
+                        NavigationService.CurrentUser.User.Id, (int)StandardItemNumber.REM);
                         NavigationService.CurrentEvent.Items.Remove(remarkChange);
                         NavigationService.CurrentEvent.Cells[NavigationService.CurrentEvent.RemarkIndex].Title = string.Empty;
                         NavigationService.CurrentEvent.Cells[NavigationService.CurrentEvent.RemarkIndex].IsEnabled = true;
@@ -304,7 +305,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                 && !string.IsNullOrWhiteSpace(protocolItemViewModel.GoToPen)
                 && protocolItemViewModel.GoToPen != LocalizedResources.Event_With_Protocols_Item_Pen_Value_No_Change)
                 {
-                    var penDefinition = NavigationService.CurrentEvent.ItemsDefinitions.FirstOrDefault(x => x.ItemNumber == (int)StandardItemNumber.PenNumber);
+                    var penDefinition = NavigationService.CurrentEvent.ItemsDefinitions.FirstOrDefault(x => x.ItemNumber == (int)StandardItemNumber.PEN);
 
                     if (penDefinition != null && !string.IsNullOrEmpty(protocolItemViewModel.GoToPen)
                     && protocolItemViewModel.GoToPen != LocalizedResources.Event_With_Protocols_Item_Pen_Value_No_Change
@@ -312,7 +313,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                     {
                         var penChange = new ItemChangeData
                         {
-                            ItemNumber = (int)StandardItemNumber.PenNumber,
+                            ItemNumber = (int)StandardItemNumber.PEN,
                             EntryType = penDefinition.EntryType,
                             ValueType = penDefinition.ValueType,
                             Value = int.Parse(protocolItemViewModel.PenNumber),
@@ -323,9 +324,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                         NavigationService.CurrentEvent.EventCode,
                         NavigationService.CurrentDairySummary.Id,
                         NavigationService.CurrentUser.User.Id, penChange)
-                            || NavigationService?.CurrentList?.ListType == WorklistType.MultiTreatment
-                            || NavigationService?.CurrentList?.ListType == WorklistType.Protocol
-                            || NavigationService?.CurrentList?.ListType == WorklistType.MultiProtocol
+                            || NavigationService?.CurrentList?.ListType == WorklistType.Hospital
+                            || NavigationService?.CurrentList?.ListType == WorklistType.Event
+                            || NavigationService?.CurrentList?.ListType == WorklistType.Veterinary
                             || NavigationService.AddEventFromCowcard)
                         {
                             // Any earlier pen item is removed first, so the event keeps at most
@@ -341,13 +342,13 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                 }
                 else
                 {
-                    var penChange = NavigationService.CurrentEvent.Items.FirstOrDefault(x => x.ItemNumber == (int)StandardItemNumber.PenNumber);
+                    var penChange = NavigationService.CurrentEvent.Items.FirstOrDefault(x => x.ItemNumber == (int)StandardItemNumber.PEN);
                     // The existing pen item is cleared only when the pen cell is not at index 0.
                     if (penChange != null && NavigationService.CurrentEvent.PenIndex != 0)
                     {
                         _batchEntryService.RemoveEventItemChange(NavigationService.CurrentEvent.DairyCowId, NavigationService.CurrentEvent.EventCode,
                         NavigationService.CurrentDairySummary.Id,
-                        NavigationService.CurrentUser.User.Id, (int)StandardItemNumber.PenNumber);
+                        NavigationService.CurrentUser.User.Id, (int)StandardItemNumber.PEN);
                         NavigationService.CurrentEvent.Items.Remove(penChange);
                         NavigationService.CurrentEvent.Cells[NavigationService.CurrentEvent.PenIndex].Title = string.Empty;
                         NavigationService.CurrentEvent.Cells[NavigationService.CurrentEvent.PenIndex].IsEnabled = true;

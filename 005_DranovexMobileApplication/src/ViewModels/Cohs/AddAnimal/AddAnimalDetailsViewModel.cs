@@ -6,13 +6,13 @@ using MvvmCross.ViewModels;
 using Dranovex.Mobile.Application.Configuration;
 using Dranovex.Mobile.Application.Helpers;
 using Dranovex.Mobile.Application.Navigation;
-using Dranovex.Mobile.Application.Settings.Interfaces;
 using Dranovex.Mobile.Application.ViewModels.Cohs;
 using Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.Services.Interfaces;
 using Dranovex.Models.Herd;
 using Xamarin.Essentials;
+using ReproductionCode = Dranovex.Models.Herd.ReproductionCode;
 
 namespace Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal
 {
@@ -151,9 +151,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal
 
             // For calf, heifer and bull types, this overrides any reproduction code entered above.
             if (AddAnimalViewModel.CalfTypeSelected || AddAnimalViewModel.HeiferTypeSelected)
-                dairyCow.ReproductionCode = ReproductionCode.Unsuitable;
+                dairyCow.ReproductionCode = ReproductionCode.DoNotBreed;
             else if (AddAnimalViewModel.BullTypeSelected)
-                dairyCow.ReproductionCode = ReproductionCode.BullTeaser;
+                dairyCow.ReproductionCode = ReproductionCode.BullCalf;
 
             // The id is the cow number itself, so cow number 123 gives id 123; a negative cow
             // number makes this parse throw.

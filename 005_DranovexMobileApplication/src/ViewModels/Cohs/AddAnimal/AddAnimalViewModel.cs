@@ -5,22 +5,13 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
-using Dranovex.Api.Client.Services;
-using Dranovex.Api.Client.Services.Interface;
-using Dranovex.Api.Shared.Definitions;
-using Dranovex.Api.Shared.Entities;
 using Dranovex.Api.Shared.Models;
-using Dranovex.Api.Shared.Services.Request;
 using Dranovex.Mobile.Application.Configuration;
 using Dranovex.Mobile.Application.Extensions;
 using Dranovex.Mobile.Application.Helpers;
 using Dranovex.Mobile.Application.Navigation;
-using Dranovex.Mobile.Application.ViewModels.Common;
-using Dranovex.Mobile.Core.Validation.StringValidationRules;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.Services.Interfaces;
-using Dranovex.Mobile.Infrastructure.Services.IBackgroundServices;
-using Dranovex.Mobile.Localization.Localization;
 using Xamarin.Essentials;
 
 namespace Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal

@@ -19,9 +19,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks.Filters
                 case TaskStatusOptions.Planned:
                     // Planned matches ToBeProcessed and Done matches Closed; other statuses match
                     // neither option.
-                    return task.TaskStatus == ActionStatus.ToBeProcessed;
+                    return task.TaskStatus == ActionStatus.ToDo;
                 case TaskStatusOptions.Done:
-                    return task.TaskStatus == ActionStatus.Closed;
+                    return task.TaskStatus == ActionStatus.Completed;
                 default:
                     // Any other option keeps every status.
                     return true;

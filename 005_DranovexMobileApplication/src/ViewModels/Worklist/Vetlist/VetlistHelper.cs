@@ -14,6 +14,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist
     using Dranovex.Mobile.Domain.Services.Interfaces;
     using Dranovex.Models.Herd;
     using Dranovex.Models.Herd.DataEntry;
+    using WorklistType = Dranovex.Mobile.Data.Entities.WorklistType;
+    using ItemChangeData = Dranovex.Mobile.Data.Entities.ItemChangeData;
 
     /// <summary>
     /// Builds event change view models for the vet list, either new from a definition or from
@@ -129,7 +131,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist
         /// </summary>
         public string GetEventChanges(ulong dairyCowId, ulong dairyId, ulong userId, Navigation.IMorpheusNavigationService navigationService, IWorklistService worklistService, ulong worklistId)
         {
-            if (navigationService?.CurrentList?.ListType != WorklistType.Vaccination && navigationService?.CurrentList?.ListType != WorklistType.HealthIssue && navigationService?.CurrentList?.ListType != WorklistType.NotEditable)
+            if (navigationService?.CurrentList?.ListType != WorklistType.Veterinary && navigationService?.CurrentList?.ListType != WorklistType.Hospital && navigationService?.CurrentList?.ListType != WorklistType.Event)
                 return null;
 
             var eventsChangeVetlist = worklistService.GetEventChanges(dairyCowId, dairyId, userId, worklistId);

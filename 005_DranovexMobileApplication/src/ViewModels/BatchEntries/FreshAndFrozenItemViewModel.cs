@@ -1,0 +1,18 @@
+using MvvmCross.ViewModels;
+using Dranovex.Mobile.Data.Entities;
+
+namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
+{
+    // One embryo of the dairy in the embryo picker, from the fresh or the frozen list.
+    public class FreshAndFrozenItemViewModel : MvxViewModel
+    {
+        public FreshAndFrozenItemViewModel(DairyEmbryo dairyEmbryo, bool isFresh)
+        {
+            DairyEmbryo = dairyEmbryo;
+            IsFresh = isFresh;
+        }
+
+        public DairyEmbryo DairyEmbryo { get; }
+        public bool IsFresh { get; }
+    }
+}
