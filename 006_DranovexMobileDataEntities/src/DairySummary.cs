@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using Dranovex.Models.Herd;
 using Dranovex.Models.Ops;
 using LiteDB;
@@ -6,10 +7,15 @@ using LiteDB;
 namespace Dranovex.Mobile.Data.Entities
 {
     /// <summary>
-    /// A dairy in the user's list, with the user's access to it and its herd package.
+    /// A dairy in the user's list, with the user's access to it and its herd package; a new
+    /// package is announced to the views that show it.
     /// </summary>
-    public class DairySummary
+    public class DairySummary : INotifyPropertyChanged
     {
+        private FileMetadata _herdPackageMetadata;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
         public ulong Id { get; set; }
 
         public string Name { get; set; }
@@ -28,9 +34,22 @@ namespace Dranovex.Mobile.Data.Entities
 
         public RequestStatus AccessStatus { get; set; }
 
-        public FileMetadata HerdPackageMetadata { get; set; }
+        public FileMetadata HerdPackageMetadata
+        {
+            get => _herdPackageMetadata;
+            set
+            {
+                _herdPackageMetadata = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(HerdPackageMetadata)));
+            }
+        }
 
         public DairyProductType ProductType { get; set; }
+
+        /// <summary>
+        /// The data release the summary was last refreshed for.
+        /// </summary>
+        public string ReleaseVersion { get; set; }
 
         /// <summary>
         /// GO dairies have their care package built when asked for, not kept ready.

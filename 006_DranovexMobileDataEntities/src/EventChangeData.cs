@@ -28,6 +28,8 @@ namespace Dranovex.Mobile.Data.Entities
         /// </summary>
         public int EventIndex { get; set; }
 
+        public DateTimeOffset EventDate { get; set; }
+
         public List<ItemChangeData> Items { get; set; }
 
         public ProtocolChangeData Protocol { get; set; }

@@ -28,5 +28,15 @@ namespace Dranovex.Mobile.Data.Entities
         public Dictionary<string, string> CustomMessageParams { get; } = new Dictionary<string, string>();
 
         public bool HasErrors => Errors.Any();
+
+        /// <summary>
+        /// With neither errors nor warnings the entry goes on without asking the user.
+        /// </summary>
+        public bool ReadyToProcess => !HasErrors && !Warnings.Any();
+
+        /// <summary>
+        /// The rule key of the first error, else of the first warning.
+        /// </summary>
+        public string GetMessage() => HasErrors ? Errors.FirstOrDefault() : Warnings.FirstOrDefault();
     }
 }

@@ -84,7 +84,7 @@ namespace Dranovex.Mobile.Application.Extensions
                 .SetBaseUrl(settings.ApiBaseUrl));
             // RuntimeInformation is resolved twice, once for Platform and once for Version. It
             // must be registered by the time this factory runs.
-            provider.RegisterType(() => new ClientInformation(provider.Resolve<RuntimeInformation>().Platform,provider.Resolve<RuntimeInformation>().Version));
+            provider.RegisterType(() => new ClientInformation((Dranovex.Models.Ops.ClientType)provider.Resolve<RuntimeInformation>().Platform,provider.Resolve<RuntimeInformation>().Version));
             provider.RegisterType(() => new ApiClientListener());
             // The API client is a lazy singleton, so its factory resolves IRestClient,
             // ClientInformation and ApiClientListener once. Every consumer then shares that one

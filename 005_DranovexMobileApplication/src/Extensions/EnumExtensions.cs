@@ -117,7 +117,7 @@ namespace Dranovex.Mobile.Application.Extensions
 		{
 			switch (setting)
 			{
-				case CDatOptions.New:
+				case CDatOptions.ChooseNewCdd:
 					return LocalizedResources.ConceptionDate_Choose_New_DCC;
 				default:
 					return string.Empty;
@@ -177,7 +177,7 @@ namespace Dranovex.Mobile.Application.Extensions
 		{
 			switch (setting)
 			{
-				case TaskTypeOptions.AllTasksType:
+				case TaskTypeOptions.AllTaskTypes:
 					return LocalizedResources.Task_Entry_TaskType_AllTaskTypes;
 				case TaskTypeOptions.TimedAI:
 					return LocalizedResources.Task_Entry_TaskType_TimedAI;
@@ -215,7 +215,7 @@ namespace Dranovex.Mobile.Application.Extensions
 		{
 			switch (setting)
 			{
-				case TaskStatusOptions.All:
+				case TaskStatusOptions.AllTaskStatus:
 					return LocalizedResources.Task_Entry_TaskStatus_All;
 				case TaskStatusOptions.Completed:
 					return LocalizedResources.Task_Entry_TaskStatus_Completed;
@@ -233,9 +233,9 @@ namespace Dranovex.Mobile.Application.Extensions
 		{
 			switch (setting)
 			{
-				case TaskOverdueOptions.Include:
+				case TaskOverdueOptions.IncludeOverdue:
 					return LocalizedResources.Task_Entry_Overdue_Include;
-				case TaskOverdueOptions.Exclude:
+				case TaskOverdueOptions.ExcludeOverdue:
 					return LocalizedResources.Task_Entry_Overdue_Exclude;
 				default:
 					return string.Empty;

@@ -27,5 +27,11 @@ namespace Dranovex.Mobile.Application.Extensions
                         while (partition.MoveNext())
                             await action(partition.Current);
                 }));
+
+        /// <summary>
+        /// Replaces the collection's items with the source's, each made by the given factory.
+        /// </summary>
+        public static void GenerateObservableCollection<TSource, TItem>(this MvvmCross.ViewModels.MvxObservableCollection<TItem> collection, IEnumerable<TSource> source, Func<TSource, TItem> factory)
+            => collection.ReplaceWith(source.Select(factory));
     }
 }

@@ -9,7 +9,7 @@ namespace Dranovex.Mobile.Application.Helpers
         /// Accepts "RRGGBB" with or without a leading '#'. Returns null when the string is blank or
         /// does not hold exactly six characters other than '#'.
         /// </summary>
-        public static MvxColor FromHexString(string hexColor)
+        public static MvxColor FromHexString(this string hexColor)
         {
             if (string.IsNullOrWhiteSpace(hexColor) || hexColor.Count(c => c != '#') != 6)
             {

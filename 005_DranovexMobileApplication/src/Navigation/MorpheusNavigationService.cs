@@ -348,7 +348,7 @@ namespace Dranovex.Mobile.Application.Navigation
 
             // Null entries are dropped and a null result becomes empty. Herd is then sorted by
             // CowNumber.
-            var cows = _herdService.GetCows()?.Where(a => a != null).ToList() ?? new List<CowIndex>();
+            var cows = _herdService.GetCows(0, int.MaxValue, null)?.Where(a => a != null).ToList() ?? new List<CowIndex>();
 
             Herd = cows.OrderBy(c => c.CowNumber).Select(c =>
                 new CowIndexViewModel(c, _herdService.DotIdFactor, bnameEnabled, isSourceFarmDairy ? GetSourceFarmName(c.SourceFarmId) : string.Empty, _herdService.ReverseDotId)).ToList();
@@ -434,7 +434,7 @@ namespace Dranovex.Mobile.Application.Navigation
                         var dialogParams = new MorpheusDialogParameters()
                         {
                             Title = LocalizedResources.DC305_UpToDate_Title,
-                            Description = string.Format(LocalizedResources.DC305_UpToDate_Description, heartbeatDC.ValidAsOf?.ToString(CurrentDairy.TimeZone, shortDateFormat: UserViewModel.ShortDateFormat), hsMore),
+                            Description = string.Format(LocalizedResources.DC305_UpToDate_Description, heartbeatDC.ValidAsOf?.ToString(CurrentDairy.TimeZone, false, UserViewModel.ShortDateFormat), hsMore),
                             SecondaryActionText = LocalizedResources.DC305_UpToDate_Continue,
                             PreferredAction = MorpheusDialogViewModel.UserAction.SecondaryAction
                         };
@@ -476,9 +476,9 @@ namespace Dranovex.Mobile.Application.Navigation
 
         public void ClearTodoTasksFilters()
         {
-            TodoTaskTypeFilterSelection = TaskTypeOptions.All;
+            TodoTaskTypeFilterSelection = TaskTypeOptions.AllTaskTypes;
             TodoTaskProtocolTypeFilterSelection = ProtocolTypeOptions.AllProtocolTypes;
-            TodoTaskExcludeOverdueFilterSelection = TaskOverdueOptions.DoNotExcludeTasks;
+            TodoTaskExcludeOverdueFilterSelection = TaskOverdueOptions.IncludeOverdue;
             TodoTaskRequiredFilterSelection = false;
             TodoTaskProtocolFilterSelection = null;
             TmpTodoTaskProtocolFilterSelection = null;
@@ -491,8 +491,8 @@ namespace Dranovex.Mobile.Application.Navigation
 
         public void ClearDoneTasksFilters()
         {
-            DoneTaskTypeFilterSelection = TaskTypeOptions.All;
-            DoneTaskStatusFilterSelection = TaskStatusOptions.All;
+            DoneTaskTypeFilterSelection = TaskTypeOptions.AllTaskTypes;
+            DoneTaskStatusFilterSelection = TaskStatusOptions.AllTaskStatus;
             DoneTaskProtocolTypeFilterSelection = ProtocolTypeOptions.AllProtocolTypes;
             DoneTaskRequiredFilterSelection = false;
             DoneTaskProtocolFilterSelection = null;
@@ -504,11 +504,11 @@ namespace Dranovex.Mobile.Application.Navigation
 
         public void ClearGridListViewOptions()
         {
-            CurrentOpenTaskListViewOption= ListViewOptions.Detail;
-            CurrentTodoListViewOption = ListViewOptions.Detail;
-            CurrentHospitalListViewOption = ListViewOptions.Detail;
-            CurrentVetlListViewOption = ListViewOptions.Detail;
-            CurrentEventListViewOption = ListViewOptions.Detail;
+            CurrentOpenTaskListViewOption= ListViewOptions.ListView;
+            CurrentTodoListViewOption = ListViewOptions.ListView;
+            CurrentHospitalListViewOption = ListViewOptions.ListView;
+            CurrentVetlListViewOption = ListViewOptions.ListView;
+            CurrentEventListViewOption = ListViewOptions.ListView;
         }
 
 

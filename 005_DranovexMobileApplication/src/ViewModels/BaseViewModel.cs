@@ -70,12 +70,12 @@ namespace Dranovex.Mobile.Application.ViewModels
                 if (cowIndex == null)
                     return DefaultValue;
 
-                var currentIdentifyFilter = GetCurrentIdentifierSelected?.StandardItemNumber;
+                var currentIdentifyFilter = (StandardItemNumber?)GetCurrentIdentifierSelected?.StandardItemNumber;
                 switch (currentIdentifyFilter)
                 {
                     case StandardItemNumber.ID:
                         {
-                            if (NavigationService.IsDotIdFactorEnabled && GetCurrentIdentifierByDefault.StandardItemNumber == StandardItemNumber.ID)
+                            if (NavigationService.IsDotIdFactorEnabled && GetCurrentIdentifierByDefault.StandardItemNumber == (int)StandardItemNumber.ID)
                             {
                                 return !string.IsNullOrEmpty(cowIndex?.DisplayCowNumber) ? cowIndex.DisplayCowNumber : DefaultValue;
                             }
@@ -130,20 +130,20 @@ namespace Dranovex.Mobile.Application.ViewModels
 
         protected CowSearchPattern? GetPatternToSearch()
         {
-            switch (GetCurrentIdentifierSelected?.StandardItemNumber)
+            switch ((StandardItemNumber?)GetCurrentIdentifierSelected?.StandardItemNumber)
             {
                 case StandardItemNumber.ID:
                     return null;
                 case StandardItemNumber.BNAME:
-                    return CowSearchPattern.AlternativeName;
+                    return CowSearchPattern.Bname;
                 case StandardItemNumber.REG:
-                    return CowSearchPattern.Iso;
+                    return CowSearchPattern.IsoId;
                 case StandardItemNumber.CNTL:
                     return CowSearchPattern.ControlNumber;
                 case StandardItemNumber.EID:
                     return CowSearchPattern.ElectronicId;
                 case StandardItemNumber.VISID:
-                    return CowSearchPattern.Visible;
+                    return CowSearchPattern.VisibleId;
                 default:
                     return null;
             }
@@ -233,7 +233,7 @@ namespace Dranovex.Mobile.Application.ViewModels
 
                 if (cow != null)
                 {
-                    NavigationService.DataSourceCowcard = DataSourceType.DataBase;
+                    NavigationService.DataSourceCowcard = DataSourceType.Herd;
                     NavigationService.CurrentCow = new CowViewModel(cow, herdService);
                     await NavigationService.Navigation.Navigate<CowCardViewModel>();
                 }
@@ -378,7 +378,7 @@ namespace Dranovex.Mobile.Application.ViewModels
 
         protected List<TaskItemViewModel> OrderTasks(List<TaskItemViewModel> taskItemViewModels)
         {
-            switch (GetCurrentIdentifierSelected?.StandardItemNumber)
+            switch ((StandardItemNumber?)GetCurrentIdentifierSelected?.StandardItemNumber)
             {
                 case StandardItemNumber.ID:
                     return taskItemViewModels.OrderBy(a => a.CowIndex?.CowNumber).ThenBy(b => b.ActionDate).ThenBy(c => c.TaskName).ToList();

@@ -137,7 +137,7 @@ namespace Dranovex.Mobile.Application.ViewModels
         {
             switch (NavigationService.DataSourceCowcard)
             {
-                case DataSourceType.Tasks:
+                case DataSourceType.OpenTask:
                     // Task order decides arrow order; Distinct keeps a cow with several tasks to a
                     // single stop in the sequence.
                     _dataSource = OrderTasks(NavigationService.TodayTasks.ToList())
@@ -146,9 +146,8 @@ namespace Dranovex.Mobile.Application.ViewModels
                         .ToList();
                     break;
                 case DataSourceType.Herd:
-                case DataSourceType.Index:
                 default:
-                    // Herd, Index and any unknown source all step through the filtered herd as it
+                    // Herd and any other source step through the filtered herd as it
                     // stands at construction time.
                     _dataSource = NavigationService.FilteredHerd.ToList();
                     break;
@@ -327,10 +326,10 @@ namespace Dranovex.Mobile.Application.ViewModels
 
                 if (isArchived)
                     headerItems.Add(new TitleValueViewModel(0.17f, GetHeaderTitle(SacredItemNumber.XDAT, LocalizedResources.Herd_Header_ArchivedDate),
-                                                            $"{local.ArchiveDate.ToString(UserViewModel.ShortDateFormat, useCurrentLocation: true)}"));
+                                                            $"{local.ArchiveDate.ToString(UserViewModel.ShortDateFormat, timeZoneAware: true)}"));
                 else if (!isCalf)
                     headerItems.Add(new TitleValueViewModel(0.17f, GetHeaderTitle(SacredItemNumber.DUE, LocalizedResources.Herd_Header_ProjectedCalving), isPregnant
-                        ? $"{local.ProjectedCalving.ToString(UserViewModel.ShortDateFormat, useCurrentLocation: true)}"
+                        ? $"{local.ProjectedCalving.ToString(UserViewModel.ShortDateFormat, timeZoneAware: true)}"
                         : "-"));
 
                 // Replaces the whole collection in one call so the bound list redraws once.

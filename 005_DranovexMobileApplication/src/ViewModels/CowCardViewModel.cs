@@ -11,6 +11,7 @@ using Dranovex.Mobile.Application.Navigation;
 using Dranovex.Mobile.Application.Notifications;
 using Dranovex.Mobile.Application.ViewModels.Cohs.EditCowItem;
 using Dranovex.Mobile.Application.ViewModels.PageViewModel;
+using Dranovex.Mobile.Application.ViewModels.Tasks;
 using Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Mobile.Domain.Services.Interfaces;

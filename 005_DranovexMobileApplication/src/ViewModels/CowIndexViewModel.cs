@@ -33,9 +33,9 @@ namespace Dranovex.Mobile.Application.ViewModels
 			CurrentLactation = cowIndex.CurrentLactation;
 			CowName = cowIndex.CowName;
 
-            // Only codes above the default and up to ConfirmedPregnantLatePregnant are shown; the
+            // Only codes above the default and up to Dry are shown; the
             // comparison relies on the enum's numeric order.
-            ShowReproductionCode = cowIndex.ReproductionCode > default(ReproductionCode) && cowIndex.ReproductionCode <= ReproductionCode.ConfirmedPregnantLatePregnant;
+            ShowReproductionCode = cowIndex.ReproductionCode > default(ReproductionCode) && cowIndex.ReproductionCode <= ReproductionCode.Dry;
             AnimalProperty = showBname && !string.IsNullOrEmpty(CowName) ? CowName : string.Empty;
             ShowLactation = cowIndex.CurrentLactation > 0;
             ShowBname = showBname && !string.IsNullOrEmpty(CowName);

@@ -92,7 +92,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                         // raw value doesn't parse, it is treated like any other date.
                         if (DateTimeOffset.TryParse(item.Value, out var dueDate))
                             return _isPregnant
-                                ? dueDate.ToString(UserViewModel.ShortDateFormat, ignoreOffset: true)
+                                ? dueDate.ToString(UserViewModel.ShortDateFormat)
                                 : item.DisplayValue ?? DefaultValue;
                     }
                     // Other dates are converted to the dairy's time zone before formatting, so the
@@ -110,12 +110,12 @@ namespace Dranovex.Mobile.Application.ViewModels
 				{
 					case KnownItemTypes.Date:
 						if (DateTimeOffset.TryParse(item.Value, out var offsetResult))
-                            itemValue = offsetResult.ToString(UserViewModel.ShortDateFormat, ignoreOffset: true);
+                            itemValue = offsetResult.ToString(UserViewModel.ShortDateFormat);
 						break;
 					case KnownItemTypes.Float:
 						if (float.TryParse(item.Value, out var result))
 						{
-							if (item.UnitOfMeasure == ItemUnitOfMeasure.KG)
+							if (item.UnitOfMeasure == ItemUnitOfMeasure.Weight)
 								result = result.WeightInUserSystem();
 							itemValue = _typesFloatWithFormatDoubleDigit.Contains(_itemType)
 								? $"{result:F2}"
@@ -124,7 +124,7 @@ namespace Dranovex.Mobile.Application.ViewModels
 
 						break;
 					default:
-						itemValue = item.UnitOfMeasure == ItemUnitOfMeasure.KG
+						itemValue = item.UnitOfMeasure == ItemUnitOfMeasure.Weight
                             ? Convert.ToInt32(item.Value).WeightInUserSystem().ToString()
 							: item.Value;
 						break;

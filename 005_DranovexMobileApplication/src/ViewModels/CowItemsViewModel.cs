@@ -25,7 +25,7 @@ namespace Dranovex.Mobile.Application.ViewModels
 
 		private readonly IHerdService _herdService;
 		private ulong _currentCowId;
-        private List<CowItemDefinition> _itemDefinitions;
+        private IList<CowItemDefinition> _itemDefinitions;
 
         public CowItemsViewModel(IMorpheusNavigationService navigationService, IHerdService herdService, IMvxMessenger messenger)
 			: base(navigationService, messenger)

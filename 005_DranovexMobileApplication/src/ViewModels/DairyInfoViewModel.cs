@@ -294,7 +294,7 @@ namespace Dranovex.Mobile.Application.ViewModels
             if (updatedDairySummary != null)
                 Dairy = new DairySummaryViewModel(updatedDairySummary);
             else
-                Dairy.AccessStatus = new DairyAccessStatusViewModel(RequestStatus.None);
+                Dairy.AccessStatus = new DairyAccessStatusViewModel(RequestStatus.NotSet);
         }
 
         /// <summary>

@@ -98,7 +98,7 @@ namespace Dranovex.Mobile.Application.ViewModels
         private void NotificationServiceOnNotificationReceived(object sender, PlatformNotification notificationType)
         {
             // Only inbox notifications can bring a new system message, so other kinds are ignored.
-            if (notificationType == PlatformNotification.Inbox)
+            if (notificationType == PlatformNotification.SystemMessage)
                 ShowSystemMessages();
         }
     }

@@ -62,6 +62,11 @@ namespace Dranovex.Mobile.Application.ViewModels
         }
 
         public Dairy Model { get; }
+
+        /// <summary>
+        /// The earliest date the dairy holds records for: the day it was created.
+        /// </summary>
+        public DateTimeOffset MinimumDate => Model.CreatedAt;
         public DairySummaryViewModel Summary { get; }
         public DairyProfileViewModel Profile { get; }
 

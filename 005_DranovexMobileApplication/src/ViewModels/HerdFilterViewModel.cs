@@ -47,9 +47,6 @@ namespace Dranovex.Mobile.Application.ViewModels
                 new HerdReproFilter(ReproductionCode.Open),
                 new HerdReproFilter(ReproductionCode.Fresh),
                 new HerdReproFilter(ReproductionCode.Bred),
-                new HerdReproFilter(ReproductionCode.EarlyPd),
-                new HerdReproFilter(ReproductionCode.SuspectPregnant),
-                new HerdReproFilter(ReproductionCode.GoodPregnant),
                 new HerdReproFilter(ReproductionCode.Pregnant),
                 new HerdReproFilter(ReproductionCode.DoNotBreed)
             };

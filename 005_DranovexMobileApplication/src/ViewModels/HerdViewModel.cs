@@ -248,7 +248,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                         // This log line reads cow.Pen.Id, so a fetched cow without a pen ends up
                         // in the catch and no navigation happens.
                         NavigationService.FirebaseTracker?.AddLog($"{nameof(HerdViewModel)} - Selected cow - CowId: {cow.Id} - CowNumber: {cow.CowNumber} - PenId: {cow.Pen.Id}", PriorityLevel.Trace, Tags.Trace);
-                        NavigationService.DataSourceCowcard = DataSourceType.Local;
+                        NavigationService.DataSourceCowcard = DataSourceType.Herd;
                         NavigationService.CurrentCow = new CowViewModel(cow, _herdService);
                         await NavigationService.Navigation.Navigate<CowCardViewModel>();
                     }
@@ -280,7 +280,7 @@ namespace Dranovex.Mobile.Application.ViewModels
             // If the selected identifier matches none of the branches below, the list ends up
             // empty.
             IList<CowIndexViewModel> result = new List<CowIndexViewModel>();
-            if (GetCurrentIdentifierSelected.StandardItemNumber == (int)Api.Shared.StandardItems.StandardsItemNumber.EarTagId)
+            if (GetCurrentIdentifierSelected.StandardItemNumber == (int)StandardItemNumber.ID)
             {
                 // A blank search matches every animal. When DotIdFactor is above 0, matching uses
                 // the display number; otherwise it uses the raw cow number. Either way it is a
@@ -290,13 +290,13 @@ namespace Dranovex.Mobile.Application.ViewModels
                     // These assignments change the shared herd items themselves, so every view of
                     // FilteredHerd sees the new display values.
                     c.SearchBy = filterBy;
-                    c.DisplayIdenfityNumber = _herdService.DotIdFactor > 0 && GetCurrentIdentifierByDefault.StandardItemNumber == (int)Api.Shared.StandardItems.StandardsItemNumber.EarTagId ?
+                    c.DisplayIdenfityNumber = _herdService.DotIdFactor > 0 && GetCurrentIdentifierByDefault.StandardItemNumber == (int)StandardItemNumber.ID ?
                                               c.DisplayCowNumber?.ToString() ?? "-" : c.CowNumber.ToString() ?? "-";
                     c.SelectedIdentifier = filterItemDefinition.Name;
                     return c;
                 }).ToList();
             }//cowname 
-            else if (GetCurrentIdentifierSelected.StandardItemNumber == (int)Api.Shared.StandardItems.StandardsItemNumber.ResourceName)
+            else if (GetCurrentIdentifierSelected.StandardItemNumber == (int)StandardItemNumber.BNAME)
             {
                 // Names are matched as a case-insensitive prefix, and animals with no name are
                 // dropped unless the search is blank.
@@ -308,7 +308,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                     return c;
                 }).ToList();
             }//isoid
-            else if (GetCurrentIdentifierSelected.StandardItemNumber == (int)Api.Shared.StandardItems.StandardsItemNumber.IsoTagId)
+            else if (GetCurrentIdentifierSelected.StandardItemNumber == (int)StandardItemNumber.REG)
             {
                 // ISO ids are matched anywhere in the id, not only at its start.
                 result = NavigationService.FilteredHerd.Where(c => (string.IsNullOrWhiteSpace(filterBy)) || (!string.IsNullOrWhiteSpace(c.Index.IsoId) && c.Index.IsoId.ToLower().Contains(filterBy.ToLower()))).Select(c =>
@@ -319,7 +319,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                     return c;
                 }).ToList();
             }//TagNumbe
-            else if (GetCurrentIdentifierSelected.StandardItemNumber == (int)Api.Shared.StandardItems.StandardsItemNumber.TagNumber)
+            else if (GetCurrentIdentifierSelected.StandardItemNumber == (int)StandardItemNumber.CNTL)
             {
                 result = NavigationService.FilteredHerd.Where(c => (string.IsNullOrWhiteSpace(filterBy)) || (!string.IsNullOrWhiteSpace(c.Index.ControlNumber?.ToString()) && c.Index.ControlNumber.ToString().ToLower().StartsWith(filterBy.ToLower()))).Select(c =>
                 {
@@ -330,7 +330,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                     return c;
                 }).ToList();
             }//ElecId
-            else if (GetCurrentIdentifierSelected.StandardItemNumber == (int)Api.Shared.StandardItems.StandardsItemNumber.TEID)
+            else if (GetCurrentIdentifierSelected.StandardItemNumber == (int)StandardItemNumber.EID)
             {
                 // Electronic ids are matched anywhere in the id, as ISO ids are.
                 result = NavigationService.FilteredHerd.Where(c => (string.IsNullOrWhiteSpace(filterBy)) || (!string.IsNullOrWhiteSpace(c.Index.ElectronicId) && c.Index.ElectronicId.ToLower().Contains(filterBy.ToLower()))).Select(c =>
@@ -341,7 +341,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                     return c;
                 }).ToList();
             }//VisibleId
-            else if (GetCurrentIdentifierSelected.StandardItemNumber == (int)Api.Shared.StandardItems.StandardsItemNumber.Visible_ID)
+            else if (GetCurrentIdentifierSelected.StandardItemNumber == (int)StandardItemNumber.VISID)
             {
                 result = NavigationService.FilteredHerd.Where(c => (string.IsNullOrWhiteSpace(filterBy)) || (!string.IsNullOrWhiteSpace(c.Index.VisibleId) && c.Index.VisibleId.ToLower().StartsWith(filterBy.ToLower()))).Select(c =>
                 {

@@ -215,7 +215,7 @@ namespace Dranovex.Mobile.Application.ViewModels
             // Only new-package notices change the count, and never for on-demand dairies. The
             // message is published with this page as sender, so other listeners update and this
             // page ignores its own echo.
-            if (e == PlatformNotification.NewPackageReceived && !NavigationService.CurrentDairySummary.IsOnDemandCP)
+            if (e == PlatformNotification.NewPackageAvailable && !NavigationService.CurrentDairySummary.IsOnDemandCP)
             {
                 NotificationCount = 1;
                 _messenger.Publish(new NewPackageMessage(this, NotificationCount));
@@ -264,7 +264,7 @@ namespace Dranovex.Mobile.Application.ViewModels
         {
             // After a tag assignment the cow card reads local data, so it shows the new assignment
             // without a server round trip.
-            NavigationService.DataSourceCowcard = DataSourceType.Local;
+            NavigationService.DataSourceCowcard = DataSourceType.Herd;
 
             // Only the default tabs flow opens the cow card. Other flows only switch the data
             // source.

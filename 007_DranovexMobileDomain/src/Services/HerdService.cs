@@ -404,7 +404,7 @@ namespace Dranovex.Mobile.Domain.Services
         /// Fetches fresh embryos for the dairy, in one page sized int.MaxValue. There is no local
         /// fallback, so null means the server could not be reached or failed.
         /// </summary>
-        public async Task<QueryResult<IList<DairyEmbryo>>> FetchFreshEmbryosByDairyIdAsync(ulong dairyId, EmbryoQueryConditionsDto conditionsDto, SortingDto<DairyEmbryoSort> sortingDto)
+        public async Task<QueryResult<IList<DairyEmbryo>>> FetchFreshEmbryosByDairyIdAsync(ulong dairyId, EmbryoQueryConditionsDto conditionsDto = null, SortingDto<DairyEmbryoSort> sortingDto = null)
         {
             EmbryoQueryConditionsDto embryoQueryConditionsDto = new EmbryoQueryConditionsDto() { PageSize = int.MaxValue };
             SortingDto<DairyEmbryoSort> sortingDtoo = new SortingDto<DairyEmbryoSort>()
@@ -414,7 +414,7 @@ namespace Dranovex.Mobile.Domain.Services
             };
             RestResult<QueryResultDto<DairyEmbryoDto>> onlineEventsResult = null;
             if (await EnsureSessionClient())
-                onlineEventsResult = await _morpheusApiClient.Embryos.GetFreshAsync(dairyId, embryoQueryConditionsDto, sortingDto);
+                onlineEventsResult = await _morpheusApiClient.Embryos.GetFreshAsync(dairyId, embryoQueryConditionsDto, sortingDtoo);
             var isOnlineData = onlineEventsResult?.IsSuccessResult == true;
             var freshEmbryos = isOnlineData
                 ? onlineEventsResult.SuccessValue.Items
@@ -429,7 +429,7 @@ namespace Dranovex.Mobile.Domain.Services
         /// Frozen embryos, sorted newest first in one page. As with fresh embryos, null means there
         /// was no online result.
         /// </summary>
-        public async Task<QueryResult<IList<DairyEmbryo>>> FetchFrozenEmbryosByDairyIdAsync(ulong dairyId, EmbryoQueryConditionsDto conditionsDto, SortingDto<DairyEmbryoSort> sortingDto)
+        public async Task<QueryResult<IList<DairyEmbryo>>> FetchFrozenEmbryosByDairyIdAsync(ulong dairyId, EmbryoQueryConditionsDto conditionsDto = null, SortingDto<DairyEmbryoSort> sortingDto = null)
         {
             EmbryoQueryConditionsDto embryoQueryConditionsDto = new EmbryoQueryConditionsDto() { PageSize = int.MaxValue };
             SortingDto<DairyEmbryoSort> sortingDtoo = new SortingDto<DairyEmbryoSort>()

@@ -21,8 +21,14 @@ namespace Dranovex.Models.Herd
         Pen,
         Embryo,
         Dam,
-        Calf
+        Calf,
 
         #endregion
+
+        /// <summary>
+        /// Entries the phone builds itself: a milking, and an event assigned from the cow search.
+        /// </summary>
+        Milking,
+        Event
     }
 }

@@ -106,6 +106,7 @@ namespace Xamarin.Essentials
         public static event Action<Uri> OpenRequested;
         public static System.Threading.Tasks.Task OpenAsync(string uri) => OpenAsync(new Uri(uri), BrowserLaunchMode.SystemPreferred);
         public static System.Threading.Tasks.Task OpenAsync(Uri uri) => OpenAsync(uri, BrowserLaunchMode.SystemPreferred);
+        public static System.Threading.Tasks.Task<bool> OpenAsync(string uri, BrowserLaunchMode launchMode) => OpenAsync(new Uri(uri), launchMode);
 
         public static System.Threading.Tasks.Task<bool> OpenAsync(Uri uri, BrowserLaunchMode launchMode)
         {

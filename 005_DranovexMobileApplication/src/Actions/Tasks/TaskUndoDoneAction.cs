@@ -67,10 +67,10 @@ namespace Dranovex.Mobile.Application.Actions.Tasks
         {
             var dialogParams = new MorpheusDialogParameters
             {
-                Title = Resources.LocalizedResources.Account_SignOutQuestion,
-                Description = string.Format(Resources.LocalizedResources.Task_Undo_Description, task.CowNumber),
-                PrimaryActionText = Resources.LocalizedResources.Misc_No,
-                SecondaryActionText = Resources.LocalizedResources.Misc_Yes,
+                Title = LocalizedResources.Account_SignOutQuestion,
+                Description = string.Format(LocalizedResources.Task_Undo_Description, task.CowNumber),
+                PrimaryActionText = LocalizedResources.Misc_No,
+                SecondaryActionText = LocalizedResources.Misc_Yes,
                 PreferredAction = MorpheusDialogViewModel.UserAction.SecondaryAction
 
             };

@@ -194,11 +194,11 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                             await BackCommandExecuteAsync();
                             break;
                         case ProcessChangesStatus.Offline:
-                        case ProcessChangesStatus.PartialError:
+                        case ProcessChangesStatus.DataProblem:
                             // The error text is looked up by the status name.
                             await ShowProcessMyChangesError(helper.GetErrorMessage(result.Item1.ToString()));
                             break;
-                        case ProcessChangesStatus.Blocked:
+                        case ProcessChangesStatus.PenAlreadyUsed:
                             await ShowProcessMyChangesError(helper.GetErrorMessage(result.Item1.ToString()));
                             break;
                         default:

@@ -453,11 +453,8 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                         break;
                     }
 
-                // Lists, lookups and both switch types all go through the same options picker.
-                case ItemEntryType.List:
-                case ItemEntryType.Lookup:
-                case ItemEntryType.SwitchTrue:
-                case ItemEntryType.SwitchFalse:
+                // Picklists go through the options picker.
+                case ItemEntryType.Picklist:
                     {
                         SelectPicklistCommandExecuteAsync(calfItem);
                         break;

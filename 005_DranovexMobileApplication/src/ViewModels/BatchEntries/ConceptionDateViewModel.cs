@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
+using Dranovex.Mobile.Application.Extensions;
 using Dranovex.Mobile.Application.Configuration;
 using Dranovex.Mobile.Application.Helpers;
 using Dranovex.Mobile.Application.Navigation;
@@ -143,7 +144,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 SecondaryActionText = LocalizedResources.Misc_Ok.ToUpper(),
                 ItemNumber = StandardItemNumber.DCC,
                 ValueType = ItemValueType.Integer,
-                EntryType = ItemEntryType.Spot,
+                EntryType = ItemEntryType.Value,
                 Constraint = new ItemConstraints { MaximumValue = 285, MinimumValue = 25 },
                 Description = cDatOption.DisplayValue ?? string.Empty
             };
@@ -330,7 +331,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             return new ItemChangeData
             {
                 ItemNumber = entryDefinition.ItemNumber,
-                EntryType = ItemEntryType.Text,
+                EntryType = ItemEntryType.Value,
                 ValueType = ItemValueType.Integer,
                 Value = sire,
             };
@@ -419,7 +420,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
                 // Records dated before the dairy's minimum date are dropped. If none remain, Items
                 // is left unchanged.
-                var servicesPerformed = events?.Result?.Where(x => x.EventDate >= minimunValue).ToList();
+                var servicesPerformed = events?.SuccessValue?.Where(x => x.EventDate >= minimunValue).ToList();
 
                 if (servicesPerformed?.Any() != true)
                 {

@@ -74,20 +74,20 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
             switch (result.Item1)
             {
-                case ProcessChangesStatus.ProcessChangesReturnedEmpty:
-                case ProcessChangesStatus.ProcessHandledOutcomeHasErrors:
+                case ProcessChangesStatus.DataProblem:
+                case ProcessChangesStatus.PenAlreadyUsed:
                     await ShowProcessMyChangesError(helper.GetErrorMessage(result.Item1.ToString()));
                     return;
-                case ProcessChangesStatus.UnexpectedError:
+                case ProcessChangesStatus.Failed:
                     await ShowProcessMyChangesError(helper.GetErrorMessage(result.Item1.ToString()));
                     return;
-                // A cancelled run ends with no dialog.
-                case ProcessChangesStatus.ProcessUnexpectedlyCanceled:
+                // A delivered run ends with no dialog.
+                case ProcessChangesStatus.Delivered:
                     return;
                 default:
-                    // Any other status shows the returned message, or the null-outcome message
+                    // Any other status shows the returned message, or the generic failure message
                     // when none came back.
-                    await ShowProcessMyChangesError(helper.GetErrorMessage(string.IsNullOrEmpty(result.Item2) ? ProcessChangesStatus.OutcomeIsNull.ToString() : result.Item2));
+                    await ShowProcessMyChangesError(helper.GetErrorMessage(string.IsNullOrEmpty(result.Item2) ? ProcessChangesStatus.Failed.ToString() : result.Item2));
                     return;
             }
 		}

@@ -440,7 +440,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                     new ItemChangeData
                     {
                         ItemNumber = (int)StandardItemNumber.EDAT,
-                        EntryType = ItemEntryType.Override,
+                        EntryType = ItemEntryType.Item,
                         ValueType = ItemValueType.DateTime,
                         Value = DateTime.UtcNow
                     }
@@ -463,11 +463,11 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 for (var i = 1; i < lastItemEntryChange.Cells.Count; i++)
                 {
                     // For NewBorn, the calf tag is not copied but incremented from the previous
-                    // tag, using the CalfInfo overhead setting as the source. An unparsable
+                    // tag, using the TestDaySource overhead setting as the source. An unparsable
                     // setting falls back to 0.
                     if ((int)lastItemEntryChange.Cells[i].ItemNumber == (int)StandardItemNumber.CALF1 && eventItem.EventCode == (int)StandardEventCode.BORN)
                     {
-                        var sourceTestDay = _herdService?.OverheadItems.Items.FirstOrDefault(x => x.ItemNumber == OverheadItemNumber.CalfInfo)?.Value ?? 0;
+                        var sourceTestDay = _herdService?.OverheadItems.Items.FirstOrDefault(x => x.ItemNumber == OverheadItemNumber.TestDaySource)?.Value ?? 0;
                         // Records the position of the CalfInfo cell. It is used below to add the
                         // incremented tag as an item.
                         metricWeightCellPos = i;
@@ -542,7 +542,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                     eventItem.Items.Add(new ItemChangeData
                     {
                         ItemNumber = (int)StandardItemNumber.CALF1,
-                        EntryType = ItemEntryType.Override,
+                        EntryType = ItemEntryType.Item,
                         ValueType = ItemValueType.String,
                         IsEnabled = true,
                         Value = eventItem.Cells[metricWeightCellPos].Title

@@ -184,7 +184,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
         /// An empty filter shows "options" in the event-5 or form-item modes and "history"
         /// otherwise. Typed text shows results in every mode.
         /// </summary>
-        public string SearchTitle => (NavigationService.CurrentEvent?.EventCode == 5 || NavigationService.CurrentItemEntry != null)  ? (CowNumberFilter.Length > 0 ? Resources.LocalizedResources.Herd_Search_Results : Resources.LocalizedResources.Event_Entry_Item_Options) : (CowNumberFilter.Length > 0 ? Resources.LocalizedResources.Herd_Search_Results : Resources.LocalizedResources.Herd_Search_History);
+        public string SearchTitle => (NavigationService.CurrentEvent?.EventCode == 5 || NavigationService.CurrentItemEntry != null)  ? (CowNumberFilter.Length > 0 ? LocalizedResources.Herd_Search_Results : LocalizedResources.Event_Entry_Item_Options) : (CowNumberFilter.Length > 0 ? LocalizedResources.Herd_Search_Results : LocalizedResources.Herd_Search_History);
 
         private void OnSearch(string filterBy)
         {
@@ -314,7 +314,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
             // In event mode the choice always goes to item 25. Any earlier change for that item is
             // replaced, so only one sire change is kept per event.
-            var itemSireChange = GetItemChange(ItemEntryType.Text, (StandardItemNumber)25, ItemValueType.String, currentSireCell.Title);
+            var itemSireChange = GetItemChange(ItemEntryType.Value, (StandardItemNumber)25, ItemValueType.String, currentSireCell.Title);
 
             var itemToUpdate = NavigationService.CurrentEvent.Items.FirstOrDefault(x => x.ItemNumber == itemSireChange.ItemNumber);
 
@@ -402,7 +402,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             // defined.
             var itemNumber = NavigationService.CurrentEvent.ItemsDefinitions.First(x => x.ItemNumber == 25 || x.ItemNumber == 26).ItemNumber;
 
-            var itemSireChange = GetItemChange(ItemEntryType.Text, (StandardItemNumber)itemNumber, ItemValueType.String, NavigationService.CurrentEvent.Cells[SireCellIndex].Title);
+            var itemSireChange = GetItemChange(ItemEntryType.Value, (StandardItemNumber)itemNumber, ItemValueType.String, NavigationService.CurrentEvent.Cells[SireCellIndex].Title);
 
             var itemToUpdate = NavigationService.CurrentEvent.Items.FirstOrDefault(x => x.ItemNumber == itemSireChange.ItemNumber);
 
@@ -489,15 +489,15 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 switch (standardItem)
                 {
                     case 25:
-                        return Resources.LocalizedResources.Sire_Last_Bred_Sire;
+                        return LocalizedResources.Sire_Last_Bred_Sire;
                     case 22:
-                        return Resources.LocalizedResources.Sire_First_Options;
+                        return LocalizedResources.Sire_First_Options;
                     case 23:
-                        return Resources.LocalizedResources.Sire_Second_Options;
+                        return LocalizedResources.Sire_Second_Options;
                     case 2016:
-                        return Resources.LocalizedResources.Sire_Third_Options;
+                        return LocalizedResources.Sire_Third_Options;
                     case 2017:
-                        return Resources.LocalizedResources.Sire_Fourth_Options;
+                        return LocalizedResources.Sire_Fourth_Options;
                 }
                 return string.Empty;
             }

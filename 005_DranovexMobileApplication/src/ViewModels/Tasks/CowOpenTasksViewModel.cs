@@ -47,7 +47,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 
         public CowCardSegmentItem Segment => new CowCardSegmentItem(
             CowCardSegment.OpenTasks,
-            string.Format(Resources.LocalizedResources.Navigation_Herd_Tasks, OpenTasks.Count()));
+            string.Format(LocalizedResources.Navigation_Herd_Tasks, OpenTasks.Count()));
 
         public string PagedViewId => "CowOpenTasksViewModel";
 
@@ -125,7 +125,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
                 var cowIndex = NavigationService.Herd.FirstOrDefault(c => c.Index.DairyCowId == NavigationService.CurrentCow.Cow.Id);
                 // The title uses the count from before the replacement below, so it shows the
                 // previous cow's task count.
-                Title = string.Format(Resources.LocalizedResources.Navigation_Herd_Tasks, OpenTasks.Count);
+                Title = string.Format(LocalizedResources.Navigation_Herd_Tasks, OpenTasks.Count);
 
                 lock (this)
                 {

@@ -57,9 +57,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 			ClearFiltersCommand = new MvxCommand(ClearFiltersCommandExecute);
 			ApplyFiltersCommand = new MvxAsyncCommand(ApplyFiltersCommandExecuteasync);
 			_isOnlyRequiredTask = false;
-			IsVisibleTaskStatusFilter = NavigationService.CurrentTaskTab == TaskTabs.ToDo ? false : true;
-			IsVisibleResponsibleFilter = NavigationService.CurrentTaskTab == TaskTabs.ToDo ? false : true;
-			IsVisibleOverdueFilter = NavigationService.CurrentTaskTab == TaskTabs.ToDo ? true : false;
+			IsVisibleTaskStatusFilter = NavigationService.CurrentTaskTab == TaskTabs.Todo ? false : true;
+			IsVisibleResponsibleFilter = NavigationService.CurrentTaskTab == TaskTabs.Todo ? false : true;
+			IsVisibleOverdueFilter = NavigationService.CurrentTaskTab == TaskTabs.Todo ? true : false;
 
 
 			SelectTaskTypeItemCommand = new MvxCommand<TaskTypeItemViewModel>(SelectTaskTypeCommandAsync);
@@ -102,7 +102,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 			// composite.
 			switch (NavigationService.CurrentTaskTab)
 			{
-				case TaskTabs.ToDo:
+				case TaskTabs.Todo:
 					_filterTodo = new FilterComposite();
 
 					_todoTaskTypeFilterSelection = NavigationService.TodoTaskTypeFilterSelection;
@@ -235,7 +235,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 		{
 			switch (NavigationService.CurrentTaskTab)
 			{
-				case TaskTabs.ToDo:
+				case TaskTabs.Todo:
 					var filteredTodo = new List<TaskItemViewModel>();
 
 					foreach (var tasks in NavigationService.CurrentTasks.Where(x => x.TaskStatus == ActionStatus.ToDo || x.TaskStatus == ActionStatus.ToDo))
@@ -384,17 +384,17 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 		/// </summary>
 		private void ClearFiltersCommandExecute()
 		{
-			if (NavigationService.CurrentTaskTab == TaskTabs.ToDo)
+			if (NavigationService.CurrentTaskTab == TaskTabs.Todo)
 			{
-				_todoTaskTypeFilterSelection = TaskTypeOptions.Unknown;
-				_todoTaskProtocolTypeFilterSelection = ProtocolTypeOptions.Unknown;
-				_todoTaskExcludeOverdueFilterSelection = TaskOverdueOptions.Unknown;
+				_todoTaskTypeFilterSelection = TaskTypeOptions.AllTaskTypes;
+				_todoTaskProtocolTypeFilterSelection = ProtocolTypeOptions.AllProtocolTypes;
+				_todoTaskExcludeOverdueFilterSelection = TaskOverdueOptions.IncludeOverdue;
 			}
 			else
 			{
-				_doneTaskTypeFilterSelection = TaskTypeOptions.Unknown;
-				_doneTaskProtocolTypeFilterSelection = ProtocolTypeOptions.Unknown;
-				_doneTaskStatusFilterSelection = TaskStatusOptions.Unknown;
+				_doneTaskTypeFilterSelection = TaskTypeOptions.AllTaskTypes;
+				_doneTaskProtocolTypeFilterSelection = ProtocolTypeOptions.AllProtocolTypes;
+				_doneTaskStatusFilterSelection = TaskStatusOptions.AllTaskStatus;
 				SelectedResponsible = null;
 			}
 			// Index 0 is selected for each list, so the first enum value in each list must be the
@@ -441,7 +441,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 				}
 			}
 
-			if (NavigationService.CurrentTaskTab == TaskTabs.ToDo)
+			if (NavigationService.CurrentTaskTab == TaskTabs.Todo)
 			{
 				if (SelectedProtocol != null)
 				{
@@ -475,7 +475,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 				vm.Selected = true;
 				switch (NavigationService.CurrentTaskTab)
 				{
-					case TaskTabs.ToDo:
+					case TaskTabs.Todo:
 						_todoTaskTypeFilterSelection = vm.Setting;
 						break;
 					case TaskTabs.Done:
@@ -501,7 +501,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 				vm.Selected = true;
 				switch (NavigationService.CurrentTaskTab)
 				{
-					case TaskTabs.ToDo:
+					case TaskTabs.Todo:
 						_todoTaskProtocolTypeFilterSelection = vm.Setting;
 						break;
 					case TaskTabs.Done:
@@ -529,7 +529,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 		{
 			switch (NavigationService.CurrentTaskTab)
 			{
-				case TaskTabs.ToDo:
+				case TaskTabs.Todo:
 					NavigationService.TodoTaskTypeFilterSelection = _todoTaskTypeFilterSelection;
 					NavigationService.TodoTaskProtocolTypeFilterSelection = _todoTaskProtocolTypeFilterSelection;
 					NavigationService.TmpTodoTaskProtocolFilterSelection = _selectedProtocol;
@@ -604,16 +604,16 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 		}
 
 		/// <summary>
-		/// Only Herd, CowGroup and Cow add a filter. Any other value, including Unknown, means no
+		/// Only TimedAI, Treatment and Other add a filter. Any other value, AllTaskTypes included, means no
 		/// task type filter and adds nothing to the count.
 		/// </summary>
 		void GetTodoTaskTypeFiltered()
 		{
 			switch (NavigationService.TodoTaskTypeFilterSelection)
 			{
-				case TaskTypeOptions.Herd:
-				case TaskTypeOptions.CowGroup:
-				case TaskTypeOptions.Cow:
+				case TaskTypeOptions.TimedAI:
+				case TaskTypeOptions.Treatment:
+				case TaskTypeOptions.Other:
 					_filterTodo.Add(new FilterTaskType(NavigationService.TodoTaskTypeFilterSelection));
 					_appliedTodoTaskFiltersCount++;
 					break;
@@ -624,9 +624,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 		{
 			switch (NavigationService.DoneTaskTypeFilterSelection)
 			{
-				case TaskTypeOptions.Herd:
-				case TaskTypeOptions.CowGroup:
-				case TaskTypeOptions.Cow:
+				case TaskTypeOptions.TimedAI:
+				case TaskTypeOptions.Treatment:
+				case TaskTypeOptions.Other:
 					_filterDone.Add(new FilterTaskType(NavigationService.DoneTaskTypeFilterSelection));
 					_appliedDoneTaskFiltersCount++;
 					break;
@@ -634,7 +634,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 		}
 
 		/// <summary>
-		/// Only Completed and Rejected narrow the Done list. Other values leave both statuses
+		/// Only Completed and Skipped narrow the Done list. Other values leave both statuses
 		/// visible.
 		/// </summary>
 		void GetDoneTaskStatusFiltered()
@@ -642,7 +642,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 			switch (NavigationService.DoneTaskStatusFilterSelection)
 			{
 				case TaskStatusOptions.Completed:
-				case TaskStatusOptions.Rejected:
+				case TaskStatusOptions.Skipped:
 					_filterDone.Add(new FilterStatus(NavigationService.DoneTaskStatusFilterSelection));
 					_appliedDoneTaskFiltersCount++;
 					break;
@@ -653,8 +653,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 		{
 			switch (NavigationService.TodoTaskProtocolTypeFilterSelection)
 			{
-				case ProtocolTypeOptions.Protocol:
-				case ProtocolTypeOptions.Todo:
+				case ProtocolTypeOptions.Reproduction:
+				case ProtocolTypeOptions.Other:
 					_filterTodo.Add(new FilterProtocolType(NavigationService.TodoTaskProtocolTypeFilterSelection));
 					_appliedTodoTaskFiltersCount++;
 					break;
@@ -665,8 +665,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 		{
 			switch (NavigationService.DoneTaskProtocolTypeFilterSelection)
 			{
-				case ProtocolTypeOptions.Protocol:
-				case ProtocolTypeOptions.Todo:
+				case ProtocolTypeOptions.Reproduction:
+				case ProtocolTypeOptions.Other:
 					_filterDone.Add(new FilterProtocolType(NavigationService.DoneTaskProtocolTypeFilterSelection));
 					_appliedDoneTaskFiltersCount++;
 					break;
@@ -701,7 +701,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 		/// </summary>
 		void GetTodoExcludeOverdueFiltered()
 		{
-			if (NavigationService.TodoTaskExcludeOverdueFilterSelection != TaskOverdueOptions.Unknown)
+			if (NavigationService.TodoTaskExcludeOverdueFilterSelection != TaskOverdueOptions.IncludeOverdue)
 			{
 				_filterTodo.Add(new FilterExcludeOverdue());
 				_appliedTodoTaskFiltersCount++;

@@ -209,7 +209,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
                 {
                     case AnimalTaskType.Treatment:
                         return LocalizedResources.Protocol_Type_Treatment;
-                    case AnimalTaskType.TAI:
+                    case AnimalTaskType.TimedAI:
                         return LocalizedResources.Protocol_Type_TAI;
                 }
 
@@ -301,7 +301,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
             NavigationService.DisableCowNavigation = false;
             NavigationService.RetainScannerStatus = false;
             NavigationService.FromCowcard = true;
-            NavigationService.DataSourceCowcard = DataSourceType.DataSourceTasks;
+            NavigationService.DataSourceCowcard = DataSourceType.OpenTask;
             await NavigationService.Navigation.Navigate<CowCardViewModel>();
         }
 

@@ -305,7 +305,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                     }
                 }
 
-                if (WorklistAnimalsViewModel.WorklistPen.PenCorrection == PenCorrectionOption.Cancel
+                if (WorklistAnimalsViewModel.WorklistPen.PenCorrection == PenCorrectionOption.Stay
                     || WorklistAnimalsViewModel.WorklistPen.PenCorrection == PenCorrectionOption.MoveNone)
                 {
                     if (WorklistAnimalsViewModel.SelectedAnimal != null && WorklistAnimalsViewModel.SelectedAnimal.Status == null)

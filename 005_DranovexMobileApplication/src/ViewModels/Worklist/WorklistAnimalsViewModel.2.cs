@@ -11,22 +11,17 @@ using MvvmCross.ViewModels;
 using NodaTime;
 using Dranovex.Mobile.Application.AppCenter;
 using Dranovex.Mobile.Application.Configuration;
-using Dranovex.Mobile.Application.Core.UI;
 using Dranovex.Mobile.Application.Helpers;
 using Dranovex.Mobile.Application.Messages;
-using Dranovex.Mobile.Application.Resources.Localization;
 using Dranovex.Mobile.Application.ViewModels.BatchEntries;
-using Dranovex.Mobile.Application.ViewModels.Herd;
 using Dranovex.Mobile.Application.ViewModels.Tasks;
 using Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist;
 using Dranovex.Mobile.Data.Entities;
-using Dranovex.Mobile.Data.Enums;
 using Dranovex.Mobile.Data.Extensions;
 using Dranovex.Mobile.Domain.CarePackages;
 using Dranovex.Mobile.Domain.EventRules;
 using Dranovex.Mobile.Domain.Models;
 using Dranovex.Mobile.Domain.Services.Interfaces;
-using Dranovex.Mobile.Domain.ValidationRules;
 using Dranovex.Api.Shared.Extensions;
 using Xamarin.Essentials;
 
@@ -176,7 +171,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                     // Herd hits are mapped back onto animals already in this worklist; cows not in
                     // the list come back null and are dropped, so the shown count can be lower
                     // than the service count.
-                    var cows = cowIndexList.Select(c => GetWorklistAnimalViewModelFromWorklistsAnimalsList(c, _herdService.GetIdentifierValue(c.DairyCowId))).Where(a => a != null).ToList(); ;
+                    var cows = cowIndexList.Select(c => GetWorklistAnimalViewModelFromWorklistsAnimalsList(c, GetIdentifyValue(c))).Where(a => a != null).ToList(); ;
                     // ResultsNotFound follows the service count, not the filtered list, so a cow
                     // found in the herd but not in this worklist shows no "not found" message and
                     // an empty result.
@@ -198,27 +193,12 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 // this worklist.
                 IList<WorklistAnimalViewModel> cows = new List<WorklistAnimalViewModel>();
                 var filterItemDefinition = GetCurrentIdentifierSelected;
-                // EID and reverse device ID match by prefix after stripping special characters and
-                // leading zeros on both sides, so "0012" and "12" find the same animal; the other
-                // identifiers need an exact, case-sensitive match.
-                if (GetCurrentIdentifierSelected.StandardItemNumber == (ulong)NationalItemType.StandardRegistrationEID)
-                    cows = _searchSource.Where(s => s.EIDSearch.RemoveSpecialCharacters().RemoveLeadingZeros().StartsWithOrdinal(findBy.RemoveSpecialCharacters().RemoveLeadingZeros()))
-                        .Select(c => CreateWorklistAnimalViewModelFromCowIndex(new CowIndex{DairyCowId = c.WorklistCow.DairyCowId,SourceFarm = c.WorklistCow.SourceFarm, SourceFarmId = c.WorklistCow.SourceFarmId},GetIdentifyValue(c.WorklistCow.DairyCowId))).ToList();
-                else if (GetCurrentIdentifierSelected.StandardItemNumber == (ulong)NationalItemType.ReverseRegistrationDeviceID)
-                    cows = _searchSource.Where(s => s.RDSearch.RemoveSpecialCharacters().RemoveLeadingZeros().StartsWithOrdinal(findBy.RemoveSpecialCharacters().RemoveLeadingZeros()))
-                        .Select(c => CreateWorklistAnimalViewModelFromCowIndex(new CowIndex { DairyCowId = c.WorklistCow.DairyCowId, SourceFarm = c.WorklistCow.SourceFarm, SourceFarmId = c.WorklistCow.SourceFarmId }, GetIdentifyValue(c.WorklistCow.DairyCowId))).ToList();
-                else if (GetCurrentIdentifierSelected.StandardItemNumber == (ulong)NationalItemType.OfficialVisualTagID)
-                    cows = _searchSource.Where(s => s.OTSearch.Equals(findBy))
-                        .Select(c => CreateWorklistAnimalViewModelFromCowIndex(new CowIndex{DairyCowId = c.WorklistCow.DairyCowId, SourceFarm = c.WorklistCow.SourceFarm, SourceFarmId = c.WorklistCow.SourceFarmId},GetIdentifyValue(c.WorklistCow.DairyCowId))).ToList();
-                else if (GetCurrentIdentifierSelected.StandardItemNumber == (ulong)NationalItemType.CowReplacementNumber)
-                    cows = _searchSource.Where(s => s.CRNSearch.Equals(findBy))
-                        .Select(c => CreateWorklistAnimalViewModelFromCowIndex(new CowIndex{DairyCowId = c.WorklistCow.DairyCowId, SourceFarm = c.WorklistCow.SourceFarm, SourceFarmId = c.WorklistCow.SourceFarmId},GetIdentifyValue(c.WorklistCow.DairyCowId))).ToList();
-                else if (GetCurrentIdentifierSelected.StandardItemNumber == (ulong)NationalItemType.ProducerTagNumber)
-                    cows = _searchSource.Where(s => s.PTSearch.Equals(findBy))
-                        .Select(c => CreateWorklistAnimalViewModelFromCowIndex(new CowIndex{DairyCowId = c.WorklistCow.DairyCowId,SourceFarm = c.WorklistCow.SourceFarm, SourceFarmId = c.WorklistCow.SourceFarmId},GetIdentifyValue(c.WorklistCow.DairyCowId))).ToList();
-                else if (GetCurrentIdentifierSelected.StandardItemNumber == (ulong)NationalItemType.SecondaryNumber)
-                    cows = _searchSource.Where(s => s.SNSearch.Equals(findBy))
-                        .Select(c => CreateWorklistAnimalViewModelFromCowIndex(new CowIndex{DairyCowId = c.WorklistCow.DairyCowId, SourceFarm = c.WorklistCow.SourceFarm, SourceFarmId = c.WorklistCow.SourceFarmId},GetIdentifyValue(c.WorklistCow.DairyCowId))).ToList();
+                // The shown identifier of each loaded animal (under the identifier filter chosen)
+                // matches by prefix, leading zeros ignored on both sides, so "0012" and "12" find
+                // the same animal.
+                var key = findBy.TrimStart('0');
+                cows = _searchSource.Where(s => (GetIdentifyValue(s.Index) ?? string.Empty).TrimStart('0').StartsWith(key, StringComparison.Ordinal))
+                    .Select(c => CreateWorklistAnimalViewModelFromCowIndex(c.Index, GetIdentifyValue(c.Index))).Where(c => c != null).ToList();
                 // If the selected identifier is none of the listed types, the list stays empty and
                 // "not found" is shown.
                 ResultsNotFound = cows.Count == 0;
@@ -529,7 +509,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             }
         }
 
-        public bool HasQueueAnimals => NavigationService.CurrentList?.ListType == WorklistType.Queued && QueuedAnimals.Count > 0;
+        public bool HasQueueAnimals => QueuedAnimals.Count > 0;
 
         public string CowNumberNotFound
         {
@@ -555,10 +535,10 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             ToggleGridView();
             LoadWorklist();
 
-            _standardItemEid = _itemDefinitions.FirstOrDefault(x => x.StandardItemNumber == (int)NationalItemType.RegistrationEID);
+            _standardItemEid = _itemDefinitions.FirstOrDefault(x => x.StandardItemNumber == (int)Dranovex.Models.Herd.StandardItemNumber.EID);
         }
 
-        public override async void ViewAppearing()
+        public override void ViewAppearing()
         {
             // A return to this view allows the hospital dialog to open again.
             HospitalModalDisplayed = false;
@@ -566,86 +546,38 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
             // When a modal dialog caused the view to reappear, the selection and lists are kept as
             // they were.
-            if (!_modalDisplayed)
+            if (_modalDisplayed) return;
+
+            NavigationService.CurrentPage = typeof(WorklistAnimalsViewModel);
+            // The scan and tag-assignment handlers are attached once per appearance;
+            // ViewDisappeared detaches them and clears _alreadyAppeared.
+            if (!_alreadyAppeared)
             {
-                SelectedAnimal = null;
-
-                if (ErrorMessageBox != null) ErrorMessageBox.ContinueAction = false;
-                // While a customer notification is being processed, the refresh is skipped.
-                if (CustomerNotificationProvider.ProcessingWorkListCustomerNotification) return;
-                RefreshVisibleAnimals();
-
-                // ActiveList falls back to -1 with no current list, but the comparisons below
-                // still read the current list.
-                ActiveList = NavigationService.CurrentList != null ? NavigationService.CurrentList.ActiveList : -1;
-
-                if (ActiveList == NavigationService.CurrentList.ToDoIndex)
+                _alreadyAppeared = true;
+                if (HasWriteAccess)
                 {
-                    UnSelectTodoItemEvent(this, new EventArgs());
-                    UnSelectDoneItemEvent(this, new EventArgs());
+                    NavigationService.RunFlowAfterTagAssignment -= RunFlowAfterTagAssignment;
+                    NavigationService.RunFlowAfterTagAssignment += RunFlowAfterTagAssignment;
+                    _bluetoothHelper.Scanned -= OnScanReceivedAsync;
+                    _bluetoothHelper.Scanned += OnScanReceivedAsync;
+                    SwitchChecked = _bluetoothHelper.IsConnected;
                 }
-                else if (ActiveList == NavigationService.CurrentList.DoneIndex||ActiveList == NavigationService.CurrentList.QueueIndex)
-                {
-                    UnSelectTodoItemEvent(this, new EventArgs());
-                }
-
-                if (ActiveList == NavigationService.CurrentList.DoneIndex)
-                {
-                    SelectDoneItemEvent(this, new EventArgs());
-                    // Sorting runs off the UI thread; only the result is applied to the bound
-                    // collection.
-                    var sortedDoneList = await Task.Run(() => SortDoneListByStatus());
-
-                    DoneAnimals.ReplaceWith(sortedDoneList);
-                }
-                else if (ActiveList == NavigationService.CurrentList.ToDoIndex)
-                {
-                    if (DeviceInfo.Platform == DevicePlatform.Android)
-                    {
-                        // The flag marks the list rebuild so other handlers can tell it is in
-                        // progress.
-                        _asyncProcessingAnimalList = true;
-                        ToDoAnimals.ReplaceWith(GetAnimalList().ToList());
-                        _asyncProcessingAnimalList = false;
-
-                        // Queue changes buffered while the view was away are applied now, then the
-                        // buffers are cleared so they apply once.
-                        if (_queuedBuffer != null)
-                        {
-                            ReBuildListWithBuffer(_queuedBuffer);
-                            QueuedAnimals.ReplaceWith(_queuedBuffer);
-                            if (ErrorMessageBox != null) ErrorMessageBox.RefreshList = true;
-                            _queuedBuffer = null;
-                        }
-
-                        if (_addedToQueuedBuffer != null)
-                        {
-                            var newBuffer = new List<WorklistAnimalViewModel>(QueuedAnimals);
-                            newBuffer.Add(_addedToQueuedBuffer);
-                            QueuedAnimals.ReplaceWith(newBuffer);
-                            _addedToQueuedBuffer = null;
-                        }
-                        QueuedAnimals.SetVisibleWhenEmpty();
-                    }
-                    else
-                    {
-                        ToDoAnimals.ReplaceWith(GetAnimalList());
-                    }
-                    SelectTodoItem();
-
-                }else if(ActiveList == NavigationService.CurrentList.QueueIndex)
-                {
-                    UnSelectDoneItemEvent(this, new EventArgs());
-                    QueuedAnimals.ReplaceWith(await GetQueuedAnimalList());
-                    SelectTodoItem();
-                }
-                QueuedAnimals.SetVisibleWhenEmpty();
-
-                // Queue rows get their shown identifier again since the chosen identifier may have
-                // changed.
-                foreach (var u in QueuedAnimals)
-                    u.DisplayIdenfityNumber = GetIdentifyValue(u.Index);
             }
+
+            SelectedAnimal = null;
+            RefreshPenLists();
+
+            // ActiveList is the tab shown: 0 to-do, 1 done, 2 queued.
+            UnSelectTodoItemEvent?.Invoke(this, EventArgs.Empty);
+            if (ActiveList == 1)
+                SelectDoneItemEvent?.Invoke(this, EventArgs.Empty);
+            else
+                UnSelectDoneItemEvent?.Invoke(this, EventArgs.Empty);
+
+            // Queue rows get their shown identifier again since the chosen identifier may have
+            // changed.
+            foreach (var u in QueuedAnimals)
+                u.DisplayIdenfityNumber = GetIdentifyValue(u.Index);
         }
     }
 }

@@ -6,16 +6,14 @@ using System.Threading;
 using System.Threading.Tasks;
 using MvvmCross.Plugin.Messenger;
 using Dranovex.Api.Shared;
-using Dranovex.Mobile.Application.ACPR;
 using Dranovex.Mobile.Application.AppCenter;
 using Dranovex.Mobile.Application.Extensions;
-using Dranovex.Mobile.Application.HerdServices;
-using Dranovex.Mobile.Application.Messengers;
-using Dranovex.Mobile.Application.Services.Worklist;
 using Dranovex.Mobile.Application.ViewModels.BatchEntries;
-using Dranovex.Mobile.Application.ViewModels.Navigation;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Models.Herd;
+using ChangeStatus = Dranovex.Mobile.Data.Entities.ChangeStatus;
+using WorklistType = Dranovex.Mobile.Data.Entities.WorklistType;
+using IdentificationType = Dranovex.Mobile.Data.Entities.IdentificationType;
 using Xamarin.Essentials;
 
 namespace Dranovex.Mobile.Application.ViewModels.Worklist
@@ -66,7 +64,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 // MarkDone and MoveNone share one path. An animal with no status gets its sound
                 // and is selected. A missing animal buzzes. An animal that is already queued plays
                 // the done sound, unless it is a hospital animal.
-                if (WorklistPen.PenCorrection is PenCorrectionOption.MarkDone ||
+                if (WorklistPen.PenCorrection is PenCorrectionOption.Stay ||
                     WorklistPen.PenCorrection is PenCorrectionOption.MoveNone)
                 {
                     if (SelectedAnimal != null && SelectedAnimal.Status == null)
@@ -75,14 +73,13 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                         // electronically identified animals.
                         var listTypeValid = NavigationService.CurrentList.ListType switch
                         {
-                            WorklistType.BreedingWorklist or WorklistType.TreatmentWorklist or WorklistType
-                                .HealthWorklist or WorklistType.PregnancyWorklist or WorklistType.OpenWorklist => true,
+                            WorklistType.Todo => true,
                             _ => false
                         };
 
                         if (listTypeValid)
                         {
-                            if (SelectedAnimal.IdentificationType == IdentificationType.Electronic)
+                            if (SelectedAnimal.IdentificationType == IdentificationType.Scan)
                             {
                                 Task.Run(() => UpdateCurrentCow());
                             }
@@ -106,7 +103,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                             // The >= check relies on the order of the ChangeStatus values. Every
                             // status at or above Queued counts as already handled, except
                             // QueuedHospital.
-                            if (SelectedAnimal?.Status >= ChangeStatus.Queued && SelectedAnimal.Status != ChangeStatus.QueuedHospital && !SelectedAnimal.IsHospitalListAnimal)
+                            if (SelectedAnimal?.Status >= ChangeStatus.Queued && !SelectedAnimal.IsHospitalListAnimal)
                                 _soundHelper.PlayDoneCowSound();
                         }
                     }
@@ -166,7 +163,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 if (SelectedAnimal.Status == null)
                 {
                     _toDoAnimals.Add(SelectedAnimal);
-                    ToDoAnimals.ReplaceWith(GetToDoAnimals());
+                    ToDoAnimals.ReplaceWith(_toDoAnimals);
                 }
 
                 await RaisePropertyChanged(nameof(ToDoAnimals));
@@ -186,7 +183,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             if (SelectedAnimal.Status == null)
             {
                 _toDoAnimals.Add(SelectedAnimal);
-                ToDoAnimals.ReplaceWith(GetToDoAnimals());
+                ToDoAnimals.ReplaceWith(_toDoAnimals);
             }
 
             await RaisePropertyChanged(nameof(ToDoAnimals));
@@ -208,7 +205,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             {
                 // Electronically identified animals are marked done at once. Other animals are put
                 // at the head of to-do so they can be added by hand.
-                if (SelectedAnimal.IdentificationType == IdentificationType.Electronic)
+                if (SelectedAnimal.IdentificationType == IdentificationType.Scan)
                 {
                     await MarkAnimalAction();
                 }
@@ -250,7 +247,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             {
                 var itemsWithSounds = SelectedAnimal.Items.Where(i =>
                     _itemDefinitions.Any(x =>
-                        i.ItemNumber == x.ItemNumber && x.PlaySound && x.ItemValueType != ItemValueType.Photo)).ToList();
+                        i.ItemNumber == x.ItemNumber && x.PlaySound)).ToList();
                 IList<string> sounds = new List<string>();
 
                 foreach (var item in itemsWithSounds)
@@ -317,15 +314,38 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
         public async Task SelectAnimalCommandExecute(WorklistAnimalViewModel animal)
         {
-            if (NavigationService.CurrentListType == WorklistType.OpenWorklist)
-            {
-                NextOnListType = NavigationService.CurrentListType;
-                OnSelectedAnimalAction();
-            }
-            else
+            // Tapping the animal already selected opens its comments; any other tap selects it.
+            if (animal != null && animal == SelectedAnimal && animal.IsSelected)
             {
                 await NavigationService.Navigation.Navigate<AnimalCommentsViewModel, WorklistAnimalViewModel>(animal);
+                return;
             }
+
+            if (SelectedAnimal != null) SelectedAnimal.IsSelected = false;
+            if (animal == null)
+            {
+                SelectedAnimal = null;
+                _selectedCowNumber = -1;
+                return;
+            }
+
+            ScannedAnimal = null;
+            _selectedCowNumber = animal.CowNumber;
+            SelectedAnimal = animal;
+            OnSelectedAnimalAction();
+        }
+
+        /// <summary>
+        /// Marks the selected animal and plays its sound: the needed-cow sound while it has no
+        /// status, the done sound once it has one. Hospital animals play neither.
+        /// </summary>
+        private void OnSelectedAnimalAction()
+        {
+            if (SelectedAnimal == null) return;
+            SelectedAnimal.IsSelected = true;
+            if (SelectedAnimal.IsHospitalListAnimal) return;
+            if (SelectedAnimal.Status == null) PlayNeededCowSound();
+            else _soundHelper.PlayDoneCowSound();
         }
 
         /// <summary>
@@ -369,126 +389,10 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         /// </summary>
         public async Task OnScanReceivedActionAsync(string electronicId)
         {
-            // While the worklist is being refreshed, the scan is dropped and the user is told to
-            // wait. The handler is re-attached so the next read is handled.
-            if (_worklistService.IsUpdatingWorklist)
-            {
-                WaitForWorklistUpdates?.Invoke(this, EventArgs.Empty);
-
-                lock (_lock)
-                {
-                    _bluetoothHelper.Scanned += OnScanReceivedAsync;
-                }
-
-                return;
-            }
-
-            // This return does not re-subscribe the scan handler.
+            // ProcessElectronicId re-attaches the scan handler when it ends, unless the pen
+            // correction dialog is showing.
             if (_modalDisplayed) return;
-          
-            ScanningMessage?.Invoke(this, new MvxMessage(this, Constants.ScanningMsg, AlertMessageAction.ShowMessage));
-            _stopWatch.Restart();
-
-            // Done animals are searched first. A tag that is already done buzzes, unless
-            // RetainScannerStatus is set. Its cow is still kept in cowsToFind, so the flow below
-            // goes on with it.
-            var cowsToFind = (from a in DoneAnimals
-                where a.DisplayIdentification == electronicId
-                select a.WorklistCow).ToList();
-
-            var alreadyScannedAnimal = cowsToFind.FirstOrDefault();
-
-            if (alreadyScannedAnimal != null)
-            {
-                if (!NavigationService.RetainScannerStatus)
-                {
-                    _soundHelper.PlayBuzzSound();
-                    ScannedAnimalNotFound?.Invoke(this, EventArgs.Empty);
-                }
-            }
-            else
-            {
-                var toDoAnimal = ToDoAnimals.FirstOrDefault(a => a.DisplayIdentification == electronicId)?.WorklistCow;
-                if (toDoAnimal != null)
-                    cowsToFind.Add(toDoAnimal);
-            }
-
-            var existEidInToDo = cowsToFind.Any();
-
-            // The herd lookup only refreshes the UI here. Its result is not added to cowsToFind,
-            // so an unknown tag still buzzes below.
-            if (!existEidInToDo)
-            {
-                var cow = await GetCowFromHerdService();
-                if (cow != null)
-                {
-                    await this.RaisePropertyChanged("ToDoAnimals");
-                    RunMedium(RefreshSelectedCowFromModel);
-                }
-            }
-
-            var animal = cowsToFind.FirstOrDefault();
-            if (animal == null)
-            {
-                _soundHelper.PlayBuzzSound();
-                ScannedAnimalNotFound?.Invoke(this, EventArgs.Empty);
-
-                lock (_lock)
-                {
-                    _bluetoothHelper.Scanned += OnScanReceivedAsync;
-                }
-
-                return;
-            }
-
-            // Pen correction runs only when the pen allows it and one of the four correction modes
-            // is set. Otherwise the scanned animal is selected directly.
-            if (WorklistPen.CanPenCorrect == YesNoOption.Yes && (WorklistPen.PenCorrection == PenCorrectionOption.Move ||
-                                                                 WorklistPen.PenCorrection == PenCorrectionOption.MarkDone ||
-                                                                 WorklistPen.PenCorrection == PenCorrectionOption.Vetlist ||
-                                                                 WorklistPen.PenCorrection == PenCorrectionOption.MoveNone))
-            {
-                // CurrentPenNumber is cleared before the dialog is shown. ShowPenCorrectionDialog
-                // parses it with int.Parse, so this has to be refilled first; an empty string
-                // throws there.
-                CurrentPenNumber = string.Empty;
-                PenDialogDisplayed = true;
-
-                // Looks in the to-do list before the done list. When the same tag is in both, the
-                // to-do entry wins.
-                _scannedAnimal = ToDoAnimals.FirstOrDefault(a => a.DisplayIdentification == electronicId) ??
-                                 DoneAnimals.FirstOrDefault(a => a.DisplayIdentification == electronicId);
-
-                await ShowPenCorrectionDialog(animal);
-            }
-            else
-            {
-                _scannedAnimal = ToDoAnimals.FirstOrDefault(a => a.DisplayIdentification == electronicId) ??
-                                 DoneAnimals.FirstOrDefault(a => a.DisplayIdentification == electronicId);
-
-                SelectedAnimal = _scannedAnimal;
-
-                SelectedAnimal.CowSelectedNumber = animal.CowNumber;
-
-                // The tag that was read overrides the displayed identification when it differs
-                // from the cow's stored identity value.
-                if (animal.IdentityValue != electronicId)
-                {
-                    SelectedAnimal.DisplayIdentification = electronicId;
-                }
-
-                SwapRfidAnimalFlagAction?.Invoke(this, EventArgs.Empty);
-                OnSelectedAnimalAction();
-            }
-
-            ScanningMessage?.Invoke(this, new MvxMessage(this, Constants.ScanningMsg, AlertMessageAction.HideMessage));
-
-            lock (_lock)
-            {
-                _bluetoothHelper.Scanned += OnScanReceivedAsync;
-            }
-
-            return;
+            await ProcessElectronicId(electronicId);
         }
 
         public async Task CheckAddEventAsync()
@@ -550,72 +454,12 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             try
             {
-                // This semaphore is local to one call, so it never blocks a concurrent call. When
-                // an exception is thrown it is never released.
-                var sem = new SemaphoreSlim(1);
-
-                Cow cow;
-
-                string electronicId;
-                if (_scannedAnimal != null)
-                {
-                    electronicId = _scannedAnimal.IdentificationType == IdentificationType.Electronic
-                        ? _scannedAnimal.DisplayIdentification
-                        : string.Empty;
-                }
-                else
-                {
-                    electronicId = string.Empty;
-                }
-
-                if (_scannedAnimal != null)
-                {
-                    cow = NavigationService.CurrentDairy.GetCow(_scannedAnimal.WorklistCow.CowNumber);
-                }
-                else
-                {
-                    var backendCowId = NavigationService.DairyScannableIdsItems.FirstOrDefault(d => d.Value == _bluetoothHelper.Rfid)?.BackendCowId;
-                    var cowIndex = backendCowId == null ? null : _herdService.GetCowFromIndex(backendCowId.GetValueOrDefault());
-                    cow = cowIndex == null ? null : _herdService.GetCow(_dairyId, cowIndex.CowNumber, DateTimeOffset.UtcNow);
-                }
-
-                if (cow == null || electronicId != _bluetoothHelper.Rfid)
-                {
-                    var currentDairyCowId = await _herdService.FetchCowIdByElectronicIdAsync(_bluetoothHelper.Rfid, NavigationService.CurrentDairySummary.Id, NavigationService.DairyScannableIdsItems);
-                    if (currentDairyCowId == 0)
-                    {
-                        return null;
-                    }
-
-                    // Inventory and update checks run in parallel. When _isluidData is set, a
-                    // missing inventory triggers a full herd update, and pending updates reload
-                    // the filters.
-                    await sem.WaitAsync();
-                    var getCowInventoryTask = _herdService.HaveInventoryCows(_dairyId);
-                    var getUpdatesHerdTask = _herdService.HaveUpdatesHerd(_dairyId);
-
-                    await Task.WhenAll(getCowInventoryTask, getUpdatesHerdTask);
-
-                    if (_isluidData)
-                    {
-                        if (!getCowInventoryTask.Result)
-                        {
-                            await this.RunSafe(() => _herdService.UpdateHerdAsync(_dairyId));
-                        }
-
-                        if(getUpdatesHerdTask.Result)
-                        {
-                            await this.RunSafe(() => _protocolRepository.GetLuidFilters(_dairyId));
-                        }
-                    }
-
-                    cow = await this.RunSafe(() => _herdService.FetchCowAsync(_dairyId, currentDairyCowId));
-                    // Clears the service flag after each backend fetch.
-                    _herdService.IsLuidData = false;
-                    sem.Release();
-                }
-
-                return cow;
+                // The scanned animal wins over the selected one; the cow is read from the backend,
+                // or from the local herd when that read fails.
+                var animal = _scannedAnimal ?? SelectedAnimal;
+                if (animal?.WorklistCow == null) return null;
+                var dairyCowId = animal.WorklistCow.DairyCowId;
+                return await RunSafe(() => _herdService.FetchCowAsync(_dairyId, dairyCowId)) ?? _herdService.GetCow(dairyCowId);
             }
             catch (Exception e)
             {
@@ -630,25 +474,6 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         public ulong? GetPenId(int penNumber)
         {
             return _herdService.GetPen(penNumber)?.Id;
-        }
-
-        public async Task<Cow> GetCowFromCarePkg(string eid)
-        {
-            try
-            {
-                var cowId = await _herdService.FetchCowIdByElectronicIdAsync(eid, NavigationService.CurrentDairySummary.Id, NavigationService.DairyScannableIdsItems);
-                if (cowId == 0)
-                {
-                    return null;
-                }
-
-                return await this.RunSafe(() => _herdService.FetchCowAsync(_dairyId, cowId));
-            }
-            catch (Exception e)
-            {
-                NavigationService?.FirebaseTracker.LogException(e, NavigationService?.GetExceptionInfo());
-                return null;
-            }
         }
 
         public async Task ShowPenCorrectionDialog(Cow cow)
@@ -666,7 +491,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 PenNumber = int.Parse(CurrentPenNumber),
                 PenId = penId,
                 DateEntered = DateTimeOffset.UtcNow,
-                Mode = PenCorrectionMode.Add
+                Mode = PenCorrectionMode.Worklist
             };
              
             await NavigationService.Navigation.Navigate<PenCorrectionViewModel, PenCorrectionCow>(PenCorrectionCow);
@@ -696,68 +521,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         }
         
         /// <summary>
-        /// Returns null, with a buzz and a message, when the herd cannot verify the pair. When the
-        /// cow is found on the worklist, its ids are refreshed from the herd record and a ding
-        /// plays.
+        /// The worklist entry of the cow with this electronic id or dairy cow id, or null.
         /// </summary>
-        public async Task<WorklistCow> GetCowByEid(string eid, ulong cowId)
-        {
-            try
-            {
-
-                var sem = new SemaphoreSlim(1);
-
-                await sem.WaitAsync();
-                var getCowInventoryTask = _herdService.HaveInventoryCows(_dairyId);
-                var getUpdatesHerdTask = _herdService.HaveUpdatesHerd(_dairyId);
-
-                await Task.WhenAll(getCowInventoryTask, getUpdatesHerdTask);
-
-                if (_isluidData)
-                {
-                    if (!getCowInventoryTask.Result)
-                    {
-                        await this.RunSafe(() => _herdService.UpdateHerdAsync(_dairyId));
-                    }
-
-                    if (getUpdatesHerdTask.Result)
-                    {
-                        await this.RunSafe(() => _protocolRepository.GetLuidFilters(_dairyId));
-                    }
-                }
-
-                var cow = await this.RunSafe(() => _herdService.GetAndVerifyCowAsyncV2(_dairyId, cowId, null, eid));
-
-                if (cow == null)
-                {
-                    _soundHelper.PlayBuzzSound();
-                    DranovexConfirm($"Eid: {eid} and  cowId: {cowId} were not found", Configuration.MessageTitles.SearchAndScanErrorTitle);
-
-                    sem.Release();
-                    return null;
-                }
-
-                var worklistCow = await this.RunSafe(() => _protocolRepository.FindCowFromWorklist(cowId, _dairyId, WorklistPen.WorklistId, NavigationService.CurrentList.ListType));
-
-                if (worklistCow != null)
-                {
-                    worklistCow.DairyCowId = cow.Id;
-                    worklistCow.CowNumber = cow.CowNumber;
-                    worklistCow.VisualId = cow.VisualId;
-                    _soundHelper.PlayDingSound();
-                }
-
-                sem.Release();
-                return worklistCow;
-                    
-            }
-            catch (Exception ex)
-            {
-                NavigationService?.FirebaseTracker.LogException(ex, NavigationService?.GetExceptionInfo());
-                return null;
-            }
-
-        }
+        public Task<WorklistCow> GetCowByEid(string eid, ulong cowId) => GetCowItem(eid, cowId);
 
         private void OnSearchCriteriaChanged(string searchBy)
         {
@@ -772,13 +538,10 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             if (!_networkHelper.IsInternetConnectionAvailable) return;
 
-            Task.Run(() => ProcessChangeQueue());
+            Task.Run(() => RetrieveWorklistAnimalsFromCacheAsync());
 
             if (QueueCount != 0)
-            {
-                Task.Run(() => ReconcileChangesWithWorklist());
                 ReconcileAnimalsInQueue();
-            }
         }
 
         private async Task BackCommandExecuteAsync()
@@ -807,28 +570,11 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             try
             {
-                IsProcessingWaitActive = true;
-                WaitProcessingMessage?.Invoke(this, new MvxMessage(this, message: "Connecting Bluetooth..."));
-                await ConnectBluetoothScannerIfTurnedOn();
-                WaitProcessingMessage?.Invoke(this, new MvxMessage(this, message: null));
-                IsProcessingWaitActive = false;
-                
-                DisableActions = true;
-                SelectedAnimal.WorklistCow.AddAnimalToList = SelectedAnimal.AddAnimalToList;
-
+                if (SelectedAnimal == null) return;
+                SelectedAnimal.WorklistCow.IsAddAnimalToList = SelectedAnimal.AddAnimalToList;
+                await MarkedAnimalQueue();
                 _soundHelper.PlayDoneCowSound();
                 await RaisePropertyChanged(nameof(SelectedAnimal));
-
-                if (SelectedAnimal.WorklistCow.ListType != WorklistType.OpenWorklist)
-                {
-                    // Not awaited. The list update and navigation below can run before the save
-                    // finishes.
-                    SaveChangesForQueuedAnimalAsync();
-                }
-
-                _worklistService.UpdateListWithAnimalDetails(SelectedAnimal.WorklistCow);
-
-                await BackCommandExecuteAsync();
             }
             catch (Exception ex)
             {
@@ -842,17 +588,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
         private async Task MarkAnimalAction()
         {
-            SelectedAnimal.Status = ChangeStatus.Done;
-            SelectedAnimal.MarkedDate = DateTimeOffset.Now;
-            SelectedAnimal.WorklistCow.AddAnimalToList = SelectedAnimal.AddAnimalToList;
-
+            SelectedAnimal.WorklistCow.IsAddAnimalToList = SelectedAnimal.AddAnimalToList;
+            await MarkedAnimalDone();
             await RaisePropertyChanged(nameof(SelectedAnimal));
-
-            await SaveChangesAndMarkAnimalAsDone();
-
-            _worklistService.UpdateListWithAnimalDetails(SelectedAnimal.WorklistCow);
-
-            await BackCommandExecuteAsync();
         }
 
         /// <summary>
@@ -880,7 +618,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             if (SelectedAnimal != null)
             {
-                SelectedAnimal.Status = _networkHelper.IsInternetConnectionAvailable ? ChangeStatus.Done : ChangeStatus.SyncError;
+                SelectedAnimal.Status = ChangeStatus.Open;
                 SelectedAnimal.MarkedDate = DateTimeOffset.Now;
             }
         }
@@ -898,35 +636,10 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
         private async Task UndoDoneCommandExecuteAsync(WorklistAnimalViewModel animal)
         {
-            _worklistService.ExecuteUndoAnimalAction(animal.WorklistCow);
-
-            _stopWatch.Restart();
-
-            _saveChangeMessage = "Updating list...";
-
-            await CheckUnhandledWorklistAnimals();
-
-            // Rebuilds the done list without every entry that has this cow's DairyCowId.
-            _doneAnimals = new LinkedList<WorklistAnimalViewModel>(_doneAnimals.Where(m => m.WorklistCow.DairyCowId != animal.WorklistCow.DairyCowId));
-
-            _worklistService.RemoveFileWithAnimals(animal.WorklistCow);
-
-
-            // The server-side queue item is deleted only for open lists, when online and when the
-            // undo comes from the undo action.
-            if (_networkHelper.IsInternetConnectionAvailable && animal.ListType == WorklistType.OpenWorklist && FromUndoAction)
-            {
-                var allQueueChanges = _worklistService.GetQueuedWorklistChanges(_dairyId, WorklistPen.WorklistId, WorklistPen.PenNumber);
-                var currentDairy = NavigationService.CurrentDairy;
-                var herdChangeQueueItem = allQueueChanges.FirstOrDefault(c => c.DairyCowId == animal.WorklistCow.DairyCowId);
-                if (herdChangeQueueItem != null)
-                {
-                    await _worklistService.DeleteQueueItemByCow(_dairyId, WorklistPen.WorklistId, currentDairy.Model.Id, animal.WorklistCow.DairyCowId, NavigationService.CurrentUser.User.Id);
-                }
-            }
-
-            await RaisePropertyChanged("ToDoAnimals");
-            await RaisePropertyChanged("DoneAnimals");
+            // The undo action has already deleted the cow's changes; the animal goes back to
+            // to-do.
+            await UpdateQueueList(animal);
+            FromUndoAction = false;
         }
 
         /// <summary>
@@ -937,12 +650,12 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             if (!_networkHelper.IsInternetConnectionAvailable) return;
 
-            var animalsNotSynced = DoneAnimals.Where(a => a.Status == ChangeStatus.SyncError || a.Status == ChangeStatus.QueuedHospital);
+            var animalsNotSynced = DoneAnimals.Where(a => a.Status == ChangeStatus.Open);
             if (!animalsNotSynced.Any()) return;
             var changeQueue = _worklistService.GetQueuedWorklistChanges(_dairyId, WorklistPen.WorklistId, WorklistPen.PenNumber);
 
             animalsNotSynced.ToList().ForEach(a =>
-                a.Status = !changeQueue.Any(c => c.DairyCowId == a.WorklistCow.DairyCowId) ? ChangeStatus.Done : a.Status);
+                a.Status = !changeQueue.Any(c => c.DairyCowId == a.WorklistCow.DairyCowId) ? ChangeStatus.Closed : a.Status);
         }
 
         /// <summary>
@@ -953,11 +666,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             var addAnimalToList = animal.AddAnimalToList;
 
-            var type = NavigationService.CurrentList?.ListType == WorklistType.PregnancyWorklist
-                ? HerdChangeType.PregnancyWorklist
-                : NavigationService.CurrentList?.ListType == WorklistType.HealthWorklist
-                    ? HerdChangeType.HealthWorklist
-                    : NavigationService.CurrentList?.ListType == WorklistType.TreatmentWorklist ? HerdChangeType.TreatmentWorklist : HerdChangeType.BreedingWorklist;
+            var type = NavigationService.CurrentList?.ListType == WorklistType.Hospital ? HerdChangeType.HospitalList
+                : NavigationService.CurrentList?.ListType == WorklistType.Veterinary ? HerdChangeType.VetList : HerdChangeType.SetItems;
 
             return new HerdChangeUpsert()
             {
@@ -966,7 +676,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 DairyCowId = animal.WorklistCow.DairyCowId,
                 IdentificationType = animal.IdentificationType,
                 ChangeType = type,
-                ChangeStatus = NavigationService.CurrentList.ListType == WorklistType.PregnancyWorklist && _networkHelper.IsInternetConnectionAvailable ? ChangeStatus.Synced : ChangeStatus.SyncError,
+                ChangeStatus = ChangeStatus.Queued,
                 PenId = GetPenId(animal.WorklistCow.PenNumber),
                 PenNumber = animal.WorklistCow.PenNumber,
                 DairyId = _dairyId,
@@ -983,12 +693,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             var addAnimalToList = animal.AddAnimalToList;
 
-            var type = NavigationService.CurrentList?.ListType == WorklistType.PregnancyWorklist
-                ? HerdChangeType.PregnancyWorklist
-                : NavigationService.CurrentList?.ListType == WorklistType.HealthWorklist
-                    ? HerdChangeType.HealthWorklist
-                    : NavigationService.CurrentList?.ListType == WorklistType.TreatmentWorklist ? HerdChangeType.TreatmentWorklist
-                        : HerdChangeType.BreedingWorklist;
+            var type = NavigationService.CurrentList?.ListType == WorklistType.Hospital ? HerdChangeType.HospitalList
+                : NavigationService.CurrentList?.ListType == WorklistType.Veterinary ? HerdChangeType.VetList : HerdChangeType.SetItems;
 
             return new HerdChangeUpsert()
             {

@@ -10,16 +10,15 @@ using Dranovex.Mobile.Application.Extensions;
 using Dranovex.Mobile.Application.Helpers;
 using Dranovex.Mobile.Application.Notifications;
 using Dranovex.Mobile.Application.ViewModels.BatchEntries;
-using Dranovex.Mobile.Application.ViewModels.Herd;
 using Dranovex.Mobile.Application.ViewModels.Tasks;
 using Dranovex.Mobile.Domain.Services.Interfaces;
 using Dranovex.Mobile.Domain.Settings;
-using Dranovex.Mobile.Domain.Utils;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Models.Herd;
-using Dranovex.Models.Mobile.Entities;
+using ChangeStatus = Dranovex.Mobile.Data.Entities.ChangeStatus;
+using WorklistType = Dranovex.Mobile.Data.Entities.WorklistType;
+using IdentificationType = Dranovex.Mobile.Data.Entities.IdentificationType;
 using Xamarin.Essentials;
-using static Dranovex.Mobile.Application.Helpers.NavigationService;
 
 namespace Dranovex.Mobile.Application.ViewModels.Worklist
 {
@@ -167,7 +166,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
         private async Task UndoCommandExecuteAsync()
         {
-            NavigationService.FirebaseTracker.AddLog($"{nameof(WorklistAnimalsViewModel)} - Undo herdchange - CowNumber: {SelectedAnimal?.CowNumber}");
+            NavigationService.FirebaseTracker.AddLog($"{nameof(WorklistAnimalsViewModel)} - Undo herdchange - CowNumber: {SelectedAnimal?.CowNumber}", PriorityLevel.Trace, Tags.Trace);
             // Nothing changes unless the user confirms. The raised properties and the event let
             // the view redraw the event list after the done entry is undone.
             if (await UndoDoneAction.AskForConfirmation(SelectedAnimal))
@@ -194,7 +193,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                     AnimalToAdd.SearchBy = string.Empty;
                     AnimalToAdd.AddAnimalToList = true;
                     AnimalToAdd.IsEventListAnimal = NavigationService.CurrentList?.ListType == WorklistType.Event;
-                    AnimalToAdd.IsVetListAnimal = NavigationService.CurrentList?.ListType == WorklistType.Vetlist;
+                    AnimalToAdd.IsVetListAnimal = NavigationService.CurrentList?.ListType == WorklistType.Veterinary;
                     AnimalToAdd.IsHospitalListAnimal = NavigationService.CurrentList?.ListType == WorklistType.Hospital;
                     // CurrentList is dereferenced without a null check here, unlike the list-type
                     // checks above. A null list ends in the catch block.
@@ -244,8 +243,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                                     UserId = NavigationService.CurrentUser.User.Id,
                                     TimeStamp = DateTimeOffset.Now,
                                     CorrectedPenNumber = penNumber,
-                                    CurrentWorklistCowStatus = SelectedAnimal.Status,
-                                    EventCode = (int?)SelectedAnimal.EventCode
+                                    CurrentWorklistCowStatus = SelectedAnimal.Status
                                 });
                             });
                         }
@@ -258,7 +256,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
                     // AllPenMode sends the animal through this path even when the pen uses Move
                     // correction. That can give both paths on one add.
-                    if ((WorklistPen.PenCorrection == PenCorrectionOption.None ||
+                    if ((WorklistPen.PenCorrection == PenCorrectionOption.Stay ||
                             WorklistPen.PenCorrection == PenCorrectionOption.MoveNone) || NavigationService.AllPenMode)
                     {
                         // Animals that already have a status are not placed in any pen or to-do
@@ -293,7 +291,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                             {
                                 case WorklistType.Event:
                                 case WorklistType.Hospital:
-                                case WorklistType.Vetlist:
+                                case WorklistType.Veterinary:
                                     if (sameLocation)
                                     {
                                         // For event, hospital and vet lists the backing list gets
@@ -311,7 +309,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                                         // NFC-identified animals in the right pen are marked done
                                         // at once instead of being queued. The mark runs in the
                                         // background, so DoneAnimals is raised before it finishes.
-                                        if (SelectedAnimal.IdentificationType == IdentificationType.NFC)
+                                        if (SelectedAnimal.IdentificationType == IdentificationType.Scan)
                                         {
                                             Task.Run(async () => { await MarkAnimalAction(); });
                                             RaisePropertyChanged(nameof(DoneAnimals));
@@ -327,7 +325,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                                     }
                                     else
                                     {
-                                        if (SelectedAnimal.IdentificationType == IdentificationType.NFC)
+                                        if (SelectedAnimal.IdentificationType == IdentificationType.Scan)
                                             Task.Run(async () => { await MarkDoneKeepInOtherPen(); });
                                     }
 
@@ -423,7 +421,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 case WorklistType.Event:
                     CurrentEventListViewOption = ListViewOptions.GridView;
                     break;
-                case WorklistType.Vetlist:
+                case WorklistType.Veterinary:
                     CurrentVetlListViewOption = ListViewOptions.GridView;
                     break;
             }
@@ -444,7 +442,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 case WorklistType.Event:
                     CurrentEventListViewOption = ListViewOptions.ListView;
                     break;
-                case WorklistType.Vetlist:
+                case WorklistType.Veterinary:
                     CurrentVetlListViewOption = ListViewOptions.ListView;
                     break;
             }
@@ -472,7 +470,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                     ShowGridButton = ShowListToGridIcon && CurrentEventListViewOption == ListViewOptions.ListView;
                     ShowListButton = ShowListToGridIcon && CurrentEventListViewOption == ListViewOptions.GridView;
                     break;
-                case WorklistType.Vetlist:
+                case WorklistType.Veterinary:
                     ShowGridButton = ShowListToGridIcon && CurrentVetlListViewOption == ListViewOptions.ListView;
                     ShowListButton = ShowListToGridIcon && CurrentVetlListViewOption == ListViewOptions.GridView;
                     break;

@@ -1,6 +1,5 @@
 using System;
 using Dranovex.Mobile.Application.AppCenter;
-using Dranovex.Mobile.Core.Extensions;
 using Dranovex.Mobile.Data.Entities;
 
 namespace Dranovex.Mobile.Application.ViewModels.Worklist

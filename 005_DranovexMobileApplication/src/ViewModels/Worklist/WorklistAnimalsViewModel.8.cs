@@ -15,14 +15,6 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 {
     public partial class WorklistAnimalsViewModel : BaseViewModel<WorklistPenViewModel>
     {
-        #region events
-
-        /// <summary>
-        /// Handle Scanned animal not in the list
-        /// </summary>
-        public EventHandler ScannedAnimalNotFound;
-
-        #endregion
 
         #region public methods
 
@@ -97,7 +89,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
                 CowNumberNotFound = string.Empty;
                 DairyCowId = null;
-                var cow = await GetCowByEid(tmpElectronicId, dairyCowId);
+                var cow = await GetCowItem(tmpElectronicId, dairyCowId);
 
                 if (cow == null)
                 {
@@ -112,7 +104,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                         if (index != null)
                         {
                             AnimalToAdd = CreateWorklistAnimalViewModelFromCowIndex(index, GetIdentifyValue(index));
-                            AnimalToAdd.IdentificationType = IdentificationType.ElectronicID;
+                            AnimalToAdd.IdentificationType = IdentificationType.Scan;
                         }
 
                         if (WorklistPen.PenCorrection != PenCorrectionOption.MoveNone && !AllPenMode)
@@ -165,17 +157,17 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 // only if that pen has a matching animal.
                 var pen = !isCowInWL ? NavigationService.CurrentList.Pens?.FirstOrDefault(p => p.PenNumber == cow.PenNumber) : WorklistPen;
                 var worklistPen = pen as WorklistPenViewModel;
-                var selAnimal = worklistPen?.Animals.FirstOrDefault(a => a.Index.DairyCowId == cow.Id);
+                var selAnimal = worklistPen?.Animals.FirstOrDefault(a => a.Index.DairyCowId == cow.DairyCowId);
 
                 // When the cow is in no pen of the list, nothing is selected and no sound plays.
                 if (selAnimal != null)
                 {
-                    selAnimal.IsVetListAnimal = NavigationService.CurrentList?.ListType == WorklistType.VetExam;
+                    selAnimal.IsVetListAnimal = NavigationService.CurrentList?.ListType == WorklistType.Veterinary;
                     selAnimal.IsHospitalListAnimal = NavigationService.CurrentList?.ListType == WorklistType.Hospital;
                     selAnimal.IsEventListAnimal = NavigationService.CurrentList?.ListType == WorklistType.Event;
                     selAnimal.IsSelected = true;
                     ScannedAnimal = selAnimal;
-                    ScannedAnimal.IdentificationType = IdentificationType.ElectronicID;
+                    ScannedAnimal.IdentificationType = IdentificationType.Scan;
                     SelectedAnimal = ScannedAnimal;
                     NavigationService.FirebaseTracker.AddLog($"{nameof(WorklistAnimalsViewModel)} - Scanned Animal - CowNumber: {selAnimal?.CowNumber} - WorklistId: {selAnimal?.WorklistId} - PenNumber: {selAnimal?.WorklistCow?.PenNumber}", PriorityLevel.Trace, Tags.Trace);
 
@@ -186,13 +178,13 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                         if (isCowInWL || WorklistPen?.PenCorrection == PenCorrectionOption.MoveNone)
                         {
                             // A missing status and ChangeStatus.None both count as still needed.
-                            if ((!ScannedAnimal.Status.HasValue || ScannedAnimal.Status == ChangeStatus.None) && !SelectedAnimal.IsHospitalListAnimal)
+                            if ((!ScannedAnimal.Status.HasValue) && !SelectedAnimal.IsHospitalListAnimal)
                             {
                                 PlayNeededCowSound();
                             }
                             else
                             {
-                                if (ScannedAnimal.Status.HasValue && ScannedAnimal.Status != ChangeStatus.None && !SelectedAnimal.IsHospitalListAnimal)
+                                if (ScannedAnimal.Status.HasValue && !SelectedAnimal.IsHospitalListAnimal)
                                 {
                                     _soundHelper.PlayDoneCowSound();
                                 }

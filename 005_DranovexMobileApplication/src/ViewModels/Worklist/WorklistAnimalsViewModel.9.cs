@@ -9,17 +9,7 @@ using MvvmCross.Navigation;
 using NodaTime;
 using Dranovex.Mobile.Application.Extensions;
 using Dranovex.Mobile.Application.Helpers;
-using Dranovex.Mobile.Application.NavigationMetadata;
-using Dranovex.Mobile.Core.Exceptions;
-using Dranovex.Mobile.Core.Results;
-using Dranovex.Mobile.Core.Utilities.Pagination;
 using Dranovex.Mobile.Data.Entities;
-using Dranovex.Mobile.Data.Manager;
-using Dranovex.Mobile.Data.Services;
-using Dranovex.Mobile.Routing;
-using Dranovex.Models.DairyCow;
-using Dranovex.Models.DairyCow.EventTypes;
-using Dranovex.Models.DairyCow.EventTypes.Staging;
 
 namespace Dranovex.Mobile.Application.ViewModels.Worklist
 {
@@ -132,7 +122,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                     {
                         // On rejection the status is cleared and the pending change withdrawn, so
                         // the animal can be actioned again.
-                        if (dairyCows.ContainsKey(SelectedAnimal.WorklistCow.DairyCowId)&&!dairyCows[SelectedAnimal.WorklistCow.DairyCowId])
+                        if (dairyCows != null && dairyCows.ContainsKey(SelectedAnimal.WorklistCow.DairyCowId)&&!dairyCows[SelectedAnimal.WorklistCow.DairyCowId])
                         {
                             SelectedAnimal.Status = null;
                             _worklistService.RemoveWorklistChange(workListChange);
@@ -180,7 +170,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                     {
                         // Same revert rule as for queued animals: only an explicit false clears
                         // the status.
-                        if (dairyCows.ContainsKey(SelectedAnimal.WorklistCow.DairyCowId)&&!dairyCows[SelectedAnimal.WorklistCow.DairyCowId])
+                        if (dairyCows != null && dairyCows.ContainsKey(SelectedAnimal.WorklistCow.DairyCowId)&&!dairyCows[SelectedAnimal.WorklistCow.DairyCowId])
                         {
                             SelectedAnimal.Status = null;
                             _worklistService.RemoveWorklistChange(workListChange);

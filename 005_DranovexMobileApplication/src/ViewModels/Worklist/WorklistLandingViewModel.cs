@@ -406,7 +406,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
         private void RunFlowAfterTagAssignment(object sender, TagAssignationEvent e)
         {
-            NavigationService.DataSourceCowcard = DataSourceType.FromDairy;
+            NavigationService.DataSourceCowcard = DataSourceType.Worklist;
 
             // Navigation runs on a background task without being awaited, because this is a
             // synchronous event handler. Any failure is not observed here.

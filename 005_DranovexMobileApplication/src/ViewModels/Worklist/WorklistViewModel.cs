@@ -76,7 +76,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         /// </summary>
         public override void SetPens()
         {
-            _itemDefinitions = _herdService.GetCowItemsDefinitionAsync();
+            _itemDefinitions = _herdService.GetCowItemsDefinitionAsync().ToList();
             _eventsDefinitions = _batchEntryService.LoadEventDefinitions();
             _animals.Clear();
             Pens.Clear();

@@ -47,9 +47,9 @@ namespace Dranovex.Mobile.Domain.Services.Interfaces
         Task<QueryResult<IList<CowEvent>>> FetchCowEventsAsync(ulong dairyId, ulong cowId, int? lactation = null);
         Task<QueryResult<IList<CowEvent>>> FetchCowEventsByEventCodeAsync(ulong dairyId, ulong cowId, StandardEventCode eventCode);
 
-        Task<QueryResult<IList<DairyEmbryo>>> FetchFreshEmbryosByDairyIdAsync(ulong dairyId, EmbryoQueryConditionsDto conditionsDto, SortingDto<DairyEmbryoSort> sortingDto);
+        Task<QueryResult<IList<DairyEmbryo>>> FetchFreshEmbryosByDairyIdAsync(ulong dairyId, EmbryoQueryConditionsDto conditionsDto = null, SortingDto<DairyEmbryoSort> sortingDto = null);
 
-        Task<QueryResult<IList<DairyEmbryo>>> FetchFrozenEmbryosByDairyIdAsync(ulong dairyId, EmbryoQueryConditionsDto conditionsDto, SortingDto<DairyEmbryoSort> sortingDto);
+        Task<QueryResult<IList<DairyEmbryo>>> FetchFrozenEmbryosByDairyIdAsync(ulong dairyId, EmbryoQueryConditionsDto conditionsDto = null, SortingDto<DairyEmbryoSort> sortingDto = null);
 
         Task<QueryResult<IList<CowTestDay>>> FetchCowTestDaysAsync(ulong dairyId, ulong cowId);
 

@@ -68,17 +68,17 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
                         default:
                             return () => SelectPromptCommandExecuteAsync(itemNum, entryType, ItemValueType.String);
                     }
-                case ItemEntryType.List:
-                case ItemEntryType.YesNo:
-                case ItemEntryType.Plan:
-                case ItemEntryType.Rule:
-                case ItemEntryType.Inv:
+                case ItemEntryType.Picklist:
+                case ItemEntryType.ReproductionCode:
+                case ItemEntryType.BreedingCode:
+                case ItemEntryType.DisposalCode:
+                case ItemEntryType.Technician:
                     return () => SelectCellCommandExecuteAsync(itemNum, entryType, valueType);
                 case ItemEntryType.Sire:
                     return SelectSireCommandExecuteAsync;
                 case ItemEntryType.Pen:
                     return SelectPenCommandExecuteAsync;
-                case ItemEntryType.Donor:
+                case ItemEntryType.Dam:
                     return SelectDonorCodeCommandExecuteAsync;
                 case ItemEntryType.Calf:
                     return () => SelectCalfCommandExecuteAsync(itemNum);
@@ -277,7 +277,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
             await _navigationService.Navigation.Navigate<CowSearchViewModel, object>(
             new EventChoiceSelection()
             {
-                Type = ItemEntryType.Donor,
+                Type = ItemEntryType.Dam,
                 ItemNumber = StandardItemNumber.EMBRYO_DONOR,
                 ValueType = ItemValueType.String,
                 Index = _indexDictionary[StandardItemNumber.EMBRYO_DONOR]
@@ -334,7 +334,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
                 _navigationService.DisableCowNavigation = true;
                 _navigationService.RetainScannerStatus = true;
                 _navigationService.FromEvents = true;
-                _navigationService.DataSourceCowcard = DataSourceType.Local;
+                _navigationService.DataSourceCowcard = DataSourceType.Herd;
                 await _navigationService.Navigation.Navigate<CowCardViewModel>();
             }
             else

@@ -14,7 +14,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks.Filters
         public override bool ApplyFilter(TaskItemViewModel task)
         {
             // Throws when the task has no ProtocolNumber, since Value is read without a check.
-            return task.ProtocolAction.ProtocolNumber.Value == _option.ProtocolNumber;
+            return (ulong)task.ProtocolAction.ProtocolNumber.Value == _option.ProtocolNumber;
         }
     }
 }

@@ -16,12 +16,11 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks.Filters
         {
             switch (_option)
             {
-                case ProtocolTypeOptions.Program:
-                    // Only the Protocol type counts as a program; every other type counts as a
-                    // single action.
-                    return task.ProtocolAction.ProtocolType == ProtocolType.Protocol;
-                case ProtocolTypeOptions.SingleAction:
-                    return task.ProtocolAction.ProtocolType != ProtocolType.Protocol;
+                case ProtocolTypeOptions.Reproduction:
+                    // Only the Reproduction type counts; every other type counts as Other.
+                    return task.ProtocolAction.ProtocolType == ProtocolType.Reproduction;
+                case ProtocolTypeOptions.Other:
+                    return task.ProtocolAction.ProtocolType != ProtocolType.Reproduction;
                 default:
                     // Any other option applies no restriction.
                     return true;

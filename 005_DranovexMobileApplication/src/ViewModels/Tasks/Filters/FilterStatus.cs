@@ -16,11 +16,10 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks.Filters
         {
             switch (_option)
             {
-                case TaskStatusOptions.Planned:
-                    // Planned matches ToBeProcessed and Done matches Closed; other statuses match
-                    // neither option.
-                    return task.TaskStatus == ActionStatus.ToDo;
-                case TaskStatusOptions.Done:
+                case TaskStatusOptions.Skipped:
+                    // Skipped and Completed each match their own status only.
+                    return task.TaskStatus == ActionStatus.Skipped;
+                case TaskStatusOptions.Completed:
                     return task.TaskStatus == ActionStatus.Completed;
                 default:
                     // Any other option keeps every status.

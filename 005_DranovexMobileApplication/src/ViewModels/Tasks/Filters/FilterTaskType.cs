@@ -16,14 +16,14 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks.Filters
         {
             switch (_option)
             {
-                case TaskTypeOptions.OPEN:
-                    return task.ActionType == AnimalTaskType.OpenChangeMovement;
-                case TaskTypeOptions.PREGNANT:
-                    return task.ActionType == AnimalTaskType.PregnancyDetected;
-                case TaskTypeOptions.HEALTH:
-                    // Health is the remainder: every action type that is neither an open change
-                    // movement nor a detected pregnancy.
-                    return task.ActionType != AnimalTaskType.OpenChangeMovement && task.ActionType != AnimalTaskType.PregnancyDetected;
+                case TaskTypeOptions.TimedAI:
+                    return task.ActionType == AnimalTaskType.TimedAI;
+                case TaskTypeOptions.Treatment:
+                    return task.ActionType == AnimalTaskType.Treatment;
+                case TaskTypeOptions.Other:
+                    // Other is the remainder: every action type that is neither a timed AI nor a
+                    // treatment.
+                    return task.ActionType != AnimalTaskType.TimedAI && task.ActionType != AnimalTaskType.Treatment;
                 default:
                     // Any other option applies no restriction.
                     return true;

@@ -327,7 +327,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist
                 ResponsibleId = NavigationService.CurrentUser.User.Id,
                 DairyCowId = animal.WorklistCow.DairyCowId,
                 IdentificationType = IdentificationType.Unknown,
-                ChangeType = animal.IsVetListAnimal ? Models.Herd.HerdChangeType.VetList : Models.Herd.HerdChangeType.Wellness,
+                ChangeType = animal.IsVetListAnimal ? Models.Herd.HerdChangeType.VetList : Models.Herd.HerdChangeType.HospitalList,
                 ChangeStatus = ChangeStatus.Pending,
                 PenId = GetPenId(animal.WorklistCow.PenNumber),
                 PenNumber = animal.WorklistCow.PenNumber,

@@ -66,7 +66,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist
                     {
                         // Each new event starts with one date item set to the current UTC time.
                         ItemNumber = 18,
-                        EntryType = ItemEntryType.Number,
+                        EntryType = ItemEntryType.Value,
                         ValueType = ItemValueType.Date,
                         Value = System.DateTime.UtcNow
                     }

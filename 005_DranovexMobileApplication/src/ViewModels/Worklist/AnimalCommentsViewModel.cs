@@ -1,0 +1,10 @@
+namespace Dranovex.Mobile.Application.ViewModels.Worklist
+{
+    // The comments screen of a worklist animal, opened from WorklistAnimalsViewModel.
+    public class AnimalCommentsViewModel : BaseViewModel<WorklistAnimalViewModel>
+    {
+        public WorklistAnimalViewModel Animal { get; private set; }
+
+        public override void Prepare(WorklistAnimalViewModel parameter) => Animal = parameter;
+    }
+}
