@@ -19,7 +19,7 @@ using E = Dranovex.Api.Shared.Models.ErrorMessageDto.ErrorCodes;
 
 namespace DranovexApi
 {
-    public static class Routes
+    public static partial class Routes
     {
         public static IResult Json(object o, int status = 200) => Results.Content(JsonConvert.SerializeObject(o, Store.Json), "application/json", null, status);
         public static IResult Error(int status, int code, string text) => Json(new ErrorMessageDto(code, text), status);
@@ -188,6 +188,8 @@ namespace DranovexApi
             {
                 FileName = "Compressed.zip", PartialFileKey = $"herd/{d}/carePackage", SizeInBytes = zip.Length, LastModified = h.LastModified, ETag = ETag(h)
             })));
+
+            MapHerd(g, s);
         }
     }
 }

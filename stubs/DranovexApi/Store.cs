@@ -49,13 +49,17 @@ namespace DranovexApi
         public DailyMilkProductionDto Daily { get; set; }
     }
 
-    public class Herd
+    public partial class Herd
     {
         public ulong DairyId { get; set; }
         public List<PenDto> Pens { get; set; } = new List<PenDto>();
         public List<ZoneDto> Zones { get; set; } = new List<ZoneDto>();
         public List<DairySireDto> Sires { get; set; } = new List<DairySireDto>();
         public List<CowRec> Cows { get; set; } = new List<CowRec>();
+        public List<DairyEmbryoDto> Embryos { get; set; } = new List<DairyEmbryoDto>();
+        public List<WorklistRec> Worklists { get; set; } = new List<WorklistRec>();
+        public List<TaskRec> Tasks { get; set; } = new List<TaskRec>();
+        public List<ZoneHeartbeatSummaryDto> Heartbeats { get; set; } = new List<ZoneHeartbeatSummaryDto>();
         // Package files by their path in the zip ("config/items.json" ...), in the shapes HerdCarePackage reads.
         public Dictionary<string, JToken> Config { get; set; } = new Dictionary<string, JToken>();
         public int Version { get; set; } = 1;
@@ -82,6 +86,8 @@ namespace DranovexApi
             ["config/cowcard.json"] = typeof(CowCardConfigDto),
             ["config/events.json"] = typeof(List<EventCodeDefinitionDto>),
             ["config/protocols.json"] = typeof(List<ProtocolDefinitionDto>),
+            ["config/eventEntryDefinitions.json"] = typeof(List<EventEntryDefinitionDto>),
+            ["config/itemEntryDefinitions.json"] = typeof(List<ItemEntryDefinitionDto>),
             ["config/sourceFarms.json"] = typeof(List<SourceFarmDto>),
             ["config/mobileFeatureFlags.json"] = typeof(MobileFeatureFlagsDto),
             ["config/featureFlags.json"] = typeof(List<string>),
@@ -112,6 +118,7 @@ namespace DranovexApi
             foreach (var h in Herds.Values)
                 foreach (var (file, token) in h.Config)
                     if (ConfigTypes.TryGetValue(file, out var type)) token.ToObject(type);
+            foreach (var h in Herds.Values) h.Rebase(Now().Date);
             foreach (var f in Directory.GetFiles(Path.Combine(seedDir, "images")))
                 Files["images/" + Path.GetFileName(f)] = File.ReadAllBytes(f);
         }

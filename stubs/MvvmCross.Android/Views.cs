@@ -47,6 +47,20 @@ namespace MvvmCross.Droid.Support.V4
             this.EnsureBindingContextIsSet(inflater);
             return null;
         }
+
+        public override void OnResume()
+        {
+            base.OnResume();
+            ViewModel?.ViewAppearing();
+            ViewModel?.ViewAppeared();
+        }
+
+        public override void OnPause()
+        {
+            ViewModel?.ViewDisappearing();
+            ViewModel?.ViewDisappeared();
+            base.OnPause();
+        }
     }
 
     public class MvxFragment<TViewModel> : MvxFragment where TViewModel : class, IMvxViewModel
@@ -87,6 +101,11 @@ namespace MvvmCross.Droid.Support.V4
         }
 
         public IEnumerable<MvxViewPagerFragmentInfo> Fragments { get; }
+
+        /// <summary>
+        /// The page that is shown (for the host).
+        /// </summary>
+        public Fragment PrimaryItem => _primary;
 
         public override int Count => Fragments.Count();
 

@@ -21,9 +21,9 @@ namespace Dranovex.Mobile.Android.Adapters
             // layout.
             switch ((ListViewOptions)viewType)
             {
-                case ListViewOptions.NotSet:
+                case ListViewOptions.ListView:
                     return Resource.Layout.item_taskanimal_listview_anim;
-                case ListViewOptions.Client:
+                case ListViewOptions.GridView:
                     return Resource.Layout.item_taskanimal_listview_client;
                 default:
                     return Resource.Layout.item_taskanimal_listview_anim;

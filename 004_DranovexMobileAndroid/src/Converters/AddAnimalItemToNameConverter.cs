@@ -1,6 +1,5 @@
 using System;
 using MvvmCross.Converters;
-using Dranovex.Mobile.Application.Constants;
 using Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal;
 
 namespace Dranovex.Mobile.Android.Converters

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using MvvmCross.Converters;
-using Dranovex.Mobile.Application.Resources;
 using Dranovex.Mobile.Data.Entities;
 
 namespace Dranovex.Mobile.Android.Converters

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using MvvmCross.Converters;
-using Dranovex.Mobile.Application.Resources;
 using Dranovex.Mobile.Data.Entities;
 
 namespace Dranovex.Mobile.Android.Converters
@@ -14,9 +13,7 @@ namespace Dranovex.Mobile.Android.Converters
         {
             switch (value)
             {
-                case DetailStatus.Warning: return Resource.Drawable.ic_warning;
 
-                case DetailStatus.Alert: return Resource.Drawable.ic_alert;
             }
 
             // -1 signals "no drawable" to the bound view for statuses with no icon.

@@ -13,7 +13,7 @@ namespace Dranovex.Mobile.Android.Converters
 			// Options not listed map to 0, meaning no icon.
 			switch (value)
 			{
-				case MyAccountOption.LeaveFeedback:
+				case MyAccountOption.Feedback:
 					return Resource.Drawable.ic_feedback;
 				case MyAccountOption.SignOut:
 					return Resource.Drawable.ic_sign_out;

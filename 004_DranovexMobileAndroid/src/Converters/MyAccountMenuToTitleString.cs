@@ -13,7 +13,7 @@ namespace Dranovex.Mobile.Android.Converters
             // Options not listed get an empty title, so they render with no text.
             switch (value)
             {
-                case MyAccountOption.LeaveFeedback:
+                case MyAccountOption.Feedback:
                     return App.LocalizedResources.Account_Feedback;
                 case MyAccountOption.SignOut:
                     return App.LocalizedResources.Account_SignOut;

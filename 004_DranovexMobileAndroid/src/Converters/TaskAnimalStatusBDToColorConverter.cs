@@ -23,8 +23,7 @@ namespace Dranovex.Mobile.Android.Converters
 
         protected override object Convert(ProtocolAction value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value.ActionStatus == ActionStatus.Unscanned ||
-                value.ActionStatus == ActionStatus.Scanned)
+            if (value.ActionStatus == ActionStatus.ToDo)
             {
                 // The comparison is date against the action's clock time, so an action due at
                 // midnight today is not overdue.
@@ -37,7 +36,6 @@ namespace Dranovex.Mobile.Android.Converters
             switch (value.ActionStatus)
             {
                 case ActionStatus.Completed: return _theme.GreenTaskStatus.ToNativeColor();
-                case ActionStatus.Save: return _theme.YellowTaskStatus.ToNativeColor();
 
                 // Open actions that are not overdue, and unlisted statuses, use blue.
                 default: return _theme.BlueV2.ToNativeColor();

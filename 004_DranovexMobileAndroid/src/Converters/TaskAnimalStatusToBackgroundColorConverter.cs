@@ -24,14 +24,12 @@ namespace Dranovex.Mobile.Android.Converters
         {
             switch (value)
             {
-                case ActionStatus.Unscanned:
-                case ActionStatus.Scanned:
+                case ActionStatus.ToDo:
                     return _theme.Whisper.ToNativeColor();
                 case ActionStatus.Completed:
                 {
                     return _theme.LightGreenSolid.ToNativeColor();
                 }
-                case ActionStatus.Save:
                 default:
                     return _theme.MidGreen.ToNativeColor();
             }

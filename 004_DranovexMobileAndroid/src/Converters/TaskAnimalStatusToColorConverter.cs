@@ -24,11 +24,9 @@ namespace Dranovex.Mobile.Android.Converters
         {
             switch (value)
             {
-                case ActionStatus.Unscanned:
-                case ActionStatus.Scanned:
+                case ActionStatus.ToDo:
                     return _theme.DarkCerulean.ToNativeColor();
                 case ActionStatus.Completed:
-                case ActionStatus.Save:
                     return _theme.MidGreen.ToNativeColor();
             }
 

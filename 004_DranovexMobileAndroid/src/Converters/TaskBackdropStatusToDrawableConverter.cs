@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using MvvmCross.Converters;
-using Dranovex.Mobile.Application.Resources;
 using Dranovex.Mobile.Application.ViewModels.Tasks;
 using Dranovex.Models.Herd;
 
@@ -19,15 +18,12 @@ namespace Dranovex.Mobile.Android.Converters
             }
             switch (value.TaskStatus)
             {
-                case ActionStatus.Unscanned:
-                case ActionStatus.Scanned:
+                case ActionStatus.ToDo:
                     return Resource.Drawable.ic_checkbox_empty;
                 case ActionStatus.Completed:
                 {
                     return Resource.Drawable.ic_checkbox_asterisk;
                 }
-                case ActionStatus.Save:
-                    return Resource.Drawable.ic_checkbox_asterisk;
                 default:
                     // Unlike the resume converter, unlisted statuses fall back to an empty box
                     // here.

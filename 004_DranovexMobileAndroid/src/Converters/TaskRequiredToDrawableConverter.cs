@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using MvvmCross.Converters;
-using Dranovex.Mobile.Application.Resources;
 
 namespace Dranovex.Mobile.Android.Converters
 {

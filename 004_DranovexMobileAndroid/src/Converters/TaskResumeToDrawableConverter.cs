@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using MvvmCross.Converters;
-using Dranovex.Mobile.Application.Resources;
 using Dranovex.Models.Herd;
 
 namespace Dranovex.Mobile.Android.Converters
@@ -14,15 +13,12 @@ namespace Dranovex.Mobile.Android.Converters
         {
             switch (value)
             {
-                case ActionStatus.Unscanned:
-                case ActionStatus.Scanned:
+                case ActionStatus.ToDo:
                     return Resource.Drawable.ic_checkbox_empty;
                 case ActionStatus.Completed:
                 {
                     return Resource.Drawable.ic_checkbox_asterisk;
                 }
-                case ActionStatus.Save:
-                    return Resource.Drawable.ic_checkbox_asterisk;
                 default:
                     return Resource.Drawable.ic_checkbox_green_check;
             }

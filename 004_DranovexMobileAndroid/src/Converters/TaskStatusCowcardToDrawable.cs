@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using MvvmCross.Converters;
-using Dranovex.Mobile.Application.Resources;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Models.Herd;
 
@@ -17,7 +16,6 @@ namespace Dranovex.Mobile.Android.Converters
             switch (value.ActionStatus)
             {
                 case ActionStatus.Completed: return Resource.Drawable.ic_task_done_task_list;
-                case ActionStatus.Save: return Resource.Drawable.ic_task_saved;
 
                 default: return Resource.Drawable.ic_task_reg_default_task_list;
             }

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using MvvmCross.Converters;
-using Dranovex.Mobile.Application.Resources;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Models.Herd;
 
@@ -14,8 +13,7 @@ namespace Dranovex.Mobile.Android.Converters
         protected override int Convert(ProtocolAction value, Type targetType, object parameter, CultureInfo culture)
         {
             // A null value throws here, so bindings must supply a ProtocolAction.
-            if (value.ActionStatus == ActionStatus.Unscanned ||
-                value.ActionStatus == ActionStatus.Scanned)
+            if (value.ActionStatus == ActionStatus.ToDo)
             {
                 // Compares today's local date with the action date's clock time; an action due
                 // yesterday at any hour is overdue.
@@ -28,7 +26,6 @@ namespace Dranovex.Mobile.Android.Converters
             switch (value.ActionStatus)
             {
                 case ActionStatus.Completed: return Resource.Drawable.ic_task_done_task_list;
-                case ActionStatus.Save: return Resource.Drawable.ic_task_saved;
 
                 default: return Resource.Drawable.ic_task_reg_default_task_list;
             }

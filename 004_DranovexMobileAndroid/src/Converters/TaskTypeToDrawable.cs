@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using MvvmCross.Converters;
-using Dranovex.Mobile.Application.Resources;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Models.Herd;
 
@@ -20,8 +19,7 @@ namespace Dranovex.Mobile.Android.Converters
             // InvalidCastException.
             var items = (ProtocolAction)parameter;
 
-            if (items.ActionStatus == ActionStatus.Unscanned ||
-                items.ActionStatus == ActionStatus.Scanned)
+            if (items.ActionStatus == ActionStatus.ToDo)
             {
                 // Only the calendar date is compared, so an action due earlier today is not
                 // overdue; overdue takes precedence over the task type.
@@ -34,7 +32,6 @@ namespace Dranovex.Mobile.Android.Converters
             switch (items.ActionType)
             {
                 case AnimalTaskType.Treatment: return Resource.Drawable.ic_type_treatment;
-                case AnimalTaskType.Sampling: return Resource.Drawable.ic_type_sample;
                 default: return Resource.Drawable.ic_task_reg_default;
             }
         }

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using MvvmCross.Converters;
-using Dranovex.Mobile.Application.Resources;
 using Dranovex.Models.Herd;
 
 namespace Dranovex.Mobile.Android.Converters
@@ -15,7 +14,6 @@ namespace Dranovex.Mobile.Android.Converters
             switch (value)
             {
                 case AnimalTaskType.Treatment: return Resource.Drawable.ic_type_treatment;
-                case AnimalTaskType.Sampling: return Resource.Drawable.ic_type_sample;
                 default: return Resource.Drawable.ic_task_reg_default;
             }
         }

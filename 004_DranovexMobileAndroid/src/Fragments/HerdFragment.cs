@@ -130,7 +130,7 @@ namespace Dranovex.Mobile.Android.Fragments
                 // Numeric identifier types get a decimal number keypad; anything else, or no
                 // selected identifier, falls back to plain text. Suggestions are off in both
                 // cases.
-                EditTextSearch.InputType = ViewModel.GetCurrentIdentifierSelected?.ItemType.Value.IsNumericItemType() == true ? global::Android.Text.InputTypes.NumberFlagDecimal | global::Android.Text.InputTypes.TextFlagNoSuggestions | global::Android.Text.InputTypes.ClassNumber : global::Android.Text.InputTypes.ClassText | global::Android.Text.InputTypes.TextFlagNoSuggestions;
+                EditTextSearch.InputType = ViewModel.GetCurrentIdentifierSelected is { } selected && ((ItemType)selected.ItemType).IsNumericItemType() ? global::Android.Text.InputTypes.NumberFlagDecimal | global::Android.Text.InputTypes.TextFlagNoSuggestions | global::Android.Text.InputTypes.ClassNumber : global::Android.Text.InputTypes.ClassText | global::Android.Text.InputTypes.TextFlagNoSuggestions;
                 // Every IdentityFilters change repaints the pills and star and rebuilds the click
                 // listeners, so each listener holds the current filter object.
                 ClearSelection();

@@ -102,7 +102,7 @@ namespace Dranovex.Mobile.Android.Fragments
             // instead of scrolling, so every task of that animal becomes visible.
             var vm = ViewModel as TasksViewModel;
             if (vm.IsGridTapped
-                && vm.NavigationService.CurrentTaskTab == TaskTabs.ToDo
+                && vm.NavigationService.CurrentTaskTab == TaskTabs.Todo
                 && vm.SelectedTask != null && vm.SelectedTask.TotalTodoByAnimal > 1)
             {
                 vm.GoToListView();

@@ -61,7 +61,7 @@ namespace Dranovex.Mobile.Android.Infrastructure
             {
                 DeviceDiscovered?.Invoke(this, e);
             }
-            if (e.BluetoothEvent == BluetoothEvent.DevicePaired)
+            if (e.BluetoothEvent == BluetoothEvent.PairedStatusChange)
             {
                 DevicePaired?.Invoke(this, e);
             }

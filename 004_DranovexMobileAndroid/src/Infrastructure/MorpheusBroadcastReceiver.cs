@@ -28,7 +28,7 @@ namespace Dranovex.Mobile.Android.Infrastructure
             if (intent.Action == BluetoothDevice.ActionFound)
             {
                 var device = (BluetoothDevice)intent.GetParcelableExtra(BluetoothDevice.ExtraDevice);
-                DiscoverBluetoothEventReceived?.Invoke(this, new DiscoverBluetoothEventArgs(BluetoothEvent.BluetoothDeviceFound, device));
+                DiscoverBluetoothEventReceived?.Invoke(this, new DiscoverBluetoothEventArgs(BluetoothEvent.DeviceDiscovered, device));
             }
 
             if (intent.Action == BluetoothDevice.ActionBondStateChanged)
@@ -37,7 +37,7 @@ namespace Dranovex.Mobile.Android.Infrastructure
                 // Only transitions into Bonded are forwarded as discovery events. Unbonding and
                 // bonding-in-progress are dropped.
                 if (device.BondState == Bond.Bonded)
-                    DiscoverBluetoothEventReceived?.Invoke(this, new DiscoverBluetoothEventArgs(BluetoothEvent.BondStateChanged, device));
+                    DiscoverBluetoothEventReceived?.Invoke(this, new DiscoverBluetoothEventArgs(BluetoothEvent.PairedStatusChange, device));
             }
         }
 
@@ -47,10 +47,10 @@ namespace Dranovex.Mobile.Android.Infrastructure
             switch (action)
             {
                 case BluetoothDevice.ActionBondStateChanged:
-                    bluetoothEvent = BluetoothEvent.BondStateChanged;
+                    bluetoothEvent = BluetoothEvent.PairedStatusChange;
                     break;
                 case BluetoothDevice.ActionAclDisconnected:
-                    bluetoothEvent = BluetoothEvent.BondStateDisconnected;
+                    bluetoothEvent = BluetoothEvent.DeviceDisconnected;
                     break;
             }
             return new BluetoothEventArgs(bluetoothEvent);

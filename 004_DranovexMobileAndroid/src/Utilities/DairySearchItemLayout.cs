@@ -8,7 +8,6 @@ using Dranovex.Mobile.Application.Themes.Interface;
 using MvvmCross.Plugin.Color.Platforms.Android;
 using View = Android.Views.View;
 using Dranovex.Mobile.Application.Extensions;
-using Dranovex.Mobile.Core.Extensions;
 using AndroidX.ConstraintLayout.Widget;
 
 namespace Dranovex.Mobile.Android.Utilities

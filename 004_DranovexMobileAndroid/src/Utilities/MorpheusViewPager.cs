@@ -8,6 +8,7 @@ using Android.Views;
 using MvvmCross.Droid.Support.V4;
 using Dranovex.Mobile.Android.Fragments.Tabs;
 using Dranovex.Mobile.Application.ViewModels;
+using Dranovex.Mobile.Application.ViewModels.Tasks;
 using Dranovex.Mobile.Application.ViewModels.BatchEntries;
 using Dranovex.Mobile.Application.ViewModels.PageViewModel;
 using static Dranovex.Mobile.Application.LocalizedResources;

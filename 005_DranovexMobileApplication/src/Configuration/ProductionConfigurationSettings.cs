@@ -7,7 +7,7 @@ namespace Dranovex.Mobile.Application.Configuration
     {
         public Environment Environment => Environment.Production;
 
-        public string ApiBaseUrl => "https://api.example/api/";
+        public string ApiBaseUrl => global::System.Environment.GetEnvironmentVariable("DRANOVEX_API_URL") ?? "https://api.example/api/";
         public string AnalyticsTrackingId => "<ANALYTICS_TRACKING_ID_PRODUCTION>";
 
         public string UrlHelpWorklistsFAQs =>

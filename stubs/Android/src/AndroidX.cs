@@ -282,6 +282,30 @@ namespace AndroidX.RecyclerView.Widget
         public int SpanCount { get; }
     }
 
+    // Swipes reach the callback through Swipe (the host's gesture).
+    public class ItemTouchHelper : RecyclerView.ItemDecoration
+    {
+        public const int Left = 4, Right = 8;
+        private readonly Callback _callback;
+        private RecyclerView _recyclerView;
+        public ItemTouchHelper(Callback callback) { _callback = callback; }
+        public void AttachToRecyclerView(RecyclerView recyclerView) => _recyclerView = recyclerView;
+        public void Swipe(int position, int direction)
+        {
+            var adapter = _recyclerView?.GetAdapter();
+            if (adapter == null || position < 0 || position >= adapter.ItemCount) return;
+            var holder = adapter.OnCreateViewHolder(_recyclerView, adapter.GetItemViewType(position));
+            holder.AdapterPosition = position;
+            adapter.OnBindViewHolder(holder, position);
+            _callback.OnSwiped(holder, direction);
+        }
+
+        public abstract class Callback : Java.Lang.Object
+        {
+            public abstract void OnSwiped(RecyclerView.ViewHolder viewHolder, int direction);
+        }
+    }
+
     public class DividerItemDecoration : RecyclerView.ItemDecoration
     {
         public const int Vertical = 1;

@@ -10,6 +10,7 @@ namespace Dranovex.Mobile.Android.Fragments.Tabs
 	using Dranovex.Mobile.Android.Helpers;
 	using Dranovex.Mobile.Application.Helpers;
 	using Dranovex.Mobile.Application.ViewModels;
+	using Dranovex.Mobile.Application.ViewModels.Tasks;
 
 	using static Dranovex.Mobile.Application.ViewModels.HerdViewModelBase;
 
@@ -42,7 +43,7 @@ namespace Dranovex.Mobile.Android.Fragments.Tabs
 				{
 					_customPendoHelper.Track( PendoEvents.Event_CowCard_Tasks_Tab );
 
-					ViewModel?.SetCurrentCowCardTab( CowCardSegment.Tasks );
+					ViewModel?.SetCurrentCowCardTab( CowCardSegment.OpenTasks );
 					ViewModel?.GetCowOpenTasksAsync( );
 				}
 			}

@@ -64,7 +64,7 @@ namespace Dranovex.Mobile.Android.Fragments.Tabs
 				{
 					_customPendoHelper.Track(PendoEvents.Event_CowCard_PrevLacts_Tab);
 
-					ViewModel?.SetCurrentCowCardTab(CowCardSegment.PreviousLactations);
+					ViewModel?.SetCurrentCowCardTab(CowCardSegment.PrevLacts);
 					ViewModel?.GetCowPrevLactsAsync();
 				}
 			}

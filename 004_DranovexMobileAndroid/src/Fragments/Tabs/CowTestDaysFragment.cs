@@ -184,7 +184,7 @@ namespace Dranovex.Mobile.Android.Fragments.Tabs
             // is pressed.
             ViewModel.Graph.RefreshRequired -= ViewModelOnRefreshRequired;
             ViewModel.Graph.RefreshRequired += ViewModelOnRefreshRequired;
-            ViewModel.ShowAxisSelectionCommand.Execute();
+            ViewModel.ShowAxisSelectionCommand.Execute(null);
         }
 
         private void SwapContent(View view)

@@ -121,11 +121,12 @@ namespace Dranovex.Mobile.Data.Context
 
 
     /// <summary>
-    /// The collection name is the bare dairy id, e.g. "42"; GetMyDairies also uses a bare number
-    /// (the user id), so a dairy id equal to a user id gives the same name.
+    /// The collection name is the dairy id behind an underscore, e.g. "_42" (LiteDB 5 names start
+    /// with a letter or underscore); GetMyDairies names its collection the same way from the user
+    /// id, so a dairy id equal to a user id gives the same name.
     /// </summary>
     public ILiteCollection<HerdOpenWorklist> GetOpenWorklists(ulong dairyId) {
-      var key = $"{dairyId}";
+      var key = $"_{dairyId}";
       return GetCollection<HerdOpenWorklist>(key);
     }
 
@@ -178,10 +179,10 @@ namespace Dranovex.Mobile.Data.Context
     }
 
     /// <summary>
-    /// Per-user collection named with the bare user id.
+    /// Per-user collection named with the user id behind an underscore.
     /// </summary>
     public ILiteCollection<DairySummary> GetMyDairies(ulong userId) {
-      var key = $"{userId}";
+      var key = $"_{userId}";
       return GetCollection<DairySummary>(key);
     }
     #endregion Dairy

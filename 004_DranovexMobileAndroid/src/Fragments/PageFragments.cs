@@ -1,0 +1,82 @@
+using Android.OS;
+using Android.Views;
+using MvvmCross.Droid.Support.V4;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
+using Dranovex.Mobile.Application.ViewModels;
+using Dranovex.Mobile.Application.ViewModels.BatchEntries;
+
+namespace Dranovex.Mobile.Android.Fragments
+{
+    // The pages MorpheusViewPager shows: each inflates its layout bound to its view model (the bindings are in the layout).
+    public class DairiesFragment : MvxFragment<DairiesViewModel>
+    {
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+            return this.BindingInflate(Resource.Layout.fragment_dairies, null);
+        }
+    }
+
+    public class DairySearchFragment : MvxFragment<DairySearchViewModel>
+    {
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+            return this.BindingInflate(Resource.Layout.fragment_dairy_search, null);
+        }
+    }
+
+    public class UsersFragment : MvxFragment<UsersViewModel>
+    {
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+            return this.BindingInflate(Resource.Layout.fragment_users, null);
+        }
+    }
+
+    public class CredentialsFragment : MvxFragment<LoginViewModel>
+    {
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+            return this.BindingInflate(Resource.Layout.fragment_credentials, null);
+        }
+    }
+
+    public class HomeFragment : MvxFragment<HomeViewModel>
+    {
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+            return this.BindingInflate(Resource.Layout.fragment_home, null);
+        }
+    }
+
+    public class WorklistsFragment : MvxFragment<WorklistsViewModel>
+    {
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+            return this.BindingInflate(Resource.Layout.fragment_worklists, null);
+        }
+    }
+
+    public class BatchEntryFragment : MvxFragment<BatchEntryViewModel>
+    {
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+            return this.BindingInflate(Resource.Layout.fragment_batch_entry, null);
+        }
+    }
+
+    public class MoreFragment : MvxFragment<OptionsViewModel>
+    {
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+            return this.BindingInflate(Resource.Layout.fragment_more, null);
+        }
+    }
+}

@@ -1,0 +1,47 @@
+// The Android host example: starts the app on the stand-ins and acts as the user, one command a
+// line on stdin: screen, set Prop value, tap Command [arg], tab N, back, scan TAG, offline, online,
+// quit. DRANOVEX_API_URL points the app at the backend (default http://127.0.0.1:5080/api/).
+using System;
+using System.Threading.Tasks;
+
+namespace AndroidHost
+{
+    public static class Program
+    {
+        public static async Task Main()
+        {
+            if (Environment.GetEnvironmentVariable("DRANOVEX_API_URL") == null)
+                Environment.SetEnvironmentVariable("DRANOVEX_API_URL", "http://127.0.0.1:5080/api/");
+            var host = await Host.StartAsync(Console.WriteLine);
+            Console.Write(host.Describe());
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                var words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0) continue;
+                try
+                {
+                    switch (words[0])
+                    {
+                        case "screen": break;
+                        case "set": host.Set(words[1], words.Length > 2 ? words[2] : string.Empty); break;
+                        case "tap": await host.Tap(words[1], words.Length > 2 ? words[2] : null); break;
+                        case "tab": host.Tab(int.Parse(words[1])); break;
+                        case "back": await host.Back(); break;
+                        case "scan": host.Scan(words[1]); break;
+                        case "offline": host.Online(false); break;
+                        case "online": host.Online(true); break;
+                        case "quit": return;
+                        default: Console.WriteLine($"unknown command {words[0]}"); continue;
+                    }
+                    await Task.Delay(300);
+                    if (words[0] != "set") Console.Write(host.Describe());
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine($"! {e.GetBaseException().Message}");
+                }
+            }
+        }
+    }
+}
