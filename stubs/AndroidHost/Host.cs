@@ -29,6 +29,7 @@ namespace AndroidHost
             global::Android.HostLog.Written += (kind, text) => output($"[{kind}] {text}");
             Xamarin.Essentials.Browser.OpenRequested += uri => output($"[browser] {uri}");
             Microsoft.AppCenter.Crashes.Crashes.ErrorTracked += e => output($"[appcenter] {e.Exception?.Message}");
+            foreach (var activity in Activity.Activities.Reverse()) activity.Finish();
             global::Android.Views.LayoutResources.Register(typeof(Dranovex.Mobile.Android.Resource), System.IO.Path.Combine(AppContext.BaseDirectory, "Resources"));
             await new Dranovex.Mobile.Android.Setup().Initialize(Application.Context);
             return new Host();
@@ -39,9 +40,10 @@ namespace AndroidHost
         /// </summary>
         public IMvxViewModel Screen => ((MvxAppCompatViewPresenter)Mvx.IoCProvider.Resolve<IMvxAndroidViewPresenter>()).CurrentViewModel;
 
-        public IMvxViewModel Page => Screen is IExtendedMvxPageViewModel pages
-            ? (Pager(Activity.Top?.Window.Content)?.Adapter as MvxFragmentPagerAdapter)?.PrimaryItem is MvxFragment shown ? shown.ViewModel : pages.GetViewModel(pages.CurrentPageIndex)
-            : null;
+        public IMvxViewModel Page => Screen is not IExtendedMvxPageViewModel pages ? null
+            : Activity.Top is MvxAppCompatActivity { ViewModel: var shown } && shown == Screen
+                ? ((Pager(Activity.Top.Window.Content)?.Adapter as MvxFragmentPagerAdapter)?.PrimaryItem as MvxFragment)?.ViewModel
+                : pages.GetViewModel(pages.CurrentPageIndex);
 
         private static global::AndroidX.ViewPager.Widget.ViewPager Pager(global::Android.Views.View view) =>
             view as global::AndroidX.ViewPager.Widget.ViewPager ?? (view is global::Android.Views.ViewGroup group

@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using AndroidHost;
+using DranovexApi;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
+using MvvmCross.ViewModels;
+using Xunit;
+
+namespace Dranovex.Tests
+{
+    /// <summary>
+    /// The backend replacement on 127.0.0.1 at a free port, and the app started on it the way the
+    /// Android host starts it; each Start is a new start of the app, on a phone that keeps or
+    /// forgets what earlier starts stored.
+    /// </summary>
+    public sealed class AppFixture : IAsyncLifetime
+    {
+        private WebApplication _backend;
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "dranovex-tests-" + Guid.NewGuid().ToString("N"));
+
+        public Store Store => _backend.Services.GetRequiredService<Store>();
+        public List<string> Log { get; } = new List<string>();
+        public Host Host { get; private set; }
+
+        public async Task InitializeAsync()
+        {
+            Directory.CreateDirectory(_root);
+            Environment.SetEnvironmentVariable("DRANOVEX_API_QUIET", "1");
+            _backend = Backend.Create(new[] { "--urls", "http://127.0.0.1:0" });
+            await _backend.StartAsync();
+            Environment.SetEnvironmentVariable("DRANOVEX_API_URL", _backend.Urls.First() + "/api/");
+        }
+
+        /// <summary>
+        /// Starts the app; a new phone forgets the users and data of earlier starts.
+        /// </summary>
+        public async Task<Host> Start(bool newPhone = true)
+        {
+            if (newPhone)
+            {
+                Plugin.Settings.CrossSettings.Current.Clear();
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateDirectory(Path.Combine(_root, Guid.NewGuid().ToString("N"))).FullName);
+            }
+            Log.Clear();
+            Host = await Host.StartAsync(line => { lock (Log) Log.Add(line); });
+            return Host;
+        }
+
+        public async Task<T> Until<T>(Func<T> read, Func<T, bool> done, int seconds = 10)
+        {
+            for (var i = 0; i < seconds * 20; i++)
+            {
+                var value = read();
+                if (done(value)) return value;
+                await Task.Delay(50);
+            }
+            return read();
+        }
+
+        public Task<IMvxViewModel> Screen(string name) => Until(() => Host.Screen, s => s?.GetType().Name == name);
+
+        public Task<IMvxViewModel> Page(string name) => Until(() => Host.Page, s => s?.GetType().Name == name);
+
+        /// <summary>
+        /// Signs in with the password and sets the PIN, up to the dairy tabs.
+        /// </summary>
+        public async Task SignIn(string email, string password, string pin = "1234")
+        {
+            await Page("LoginViewModel");
+            Host.Set("Email", email);
+            Host.Set("Password", password);
+            await Host.Tap("LoginCommand");
+            await Screen("PinViewModel");
+            foreach (var _ in new[] { 1, 2 })
+            {
+                Host.Set("PinCode", pin);
+                await Host.Tap("ConfirmPinCommand");
+            }
+            await Screen("DairyTabsViewModel");
+        }
+
+        public async Task DisposeAsync()
+        {
+            await _backend.StopAsync();
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+
+    [CollectionDefinition("app")]
+    public class AppCollection : ICollectionFixture<AppFixture>
+    {
+    }
+}
