@@ -35,6 +35,21 @@ namespace Dranovex.Tests
         }
 
         [Fact]
+        public async Task Setup_RegistersEveryServiceTheAppResolves()
+        {
+            await _app.Start();
+            var container = MvvmCross.Mvx.IoCProvider;
+            var types = typeof(Dranovex.Mobile.Application.App).Assembly.GetTypes()
+                .Concat(typeof(Dranovex.Mobile.Domain.Services.ServiceBase).Assembly.GetTypes())
+                // The event rules' parameters are read from the dairy that is open.
+                .Where(t => t.IsPublic && t.IsInterface && !t.ContainsGenericParameters && container.CanResolve(t) && t != typeof(Dranovex.Mobile.Domain.EventRules.IEventRuleParams))
+                .ToList();
+
+            Assert.True(types.Count > 30);
+            Assert.All(types, t => Assert.NotNull(container.Resolve(t)));
+        }
+
+        [Fact]
         public async Task Presenter_ClearsTheBackStackWhenTheDairyTabsOpen()
         {
             await _app.Start();
