@@ -272,6 +272,7 @@ namespace Dranovex.Mobile.Android
             public const int view_2_event_label_subtitle_7 = 0x7f0a0092;
             public const int view_2_event_label_subtitle_8 = 0x7f0a0093;
             public const int view_2_event_label_subtitle_9 = 0x7f0a0094;
+            public const int dairies_list = 0x7f0a0095;
         }
         public static class Layout
         {

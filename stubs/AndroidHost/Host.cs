@@ -122,6 +122,17 @@ namespace AndroidHost
             ? Task.Run(activity.OnBackPressed)
             : Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(Screen);
 
+        // Swipes row N of the swipeable list on the shown page (else the screen), as a finger does.
+        public void Swipe(int position)
+        {
+            var root = ((Pager(Activity.Top.Window.Content)?.Adapter as MvxFragmentPagerAdapter)?.PrimaryItem as MvxFragment)?.View ?? Activity.Top.Window.Content;
+            (Lists(root).FirstOrDefault(l => l.TouchHelper != null) ?? throw new ArgumentException("no swipeable list on the screen")).TouchHelper.Swipe(position, global::AndroidX.RecyclerView.Widget.ItemTouchHelper.Left);
+        }
+
+        private static System.Collections.Generic.IEnumerable<global::AndroidX.RecyclerView.Widget.RecyclerView> Lists(global::Android.Views.View view) =>
+            (view is global::AndroidX.RecyclerView.Widget.RecyclerView list ? new[] { list } : Enumerable.Empty<global::AndroidX.RecyclerView.Widget.RecyclerView>())
+                .Concat(view is global::Android.Views.ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Lists(group.GetChildAt(i))) : Enumerable.Empty<global::AndroidX.RecyclerView.Widget.RecyclerView>());
+
         public void Scan(string tag) => BluetoothAdapter.DefaultAdapter.FeedTag(tag);
 
         public void Online(bool online) => ConnectivityManager.SetOnline(online);

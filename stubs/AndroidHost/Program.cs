@@ -1,5 +1,5 @@
 // The Android host example: starts the app on the stand-ins and acts as the user, one command a
-// line on stdin: screen, set Prop value, tap Command [arg], tab N, back, scan TAG, offline, online,
+// line on stdin: screen, set Prop value, tap Command [arg], tab N, back, swipe N, scan TAG, offline, online,
 // quit. DRANOVEX_API_URL points the app at the backend (default http://127.0.0.1:5080/api/).
 using System;
 using System.Threading.Tasks;
@@ -25,10 +25,20 @@ namespace AndroidHost
                     {
                         case "screen": break;
                         case "set": host.Set(words[1], words.Length > 2 ? words[2] : string.Empty); break;
-                        case "tap": await host.Tap(words[1], words.Length > 2 ? words[2] : null); break;
+                        case "tap":
+                            // A command that waits for the user on a screen it opened (a dialog, the
+                            // agreements) goes on while the user acts there.
+                            var before = host.Screen;
+                            var tap = host.Tap(words[1], words.Length > 2 ? words[2] : null);
+                            for (var waited = 0; !tap.IsCompleted && waited < 20; waited += host.Screen == before ? 0 : 1)
+                                await Task.WhenAny(tap, Task.Delay(100));
+                            if (tap.IsCompleted) await tap;
+                            else _ = tap.ContinueWith(t => Console.WriteLine($"! {t.Exception.GetBaseException().Message}"), TaskContinuationOptions.OnlyOnFaulted);
+                            break;
                         case "tab": host.Tab(int.Parse(words[1])); break;
                         case "back": await host.Back(); break;
                         case "scan": host.Scan(words[1]); break;
+                        case "swipe": host.Swipe(int.Parse(words[1])); break;
                         case "offline": host.Online(false); break;
                         case "online": host.Online(true); break;
                         case "quit": return;

@@ -40,6 +40,9 @@ namespace Dranovex.Tests
         /// </summary>
         public async Task<Host> Start(bool newPhone = true)
         {
+            // Work the last start left running (loads begun as its screens appeared) ends first.
+            if (Host != null)
+                await Task.Delay(500);
             if (newPhone)
             {
                 Plugin.Settings.CrossSettings.Current.Clear();
@@ -88,6 +91,16 @@ namespace Dranovex.Tests
             await _backend.StopAsync();
             try { Directory.Delete(_root, true); } catch (IOException) { }
         }
+    }
+
+    internal static class TestEnvironment
+    {
+        /// <summary>
+        /// Each test run keeps the phone's settings in its own file.
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Initialize() =>
+            Environment.SetEnvironmentVariable("DRANOVEX_SETTINGS_FILE", Path.Combine(Path.GetTempPath(), "dranovex-tests-" + Guid.NewGuid().ToString("N"), "settings.json"));
     }
 
     [CollectionDefinition("app")]

@@ -13,7 +13,11 @@ namespace Dranovex.Mobile.Android.Fragments
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
-            return this.BindingInflate(Resource.Layout.fragment_dairies, null);
+            var view = this.BindingInflate(Resource.Layout.fragment_dairies, null);
+            // A swipe on a dairy runs the view model's leave action on it.
+            var list = view.FindViewById<AndroidX.RecyclerView.Widget.RecyclerView>(Resource.Id.dairies_list);
+            new AndroidX.RecyclerView.Widget.ItemTouchHelper(new Utilities.SwipeHelperCallback<DairySummaryViewModel>(Context, list, null, Resource.Layout.item_swipe, ViewModel.LeaveDairyAction)).AttachToRecyclerView(list);
+            return view;
         }
     }
 

@@ -62,6 +62,7 @@ namespace AndroidX.Fragment.App
                 fragment.OnViewCreated(fragment.View, null);
                 if (fragment.View.Parent == null) container?.AddView(fragment.View);
             }
+            if (!_activity.Resumed) return;
             fragment.OnStart();
             fragment.OnResume();
         }
@@ -106,6 +107,22 @@ namespace AndroidX.Fragment.App
         public FragmentActivity() { }
         protected FragmentActivity(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public FragmentManager SupportFragmentManager => _manager ??= new FragmentManager(this);
+        internal bool Resumed { get; private set; }
+
+        // The activity's resume and pause reach its fragments, as on Android.
+        protected override void OnResume()
+        {
+            base.OnResume();
+            Resumed = true;
+            foreach (var fragment in _manager?.Fragments ?? new List<Fragment>()) { fragment.OnStart(); fragment.OnResume(); }
+        }
+
+        protected override void OnPause()
+        {
+            foreach (var fragment in _manager?.Fragments ?? new List<Fragment>()) fragment.OnPause();
+            Resumed = false;
+            base.OnPause();
+        }
     }
 }
 
@@ -200,6 +217,8 @@ namespace AndroidX.RecyclerView.Widget
     {
         private Adapter _adapter;
         private ItemAnimator _animator = new SimpleItemAnimator();
+        // The attached swipe helper, through which the host swipes a row.
+        public ItemTouchHelper TouchHelper { get; internal set; }
         public RecyclerView(Context context) : base(context) { }
         public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public RecyclerView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
@@ -289,7 +308,7 @@ namespace AndroidX.RecyclerView.Widget
         private readonly Callback _callback;
         private RecyclerView _recyclerView;
         public ItemTouchHelper(Callback callback) { _callback = callback; }
-        public void AttachToRecyclerView(RecyclerView recyclerView) => _recyclerView = recyclerView;
+        public void AttachToRecyclerView(RecyclerView recyclerView) => (_recyclerView = recyclerView).TouchHelper = this;
         public void Swipe(int position, int direction)
         {
             var adapter = _recyclerView?.GetAdapter();
