@@ -18,6 +18,7 @@ using MvvmCross.Droid.Support.V4;
 using MvvmCross.Droid.Support.V7.AppCompat;
 using MvvmCross.Platforms.Android.Presenters;
 using MvvmCross.ViewModels;
+using Dranovex.Mobile.Application.ViewModels;
 using Dranovex.Mobile.Application.ViewModels.PageViewModel;
 
 namespace AndroidHost
@@ -28,7 +29,7 @@ namespace AndroidHost
         {
             global::Android.HostLog.Written += (kind, text) => output($"[{kind}] {text}");
             Xamarin.Essentials.Browser.OpenRequested += uri => output($"[browser] {uri}");
-            Microsoft.AppCenter.Crashes.Crashes.ErrorTracked += e => output($"[appcenter] {e.Exception?.Message}");
+            Microsoft.AppCenter.Crashes.Crashes.ErrorTracked += e => output($"[appcenter] {e}");
             foreach (var activity in Activity.Activities.Reverse()) activity.Finish();
             global::Android.Views.LayoutResources.Register(typeof(Dranovex.Mobile.Android.Resource), System.IO.Path.Combine(AppContext.BaseDirectory, "Resources"));
             await new Dranovex.Mobile.Android.Setup().Initialize(Application.Context);
@@ -43,7 +44,11 @@ namespace AndroidHost
         public IMvxViewModel Page => Screen is not IExtendedMvxPageViewModel pages ? null
             : Activity.Top is MvxAppCompatActivity { ViewModel: var shown } && shown == Screen
                 ? ((Pager(Activity.Top.Window.Content)?.Adapter as MvxFragmentPagerAdapter)?.PrimaryItem as MvxFragment)?.ViewModel
+                : _pages.Screen == Screen ? ((_pages.Pager.Adapter as MvxFragmentPagerAdapter)?.PrimaryItem as MvxFragment)?.ViewModel
                 : pages.GetViewModel(pages.CurrentPageIndex);
+
+        // The cow card (004 holds no activity for it) shows its tabs, once one is picked, through 004's pager over the top activity.
+        private (IMvxViewModel Screen, Dranovex.Mobile.Android.Utilities.MorpheusViewPager Pager) _pages;
 
         private static global::AndroidX.ViewPager.Widget.ViewPager Pager(global::Android.Views.View view) =>
             view as global::AndroidX.ViewPager.Widget.ViewPager ?? (view is global::Android.Views.ViewGroup group
@@ -116,7 +121,17 @@ namespace AndroidHost
             else cmd.Execute(arg);
         }
 
-        public void Tab(int index) => ((IExtendedMvxPageViewModel)Screen).CurrentPageIndex = index;
+        public void Tab(int index)
+        {
+            if (Screen is CowCardViewModel && (Activity.Top as MvxAppCompatActivity)?.ViewModel != Screen && _pages.Screen != Screen)
+            {
+                (_pages.Pager?.Parent as global::Android.Views.ViewGroup)?.RemoveView(_pages.Pager);
+                _pages = (Screen, new Dranovex.Mobile.Android.Utilities.MorpheusViewPager((global::Android.Content.Context)Activity.Top ?? Application.Context));
+                Activity.Top?.Window.Content.AddView(_pages.Pager);
+                _pages.Pager.PagedViewModel = (IExtendedMvxPageViewModel)Screen;
+            }
+            ((IExtendedMvxPageViewModel)Screen).CurrentPageIndex = index;
+        }
 
         public Task Back() => Activity.Top is { } activity && activity.GetType().Name.StartsWith(Screen?.GetType().Name.Replace("ViewModel", "View") ?? "-")
             ? Task.Run(activity.OnBackPressed)

@@ -88,12 +88,13 @@ namespace Dranovex.Mobile.Domain.Services
             if (worklists?.IsSuccessResult != true)
                 return;
 
-            // Keeps only the Vaccinations, Health, Reproduction and Custom list types from the
-            // server summary; every other list type is neither cached nor shown as open. If the
+            // Keeps the Hospital, Veterinary, Vaccinations, Health, Reproduction and Custom list types
+            // from the server summary; every other list type is neither cached nor shown as open. If the
             // API call succeeds but returns no Items, this yields null and the later Insert(0, …)
             // and Select calls throw.
             var openWorklists = worklists.SuccessValue?.Items?.Where(x =>
-                 x.ListType is Dranovex.Models.Herd.WorklistType.Vaccinations or Dranovex.Models.Herd.WorklistType.Health or Dranovex.Models.Herd.WorklistType.Reproduction
+                 x.ListType is Dranovex.Models.Herd.WorklistType.Hospital or Dranovex.Models.Herd.WorklistType.Veterinary
+                 || x.ListType is Dranovex.Models.Herd.WorklistType.Vaccinations or Dranovex.Models.Herd.WorklistType.Health or Dranovex.Models.Herd.WorklistType.Reproduction
                  || x.ListType == Dranovex.Models.Herd.WorklistType.Custom).ToList();
 
             var deleteIds = new List<ulong>();
@@ -116,7 +117,7 @@ namespace Dranovex.Mobile.Domain.Services
                     CreatedAt = DateTimeOffset.Now,
                     UpdatedAt = DateTimeOffset.Now,
                     ListStatus = WorklistStatus.Todo,
-                    ListType = Dranovex.Models.Herd.WorklistType.MyTasks,
+                    ListType = Dranovex.Models.Herd.WorklistType.Todo,
                     TodoCount = worklists.SuccessValue.Tasks.TotalTasks,
                     ClosedChangeCount = worklists.SuccessValue.Tasks.DoneTasks,
                     ListDate = DateTimeOffset.Now
@@ -150,7 +151,7 @@ namespace Dranovex.Mobile.Domain.Services
 
             switch (worklistType)
             {
-                case WorklistType.MyTasks:
+                case WorklistType.Todo:
                 {
                     return await GetTaskAsync(dairyId);
                 }
@@ -788,9 +789,9 @@ namespace Dranovex.Mobile.Domain.Services
             IEnumerable<HerdOpenWorklist> worklist;
             switch (openWorklist.ListType)
             {
-                case WorklistType.MyTasks:
+                case WorklistType.Todo:
                     {
-                        worklist = _dbContext.WorklistsWithDetails.FindAll()?.Where(wl => wl.ListType == WorklistType.MyTasks && wl.DairyId == openWorklist.DairyId)?.ToList();
+                        worklist = _dbContext.WorklistsWithDetails.FindAll()?.Where(wl => wl.ListType == WorklistType.Todo && wl.DairyId == openWorklist.DairyId)?.ToList();
                         return worklist.Count() > 0;
                     }
                 default:

@@ -1,5 +1,5 @@
 // Stand-in for Java.Lang, Java.Util, Java.Interop and Android.Runtime (Mono.Android is not served here):
-// plain managed objects; the JNI calls do nothing and return defaults.
+// plain managed objects; the JNI calls do nothing and return defaults, but static void calls are written to the host log.
 using System;
 using System.Collections.Generic;
 
@@ -84,7 +84,8 @@ namespace Java.Interop
 
     public struct JniArgumentValue
     {
-        public JniArgumentValue(IntPtr value) { }
+        public JniArgumentValue(IntPtr value) { Handle = value; }
+        internal IntPtr Handle { get; }
         public JniArgumentValue(bool value) { }
         public JniArgumentValue(int value) { }
         public JniArgumentValue(long value) { }
@@ -116,7 +117,9 @@ namespace Java.Interop
 
         public sealed unsafe class JniStaticMethods
         {
-            public void InvokeVoidMethod(string encodedMember, JniArgumentValue* parameters) { }
+            // The host sees each static call, with its first argument when that is a string.
+            public void InvokeVoidMethod(string encodedMember, JniArgumentValue* parameters) =>
+                Android.HostLog.Write("jni", $"{encodedMember} {(parameters == null ? null : Android.Runtime.JNIEnv.GetString(parameters[0].Handle, default))}".TrimEnd());
             public JniObjectReference InvokeObjectMethod(string encodedMember, JniArgumentValue* parameters) => default;
             public bool InvokeBooleanMethod(string encodedMember, JniArgumentValue* parameters) => false;
         }
@@ -145,9 +148,10 @@ namespace Android.Runtime
 
     public static class JNIEnv
     {
-        public static string GetString(IntPtr handle, JniHandleOwnership transfer) => null;
-        public static IntPtr NewString(string value) => IntPtr.Zero;
-        public static void DeleteLocalRef(IntPtr handle) { }
+        // A string's handle is a GC handle to it, freed when its reference is deleted.
+        public static string GetString(IntPtr handle, JniHandleOwnership transfer) => handle == IntPtr.Zero ? null : System.Runtime.InteropServices.GCHandle.FromIntPtr(handle).Target as string;
+        public static IntPtr NewString(string value) => value == null ? IntPtr.Zero : System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(value));
+        public static void DeleteLocalRef(IntPtr handle) { if (handle != IntPtr.Zero) System.Runtime.InteropServices.GCHandle.FromIntPtr(handle).Free(); }
         public static IntPtr ToLocalJniHandle(object value) => IntPtr.Zero;
     }
 

@@ -210,7 +210,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 UserId = NavigationService.CurrentUser.User.Id,
                 EventCode = (int)EventDefinition.EventCode,
                 Items = eventEntry.Items,
-                Status = ChangeStatus.Open,
+                Status = ChangeStatus.Queued,
                 EmbryoId = eventEntry.EmbryoId,
                 ReadyToProcess = false,
                 ProtocolNumber = 0,

@@ -168,10 +168,12 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             NavigationService.FirebaseTracker.AddLog($"{nameof(WorklistAnimalsViewModel)} - Undo herdchange - CowNumber: {SelectedAnimal?.CowNumber}", PriorityLevel.Trace, Tags.Trace);
             // Nothing changes unless the user confirms. The raised properties and the event let
-            // the view redraw the event list after the done entry is undone.
-            if (await UndoDoneAction.AskForConfirmation(SelectedAnimal))
+            // the view redraw the event list after the done entry is undone. The animal is taken
+            // before the dialog, since the view's reappearing clears the selection.
+            var animal = SelectedAnimal;
+            if (await UndoDoneAction.AskForConfirmation(animal))
             {
-                await UndoDoneAction.Execute(SelectedAnimal);
+                await UndoDoneAction.Execute(animal);
                 RaisePropertyChanged(nameof(HasAddedEvents));
                 RaisePropertyChanged(nameof(ShowEventList));
                 UndoItemEvent?.Invoke(this, EventArgs.Empty);

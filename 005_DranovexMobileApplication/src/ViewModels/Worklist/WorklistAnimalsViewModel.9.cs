@@ -137,9 +137,6 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                     var dairyCows = await QueueAndProcessChange(workListChange);
                     if (dairyCows!=null&&dairyCows.ContainsKey(SelectedAnimal.WorklistCow.DairyCowId) && dairyCows[SelectedAnimal.WorklistCow.DairyCowId])
                     {
-                        // The queue is reconciled before the lists are rebuilt, so the rebuilt
-                        // lists reflect the processed change.
-                        ReconcileAnimalsInQueue();
                         // Here all-pen mode also counts, unlike the queued branch above.
                         if (SelectedAnimal?.WorklistCow?.PenNumber == WorklistPen?.PenNumber||NavigationService.AllPenMode)
                         {
@@ -158,6 +155,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                             }
                             
                         }
+                            // The queue is reconciled once the animal is in the done list, so its
+                            // delivered change counts as closed.
+                            ReconcileAnimalsInQueue();
                             await RaisePropertyChanged(nameof(SelectedAnimal.Status));
                             await RaisePropertyChanged(nameof(QueueCount));
                             await RaisePropertyChanged(nameof(DeliveredCount));

@@ -1,0 +1,111 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Dranovex.Mobile.Application.ViewModels;
+using Dranovex.Mobile.Application.ViewModels.Worklist;
+using Dranovex.Mobile.Data.Entities;
+using Xunit;
+
+namespace Dranovex.Tests
+{
+    [Collection("app")]
+    public class WorklistTests
+    {
+        private readonly AppFixture _app;
+
+        public WorklistTests(AppFixture app) => _app = app;
+
+        // A reader connected from the options page (as in HerdTests), so tags reach the screens.
+        private async Task ConnectReader()
+        {
+            var reader = "RS420-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Android.Bluetooth.BluetoothAdapter.DefaultAdapter.AddDevice(reader, "00:11:22:33:44:" + reader.Substring(6, 2), true);
+            _app.Host.Tab(4);
+            var options = (OptionsViewModel)await _app.Page("OptionsViewModel");
+            await _app.Host.Tap("SelectOptionCommand", "@Options[" + options.Options.ToList().FindIndex(o => o.Option == MoreMenuOption.RFIDConnections) + "]");
+            var rfid = (RfidConnectionsViewModel)await _app.Screen("RfidConnectionsViewModel");
+            var row = rfid.Devices.ToList().FindIndex(d => d.Name == reader);
+            await _app.Host.Tap("SelectDeviceCommand", $"@Devices[{row}]");
+            await _app.Until(() => rfid.Devices[row].IsConnected, c => c);
+            await _app.Host.Back();
+            await _app.Screen("HomeTabViewModel");
+        }
+
+        private async Task<WorklistsViewModel> OpenLists()
+        {
+            await DairyTests.OpenDairy101(_app);
+            await ConnectReader();
+            _app.Host.Tab(2);
+            var lists = (WorklistsViewModel)await _app.Page("WorklistsViewModel");
+            await _app.Until(() => lists.Lists.Count(l => l.DetailStatus == DetailStatus.Complete), n => n >= 5);
+            return lists;
+        }
+
+        private async Task<WorklistAnimalsViewModel> OpenPen(string list, int pen)
+        {
+            var lists = await OpenLists();
+            await _app.Host.Tap("SelectListCommand", "@Lists[" + lists.Lists.ToList().FindIndex(l => l.Title == list) + "]");
+            var landing = (WorklistLandingViewModel)await _app.Screen("WorklistLandingViewModel");
+            await _app.Host.Tap("SelectPenCommand", "@Pens[" + landing.Pens.ToList().FindIndex(p => p.PenNumber == pen) + "]");
+            return (WorklistAnimalsViewModel)await _app.Screen("WorklistAnimalsViewModel");
+        }
+
+        private DranovexApi.WorklistRec List(ulong id) => _app.Store.Herds[101].Worklists.First(w => w.Id == id);
+
+        [Fact]
+        public async Task Overview_ShowsTheOpenListsWithTheirCounts()
+        {
+            var lists = await OpenLists();
+            var shown = lists.Lists.Where(l => l.OpenWorklist.Id > 600).ToList();
+            var open = _app.Store.Herds[101].Worklists.Where(w => !w.Closed).ToList();
+            Assert.Equal(open.Select(w => w.ListName).OrderBy(n => n), shown.Select(l => l.Title).OrderBy(n => n));
+            Assert.Contains(shown, l => l.ListType == WorklistType.Veterinary);
+            Assert.Contains(shown, l => l.ListType == WorklistType.Hospital);
+            foreach (var l in shown)
+                Assert.Equal(_app.Store.Herds[101].Status(List(l.OpenWorklist.Id)).TodoCount, l.OpenWorklist.TodoCount);
+        }
+
+        [Fact]
+        public async Task WorkAList_MarksDoneUndoesAndScans()
+        {
+            var animals = await OpenPen("PREG CHECK", 1);
+            var host = _app.Host;
+            await host.Tap("SelectAnimalCommand", "@ToDoAnimals[" + animals.ToDoAnimals.ToList().FindIndex(a => a.CowNumber == 101) + "]");
+            await host.Tap("MarkAnimalDoneCommand");
+            Assert.Equal(new[] { 101 }, animals.DoneAnimals.Select(a => a.CowNumber));
+            Assert.Contains(List(601).Changes, c => c.DairyCowId == 9001 && !c.IsDeleted);
+
+            // Undo, once confirmed, takes the animal back to the to-do list.
+            var undo = host.Tap("UndoCommand");
+            await _app.Screen("MorpheusDialogViewModel");
+            await host.Tap("SecondaryActionCommand");
+            await undo;
+            Assert.Empty(animals.DoneAnimals);
+            Assert.Contains(101, animals.ToDoAnimals.Select(a => a.CowNumber));
+
+            // A tag read on the list's pen finds its animal.
+            host.Scan("840003003");
+            await _app.Until(() => animals.DoneAnimals.Count, n => n == 1);
+            Assert.Equal(103, animals.DoneAnimals[0].CowNumber);
+        }
+
+        [Fact]
+        public async Task ScannedAnimal_NotOnTheList_SaysSo()
+        {
+            var animals = await OpenPen("FRESH CHECKS", 2);
+            _app.Host.Scan("840003006");
+            Assert.Equal("106", await _app.Until(() => animals.CowNumberNotFound, n => n == "106"));
+            Assert.Null(animals.SelectedAnimal);
+            Assert.Contains("[sound] buzz", _app.Log);
+        }
+
+        [Fact]
+        public async Task ScannedAnimal_FromAnotherPen_AsksForPenCorrection()
+        {
+            await OpenPen("DRY OFF", 1);
+            _app.Host.Scan("840003004");
+            var pen = (PenCorrectionViewModel)await _app.Screen("PenCorrectionViewModel");
+            Assert.Equal(104, pen.Cow.CowNumber);
+        }
+    }
+}
