@@ -11,9 +11,7 @@ namespace Dranovex.Mobile.Data.Entities {
     Todo,
     Hospital,
     Veterinary,
-    Event,
-    // The user's own task list; same value as in Dranovex.Models.Herd.WorklistType.
-    MyTasks = 20
+    Event
   }
   #endregion Worklist
 }

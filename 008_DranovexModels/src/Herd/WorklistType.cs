@@ -11,12 +11,11 @@ namespace Dranovex.Models.Herd
         Veterinary = 3,
 
         /// <summary>
-        /// Lists kept for a kind of work, and the user's own task list.
+        /// Lists kept for a kind of work.
         /// </summary>
         Vaccinations = 10,
         Health = 11,
         Reproduction = 12,
-        Custom = 13,
-        MyTasks = 20
+        Custom = 13
     }
 }
