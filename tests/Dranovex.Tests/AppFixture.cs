@@ -7,6 +7,7 @@ using AndroidHost;
 using DranovexApi;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
+using Dranovex.Mobile.Application.ViewModels;
 using MvvmCross.ViewModels;
 using Xunit;
 
@@ -84,6 +85,39 @@ namespace Dranovex.Tests
                 await Host.Tap("ConfirmPinCommand");
             }
             await Screen("DairyTabsViewModel");
+        }
+
+        /// <summary>
+        /// Signs a user in on a new phone and opens dairy 101, up to its home tabs.
+        /// </summary>
+        public async Task<HomeTabViewModel> OpenDairy101(string email = "alice@example.com", string password = "Alice#2024")
+        {
+            await Start();
+            await SignIn(email, password);
+            var dairies = (DairiesViewModel)await Page("DairiesViewModel");
+            var row = await Until(() => dairies.Dairies.ToList().FindIndex(d => d.Summary.Id == 101), i => i >= 0);
+            await Host.Tap("SelectDairyCommand", $"@Dairies[{row}]");
+            return (HomeTabViewModel)await Screen("HomeTabViewModel");
+        }
+
+        /// <summary>
+        /// Connects a new reader from the options page, so tags reach the screens, and goes back to
+        /// the home tab.
+        /// </summary>
+        public async Task ConnectReader()
+        {
+            var reader = "RS420-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Android.Bluetooth.BluetoothAdapter.DefaultAdapter.AddDevice(reader, "00:11:22:33:44:" + reader.Substring(6, 2), true);
+            Host.Tab(4);
+            var options = (OptionsViewModel)await Page("OptionsViewModel");
+            await Host.Tap("SelectOptionCommand", "@Options[" + options.Options.ToList().FindIndex(o => o.Option == MoreMenuOption.RFIDConnections) + "]");
+            var rfid = (RfidConnectionsViewModel)await Screen("RfidConnectionsViewModel");
+            var row = await Until(() => rfid.Devices.ToList().FindIndex(d => d.Name == reader), i => i >= 0);
+            await Host.Tap("SelectDeviceCommand", $"@Devices[{row}]");
+            await Until(() => rfid.Devices[row].IsConnected, c => c);
+            await Host.Back();
+            await Screen("HomeTabViewModel");
+            Host.Tab(0);
         }
 
         public async Task DisposeAsync()

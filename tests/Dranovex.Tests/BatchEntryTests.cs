@@ -19,7 +19,7 @@ namespace Dranovex.Tests
 
         private async Task<EventEntryViewModel> OpenEvent(string name)
         {
-            await DairyTests.OpenDairy101(_app);
+            await _app.OpenDairy101();
             _app.Host.Tab(3);
             var batch = (BatchEntryViewModel)await _app.Page("BatchEntryViewModel");
             await _app.Until(() => batch.List.Count, n => n > 0);
@@ -87,6 +87,111 @@ namespace Dranovex.Tests
             var bred = Assert.Single(_app.Store.Herds[101].Cows.First(c => c.Cow.CowNumber == 105).Events, e => e.EventName == "BRED");
             Assert.Equal("AI AM", bred.Remark);
             Assert.Empty(entry.Events);
+        }
+
+        [Fact]
+        public async Task EventUndo_TakesAnEnteredEventBackOutAfterConfirming()
+        {
+            var entry = await OpenEvent("BRED");
+            await Search("106");
+            var row = await _app.Until(() => entry.Events.FirstOrDefault(), r => r != null);
+            var asking = entry.UndoDoneAction.AskForConfirmation(row);
+            await _app.Screen("MorpheusDialogViewModel");
+            await _app.Host.Tap("SecondaryActionCommand");
+            Assert.True(await asking);
+            await entry.UndoDoneAction.Execute(row);
+            Assert.Empty(entry.Events);
+            await _app.Host.Back();
+            await _app.Page("BatchEntryViewModel");
+            var batch = (BatchEntryViewModel)_app.Host.Page;
+            await _app.Host.Tap("SelectEventCommand", "@List[" + batch.List.ToList().FindIndex(e => e.EventName == "BRED") + "]");
+            var again = (EventEntryViewModel)await _app.Screen("EventEntryViewModel");
+            await Task.Delay(500);
+            Assert.Empty(again.Events);
+        }
+
+        [Fact]
+        public async Task Embryo_ChoosingAFreshEmbryoReservesItAndRemovingTheRowCancelsTheReservation()
+        {
+            var entry = await OpenEvent("ET");
+            await Search("106");
+            var row = await _app.Until(() => entry.Events.FirstOrDefault(), r => r != null);
+            await Cell(row, "Embryo", "EmbryoSelectionViewModel");
+            var embryos = (EmbryoSelectionViewModel)_app.Host.Screen;
+            await _app.Until(() => embryos.FreshItems.Count + embryos.FrozenItems.Count, n => n > 0);
+            Assert.Equal(new ulong[] { 801, 802, 803 }, embryos.FreshItems.Select(e => e.DairyEmbryo.Id).OrderBy(i => i));
+            Assert.Equal(new ulong[] { 811, 812, 813 }, embryos.FrozenItems.Select(e => e.DairyEmbryo.Id).OrderBy(i => i));
+            var chosen = embryos.FreshItems.ToList().FindIndex(e => e.DairyEmbryo.Id == 802);
+            await _app.Host.Tap("SelectFreshAndFrozenItemCommand", $"@FreshItems[{chosen}]");
+            await _app.Screen("EventEntryViewModel");
+            var embryo = _app.Store.Herds[101].Embryos.First(e => e.Id == 802);
+            Assert.True(embryo.IsReserved);
+            Assert.Equal(row.DairyCowId, embryo.RecipientId);
+            Assert.Equal("101 DAISY", row.Cells.First(c => c.Label == "Donor").Title);
+
+            var asking = entry.UndoDoneAction.AskForConfirmation(row);
+            await _app.Screen("MorpheusDialogViewModel");
+            await _app.Host.Tap("SecondaryActionCommand");
+            Assert.True(await asking);
+            await entry.UndoDoneAction.Execute(row);
+            Assert.False(await _app.Until(() => embryo.IsReserved, r => !r));
+        }
+
+        [Fact]
+        public async Task Protocol_ChosenOnABredEventIsSentWithItAndTheBackendPlansItsTasks()
+        {
+            var entry = await OpenEvent("BRED");
+            await Search("103");
+            var row = await _app.Until(() => entry.Events.FirstOrDefault(), r => r != null);
+            await Cell(row, "Event with Protocol", "ProtocolSelectionViewModel");
+            var protocols = (Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols.ProtocolSelectionViewModel)_app.Host.Screen;
+            await _app.Host.Tap("SelectProtocolCommand", "@Protocols[" + protocols.Protocols.ToList().FindIndex(p => p.ProtocolName == "Ovsynch 56") + "]");
+            await _app.Screen("EventEntryViewModel");
+            Assert.Equal("Ovsynch 56", row.Cells.First(c => c.Label == "Event with Protocol").Title);
+            Assert.Equal("OVS", row.Cells.First(c => c.Label == "Remark").Title);
+            await Cell(row, "Sire", "SireSearchViewModel");
+            var sires = (SireSearchViewModel)_app.Host.Screen;
+            _app.Host.Set("CowNumberFilter", "GOLD");
+            await _app.Until(() => sires.SearchResults.Count, n => n > 0);
+            await _app.Host.Tap("SelectAnimalCommand", "@SearchResults[0]");
+            await _app.Screen("EventEntryViewModel");
+
+            var processing = _app.Host.Tap("ProcessChangesCommand");
+            await _app.Screen("MorpheusDialogViewModel");
+            await _app.Host.Tap("SecondaryActionCommand");
+            await processing;
+            var bred = _app.Store.Herds[101].Cows.First(c => c.Cow.CowNumber == 103).Events.Last(e => e.EventName == "BRED");
+            Assert.Equal("OVS", bred.Remark);
+            var tasks = _app.Store.Herds[101].Tasks.Where(t => t.CowEventId == bred.Id && t.ProtocolNumber == 3).ToList();
+            Assert.Equal(new[] { "GnRH", "PGF", "GnRH", "Timed AI" }, tasks.OrderBy(t => t.DayNumber).Select(t => t.ActionName));
+        }
+
+        [Fact]
+        public async Task CalfEntry_ADeadBullCalfOnAFreshEventIsSentWithIt()
+        {
+            var entry = await OpenEvent("FRESH");
+            // Cow 104 conceived fewer days ago than a calving needs: the rules warn, and continuing adds her.
+            await Search("104");
+            var warning = (MorpheusDialogViewModel)await _app.Screen("MorpheusDialogViewModel");
+            Assert.Contains("carrying calf", warning.Configuration.Description);
+            await _app.Host.Tap("PrimaryActionCommand");
+            var row = await _app.Until(() => entry.Events.FirstOrDefault(), r => r != null);
+            await Cell(row, "Calf", "CalfEntryViewModel");
+            var calf = (CalfEntryViewModel)_app.Host.Screen;
+            await _app.Host.Tap("SelectStatusItemCommand", $"@StatusItems[{calf.StatusItems.ToList().FindIndex(s => s.Setting == StatusOptions.Dead)}]");
+            await _app.Host.Tap("SelectGenderItemCommand", $"@GenderItems[{calf.GenderItems.ToList().FindIndex(g => g.Setting == GenderOptions.Male)}]");
+            await _app.Host.Tap("SaveChangesCommand");
+            await _app.Screen("EventEntryViewModel");
+            var cell = row.Cells.First(c => c.Label == "Calf");
+            Assert.True(((CalfChangeData)cell.Value).IsDead);
+
+            var processing = _app.Host.Tap("ProcessChangesCommand");
+            await _app.Screen("MorpheusDialogViewModel");
+            await _app.Host.Tap("SecondaryActionCommand");
+            await processing;
+            var cow = _app.Store.Herds[101].Cows.First(c => c.Cow.CowNumber == 104);
+            Assert.Single(cow.Events, e => e.EventName == "FRESH" && e.EventDate.Date == DateTime.Today);
+            Assert.Equal(3, cow.Cow.Lactation);
         }
 
         private static Cow Cow(int daysInMilk = 0, bool conceived = false, bool dry = false, int lactation = 1) => new Cow

@@ -17,18 +17,6 @@ namespace Dranovex.Tests
 
         public DairyTests(AppFixture app) => _app = app;
 
-        /// <summary>
-        /// Signs alice in on a new phone and opens dairy 101, up to its home tabs; later job tests can copy it.
-        /// </summary>
-        internal static async Task<HomeTabViewModel> OpenDairy101(AppFixture app, string email = "alice@example.com", string password = "Alice#2024")
-        {
-            var host = await app.Start();
-            await app.SignIn(email, password);
-            var dairies = (DairiesViewModel)await app.Page("DairiesViewModel");
-            await app.Until(() => dairies.Dairies.Count, n => n > 0);
-            await host.Tap("SelectDairyCommand", "@Dairies[" + dairies.Dairies.ToList().FindIndex(d => d.Summary.Id == 101) + "]");
-            return (HomeTabViewModel)await app.Screen("HomeTabViewModel");
-        }
 
         // A user of its own for the jobs that change access, so the seeded users stay as they are: alice's copy.
         private UserRec NewUser(params (ulong Dairy, Status Status)[] dairies)
@@ -138,7 +126,7 @@ namespace Dranovex.Tests
         [Fact]
         public async Task OpenDairy_ShowsTheHerdFromItsPackageAndLoadsANewerOne()
         {
-            var home = await OpenDairy101(_app);
+            var home = await _app.OpenDairy101();
             _app.Host.Tab(1);
             var herd = (HerdViewModel)await _app.Page("HerdViewModel");
             await _app.Until(() => herd.Cows.Count, n => n == 6);
@@ -169,7 +157,7 @@ namespace Dranovex.Tests
         {
             var reader = "RS420-" + Guid.NewGuid().ToString("N").Substring(0, 6);
             Android.Bluetooth.BluetoothAdapter.DefaultAdapter.AddDevice(reader, "00:11:22:33:44:" + reader.Substring(6, 2), true);
-            await OpenDairy101(_app);
+            await _app.OpenDairy101();
             _app.Host.Tab(4);
             var options = (OptionsViewModel)await _app.Page("OptionsViewModel");
 

@@ -1,7 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Dranovex.Mobile.Application;
 using Dranovex.Mobile.Application.ViewModels;
+using Dranovex.Mobile.Application.ViewModels.BatchEntries;
+using Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal;
+using Dranovex.Mobile.Application.ViewModels.Cohs.EditCowItem;
 using Dranovex.Mobile.Application.ViewModels.Tasks;
 using Dranovex.Mobile.Data.Entities;
 using Xunit;
@@ -15,34 +20,7 @@ namespace Dranovex.Tests
 
         public HerdTests(AppFixture app) => _app = app;
 
-        // Signs alice in on a new phone and opens dairy 101, up to its home tabs (as DairyTests does).
-        private async Task<HomeTabViewModel> OpenDairy101()
-        {
-            var host = await _app.Start();
-            await _app.SignIn("alice@example.com", "Alice#2024");
-            var dairies = (DairiesViewModel)await _app.Page("DairiesViewModel");
-            await _app.Until(() => dairies.Dairies.Count, n => n > 0);
-            await host.Tap("SelectDairyCommand", "@Dairies[" + dairies.Dairies.ToList().FindIndex(d => d.Summary.Id == 101) + "]");
-            return (HomeTabViewModel)await _app.Screen("HomeTabViewModel");
-        }
 
-        // Connects a reader from the options page, as the RFID connections job does, and returns to the home tabs.
-        private async Task ConnectReader()
-        {
-            var reader = "RS420-" + Guid.NewGuid().ToString("N").Substring(0, 6);
-            Android.Bluetooth.BluetoothAdapter.DefaultAdapter.AddDevice(reader, "00:11:22:33:44:" + reader.Substring(6, 2), true);
-            var home = (HomeTabViewModel)_app.Host.Screen;
-            _app.Host.Tab(4);
-            var options = (OptionsViewModel)await _app.Page("OptionsViewModel");
-            await _app.Host.Tap("SelectOptionCommand", "@Options[" + options.Options.ToList().FindIndex(o => o.Option == MoreMenuOption.RFIDConnections) + "]");
-            var rfid = (RfidConnectionsViewModel)await _app.Screen("RfidConnectionsViewModel");
-            var row = rfid.Devices.ToList().FindIndex(d => d.Name == reader);
-            await _app.Host.Tap("SelectDeviceCommand", $"@Devices[{row}]");
-            await _app.Until(() => rfid.Devices[row].IsConnected, c => c);
-            await _app.Host.Back();
-            await _app.Screen("HomeTabViewModel");
-            _app.Host.Tab(0);
-        }
 
         private async Task<CowSearchViewModel> Search(string text)
         {
@@ -56,7 +34,7 @@ namespace Dranovex.Tests
         [Fact]
         public async Task HomeSearch_OpensTheCowCardByNumberAndByTagAndSaysWhenNoneMatches()
         {
-            await OpenDairy101();
+            await _app.OpenDairy101();
             var search = await Search("103");
             await _app.Host.Tap("SelectCowCommand", "@SearchResults[0]");
             var card = (CowCardViewModel)await _app.Screen("CowCardViewModel");
@@ -68,7 +46,8 @@ namespace Dranovex.Tests
             Assert.False(search.ResultsFound);
             Assert.Empty(search.SearchResults);
             // Under the visible id filter the text is matched against the cows' visible ids.
-            await _app.Host.Tap("SelectAnimalFilterCommand", "@IdentityFilters[" + search.IdentityFilters.ToList().FindIndex(f => f.ItemDefinition.StandardItemNumber == (int)Dranovex.Models.Herd.StandardItemNumber.VISID) + "]");
+            var visible = await _app.Until(() => search.IdentityFilters?.ToList().FindIndex(f => f.ItemDefinition.StandardItemNumber == (int)Dranovex.Models.Herd.StandardItemNumber.VISID) ?? -1, i => i >= 0);
+            await _app.Host.Tap("SelectAnimalFilterCommand", "@IdentityFilters[" + visible + "]");
             _app.Host.Set("SearchBy", "V104");
             await _app.Until(() => search.SearchResults.FirstOrDefault()?.CowNumber, n => n == 104);
             await _app.Host.Tap("SelectCowCommand", "@SearchResults[0]");
@@ -78,7 +57,7 @@ namespace Dranovex.Tests
             await _app.Screen("HomeTabViewModel");
 
             // A tag read on the connected reader opens its cow's card; an unknown one says it matches no cow.
-            await ConnectReader();
+            await _app.ConnectReader();
             _app.Host.Scan("840003002");
             card = (CowCardViewModel)await _app.Screen("CowCardViewModel");
             Assert.Equal(102, await _app.Until(() => card.CowCardHeader.Cow?.Cow.CowNumber, n => n == 102));
@@ -94,7 +73,7 @@ namespace Dranovex.Tests
         [Fact]
         public async Task HerdList_CountsSearchesAndFiltersTheHerd()
         {
-            await OpenDairy101();
+            await _app.OpenDairy101();
             _app.Host.Tab(1);
             var herd = (HerdViewModel)await _app.Page("HerdViewModel");
             await _app.Until(() => herd.Cows.Count, n => n == 6);
@@ -133,7 +112,7 @@ namespace Dranovex.Tests
         [Fact]
         public async Task CowCard_ShowsEachTabOfTheCowAndStepsToTheNextAndPreviousCow()
         {
-            await OpenDairy101();
+            await _app.OpenDairy101();
             _app.Host.Tab(1);
             var herd = (HerdViewModel)await _app.Page("HerdViewModel");
             await _app.Until(() => herd.Cows.Count, n => n == 6);
@@ -179,6 +158,160 @@ namespace Dranovex.Tests
             Assert.Equal(104, await _app.Until(() => card.CowCardHeader.Cow.Cow.CowNumber, n => n == 104));
             card.CowCardHeader.ShowPreviousCow.Execute(null);
             Assert.Equal(103, await _app.Until(() => card.CowCardHeader.Cow.Cow.CowNumber, n => n == 103));
+        }
+    
+        // Opens the card of a cow from the herd list.
+        private async Task<CowCardViewModel> OpenCard(int cowNumber)
+        {
+            await _app.OpenDairy101();
+            _app.Host.Tab(1);
+            var herd = (HerdViewModel)await _app.Page("HerdViewModel");
+            await _app.Until(() => herd.Cows.Count, n => n >= 6);
+            await _app.Host.Tap("SelectCowCommand", "@Cows[" + herd.Cows.ToList().FindIndex(c => c.CowNumber == cowNumber) + "]");
+            return (CowCardViewModel)await _app.Screen("CowCardViewModel");
+        }
+
+        [Fact]
+        public async Task EditCowItems_SavesTheChangedPenAndRemarkAndRefusesAValueOutOfRange()
+        {
+            // The backend's cow is put back afterwards, for the tests that read the herd as seeded.
+            var herd = _app.Store.Herds[101];
+            var saved = DranovexApi.Store.As<DranovexApi.CowRec>(herd.Cows.First(c => c.Cow.CowNumber == 106));
+            try
+            {
+                var card = await OpenCard(106);
+                await _app.Host.Tap("GoToCowItemEditorCommand");
+                var editor = (CowItemEditorViewModel)await _app.Screen("CowItemEditorViewModel");
+                await _app.Until(() => editor.ItemDefinitions.Count, n => n > 0);
+                string Row(string name) => "@ItemDefinitions[" + editor.ItemDefinitions.ToList().FindIndex(i => i.ItemDefinition.ItemName == name) + "]";
+
+                await _app.Host.Tap("SelectItemCommand", Row("PEN"));
+                var pens = (EventOptionsViewModel)await _app.Screen("EventOptionsViewModel");
+                await _app.Host.Tap("SelectOptionCommand", "@Options[" + pens.Options.ToList().FindIndex(o => o.ValueDisplay == "5") + "]");
+                await _app.Screen("CowItemEditorViewModel");
+                await _app.Host.Tap("SelectItemCommand", Row("REM"));
+                var dialog = (EditEntryDialogViewModel)await _app.Screen("EditEntryDialogViewModel");
+                dialog.Configuration.Description = "LAME LEFT";
+                await _app.Host.Tap("SecondaryActionCommand");
+                await _app.Screen("CowItemEditorViewModel");
+
+                // A cow number under the item's minimum is refused: the dialog shows the error and keeps OK off.
+                await _app.Host.Tap("SelectItemCommand", Row("ID"));
+                dialog = (EditEntryDialogViewModel)await _app.Screen("EditEntryDialogViewModel");
+                Assert.Equal(1, Convert.ToInt32(dialog.Configuration.Constraint.MinimumValue));
+                dialog.Configuration.Description = "0";
+                Assert.True(dialog.Configuration.ShowError && dialog.Configuration.DisableOk);
+                await _app.Host.Tap("PrimaryActionCommand");
+                await _app.Screen("CowItemEditorViewModel");
+                Assert.Equal(new[] { "PEN", "REM" }, editor.ItemDefinitions.Where(i => i.IsEdited).Select(i => i.ItemDefinition.ItemName).OrderBy(n => n));
+
+                await _app.Host.Tap("DoneCommand");
+                card = (CowCardViewModel)await _app.Screen("CowCardViewModel");
+                var cow = herd.Cows.First(c => c.Cow.Id == saved.Cow.Id);
+                Assert.Equal(5, cow.Cow.PenNumber);
+                Assert.Equal(106, cow.Cow.CowNumber);
+                Assert.Equal("LAME LEFT", cow.Items.First(i => i.ItemNumber == 21).DisplayValue);
+                var items = await CardTab<CowItemsViewModel>(card);
+                var shown = await _app.Until(() => items.Items.SelectMany(s => s.Items).ToList(), l => l.Any(i => i.Value == "LAME LEFT"));
+                Assert.Equal("5", shown.First(i => i.Title == "PEN").Value);
+                Assert.Contains(_app.Log, l => l.StartsWith("[toast] Success"));
+            }
+            finally
+            {
+                herd.Cows[herd.Cows.FindIndex(c => c.Cow.Id == saved.Cow.Id)] = saved;
+            }
+        }
+
+        [Fact]
+        public async Task AddAnimal_CreatesTheNextCowNumberWithItsSourceFarmAndItIsFoundBySearch()
+        {
+            var herd = _app.Store.Herds[101];
+            var before = herd.Cows.Count;
+            try
+            {
+                var home = await _app.OpenDairy101();
+                _app.Host.Tab(1);
+                await _app.Page("HerdViewModel");
+                await _app.Host.Tap("SelectNewAnimalItemCommand", "@NewAnimalOptions[0]");
+                var add = (AddAnimalViewModel)await _app.Screen("AddAnimalViewModel");
+                await _app.Until(() => add.RequiredItems.Count, n => n > 0);
+                string Row(string label) => new[] { "RequiredItems", "ReproductionStatusItems", "OptionalItems" }
+                    .Select(list => (list, row: ((IEnumerable<AddAnimalItemViewModel>)add.GetType().GetProperty(list).GetValue(add)).ToList().FindIndex(i => i.Label == label)))
+                    .Where(x => x.row >= 0).Select(x => $"@{x.list}[{x.row}]").First();
+                async Task Pick(string label, string option)
+                {
+                    await _app.Host.Tap("SelectItemCommand", Row(label));
+                    var options = (EventOptionsViewModel)await _app.Screen("EventOptionsViewModel");
+                    await _app.Host.Tap("SelectOptionCommand", "@Options[" + options.Options.ToList().FindIndex(o => o.ValueDisplay == option) + "]");
+                    await _app.Screen("AddAnimalViewModel");
+                }
+                async Task Date(string label)
+                {
+                    await _app.Host.Tap("SelectItemCommand", Row(label));
+                    await _app.Screen("DatePickerViewModel");
+                    await _app.Host.Tap("SelectDateCommand", "2021-02-01");
+                    await _app.Screen("AddAnimalViewModel");
+                }
+                // The cow number is the herd's next one and the breed its default.
+                Assert.Equal("107", add.RequiredItems[0].DisplayValue);
+                Assert.Equal("HO", add.RequiredItems.First(i => i.Label == LocalizedResources.Add_Animal_Breed).Value);
+                await Pick(LocalizedResources.Add_Animal_PEN, "2");
+                await Date(LocalizedResources.Add_Animal_Birthdate);
+                await Pick(LocalizedResources.Add_Animal_RPRO, "Open");
+                await _app.Host.Tap("SelectItemCommand", Row(LocalizedResources.Add_Animal_LACT));
+                var dialog = (EditEntryDialogViewModel)await _app.Screen("EditEntryDialogViewModel");
+                dialog.Configuration.Description = "1";
+                await _app.Host.Tap("SecondaryActionCommand");
+                await _app.Screen("AddAnimalViewModel");
+                await Date(LocalizedResources.Add_Animal_AGE);
+                await Pick(LocalizedResources.Add_Animal_Source_Farm, "Heifer ranch");
+                await _app.Host.Tap("SaveChangesCommand");
+                await _app.Screen("AddAnimalDetailsViewModel");
+                // The package dates are whole seconds: the new one must be dated later than the one loaded.
+                await Task.Delay(1100);
+                await _app.Host.Tap("AddAnimalCommand");
+                await _app.Screen("HomeTabViewModel");
+                var cow = Assert.Single(herd.Cows.Skip(before)).Cow;
+                Assert.Equal((107, (ushort)2, (byte)Dranovex.Models.Herd.ReproductionCode.Open, (ulong?)72), (cow.CowNumber, cow.PenNumber, cow.ReproductionCode, cow.SourceFarmId));
+                Assert.Contains(_app.Log, l => l.StartsWith("[toast] AnimalAdded"));
+
+                // The herd's new package is loaded from the options page; the search then finds the cow.
+                Assert.Equal(1, await _app.Until(() => home.NotificationCount, n => n == 1));
+                _app.Host.Tab(4);
+                var options = (OptionsViewModel)await _app.Page("OptionsViewModel");
+                await _app.Host.Tap("SelectOptionCommand", "@Options[" + options.Options.ToList().FindIndex(o => o.Option == MoreMenuOption.RefreshHerd) + "]");
+                var navigation = MvvmCross.Mvx.IoCProvider.Resolve<Dranovex.Mobile.Application.Navigation.IMorpheusNavigationService>();
+                await _app.Until(() => navigation.CurrentDairySummary.HerdPackageMetadata?.ETag, e => e == $"\"101-{herd.Version}\"");
+                _app.Host.Tab(0);
+                var search = await Search("107");
+                Assert.Equal(107, Assert.Single(search.SearchResults).CowNumber);
+            }
+            finally
+            {
+                herd.Cows.RemoveRange(before, herd.Cows.Count - before);
+            }
+        }
+
+        [Theory]
+        [InlineData("0", true)]
+        [InlineData("1", false)]
+        [InlineData("99", false)]
+        [InlineData("100", true)]
+        [InlineData("-05", true)]
+        [InlineData("5x", true)]
+        public void ItemValue_OutsideTheIntegerConstraintIsRefused(string typed, bool refused)
+        {
+            var entry = new DialogInputParameters { ValueType = Dranovex.Models.Herd.ItemValueType.Integer, Constraint = new Dranovex.Mobile.Data.Entities.ItemConstraints { MinimumValue = 1, MaximumValue = 99 } };
+            entry.Description = typed;
+            Assert.Equal((refused, refused), (entry.ShowError, entry.DisableOk));
+        }
+
+        [Fact]
+        public void ItemValue_TextLongerThanTheConstraintIsCut()
+        {
+            var entry = new DialogInputParameters { ValueType = Dranovex.Models.Herd.ItemValueType.String, Constraint = new Dranovex.Mobile.Data.Entities.ItemConstraints { MaximumLength = 8 } };
+            entry.Description = "LAME LEFT HIND";
+            Assert.Equal("LAME LEF", entry.Description);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Dranovex.Tests
         [Fact]
         public async Task TodayTasks_FilterMarkDoneUndoAndTheCowCardShowsTheSameState()
         {
-            await DairyTests.OpenDairy101(_app);
+            await _app.OpenDairy101();
             _app.Host.Tab(2);
             var lists = (WorklistsViewModel)await _app.Page("WorklistsViewModel");
             await _app.Until(() => lists.Lists.Count(l => l is TaskViewModel && l.DetailStatus == DetailStatus.Complete), n => n == 1);

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Dranovex.Mobile.Application;
 using Dranovex.Mobile.Application.ViewModels;
 using Dranovex.Mobile.Application.ViewModels.Worklist;
 using Dranovex.Mobile.Data.Entities;
@@ -15,26 +16,11 @@ namespace Dranovex.Tests
 
         public WorklistTests(AppFixture app) => _app = app;
 
-        // A reader connected from the options page (as in HerdTests), so tags reach the screens.
-        private async Task ConnectReader()
-        {
-            var reader = "RS420-" + Guid.NewGuid().ToString("N").Substring(0, 6);
-            Android.Bluetooth.BluetoothAdapter.DefaultAdapter.AddDevice(reader, "00:11:22:33:44:" + reader.Substring(6, 2), true);
-            _app.Host.Tab(4);
-            var options = (OptionsViewModel)await _app.Page("OptionsViewModel");
-            await _app.Host.Tap("SelectOptionCommand", "@Options[" + options.Options.ToList().FindIndex(o => o.Option == MoreMenuOption.RFIDConnections) + "]");
-            var rfid = (RfidConnectionsViewModel)await _app.Screen("RfidConnectionsViewModel");
-            var row = rfid.Devices.ToList().FindIndex(d => d.Name == reader);
-            await _app.Host.Tap("SelectDeviceCommand", $"@Devices[{row}]");
-            await _app.Until(() => rfid.Devices[row].IsConnected, c => c);
-            await _app.Host.Back();
-            await _app.Screen("HomeTabViewModel");
-        }
 
         private async Task<WorklistsViewModel> OpenLists()
         {
-            await DairyTests.OpenDairy101(_app);
-            await ConnectReader();
+            await _app.OpenDairy101();
+            await _app.ConnectReader();
             _app.Host.Tab(2);
             var lists = (WorklistsViewModel)await _app.Page("WorklistsViewModel");
             await _app.Until(() => lists.Lists.Count(l => l.DetailStatus == DetailStatus.Complete), n => n >= 5);
@@ -106,6 +92,73 @@ namespace Dranovex.Tests
             _app.Host.Scan("840003004");
             var pen = (PenCorrectionViewModel)await _app.Screen("PenCorrectionViewModel");
             Assert.Equal(104, pen.Cow.CowNumber);
+        }
+            // Restores a list's backend state after a test that changes it, so the other tests find it as seeded.
+        private async Task Keeping(ulong id, Func<Task> work)
+        {
+            var herd = _app.Store.Herds[101];
+            var saved = DranovexApi.Store.As<DranovexApi.WorklistRec>(List(id));
+            try { await work(); }
+            finally { herd.Worklists[herd.Worklists.FindIndex(w => w.Id == id)] = saved; }
+        }
+
+        [Fact]
+        public async Task ProcessTheList_SendsTheChangesAndClosesItOnTheBackend() => await Keeping(605, async () =>
+        {
+            var animals = await OpenPen("FRESH CHECKS", 2);
+            var host = _app.Host;
+            await host.Tap("SelectAnimalCommand", "@ToDoAnimals[" + animals.ToDoAnimals.ToList().FindIndex(a => a.CowNumber == 102) + "]");
+            await host.Tap("MarkAnimalDoneCommand");
+            await host.Back();
+            var landing = (WorklistLandingViewModel)await _app.Screen("WorklistLandingViewModel");
+            Assert.True(landing.HasChangesToBeProcessed);
+            var process = host.Tap("ProcessChangesCommand");
+            await _app.Screen("MorpheusDialogViewModel");
+            await host.Tap("SecondaryActionCommand");
+            await process;
+            Assert.True(List(605).Closed);
+            Assert.Contains(List(605).Changes, c => c.DairyCowId == 9002 && c.ChangeStatus == Dranovex.Models.Herd.ChangeStatus.Processed);
+        });
+            [Fact]
+        public async Task UndoOfADeliveredAnimal_DeletesItsChangeOnTheBackend() => await Keeping(605, async () =>
+        {
+            var animals = await OpenPen("FRESH CHECKS", 2);
+            var host = _app.Host;
+            await host.Tap("SelectAnimalCommand", "@ToDoAnimals[" + animals.ToDoAnimals.ToList().FindIndex(a => a.CowNumber == 102) + "]");
+            await host.Tap("MarkAnimalDoneCommand");
+            Assert.Contains(List(605).Changes, c => c.DairyCowId == 9002 && !c.IsDeleted);
+            var undo = host.Tap("UndoCommand");
+            await _app.Screen("MorpheusDialogViewModel");
+            await host.Tap("SecondaryActionCommand");
+            await undo;
+            Assert.DoesNotContain(List(605).Changes, c => c.DairyCowId == 9002 && !c.IsDeleted);
+        });
+            [Fact]
+        public async Task PenCorrection_MoveTakesTheCowToTheWorkedPenOnTheBackend() => await Keeping(602, async () =>
+        {
+            var herd = _app.Store.Herds[101];
+            var cow = DranovexApi.Store.As<DranovexApi.CowRec>(herd.Cow(9004));
+            try
+            {
+                var animals = await OpenPen("DRY OFF", 1);
+                _app.Host.Scan("840003004");
+                var pen = (PenCorrectionViewModel)await _app.Screen("PenCorrectionViewModel");
+                await _app.Host.Tap("SelectItemCommand", "@Items[" + pen.Items.ToList().FindIndex(i => i.Option == PenCorrectionOption.Move) + "]");
+                await _app.Screen("WorklistAnimalsViewModel");
+                Assert.Equal(1, await _app.Until(() => (int)herd.Cow(9004).Cow.PenNumber, n => n == 1));
+            }
+            finally
+            {
+                herd.Cows[herd.Cows.FindIndex(c => c.Cow.Id == 9004)] = cow;
+            }
+        });
+            [Fact]
+        public async Task HospitalList_AScannedAnimalOpensItsDetails()
+        {
+            var animals = await OpenPen("HOSPITAL", 9);
+            _app.Host.Scan("840003005");
+            var details = (HospitalAnimalDetailsViewModel)await _app.Screen("HospitalAnimalDetailsViewModel");
+            Assert.Equal(105, details.WorklistAnimalsViewModel.SelectedAnimal.CowNumber);
         }
     }
 }

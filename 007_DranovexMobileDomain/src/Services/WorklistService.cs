@@ -523,7 +523,7 @@ namespace Dranovex.Mobile.Domain.Services
             var openChanges = _dbContext.WorklistChanges.FindAll().Where(c => c.DairyId == dairyId && c.HerdWorklistId == worklistId && c.IsDeleted is false && c.ChangeStatus == ChangeStatus.Open);
             var failedChanges = _dbContext.WorklistChanges.FindAll().Where(c => c.DairyId == dairyId && c.HerdWorklistId == worklistId && c.IsDeleted is false && c.ChangeStatus == ChangeStatus.Failed);
 
-            foreach (var change in openChanges)
+            foreach (var change in openChanges.ToList())
             {
                 // PushPendingEvents returns true when the push failed, so the flag stays set only
                 // while events are still unsent. The change is modified in memory here but is not
@@ -545,12 +545,13 @@ namespace Dranovex.Mobile.Domain.Services
             if (isSuccess)
             {
                 // Enumerating again reloads the changes, so the in-memory PendingEvents values
-                // from the loop above are not carried into this update.
-                foreach (var open in openChanges)
+                // from the loop above are not carried into this update. Each loop reads its list
+                // first: LiteDB 5 ends a shared-mode read when a write runs inside it.
+                foreach (var open in openChanges.ToList())
                     UpdateWorklistChangeStatus(open, isSuccess);
             }
 
-            foreach (var fail in failedChanges)
+            foreach (var fail in failedChanges.ToList())
                 UpdateWorklistChangeStatus(fail);
 
             return isSuccess;

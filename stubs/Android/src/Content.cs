@@ -36,7 +36,11 @@ namespace Android.Content
         public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter)
         {
             lock (Receivers) Receivers.Add((receiver, filter));
-            return null;
+            // The connectivity broadcast is sticky: a new receiver gets the last one at once.
+            if (!filter.Actions.Contains(Android.Net.ConnectivityManager.ConnectivityAction)) return null;
+            var sticky = new Intent(Android.Net.ConnectivityManager.ConnectivityAction);
+            receiver.OnReceive(this, sticky);
+            return sticky;
         }
 
         public virtual void UnregisterReceiver(BroadcastReceiver receiver)

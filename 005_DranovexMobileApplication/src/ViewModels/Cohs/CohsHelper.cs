@@ -44,7 +44,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
             // from the general definitions list.
             _breedDefaultValue = breedDefinition?.Constraints?.DefaultValue;
             var breedConstraints = CreateItemConstraintsByItemId((int)StandardItemNumber.CBRD, ItemValueType.String);
-            var rcDefinition = await _herdService.LoadItemDefinitionsByItemId(dairyId, (int)StandardItemNumber.RPRO);
+            var rcDefinition = await _herdService.LoadItemDefinitionsByItemId(dairyId, (int)StandardItemNumber.RC);
             // Only reproduction-status choices whose value parses to an integer from 1 to 6 are
             // kept. A value that is not an integer string throws FormatException, and a null
             // Choices list leaves the result null rather than empty.
@@ -133,8 +133,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                         EntryType = ItemEntryType.Picklist,
                         ItemName = LocalizedResources.Add_Animal_RPRO,
                         Label = LocalizedResources.Add_Animal_RPRO,
-                        ItemNumber = (int)StandardItemNumber.RPRO,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.RPRO, ItemValueType.Integer),
+                        ItemNumber = (int)StandardItemNumber.RC,
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.RC, ItemValueType.Integer),
                         Choices = _rcChoices
                     }
                 },
@@ -390,7 +390,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                 {
                     case (int)StandardItemNumber.ID:
                     case (int)StandardItemNumber.PEN:
-                    case (int)StandardItemNumber.RPRO:
+                    case (int)StandardItemNumber.RC:
                         return new ItemConstraints
                         {
                             DefaultValue = constraint.DefaultValue,

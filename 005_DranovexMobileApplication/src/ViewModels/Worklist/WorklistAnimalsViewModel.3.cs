@@ -34,8 +34,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 if (WorklistPen.PenCorrection == PenCorrectionOption.Move)
                 {
                     // Fire-and-forget. SelectedAnimal is read just below without waiting for this
-                    // refresh.
+                    // refresh. The cow's move to this pen is queued and sent the same way.
                     Task.Run(() => UpdateCurrentCow());
+                    Task.Run(() => PenCorrectionMoveFlow());
 
                     if (SelectedAnimal == null)
                     {

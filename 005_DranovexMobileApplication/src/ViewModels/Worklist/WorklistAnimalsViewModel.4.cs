@@ -169,10 +169,14 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             NavigationService.FirebaseTracker.AddLog($"{nameof(WorklistAnimalsViewModel)} - Undo herdchange - CowNumber: {SelectedAnimal?.CowNumber}", PriorityLevel.Trace, Tags.Trace);
             // Nothing changes unless the user confirms. The raised properties and the event let
             // the view redraw the event list after the done entry is undone. The animal is taken
-            // before the dialog, since the view's reappearing clears the selection.
+            // before the dialog, since the view's reappearing clears the selection, and so is its
+            // status, which the reappearing reloads from the stored change (a delivered one reads
+            // as Open there, which the undo would take for a change never sent).
             var animal = SelectedAnimal;
+            var status = animal?.Status;
             if (await UndoDoneAction.AskForConfirmation(animal))
             {
+                animal.Status = status;
                 await UndoDoneAction.Execute(animal);
                 RaisePropertyChanged(nameof(HasAddedEvents));
                 RaisePropertyChanged(nameof(ShowEventList));
