@@ -31,6 +31,7 @@ namespace AndroidHost
             Xamarin.Essentials.Browser.OpenRequested += uri => output($"[browser] {uri}");
             Microsoft.AppCenter.Crashes.Crashes.ErrorTracked += e => output($"[appcenter] {e}");
             foreach (var activity in Activity.Activities.Reverse()) activity.Finish();
+            global::Android.Content.Context.ForgetReceivers();
             global::Android.Views.LayoutResources.Register(typeof(Dranovex.Mobile.Android.Resource), System.IO.Path.Combine(AppContext.BaseDirectory, "Resources"));
             await new Dranovex.Mobile.Android.Setup().Initialize(Application.Context);
             return new Host();

@@ -47,6 +47,8 @@ namespace DranovexApi
                 t.CreatedAt = t.ActionDate.AddDays(-t.DayNumber);
                 if (t.ActionStatus == ActionStatus.Completed) t.CompletedAt ??= today.AddHours(7);
                 t.DairyId = DairyId;
+                // The protocol's event starts the plan: it falls on the plan's day 0.
+                if (Cows.SelectMany(c => c.Events).FirstOrDefault(e => e.Id == t.CowEventId) is { } ev) ev.EventDate = ev.CreatedAt = t.CreatedAt;
             }
         }
 
@@ -114,7 +116,9 @@ namespace DranovexApi
                 case StandardEventCode.FRESH: c.Cow.Lactation++; c.Cow.FreshDate = date; c.Cow.DaysInMilk = 0; c.Cow.ReproductionCode = (byte)ReproductionCode.Fresh; c.Cow.DryDate = null; c.Cow.TimesBred = 0; break;
                 case StandardEventCode.HEAT: c.Cow.HeatDate = date; break;
                 case StandardEventCode.BRED: c.Cow.TimesBred++; c.Cow.ReproductionCode = (byte)ReproductionCode.Bred; c.Cow.ConceptionDate = date; break;
-                case StandardEventCode.PREG: c.Cow.ReproductionCode = (byte)ReproductionCode.Pregnant; c.Cow.PregOpenDate = date; break;
+                case StandardEventCode.PREG: c.Cow.ReproductionCode = (byte)ReproductionCode.Pregnant; c.Cow.PregOpenDate = date;
+                    if (items.FirstOrDefault(i => i.ItemNumber == (int)StandardItemNumber.CDAT) is { } cdat && DateTimeOffset.TryParse(Text(cdat), out var conceived)) c.Cow.ConceptionDate = conceived;
+                    break;
                 case StandardEventCode.OPEN: c.Cow.ReproductionCode = (byte)ReproductionCode.Open; c.Cow.PregOpenDate = date; break;
                 case StandardEventCode.DNB: c.Cow.ReproductionCode = (byte)ReproductionCode.DoNotBreed; break;
                 case StandardEventCode.DRY: c.Cow.ReproductionCode = (byte)ReproductionCode.Dry; c.Cow.DryDate = date; break;
@@ -135,6 +139,7 @@ namespace DranovexApi
             var protocol = e.Protocol == null ? null : Conf<ProtocolDefinitionDto>("config/protocols.json").FirstOrDefault(p => p.ProtocolNumber == e.Protocol.ProtocolNumber);
             if (protocol != null)
             {
+                ev.EventDetails = new ProtocolEventDetailsDto { ProtocolNumber = protocol.ProtocolNumber, ProtocolName = protocol.Name };
                 var planId = Tasks.Select(t => t.ProtocolPlanId ?? 0).DefaultIfEmpty(0UL).Max() + 1;
                 var taskId = Tasks.Select(t => t.Id).DefaultIfEmpty(0UL).Max();
                 foreach (var d in protocol.Details ?? new List<ProtocolDetailsDefinitionDto>())

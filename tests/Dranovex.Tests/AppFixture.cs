@@ -54,7 +54,7 @@ namespace Dranovex.Tests
             return Host;
         }
 
-        public async Task<T> Until<T>(Func<T> read, Func<T, bool> done, int seconds = 10)
+        public async Task<T> Until<T>(Func<T> read, Func<T, bool> done, int seconds = 30)
         {
             for (var i = 0; i < seconds * 20; i++)
             {

@@ -194,6 +194,38 @@ namespace Dranovex.Tests
             Assert.Equal(3, cow.Cow.Lactation);
         }
 
+        [Fact]
+        public async Task ConceptionDate_ChosenFromAPreviousBreedingOnAPregEventIsSentWithIt()
+        {
+            var herd = _app.Store.Herds[101];
+            var at = herd.Cows.FindIndex(c => c.Cow.CowNumber == 103);
+            var saved = DranovexApi.Store.As<DranovexApi.CowRec>(herd.Cows[at]);
+            try
+            {
+                var entry = await OpenEvent("PREG");
+                await Search("103");
+                // The seed holds no heat date for cow 103: the rules warn, and continuing adds her.
+                await _app.Screen("MorpheusDialogViewModel");
+                await _app.Host.Tap("PrimaryActionCommand");
+                var row = await _app.Until(() => entry.Events.FirstOrDefault(), r => r != null);
+                await Cell(row, "Conception date", "ConceptionDateViewModel");
+                var cdat = (ConceptionDateViewModel)_app.Host.Screen;
+                var seeded = await _app.Until(() => cdat.Items.ToList().FindIndex(b => b.Event.EventDate.Date == new DateTime(2024, 4, 5)), i => i >= 0);
+                await _app.Host.Tap("SelectItemCommand", $"@Items[{seeded}]");
+                await _app.Screen("EventEntryViewModel");
+                Assert.Equal("7HO1234", row.Cells.First(c => c.Label == "Sire").Title);
+
+                var processing = _app.Host.Tap("ProcessChangesCommand");
+                await _app.Screen("MorpheusDialogViewModel");
+                await _app.Host.Tap("SecondaryActionCommand");
+                await processing;
+                var cow = herd.Cows[at];
+                Assert.Single(cow.Events, e => e.EventName == "PREG" && e.EventDate.Date == DateTime.Today);
+                Assert.Equal(new DateTime(2024, 4, 5), cow.Cow.ConceptionDate?.Date);
+            }
+            finally { herd.Cows[at] = saved; }
+        }
+
         private static Cow Cow(int daysInMilk = 0, bool conceived = false, bool dry = false, int lactation = 1) => new Cow
         {
             CowNumber = 7, AgeInDays = 1200, CurrentLactation = lactation, DaysInMilk = daysInMilk, FreshDate = DateTimeOffset.Now.AddDays(-daysInMilk),

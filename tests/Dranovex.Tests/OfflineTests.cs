@@ -1,10 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Dranovex.Mobile.Application.ViewModels;
 using Dranovex.Mobile.Application.ViewModels.BatchEntries;
+using Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal;
+using Dranovex.Mobile.Application.ViewModels.Cohs.EditCowItem;
+using Dranovex.Mobile.Application.ViewModels.Tasks;
 using Dranovex.Mobile.Application.ViewModels.Worklist;
 using Dranovex.Mobile.Data.Context;
+using Dranovex.Mobile.Data.Entities;
+using ActionStatus = Dranovex.Models.Herd.ActionStatus;
 using MvvmCross;
 using Xunit;
 
@@ -63,6 +69,203 @@ namespace Dranovex.Tests
             var events = _app.Store.Herds[101].Cows.First(c => c.Cow.CowNumber == 105).Events;
             await Online(() => { lock (_app.Store) return events.Any(e => e.EventName == "VACC"); });
             Assert.Empty(await _app.Until(() => Db.EventChangeQueue.FindAll().ToList(), q => q.Count == 0));
+        }
+
+        private async Task<WorklistsViewModel> OpenLists(Func<WorklistsViewModel, bool> loaded, bool reader = false)
+        {
+            await _app.OpenDairy101();
+            if (reader)
+                await _app.ConnectReader();
+            _app.Host.Tab(2);
+            var lists = (WorklistsViewModel)await _app.Page("WorklistsViewModel");
+            await _app.Until(() => lists, loaded);
+            return lists;
+        }
+
+        [Fact]
+        public async Task WorklistAnimalMarkedDone_IsKeptOfflineAndSentBackOnline()
+        {
+            var herd = _app.Store.Herds[101];
+            var saved = DranovexApi.Store.As<DranovexApi.WorklistRec>(herd.Worklists.First(w => w.Id == 605));
+            try
+            {
+                var lists = await OpenLists(l => l.Lists.Count(w => w.DetailStatus == DetailStatus.Complete) >= 5);
+                await _app.Until(() => lists.Lists.Any(l => l.Title == "FRESH CHECKS" && l.DetailStatus == DetailStatus.Complete), r => r);
+                await _app.Host.Tap("SelectListCommand", "@Lists[" + lists.Lists.ToList().FindIndex(l => l.Title == "FRESH CHECKS") + "]");
+                var landing = (WorklistLandingViewModel)await _app.Screen("WorklistLandingViewModel");
+                await _app.Host.Tap("SelectPenCommand", "@Pens[" + landing.Pens.ToList().FindIndex(p => p.PenNumber == 2) + "]");
+                var animals = (WorklistAnimalsViewModel)await _app.Screen("WorklistAnimalsViewModel");
+                await Offline();
+                await _app.Host.Tap("SelectAnimalCommand", "@ToDoAnimals[" + animals.ToDoAnimals.ToList().FindIndex(a => a.CowNumber == 102) + "]");
+                await _app.Host.Tap("MarkAnimalDoneCommand");
+                Assert.Single(Db.WorklistChangeQueue.FindAll(), c => c.DairyCowId == 9002 && c.ChangeStatus == ChangeStatus.Queued);
+
+                // The header skips the worklist queue while a worklist page is open.
+                await _app.Host.Back();
+                await _app.Screen("WorklistLandingViewModel");
+                await _app.Host.Back();
+                await _app.Screen("HomeTabViewModel");
+                _app.Host.Tab(0);
+                var list = herd.Worklists.First(w => w.Id == 605);
+                await Online(() => { lock (_app.Store) return list.Changes.Any(c => c.DairyCowId == 9002 && !c.IsDeleted); });
+                Assert.Empty(await _app.Until(() => Db.WorklistChangeQueue.Find(c => c.ChangeStatus == ChangeStatus.Queued).ToList(), q => q.Count == 0));
+            }
+            finally
+            {
+                herd.Worklists[herd.Worklists.FindIndex(w => w.Id == 605)] = saved;
+            }
+        }
+
+        [Fact]
+        public async Task TaskMarkedDone_IsKeptOfflineAndSentBackOnline()
+        {
+            var herd = _app.Store.Herds[101];
+            var saved = DranovexApi.Store.As<DranovexApi.TaskRec>(herd.Tasks.First(t => t.Id == 706));
+            try
+            {
+                var lists = await OpenLists(l => l.Lists.Count(w => w is TaskViewModel && w.DetailStatus == DetailStatus.Complete) == 1);
+                await _app.Host.Tap("SelectListCommand", $"@Lists[{lists.Lists.ToList().FindIndex(l => l is TaskViewModel)}]");
+                var landing = (TaskLandingViewModel)await _app.Screen("TaskLandingViewModel");
+                await _app.Until(() => landing.Pens.Count, n => n > 0);
+                await _app.Host.Tap("SelectPenCommand", "@Pens[0]");
+                var tasks = (TasksViewModel)await _app.Screen("TasksViewModel");
+                var row = await _app.Until(() => tasks.ToDoTasks.ToList().FindIndex(t => t.ProtocolAction.TaskId == 706), i => i >= 0);
+                await Offline();
+                await _app.Host.Tap("SelectTaskCommand", $"@ToDoTasks[{row}]");
+                await _app.Host.Tap("MarkTaskAsCompletedCommand");
+                Assert.Single(Db.TodayTasks(101).FindAll(), t => t.TaskId == 706 && !t.Synchronized && t.ActionStatus == ActionStatus.Completed);
+                Assert.Equal(ActionStatus.ToDo, herd.Tasks.First(t => t.Id == 706).ActionStatus);
+
+                await Online(() => { lock (_app.Store) return herd.Tasks.First(t => t.Id == 706).ActionStatus == ActionStatus.Completed; });
+                Assert.Empty(await _app.Until(() => Db.TodayTasks(101).Find(t => !t.Synchronized).ToList(), q => q.Count == 0));
+            }
+            finally
+            {
+                herd.Tasks[herd.Tasks.FindIndex(t => t.Id == 706)] = saved;
+            }
+        }
+
+        [Fact]
+        public async Task EditedCowItem_IsKeptOfflineAndSentBackOnline()
+        {
+            var herd = _app.Store.Herds[101];
+            var saved = DranovexApi.Store.As<DranovexApi.CowRec>(herd.Cows.First(c => c.Cow.CowNumber == 106));
+            try
+            {
+                await _app.OpenDairy101();
+                _app.Host.Tab(1);
+                var list = (HerdViewModel)await _app.Page("HerdViewModel");
+                await _app.Until(() => list.Cows.Count, n => n >= 6);
+                await _app.Host.Tap("SelectCowCommand", "@Cows[" + list.Cows.ToList().FindIndex(c => c.CowNumber == 106) + "]");
+                await _app.Screen("CowCardViewModel");
+                await _app.Host.Tap("GoToCowItemEditorCommand");
+                var editor = (CowItemEditorViewModel)await _app.Screen("CowItemEditorViewModel");
+                await _app.Until(() => editor.ItemDefinitions.Count, n => n > 0);
+                await Offline();
+                await _app.Host.Tap("SelectItemCommand", "@ItemDefinitions[" + editor.ItemDefinitions.ToList().FindIndex(i => i.ItemDefinition.ItemName == "REM") + "]");
+                var dialog = (EditEntryDialogViewModel)await _app.Screen("EditEntryDialogViewModel");
+                dialog.Configuration.Description = "LAME LEFT";
+                await _app.Host.Tap("SecondaryActionCommand");
+                await _app.Screen("CowItemEditorViewModel");
+                await _app.Host.Tap("DoneCommand");
+                await _app.Screen("CowCardViewModel");
+                Assert.Single(Db.ItemChangeDataQueue.FindAll(), i => i.CowId == saved.Cow.Id && i.ItemNumber == 21 && i.IsEdition && !i.AlreadySent);
+                var cow = herd.Cows.First(c => c.Cow.Id == saved.Cow.Id);
+                Assert.NotEqual("LAME LEFT", cow.Items.FirstOrDefault(i => i.ItemNumber == 21)?.DisplayValue);
+
+                await Online(() => { lock (_app.Store) return cow.Items.FirstOrDefault(i => i.ItemNumber == 21)?.DisplayValue == "LAME LEFT"; });
+                Assert.Empty(await _app.Until(() => Db.ItemChangeDataQueue.Find(i => !i.AlreadySent).ToList(), q => q.Count == 0));
+            }
+            finally
+            {
+                herd.Cows[herd.Cows.FindIndex(c => c.Cow.Id == saved.Cow.Id)] = saved;
+            }
+        }
+
+        [Fact]
+        public async Task AddedAnimal_IsKeptOfflineAndSentBackOnline()
+        {
+            var herd = _app.Store.Herds[101];
+            var before = herd.Cows.Count;
+            try
+            {
+                await _app.OpenDairy101();
+                _app.Host.Tab(1);
+                await _app.Page("HerdViewModel");
+                await _app.Host.Tap("SelectNewAnimalItemCommand", "@NewAnimalOptions[0]");
+                var add = (AddAnimalViewModel)await _app.Screen("AddAnimalViewModel");
+                await _app.Until(() => add.RequiredItems.Count, n => n > 0);
+                string Row(string label) => new[] { "RequiredItems", "ReproductionStatusItems" }
+                    .Select(l => (l, row: ((IEnumerable<AddAnimalItemViewModel>)add.GetType().GetProperty(l).GetValue(add)).ToList().FindIndex(i => i.Label == label)))
+                    .Where(x => x.row >= 0).Select(x => $"@{x.l}[{x.row}]").First();
+                async Task Pick(string label, string option)
+                {
+                    await _app.Host.Tap("SelectItemCommand", Row(label));
+                    var options = (EventOptionsViewModel)await _app.Screen("EventOptionsViewModel");
+                    await _app.Host.Tap("SelectOptionCommand", "@Options[" + options.Options.ToList().FindIndex(o => o.ValueDisplay == option) + "]");
+                    await _app.Screen("AddAnimalViewModel");
+                }
+                await Pick(Dranovex.Mobile.Application.LocalizedResources.Add_Animal_PEN, "2");
+                await _app.Host.Tap("SelectItemCommand", Row(Dranovex.Mobile.Application.LocalizedResources.Add_Animal_Birthdate));
+                await _app.Screen("DatePickerViewModel");
+                await _app.Host.Tap("SelectDateCommand", "2021-02-01");
+                await _app.Screen("AddAnimalViewModel");
+                await Pick(Dranovex.Mobile.Application.LocalizedResources.Add_Animal_RPRO, "Open");
+                await _app.Host.Tap("SelectItemCommand", Row(Dranovex.Mobile.Application.LocalizedResources.Add_Animal_LACT));
+                var dialog = (EditEntryDialogViewModel)await _app.Screen("EditEntryDialogViewModel");
+                dialog.Configuration.Description = "1";
+                await _app.Host.Tap("SecondaryActionCommand");
+                await _app.Screen("AddAnimalViewModel");
+                await _app.Host.Tap("SelectItemCommand", Row(Dranovex.Mobile.Application.LocalizedResources.Add_Animal_AGE));
+                await _app.Screen("DatePickerViewModel");
+                await _app.Host.Tap("SelectDateCommand", "2021-02-01");
+                await _app.Screen("AddAnimalViewModel");
+                await _app.Host.Tap("SaveChangesCommand");
+                await _app.Screen("AddAnimalDetailsViewModel");
+                await Offline();
+                await _app.Host.Tap("AddAnimalCommand");
+                await _app.Screen("HomeTabViewModel");
+                Assert.Single(Db.DairyCowsCreatedQueue.FindAll(), c => c.CowNumber == 107 && !c.AlreadySent);
+                Assert.Equal(before, herd.Cows.Count);
+
+                await Online(() => { lock (_app.Store) return herd.Cows.Skip(before).Any(c => c.Cow.CowNumber == 107); });
+                Assert.Empty(await _app.Until(() => Db.DairyCowsCreatedQueue.Find(c => !c.AlreadySent).ToList(), q => q.Count == 0));
+            }
+            finally
+            {
+                herd.Cows.RemoveRange(before, herd.Cows.Count - before);
+            }
+        }
+
+        [Fact]
+        public async Task PenCorrection_IsKeptOfflineAndSentBackOnline()
+        {
+            var herd = _app.Store.Herds[101];
+            var list = DranovexApi.Store.As<DranovexApi.WorklistRec>(herd.Worklists.First(w => w.Id == 602));
+            var cow = DranovexApi.Store.As<DranovexApi.CowRec>(herd.Cow(9004));
+            try
+            {
+                var lists = await OpenLists(l => l.Lists.Any(w => w.Title == "DRY OFF" && w.DetailStatus == DetailStatus.Complete), true);
+                await _app.Host.Tap("SelectListCommand", "@Lists[" + lists.Lists.ToList().FindIndex(l => l.Title == "DRY OFF") + "]");
+                var landing = (WorklistLandingViewModel)await _app.Screen("WorklistLandingViewModel");
+                await _app.Host.Tap("SelectPenCommand", "@Pens[" + landing.Pens.ToList().FindIndex(p => p.PenNumber == 1) + "]");
+                await _app.Screen("WorklistAnimalsViewModel");
+                _app.Host.Scan("840003004");
+                var pen = (PenCorrectionViewModel)await _app.Screen("PenCorrectionViewModel");
+                await Offline();
+                await _app.Host.Tap("SelectItemCommand", "@Items[" + pen.Items.ToList().FindIndex(i => i.Option == PenCorrectionOption.Move) + "]");
+                await _app.Screen("WorklistAnimalsViewModel");
+                Assert.Single(await _app.Until(() => Db.PenCorrectionQueue.Find(c => c.Cow.Id == 9004 && !c.IsProcessed).ToList(), q => q.Count > 0));
+                Assert.NotEqual(1, (int)herd.Cow(9004).Cow.PenNumber);
+
+                await Online(() => { lock (_app.Store) return herd.Cow(9004).Cow.PenNumber == 1; });
+                Assert.Empty(await _app.Until(() => Db.PenCorrectionQueue.Find(c => !c.IsProcessed).ToList(), q => q.Count == 0));
+            }
+            finally
+            {
+                herd.Cows[herd.Cows.FindIndex(c => c.Cow.Id == 9004)] = cow;
+                herd.Worklists[herd.Worklists.FindIndex(w => w.Id == 602)] = list;
+            }
         }
     }
 }

@@ -160,5 +160,29 @@ namespace Dranovex.Tests
             var details = (HospitalAnimalDetailsViewModel)await _app.Screen("HospitalAnimalDetailsViewModel");
             Assert.Equal(105, details.WorklistAnimalsViewModel.SelectedAnimal.CowNumber);
         }
+    
+
+        [Fact]
+        public async Task HospitalDetails_ShowTheAnimalsActiveProtocol()
+        {
+            await OpenPen("HOSPITAL", 9);
+            _app.Host.Scan("840003005");
+            var details = (HospitalAnimalDetailsViewModel)await _app.Screen("HospitalAnimalDetailsViewModel");
+            await _app.Until(() => details.Protocols.Count, n => n > 0);
+            var protocol = Assert.Single(details.Protocols);
+            Assert.Equal("Mastitis treatment", protocol.ProtocolName);
+            Assert.Equal(105, details.Cow.Cow.CowNumber);
+        }
+
+        [Fact]
+        public async Task TappingTheSelectedAnimalAgain_OpensItsComments()
+        {
+            var animals = await OpenPen("PREG CHECK", 1);
+            var row = "@ToDoAnimals[" + animals.ToDoAnimals.ToList().FindIndex(a => a.CowNumber == 101) + "]";
+            await _app.Host.Tap("SelectAnimalCommand", row);
+            await _app.Host.Tap("SelectAnimalCommand", row);
+            var comments = (AnimalCommentsViewModel)await _app.Screen("AnimalCommentsViewModel");
+            Assert.Equal(101, comments.Animal.CowNumber);
+        }
     }
 }

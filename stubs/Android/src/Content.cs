@@ -48,6 +48,9 @@ namespace Android.Content
             lock (Receivers) Receivers.RemoveAll(r => r.Receiver == receiver);
         }
 
+        // A new start of the app (the host's) drops what the last start registered, as its process would have ended.
+        public static void ForgetReceivers() { lock (Receivers) Receivers.Clear(); }
+
         public virtual void SendBroadcast(Intent intent)
         {
             List<BroadcastReceiver> targets;

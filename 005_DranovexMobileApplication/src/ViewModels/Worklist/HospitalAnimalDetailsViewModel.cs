@@ -178,6 +178,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             }
 
             await WorklistAnimalsViewModel.CheckAddEventAsync();
+            await RefreshCowInformation();
             await RaisePropertyChanged(nameof(WorklistAnimalsViewModel.SelectedAnimal));
             await RaisePropertyChanged(nameof(WorklistAnimalsViewModel.AddedEvents));
             await RaisePropertyChanged(nameof(WorklistAnimalsViewModel.ShowEventList));
