@@ -48,6 +48,9 @@ namespace Dranovex.Tests
             // Under the visible id filter the text is matched against the cows' visible ids.
             var visible = await _app.Until(() => search.IdentityFilters?.ToList().FindIndex(f => f.ItemDefinition.StandardItemNumber == (int)Dranovex.Models.Herd.StandardItemNumber.VISID) ?? -1, i => i >= 0);
             await _app.Host.Tap("SelectAnimalFilterCommand", "@IdentityFilters[" + visible + "]");
+            await _app.Until(() => search.GetCurrentIdentifierSelected?.StandardItemNumber, n => n == (int)Dranovex.Models.Herd.StandardItemNumber.VISID);
+            // The filter re-runs the last search (debounced); it ends before the next one is typed.
+            await Task.Delay(300);
             _app.Host.Set("SearchBy", "V104");
             await _app.Until(() => search.SearchResults.FirstOrDefault()?.CowNumber, n => n == 104);
             await _app.Host.Tap("SelectCowCommand", "@SearchResults[0]");

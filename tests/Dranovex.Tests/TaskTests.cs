@@ -33,11 +33,11 @@ namespace Dranovex.Tests
             await _app.Host.Tap("SelectListCommand", $"@Lists[{lists.Lists.ToList().FindIndex(l => l is TaskViewModel)}]");
             var landing = (TaskLandingViewModel)await _app.Screen("TaskLandingViewModel");
             // Due today or overdue and still open, or done today: 9 of the 10 seeded tasks, in pens 1, 2, 5 and 9 after the all-pens entry.
-            Assert.Equal(9, landing.TotalTasks);
-            Assert.Equal(new[] { 0, 1, 2, 5, 9 }, landing.Pens.Select(p => p.PenNumber).ToArray());
+            Assert.Equal(9, await _app.Until(() => landing.TotalTasks, n => n == 9));
+            Assert.Equal(new[] { 0, 1, 2, 5, 9 }, await _app.Until(() => landing.Pens.Select(p => p.PenNumber).ToArray(), p => p.Length == 5));
             await _app.Host.Tap("SelectPenCommand", "@Pens[0]");
             var tasks = (TasksViewModel)await _app.Screen("TasksViewModel");
-            Assert.Equal((7, 2), (tasks.ToDoTasks.Count, tasks.DoneTasks.Count));
+            Assert.Equal((7, 2), await _app.Until(() => (tasks.ToDoTasks.Count, tasks.DoneTasks.Count), c => c == (7, 2)));
 
             // The protocol filter narrows the open tasks to Ovsynch 56: cow 103's PGF today and its overdue GnRH.
             await _app.Host.Tap("FilterCommand");
