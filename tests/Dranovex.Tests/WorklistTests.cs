@@ -30,7 +30,9 @@ namespace Dranovex.Tests
         private async Task<WorklistAnimalsViewModel> OpenPen(string list, int pen)
         {
             var lists = await OpenLists();
-            await _app.Host.Tap("SelectListCommand", "@Lists[" + lists.Lists.ToList().FindIndex(l => l.Title == list) + "]");
+            // A list opens once its details are downloaded.
+            var row = await _app.Until(() => lists.Lists.ToList().FindIndex(l => l.Title == list && l.DetailStatus == DetailStatus.Complete), i => i >= 0);
+            await _app.Host.Tap("SelectListCommand", $"@Lists[{row}]");
             var landing = (WorklistLandingViewModel)await _app.Screen("WorklistLandingViewModel");
             await _app.Host.Tap("SelectPenCommand", "@Pens[" + landing.Pens.ToList().FindIndex(p => p.PenNumber == pen) + "]");
             return (WorklistAnimalsViewModel)await _app.Screen("WorklistAnimalsViewModel");
