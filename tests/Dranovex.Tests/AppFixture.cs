@@ -120,6 +120,57 @@ namespace Dranovex.Tests
             Host.Tab(0);
         }
 
+        /// <summary>
+        /// Opens the add-animal form from the herd tab of the open dairy.
+        /// </summary>
+        public async Task<Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal.AddAnimalViewModel> OpenAddAnimal()
+        {
+            Host.Tab(1);
+            await Page("HerdViewModel");
+            await Host.Tap("SelectNewAnimalItemCommand", "@NewAnimalOptions[0]");
+            var add = (Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal.AddAnimalViewModel)await Screen("AddAnimalViewModel");
+            await Until(() => add.RequiredItems.Count, n => n > 0);
+            return add;
+        }
+
+        /// <summary>
+        /// Fills the add-animal form (pen 2, born 2021-02-01, Open, lactation 1, and the source farm
+        /// when one is given) and saves it, up to the details screen.
+        /// </summary>
+        public async Task FillAddAnimal(Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal.AddAnimalViewModel add, string sourceFarm = null)
+        {
+            string Row(string label) => new[] { "RequiredItems", "ReproductionStatusItems", "OptionalItems" }
+                .Select(list => (list, row: ((IEnumerable<Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal.AddAnimalItemViewModel>)add.GetType().GetProperty(list).GetValue(add)).ToList().FindIndex(i => i.Label == label)))
+                .Where(x => x.row >= 0).Select(x => $"@{x.list}[{x.row}]").First();
+            async Task Pick(string label, string option)
+            {
+                await Host.Tap("SelectItemCommand", Row(label));
+                var options = (Dranovex.Mobile.Application.ViewModels.BatchEntries.EventOptionsViewModel)await Screen("EventOptionsViewModel");
+                await Host.Tap("SelectOptionCommand", "@Options[" + options.Options.ToList().FindIndex(o => o.ValueDisplay == option) + "]");
+                await Screen("AddAnimalViewModel");
+            }
+            async Task Date(string label)
+            {
+                await Host.Tap("SelectItemCommand", Row(label));
+                await Screen("DatePickerViewModel");
+                await Host.Tap("SelectDateCommand", "2021-02-01");
+                await Screen("AddAnimalViewModel");
+            }
+            await Pick(Dranovex.Mobile.Application.LocalizedResources.Add_Animal_PEN, "2");
+            await Date(Dranovex.Mobile.Application.LocalizedResources.Add_Animal_Birthdate);
+            await Pick(Dranovex.Mobile.Application.LocalizedResources.Add_Animal_RPRO, "Open");
+            await Host.Tap("SelectItemCommand", Row(Dranovex.Mobile.Application.LocalizedResources.Add_Animal_LACT));
+            var dialog = (Dranovex.Mobile.Application.ViewModels.BatchEntries.EditEntryDialogViewModel)await Screen("EditEntryDialogViewModel");
+            dialog.Configuration.Description = "1";
+            await Host.Tap("SecondaryActionCommand");
+            await Screen("AddAnimalViewModel");
+            await Date(Dranovex.Mobile.Application.LocalizedResources.Add_Animal_AGE);
+            if (sourceFarm != null)
+                await Pick(Dranovex.Mobile.Application.LocalizedResources.Add_Animal_Source_Farm, sourceFarm);
+            await Host.Tap("SaveChangesCommand");
+            await Screen("AddAnimalDetailsViewModel");
+        }
+
         public async Task DisposeAsync()
         {
             await _backend.StopAsync();

@@ -233,43 +233,11 @@ namespace Dranovex.Tests
             try
             {
                 var home = await _app.OpenDairy101();
-                _app.Host.Tab(1);
-                await _app.Page("HerdViewModel");
-                await _app.Host.Tap("SelectNewAnimalItemCommand", "@NewAnimalOptions[0]");
-                var add = (AddAnimalViewModel)await _app.Screen("AddAnimalViewModel");
-                await _app.Until(() => add.RequiredItems.Count, n => n > 0);
-                string Row(string label) => new[] { "RequiredItems", "ReproductionStatusItems", "OptionalItems" }
-                    .Select(list => (list, row: ((IEnumerable<AddAnimalItemViewModel>)add.GetType().GetProperty(list).GetValue(add)).ToList().FindIndex(i => i.Label == label)))
-                    .Where(x => x.row >= 0).Select(x => $"@{x.list}[{x.row}]").First();
-                async Task Pick(string label, string option)
-                {
-                    await _app.Host.Tap("SelectItemCommand", Row(label));
-                    var options = (EventOptionsViewModel)await _app.Screen("EventOptionsViewModel");
-                    await _app.Host.Tap("SelectOptionCommand", "@Options[" + options.Options.ToList().FindIndex(o => o.ValueDisplay == option) + "]");
-                    await _app.Screen("AddAnimalViewModel");
-                }
-                async Task Date(string label)
-                {
-                    await _app.Host.Tap("SelectItemCommand", Row(label));
-                    await _app.Screen("DatePickerViewModel");
-                    await _app.Host.Tap("SelectDateCommand", "2021-02-01");
-                    await _app.Screen("AddAnimalViewModel");
-                }
+                var add = await _app.OpenAddAnimal();
                 // The cow number is the herd's next one and the breed its default.
                 Assert.Equal("107", add.RequiredItems[0].DisplayValue);
                 Assert.Equal("HO", add.RequiredItems.First(i => i.Label == LocalizedResources.Add_Animal_Breed).Value);
-                await Pick(LocalizedResources.Add_Animal_PEN, "2");
-                await Date(LocalizedResources.Add_Animal_Birthdate);
-                await Pick(LocalizedResources.Add_Animal_RPRO, "Open");
-                await _app.Host.Tap("SelectItemCommand", Row(LocalizedResources.Add_Animal_LACT));
-                var dialog = (EditEntryDialogViewModel)await _app.Screen("EditEntryDialogViewModel");
-                dialog.Configuration.Description = "1";
-                await _app.Host.Tap("SecondaryActionCommand");
-                await _app.Screen("AddAnimalViewModel");
-                await Date(LocalizedResources.Add_Animal_AGE);
-                await Pick(LocalizedResources.Add_Animal_Source_Farm, "Heifer ranch");
-                await _app.Host.Tap("SaveChangesCommand");
-                await _app.Screen("AddAnimalDetailsViewModel");
+                await _app.FillAddAnimal(add, "Heifer ranch");
                 // The package dates are whole seconds: the new one must be dated later than the one loaded.
                 await Task.Delay(1100);
                 await _app.Host.Tap("AddAnimalCommand");

@@ -190,38 +190,7 @@ namespace Dranovex.Tests
             try
             {
                 await _app.OpenDairy101();
-                _app.Host.Tab(1);
-                await _app.Page("HerdViewModel");
-                await _app.Host.Tap("SelectNewAnimalItemCommand", "@NewAnimalOptions[0]");
-                var add = (AddAnimalViewModel)await _app.Screen("AddAnimalViewModel");
-                await _app.Until(() => add.RequiredItems.Count, n => n > 0);
-                string Row(string label) => new[] { "RequiredItems", "ReproductionStatusItems" }
-                    .Select(l => (l, row: ((IEnumerable<AddAnimalItemViewModel>)add.GetType().GetProperty(l).GetValue(add)).ToList().FindIndex(i => i.Label == label)))
-                    .Where(x => x.row >= 0).Select(x => $"@{x.l}[{x.row}]").First();
-                async Task Pick(string label, string option)
-                {
-                    await _app.Host.Tap("SelectItemCommand", Row(label));
-                    var options = (EventOptionsViewModel)await _app.Screen("EventOptionsViewModel");
-                    await _app.Host.Tap("SelectOptionCommand", "@Options[" + options.Options.ToList().FindIndex(o => o.ValueDisplay == option) + "]");
-                    await _app.Screen("AddAnimalViewModel");
-                }
-                await Pick(Dranovex.Mobile.Application.LocalizedResources.Add_Animal_PEN, "2");
-                await _app.Host.Tap("SelectItemCommand", Row(Dranovex.Mobile.Application.LocalizedResources.Add_Animal_Birthdate));
-                await _app.Screen("DatePickerViewModel");
-                await _app.Host.Tap("SelectDateCommand", "2021-02-01");
-                await _app.Screen("AddAnimalViewModel");
-                await Pick(Dranovex.Mobile.Application.LocalizedResources.Add_Animal_RPRO, "Open");
-                await _app.Host.Tap("SelectItemCommand", Row(Dranovex.Mobile.Application.LocalizedResources.Add_Animal_LACT));
-                var dialog = (EditEntryDialogViewModel)await _app.Screen("EditEntryDialogViewModel");
-                dialog.Configuration.Description = "1";
-                await _app.Host.Tap("SecondaryActionCommand");
-                await _app.Screen("AddAnimalViewModel");
-                await _app.Host.Tap("SelectItemCommand", Row(Dranovex.Mobile.Application.LocalizedResources.Add_Animal_AGE));
-                await _app.Screen("DatePickerViewModel");
-                await _app.Host.Tap("SelectDateCommand", "2021-02-01");
-                await _app.Screen("AddAnimalViewModel");
-                await _app.Host.Tap("SaveChangesCommand");
-                await _app.Screen("AddAnimalDetailsViewModel");
+                await _app.FillAddAnimal(await _app.OpenAddAnimal());
                 await Offline();
                 await _app.Host.Tap("AddAnimalCommand");
                 await _app.Screen("HomeTabViewModel");
