@@ -104,6 +104,7 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
         internal const string RequestExtra = "MvxViewModelRequest";
         private readonly List<Type> _views;
         private readonly List<(IMvxViewModel ViewModel, Activity Over)> _screens = new List<(IMvxViewModel, Activity)>();
+        private IMvxViewModel _uncovering;
 
         public MvxAppCompatViewPresenter(IEnumerable<Assembly> androidViewAssemblies)
         {
@@ -171,8 +172,12 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
             }
             if (request?.ViewModelInstance == null) return;
             var covered = CurrentViewModel;
-            covered?.ViewDisappearing();
-            covered?.ViewDisappeared();
+            if (covered != null && covered == _uncovering) _uncovering = null;
+            else
+            {
+                covered?.ViewDisappearing();
+                covered?.ViewDisappeared();
+            }
             lock (_screens) _screens.Add((request.ViewModelInstance, CurrentActivity));
             request.ViewModelInstance.ViewAppearing();
             request.ViewModelInstance.ViewAppeared();
@@ -194,11 +199,18 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
                 _screens.RemoveAt(index);
             }
             Destroy(viewModel);
-            if (wasCurrent)
-            {
-                CurrentViewModel?.ViewAppearing();
-                CurrentViewModel?.ViewAppeared();
-            }
+            // As an activity resumes only once the UI thread is free, the uncovered screen appears when the running
+            // command ends, unless that command has shown another screen over it by then.
+            var uncovered = wasCurrent ? CurrentViewModel : null;
+            _uncovering = uncovered;
+            if (uncovered != null)
+                MvvmCross.Commands.MvxCommandRun.Defer(() =>
+                {
+                    if (_uncovering != uncovered || CurrentViewModel != uncovered) return;
+                    _uncovering = null;
+                    uncovered.ViewAppearing();
+                    uncovered.ViewAppeared();
+                });
             return Task.FromResult(true);
         }
 

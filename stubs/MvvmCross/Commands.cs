@@ -1,6 +1,8 @@
 // Stand-in for MvvmCross (not served here): commands, sync and async, plain and typed.
 // Async commands run on the caller; Execute (the ICommand entry) starts them without waiting.
 using System;
+using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 
@@ -27,6 +29,42 @@ namespace MvvmCross.Commands
     public interface IMvxAsyncCommand<T> : IMvxCommand<T>
     {
         Task ExecuteAsync(T parameter);
+    }
+
+    // One run of an async command, as the UI thread sees it: work deferred during the run (a screen uncovered by a Close)
+    // happens when the run ends, so a screen that closes and then opens the next one replaces itself.
+    public sealed class MvxCommandRun
+    {
+        private static readonly AsyncLocal<MvxCommandRun> Current = new AsyncLocal<MvxCommandRun>();
+        private readonly List<Action> _deferred = new List<Action>();
+        private bool _ended;
+
+        internal static async Task Run(Func<Task> execute)
+        {
+            var run = Current.Value = new MvxCommandRun();
+            try { await execute(); }
+            finally { run.Flush(true); }
+        }
+
+        // Runs the action now when no command is running, else when the running one ends.
+        public static void Defer(Action action)
+        {
+            var run = Current.Value;
+            if (run != null)
+                lock (run._deferred)
+                    if (!run._ended) { run._deferred.Add(action); return; }
+            action();
+        }
+
+        // Runs what the running command deferred so far.
+        public static void Flush() => Current.Value?.Flush(false);
+
+        private void Flush(bool end)
+        {
+            List<Action> deferred;
+            lock (_deferred) { _ended |= end; deferred = new List<Action>(_deferred); _deferred.Clear(); }
+            foreach (var action in deferred) action();
+        }
     }
 
     public abstract class MvxCommandBase
@@ -86,7 +124,7 @@ namespace MvvmCross.Commands
         }
 
         public bool CanExecute() => _canExecute?.Invoke() ?? true;
-        public Task ExecuteAsync(object parameter = null) => CanExecute() ? _execute() : Task.CompletedTask;
+        public Task ExecuteAsync(object parameter = null) => CanExecute() ? MvxCommandRun.Run(_execute) : Task.CompletedTask;
         public async void Execute() => await ExecuteAsync();
         bool ICommand.CanExecute(object parameter) => CanExecute();
         void ICommand.Execute(object parameter) => Execute();
@@ -104,7 +142,7 @@ namespace MvvmCross.Commands
         }
 
         public bool CanExecute(T parameter) => _canExecute?.Invoke(parameter) ?? true;
-        public Task ExecuteAsync(T parameter) => CanExecute(parameter) ? _execute(parameter) : Task.CompletedTask;
+        public Task ExecuteAsync(T parameter) => CanExecute(parameter) ? MvxCommandRun.Run(() => _execute(parameter)) : Task.CompletedTask;
         public async void Execute(T parameter) => await ExecuteAsync(parameter);
         public bool CanExecute() => CanExecute(default(T));
         public void Execute() => Execute(default(T));

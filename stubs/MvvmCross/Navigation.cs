@@ -131,6 +131,8 @@ namespace MvvmCross.Navigation
             var waiting = viewModel.CloseCompletionSource;
             viewModel.CloseCompletionSource = null;
             var closed = await Close((IMvxViewModel)viewModel);
+            // The screen under it shows before the waiting caller goes on.
+            MvvmCross.Commands.MvxCommandRun.Flush();
             if (closed) waiting?.TrySetResult(result);
             else viewModel.CloseCompletionSource = waiting;
             return closed;

@@ -177,6 +177,29 @@ namespace Dranovex.Tests
         }
 
         [Fact]
+        public async Task VetList_AnEventPickedFromTheEventListReachesTheBackend() => await Keeping(603, async () =>
+        {
+            var animals = await OpenPen("VET CHECK", 2);
+            var host = _app.Host;
+            // A tag read selects the animal as a vet list animal, with its event options.
+            host.Scan("840003002");
+            await _app.Until(() => animals.EventsOptions.Count, n => n > 0);
+            await host.Tap("AddEventCommand", "@EventsOptions[" + animals.EventsOptions.ToList().FindIndex(e => e.IsOther) + "]");
+            var events = (Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist.VetlistEventListViewModel)await _app.Screen("VetlistEventListViewModel");
+            await _app.Until(() => events.List.Count, n => n > 0);
+            await host.Tap("SelectEventCommand", "@List[" + events.List.ToList().FindIndex(e => e.EventName == "VACC") + "]");
+            var entry = (Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist.VetlistAddEventViewModel)await _app.Screen("VetlistAddEventViewModel");
+            await _app.Until(() => entry.Events.Count, n => n == 1);
+            await host.Tap("SaveCommand");
+            await _app.Screen("WorklistAnimalsViewModel");
+            host.Scan("840003002");
+            await _app.Until(() => animals.SelectedAnimal?.CowNumber, n => n == 102);
+            await host.Tap("MarkAnimalDoneCommand");
+            var change = await _app.Until(() => List(603).Changes.FirstOrDefault(c => c.DairyCowId == 9002 && !c.IsDeleted), c => c != null);
+            Assert.Contains("\"EventCode\":21", change.ChangeData);
+        });
+
+        [Fact]
         public async Task TappingTheSelectedAnimalAgain_OpensItsComments()
         {
             var animals = await OpenPen("PREG CHECK", 1);
