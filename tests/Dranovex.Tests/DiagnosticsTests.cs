@@ -42,6 +42,32 @@ namespace Dranovex.Tests
         }
 
         [Fact]
+        public async Task ADairyWhoseHerdCannotBeLoaded_IsReportedToAppCenterAndFirebase()
+        {
+            var herds = _app.Store.Herds;
+            var herd = herds[101];
+            var before = Crashes.Tracked.Count;
+            herds.Remove(101);
+            try
+            {
+                await _app.Start();
+                await _app.SignIn("alice@example.com", "Alice#2024");
+                var dairies = (DairiesViewModel)await _app.Page("DairiesViewModel");
+                var row = await _app.Until(() => dairies.Dairies.ToList().FindIndex(d => d.Summary.Id == 101), i => i >= 0);
+                await _app.Host.Tap("SelectDairyCommand", $"@Dairies[{row}]");
+
+                // Without its herd package the dairy has no cows, and opening it fails on the first one.
+                var error = await _app.Until(() => Crashes.Tracked.Skip(before).FirstOrDefault(), e => e != null);
+                Assert.IsType<InvalidOperationException>(error.Exception);
+                Assert.Equal("alice@example.com", error.Properties["User Email"]);
+                var logged = await _app.Until(() => _app.Log.ToList().FirstOrDefault(l => l.StartsWith("[firebase] exception InvalidOperationException")), l => l != null);
+                Assert.Contains("User Email=alice@example.com", logged);
+                Assert.Contains("Connection=Online", logged);
+            }
+            finally { herds[101] = herd; }
+        }
+
+        [Fact]
         public async Task PendoHelper_ReportsTheRootCauseWithTheConnection_AndCrashesCarryTheEnvironmentFile()
         {
             await _app.Start();
