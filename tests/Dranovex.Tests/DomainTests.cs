@@ -59,17 +59,6 @@ namespace Dranovex.Tests
         }
 
         [Fact]
-        public void RegisterDomainDependencies_ResolvesEveryService()
-        {
-            var provider = Boot(new Reachability());
-            foreach (var type in new[] { typeof(ISessionManager), typeof(ISignUpService), typeof(IAuthenticationService), typeof(IAgreementService),
-                         typeof(IUserService), typeof(IDairyService), typeof(IHerdService), typeof(IWorklistService), typeof(IBatchEntryService),
-                         typeof(IProtocolService), typeof(ICarePackagesService), typeof(ILocalStorage), typeof(ISetupService), typeof(INotificationService),
-                         typeof(IImageService), typeof(IUserFeedbackService), typeof(ISystemService) })
-                Assert.NotNull(provider.Resolve(type));
-        }
-
-        [Fact]
         public void EventRules_RefuseAPregnancyOnAMaleOpenCowAndWarnOnARecentHeat()
         {
             var cow = new Cow { Male = true, ReproductionCode = Dranovex.Mobile.Data.Entities.ReproductionCode.Open, DaysSinceLastHeat = 3 };

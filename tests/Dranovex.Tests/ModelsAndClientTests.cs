@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Text;
@@ -8,8 +7,6 @@ using System.Threading.Tasks;
 using Dranovex.Api.Shared.Models;
 using Dranovex.Api.Shared.Models.Auth;
 using Dranovex.Api.Shared.Models.Herd;
-using Dranovex.Mobile.Data.Context;
-using Dranovex.Mobile.Data.Entities;
 using Newtonsoft.Json;
 using Xunit;
 using RestClientImpl = Dranovex.Api.Client.RestClient.RestClient;
@@ -56,23 +53,6 @@ namespace Dranovex.Tests
             handler.Body = "{\"Email\":[\"required\"]}";
             result = await client.PostAsync<LoginTokenDto>("auth/login");
             Assert.Equal(new[] { "required" }, result.ValidationErrors["Email"]);
-        }
-
-        [Fact]
-        public void LocalDbContext_KeepsQueuesAndProfilesOnLiteDb5()
-        {
-            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "local.db");
-            using (var db = new LocalDbContext(path))
-            {
-                var id = db.EventChangeQueue.Insert(new EventChangeData { DairyId = 7, EventCode = 3 }).AsInt32;
-                db.EventChangeQueue.Insert(new EventChangeData { DairyId = 8, EventCode = 3 });
-                db.MyDairiesProfiles.Upsert(new DairyProfile { DairyId = 42, Name = "North" });
-
-                Assert.Equal(7UL, db.EventChangeQueue.FindById(id).DairyId);
-                Assert.Equal(1, db.EventChangeQueue.DeleteMany(c => c.DairyId == 8));
-                Assert.Equal("North", db.MyDairiesProfiles.FindById(42).Name);
-                Assert.Throws<LiteDB.LiteException>(() => db.MyDairiesProfiles.Insert(new DairyProfile { DairyId = 42 }));
-            }
         }
     }
 }

@@ -7,7 +7,9 @@ using Dranovex.Mobile.Application.ViewModels.BatchEntries;
 
 namespace Dranovex.Mobile.Android.Fragments
 {
-    // The pages MorpheusViewPager shows: each inflates its layout bound to its view model (the bindings are in the layout).
+    /// <summary>
+    /// The pages MorpheusViewPager shows: each inflates its layout bound to its view model (the bindings are in the layout).
+    /// </summary>
     public class DairiesFragment : MvxFragment<DairiesViewModel>
     {
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -6,7 +6,9 @@ using Xamarin.Essentials;
 
 namespace Dranovex.Mobile.Android.Helpers
 {
-    // Phone call and web page requests of the dairy info screen.
+    /// <summary>
+    /// Phone call and web page requests of the dairy info screen.
+    /// </summary>
     public class AndroidPlatformServices : IPlatformServices
     {
         private readonly ContextWrapper _context;

@@ -13,8 +13,10 @@ using Microsoft.VisualStudio.Threading;
 
 namespace Dranovex.Mobile.Android.Helpers
 {
-    // The RFID reader over Bluetooth: connects an RFCOMM (serial port) socket to a paired reader and hands on each
-    // tag line it reads to the Scanned subscribers; discovery and pairing go through the Bluetooth adapter.
+    /// <summary>
+    /// The RFID reader over Bluetooth: connects an RFCOMM (serial port) socket to a paired reader and hands on each
+    /// tag line it reads to the Scanned subscribers; discovery and pairing go through the Bluetooth adapter.
+    /// </summary>
     public class BluetoothHelper : IDiscoverBluetoothHelper
     {
         private static readonly Java.Util.UUID SerialPort = Java.Util.UUID.FromString("00001101-0000-1000-8000-00805F9B34FB");

@@ -2,7 +2,9 @@ using Sdk.Pendo.IO;
 
 namespace Dranovex.Mobile.Android.Helpers
 {
-    // Hands the app's analytics events (PendoEvents names) to the Pendo SDK.
+    /// <summary>
+    /// Hands the app's analytics events (PendoEvents names) to the Pendo SDK.
+    /// </summary>
     public class CustomPendoHelper
     {
         public static CustomPendoHelper Instance { get; } = new CustomPendoHelper();

@@ -3,7 +3,9 @@ using Dranovex.Mobile.Application.Helpers;
 
 namespace Dranovex.Mobile.Android.Helpers
 {
-    // A Bluetooth event about one device (found, paired).
+    /// <summary>
+    /// A Bluetooth event about one device (found, paired).
+    /// </summary>
     public class DiscoverBluetoothEventArgs : BluetoothEventArgs
     {
         public DiscoverBluetoothEventArgs(BluetoothEvent bluetoothEvent, BluetoothDevice device) : base(bluetoothEvent)

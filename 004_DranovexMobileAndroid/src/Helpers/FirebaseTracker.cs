@@ -5,7 +5,9 @@ using Dranovex.Mobile.Application.Helpers;
 
 namespace Dranovex.Mobile.Android.Helpers
 {
-    // Firebase is not built here: events, logs and exceptions go to the host log ("firebase: ...").
+    /// <summary>
+    /// Firebase is not built here: events, logs and exceptions go to the host log ("firebase: ...").
+    /// </summary>
     public class FirebaseTracker : IFirebaseTracker
     {
         public void SendEvent(string eventId) => Write(eventId);

@@ -5,7 +5,9 @@ using Dranovex.Mobile.Infrastructure.Network;
 
 namespace Dranovex.Mobile.Android.Helpers
 {
-    // Connection checks over the reachability monitor; a failed check can tell the user there is no connection.
+    /// <summary>
+    /// Connection checks over the reachability monitor; a failed check can tell the user there is no connection.
+    /// </summary>
     public class NetworkHelper : INetworkHelper
     {
         private readonly IReachabilityMonitor _reachabilityMonitor;

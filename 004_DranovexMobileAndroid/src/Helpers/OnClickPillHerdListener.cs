@@ -5,7 +5,9 @@ using Dranovex.Mobile.Application.ViewModels;
 
 namespace Dranovex.Mobile.Android.Helpers
 {
-    // A tap on a herd filter pill selects that identifier filter and repaints the pills and the star.
+    /// <summary>
+    /// A tap on a herd filter pill selects that identifier filter and repaints the pills and the star.
+    /// </summary>
     public class OnClickPillHerdListener : Java.Lang.Object, View.IOnClickListener
     {
         private readonly HerdViewModel _viewModel;

@@ -9,7 +9,9 @@ using Dranovex.Models.Herd;
 
 namespace Dranovex.Mobile.Android.Helpers
 {
-    // Audio cues: each sound played is written to the host log ("sound: name"), the device has no speaker here.
+    /// <summary>
+    /// Audio cues: each sound played is written to the host log ("sound: name"), the device has no speaker here.
+    /// </summary>
     public class SoundHelper : ISoundHelper
     {
         private readonly ContextWrapper _context;
@@ -36,7 +38,9 @@ namespace Dranovex.Mobile.Android.Helpers
         public void PlayTreatThisAnimal() => Play("treat_this_animal");
         public void PlayBeepSound() => Play("beep");
 
-        // Plays the "needed" cue when asked, then each named sound of the dairy; returns how many sounds played.
+        /// <summary>
+        /// Plays the "needed" cue when asked, then each named sound of the dairy; returns how many sounds played.
+        /// </summary>
         public Task<int> PlayNeededCowSoundAsync(ulong dairyNumber, IList<string> soundNames = null, bool needToPlayNeeded = false)
         {
             var count = 0;
@@ -65,7 +69,9 @@ namespace Dranovex.Mobile.Android.Helpers
             return Task.CompletedTask;
         }
 
-        // A task still to do announces its name; a finished one the done cue.
+        /// <summary>
+        /// A task still to do announces its name; a finished one the done cue.
+        /// </summary>
         public Task PlayTaskSound(ulong dairyId, ActionStatus actionStatus, string sound)
         {
             if (actionStatus == ActionStatus.ToDo || actionStatus == ActionStatus.Undefined)

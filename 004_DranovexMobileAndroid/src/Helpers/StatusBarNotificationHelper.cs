@@ -4,7 +4,9 @@ using Dranovex.Mobile.Application.Notifications;
 
 namespace Dranovex.Mobile.Android.Helpers
 {
-    // One status bar notification per notification type, posted through the notification manager.
+    /// <summary>
+    /// One status bar notification per notification type, posted through the notification manager.
+    /// </summary>
     public class StatusBarNotificationHelper : IStatusBarNotificationHelper
     {
         private readonly ContextWrapper _context;

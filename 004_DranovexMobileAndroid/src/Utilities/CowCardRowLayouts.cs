@@ -6,8 +6,10 @@ using NodaTime;
 
 namespace Dranovex.Mobile.Android.Utilities
 {
-    // The cow card tables: an "item" layout is a row of the fixed left column (the date and name), a "data" layout the
-    // row of the scrolling columns (one cell per column of the row view model).
+    /// <summary>
+    /// The cow card tables: an "item" layout is a row of the fixed left column (the date and name), a "data" layout the
+    /// row of the scrolling columns (one cell per column of the row view model).
+    /// </summary>
     public class CowCardEventItemLayout : CowCardItemLayout
     {
         public CowCardEventItemLayout(Context context, CowEventViewModel item, DateTimeZone timeZone) : base(context)

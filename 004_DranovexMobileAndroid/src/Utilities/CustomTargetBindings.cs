@@ -6,7 +6,9 @@ using MvvmCross.Platforms.Android.Binding.Target;
 
 namespace Dranovex.Mobile.Android.Utilities
 {
-    // "Width" in dp.
+    /// <summary>
+    /// "Width" in dp.
+    /// </summary>
     public class TextViewWidthTargetBinding : MvxAndroidTargetBinding<TextView, int>
     {
         public TextViewWidthTargetBinding(TextView target) : base(target) { }
@@ -15,7 +17,9 @@ namespace Dranovex.Mobile.Android.Utilities
             target?.SetWidth((int)TypedValue.ApplyDimension(ComplexUnitType.Dip, value, target.Resources.DisplayMetrics));
     }
 
-    // "Enabled" of a layout and of the views in it; a disabled layout is dimmed.
+    /// <summary>
+    /// "Enabled" of a layout and of the views in it; a disabled layout is dimmed.
+    /// </summary>
     public class LinearLayoutTargetBinding : MvxAndroidTargetBinding<LinearLayout, bool>
     {
         public LinearLayoutTargetBinding(LinearLayout target) : base(target) { }
@@ -30,7 +34,9 @@ namespace Dranovex.Mobile.Android.Utilities
         }
     }
 
-    // "CustomButton": an enabled button is opaque, a disabled one dimmed and not clickable.
+    /// <summary>
+    /// "CustomButton": an enabled button is opaque, a disabled one dimmed and not clickable.
+    /// </summary>
     public class CustomButtonTargetBinding : MvxAndroidTargetBinding<Button, bool>
     {
         public CustomButtonTargetBinding(Button target) : base(target) { }
@@ -44,7 +50,9 @@ namespace Dranovex.Mobile.Android.Utilities
         }
     }
 
-    // "Background" as a drawable resource id.
+    /// <summary>
+    /// "Background" as a drawable resource id.
+    /// </summary>
     public class TextViewBackgroundTargetBinding : MvxAndroidTargetBinding<TextView, int>
     {
         public TextViewBackgroundTargetBinding(TextView target) : base(target) { }
@@ -70,7 +78,9 @@ namespace Dranovex.Mobile.Android.Utilities
         protected override void SetValueImpl(TextView target, Color value) => target?.SetTextColor(value);
     }
 
-    // "TextStyle": true shows the text bold.
+    /// <summary>
+    /// "TextStyle": true shows the text bold.
+    /// </summary>
     public class TextStyleBinding : MvxAndroidTargetBinding<TextView, bool>
     {
         public TextStyleBinding(TextView target) : base(target) { }

@@ -3,7 +3,9 @@ using MvvmCross.ViewModels;
 
 namespace Dranovex.Mobile.Android.Utilities
 {
-    // Base of the app's activities: an MvvmCross AppCompat activity bound to its view model.
+    /// <summary>
+    /// Base of the app's activities: an MvvmCross AppCompat activity bound to its view model.
+    /// </summary>
     public class FixedAppCompatActivity<TViewModel> : MvxAppCompatActivity<TViewModel> where TViewModel : class, IMvxViewModel
     {
     }

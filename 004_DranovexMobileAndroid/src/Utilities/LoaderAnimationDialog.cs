@@ -5,7 +5,9 @@ using MvvmCross.Plugin.Color.Platforms.Android;
 
 namespace Dranovex.Mobile.Android.Utilities
 {
-    // A modal loader: its description and the percentage done, updated while the work runs.
+    /// <summary>
+    /// A modal loader: its description and the percentage done, updated while the work runs.
+    /// </summary>
     public class LoaderAnimationDialog : ILoaderAnimationView
     {
         private Dialog _dialog;

@@ -6,8 +6,10 @@ using MvvmCross.Droid.Support.V7.RecyclerView;
 
 namespace Dranovex.Mobile.Android.Utilities
 {
-    // Swiping a row of a done list runs the user action (undo) on the row's item, asking first when the action wants it;
-    // onSwiped, when given, hears of each item the action ran on. swipeLayoutId is the layout shown under the row.
+    /// <summary>
+    /// Swiping a row of a done list runs the user action (undo) on the row's item, asking first when the action wants it;
+    /// onSwiped, when given, hears of each item the action ran on. swipeLayoutId is the layout shown under the row.
+    /// </summary>
     public class SwipeHelperCallback<T> : ItemTouchHelper.Callback where T : class
     {
         private readonly Context _context;

@@ -3,7 +3,9 @@ using Dranovex.Mobile.Application.Notifications;
 
 namespace Dranovex.Mobile.Android.Utilities
 {
-    // Shows the app's toast notifications (info, error, no connection, scanner on/off ...).
+    /// <summary>
+    /// Shows the app's toast notifications (info, error, no connection, scanner on/off ...).
+    /// </summary>
     public class ToastNotificationDialog : IToastNotificationView
     {
         private Toast _toast;

@@ -3,7 +3,9 @@ using NodaTime;
 
 namespace Dranovex.Models.TimeZone
 {
-    // Places a calendar day in the dairy's time zone: the day of the given date, at local midnight there.
+    /// <summary>
+    /// Places a calendar day in the dairy's time zone: the day of the given date, at local midnight there.
+    /// </summary>
     public class TimeZoneHelper
     {
         private readonly DateTimeZone _zone;

@@ -3,7 +3,9 @@ using Dranovex.Mobile.Data.Entities;
 
 namespace Dranovex.Mobile.Application.ViewModels
 {
-    // One identity pill of the herd and search screens: the cow item it searches by and whether it is the chosen one.
+    /// <summary>
+    /// One identity pill of the herd and search screens: the cow item it searches by and whether it is the chosen one.
+    /// </summary>
     public class CowIdentityFilter : MvxNotifyPropertyChanged
     {
         private bool _isSelected;

@@ -1,6 +1,8 @@
 namespace Dranovex.Mobile.Application.ViewModels
 {
-    // An RFID reader as the connections screen lists it.
+    /// <summary>
+    /// An RFID reader as the connections screen lists it.
+    /// </summary>
     public class Device
     {
         public string Name { get; set; }

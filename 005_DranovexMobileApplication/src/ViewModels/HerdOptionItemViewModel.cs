@@ -4,7 +4,9 @@ using Dranovex.Mobile.Data.Entities;
 
 namespace Dranovex.Mobile.Application.ViewModels
 {
-    // One entry of the herd screen's add menu.
+    /// <summary>
+    /// One entry of the herd screen's add menu.
+    /// </summary>
     public class HerdOptionItemViewModel : MvxViewModel
     {
         public HerdOptionItemViewModel(HerdOptions option)

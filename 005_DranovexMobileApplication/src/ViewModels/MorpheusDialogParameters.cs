@@ -2,8 +2,10 @@ using System.ComponentModel;
 
 namespace Dranovex.Mobile.Application.ViewModels
 {
-    // What MorpheusDialogViewModel shows: texts of the dialog and its two buttons, which button is
-    // the preferred one, and whether the dialog may be dismissed without choosing.
+    /// <summary>
+    /// What MorpheusDialogViewModel shows: texts of the dialog and its two buttons, which button is
+    /// the preferred one, and whether the dialog may be dismissed without choosing.
+    /// </summary>
     public class MorpheusDialogParameters : INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;

@@ -9,8 +9,10 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
         PenCorrection
     }
 
-    // A pen correction queued from the worklist screen when an animal is added to the list: the
-    // cow, the pen it is moved to and the pen it was found in.
+    /// <summary>
+    /// A pen correction queued from the worklist screen when an animal is added to the list: the
+    /// cow, the pen it is moved to and the pen it was found in.
+    /// </summary>
     public class DairyCowPenCorrectionBatchEntry : PenCorrectionCow
     {
         public int CurrentDairyCowId { get; set; }

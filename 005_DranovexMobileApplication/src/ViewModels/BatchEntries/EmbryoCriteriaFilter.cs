@@ -3,7 +3,9 @@ using Dranovex.Mobile.Application.Helpers;
 
 namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 {
-    // One search criterion pill of the embryo picker (embryo id, cane or straw).
+    /// <summary>
+    /// One search criterion pill of the embryo picker (embryo id, cane or straw).
+    /// </summary>
     public class EmbryoCriteriaFilter : MvxNotifyPropertyChanged
     {
         private bool _isSelected;

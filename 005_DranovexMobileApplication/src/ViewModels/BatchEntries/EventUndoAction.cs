@@ -6,8 +6,10 @@ using Dranovex.Mobile.Domain.Services.Interfaces;
 
 namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 {
-    // Takes one animal's event back out of a batch entry after the user confirms: its queued,
-    // not yet sent change is removed, then PostExecuteArgs lets the screen drop the row.
+    /// <summary>
+    /// Takes one animal's event back out of a batch entry after the user confirms: its queued,
+    /// not yet sent change is removed, then PostExecuteArgs lets the screen drop the row.
+    /// </summary>
     public class EventUndoAction : IUserAction<EventItemChangeViewModel>
     {
         private readonly IMorpheusNavigationService _navigationService;

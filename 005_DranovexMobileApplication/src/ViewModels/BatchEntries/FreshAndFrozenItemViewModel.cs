@@ -3,7 +3,9 @@ using Dranovex.Mobile.Data.Entities;
 
 namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 {
-    // One embryo of the dairy in the embryo picker, from the fresh or the frozen list.
+    /// <summary>
+    /// One embryo of the dairy in the embryo picker, from the fresh or the frozen list.
+    /// </summary>
     public class FreshAndFrozenItemViewModel : MvxViewModel
     {
         public FreshAndFrozenItemViewModel(DairyEmbryo dairyEmbryo, bool isFresh)

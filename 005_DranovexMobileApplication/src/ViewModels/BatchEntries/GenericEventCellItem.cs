@@ -6,8 +6,10 @@ using Dranovex.Models.Herd;
 
 namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 {
-    // One cell of an event entry row: the item it edits, the text it shows and the action a tap runs.
-    // The cell counts as modified while its title differs from the default (empty) title.
+    /// <summary>
+    /// One cell of an event entry row: the item it edits, the text it shows and the action a tap runs.
+    /// The cell counts as modified while its title differs from the default (empty) title.
+    /// </summary>
     public class GenericEventCellItem : MvxNotifyPropertyChanged
     {
         private string _title;
@@ -42,7 +44,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
         public bool IsProtocol => ItemNumber == StandardItemNumber.EventWithProtocol;
         public IMvxCommand SelectCellCommand { get; }
 
-        // Shown above the value once the cell holds one.
+        /// <summary>
+        /// Shown above the value once the cell holds one.
+        /// </summary>
         public string SubTitle => GetDefaultTitle();
 
         public string Title
@@ -75,8 +79,10 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             set => SetProperty(ref _value, value);
         }
 
-        // The item's label (its description when it has none); as cell text (asCellText) an
-        // unlabelled item shows nothing.
+        /// <summary>
+        /// The item's label (its description when it has none); as cell text (asCellText) an
+        /// unlabelled item shows nothing.
+        /// </summary>
         public string GetDefaultTitle(bool asCellText = false) =>
             !string.IsNullOrEmpty(Label) ? Label : asCellText ? string.Empty : ItemDescription;
     }
