@@ -80,7 +80,9 @@ namespace Dranovex.Mobile.Data.Entities {
   /// </summary>
   public enum ListViewOptions {
     ListView,
-    GridView
+    GridView,
+    NotSet,
+    Client
   }
 
   /// <summary>
@@ -113,7 +115,12 @@ namespace Dranovex.Mobile.Data.Entities {
     CheckDate = 2,
     MilkDate = 3,
     MeatDate = 4,
-    MilkAndMeatDate = 5
+    MilkAndMeatDate = 5,
+    Loaded = 6,
+    Progress = 7,
+    Paused = 8,
+    Completed = 9,
+    OverDue = 10
   }
 
   #endregion ItemChangeData

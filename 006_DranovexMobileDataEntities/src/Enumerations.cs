@@ -76,7 +76,9 @@ namespace Dranovex.Mobile.Data.Entities {
     /// Implicit numbering: Downloading 0, Pending 1, Complete 2; order matters for stored values.
     /// </summary>
     Pending,
-    Complete
+    Complete,
+    Warning,
+    Alert
   }
   #endregion Support Enums
 
@@ -134,7 +136,9 @@ namespace Dranovex.Mobile.Data.Entities {
     Calf = 1,
     Heifer = 2,
     Cow = 3,
-    Bull = 4
+    Bull = 4,
+    Steer = 5,
+    HeifBarren = 6
   }
   #endregion Cow Enums
 
@@ -222,6 +226,11 @@ namespace Dranovex.Mobile.Data.Entities {
     Synced = 12,
     // A worklist change the server found twice.
     Duplicated = 13,
+    CheckUp = 14,
+    Done = 15,
+    PendingAction = 16,
+    Error = 17,
+    ErrorPreCorrection = 18,
   }
   #endregion Sync Server Status Enums
 }

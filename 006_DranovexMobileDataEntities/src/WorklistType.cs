@@ -11,7 +11,11 @@ namespace Dranovex.Mobile.Data.Entities {
     Todo,
     Hospital,
     Veterinary,
-    Event
+    Event,
+    Delete,
+    BodyConditionScore,
+    Dry,
+    Heat
   }
   #endregion Worklist
 }

@@ -20,9 +20,9 @@ namespace Dranovex.Mobile.Android.Adapters
             // Client maps to the client layout; NotSet and unknown values use the animal layout.
             switch ((ListViewOptions)viewType)
             {
-                case ListViewOptions.ListView:
+                case ListViewOptions.NotSet:
                     return Resource.Layout.item_anim_listview_anim;
-                case ListViewOptions.GridView:
+                case ListViewOptions.Client:
                     return Resource.Layout.item_anim_listview_client;
                 default:
                     return Resource.Layout.item_anim_listview_anim;

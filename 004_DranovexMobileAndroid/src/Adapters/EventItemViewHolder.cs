@@ -198,6 +198,12 @@ namespace Dranovex.Mobile.Android.Adapters
                     // The title colour follows the modified flag rather than the value itself.
                     set.Bind(_cellLabels[i]).For("TextColor").To(vm => vm.Cells[i].IsModified).WithConversion<EventEntryItemValueConverter>();
                     set.Bind(_cellViews[i]).For("Enabled").To(vm => vm.Cells[i].IsEnabled);
+                    // Only this item number gets a background colour tied to whether its date is
+                    // today. Other cells keep the layout's background.
+                    if (_viewModel.Cells[i].ItemNumber == StandardItemNumber.StruggleDetGradeLevel)
+                    {
+                        set.Bind(_cellViews[i]).For("BackgroundColor").To(vm => vm.Cells[i].IsToday).WithConversion<EventEntryItemToDateColorConverter>();
+                    }
                 }
             }
 
@@ -272,12 +278,15 @@ namespace Dranovex.Mobile.Android.Adapters
             switch (entryType)
             {
                 //single select
-                case ItemEntryType.Picklist:
+                case ItemEntryType.ValueSingleSelect:
                     switch (valueType)
                     {
+                        case ItemValueType.String_Base64:
+                            return Resource.Drawable.icon_select_flag22;
                         // Arrays share the number icon with Int and Decimal values.
+                        case ItemValueType.Array:
                         case ItemValueType.Integer:
-                        case ItemValueType.Float:
+                        case ItemValueType.Decimal:
                             return Resource.Drawable.icon_select_draw_icon_number;
                         case ItemValueType.DateTime:
                             return Resource.Drawable.icon_select_draw_icon_calendar;
@@ -287,12 +296,33 @@ namespace Dranovex.Mobile.Android.Adapters
                         default:
                             return Resource.Drawable.icon_select_draw_icon_letter;
                     }
+                case ItemEntryType.AddImage:
+                    return Resource.Drawable.icon_add_draw_icon_camera;
+                //step
+                case ItemEntryType.Step:
+                case ItemEntryType.DoubleStep:
+                    return Resource.Drawable.icon_step_draw_icon_stepper;
                 //note
-                case ItemEntryType.Prompt:
+                case ItemEntryType.Note:
                     // For notes, the item number picks the icon, not the value type. Temperature
                     // in whole and hundredth units shares one icon.
                     switch (itemNumber)
                     {
+                        case StandardItemNumber.TemperatureValue:
+                        case StandardItemNumber.TemperatureValueHundredth:
+                            return Resource.Drawable.icon_note_temperature;
+                        case StandardItemNumber.ObstKeyId:
+                            return Resource.Drawable.icon_note_obst_key_id;
+                        case StandardItemNumber.ClinicalLocalization:
+                            return Resource.Drawable.icon_note_clinical_localization;
+                        case StandardItemNumber.BiopsyKeyID:
+                            return Resource.Drawable.icon_note_biopsy_key_id;
+                        case StandardItemNumber.AnimalSpokenText:
+                            return Resource.Drawable.icon_note_animal_spoken_text;
+                        case StandardItemNumber.ObstInducerType:
+                            return Resource.Drawable.icon_note_obst_inducer_type;
+                        case StandardItemNumber.CalvingPerson:
+                            return Resource.Drawable.icon_note_calving_person;
                         case StandardItemNumber.NOTE:
                             return Resource.Drawable.icon_note_note;
                         // A note with an item number not listed above falls back to the tools
@@ -300,10 +330,23 @@ namespace Dranovex.Mobile.Android.Adapters
                         default:
                             return Resource.Drawable.icon_note_draw_icon_tools;
                     }
+                //Timer
+                case ItemEntryType.Timer:
+                    return Resource.Drawable.icon_timer_stop;
 
                 //extra items
+                //DateSelect
+                case ItemEntryType.DateSelect:
+                    return Resource.Drawable.icon_date_select_draw_icon_calendar;
 
+                //PregnancyDetermination
+                case ItemEntryType.PregnancyRateDetermination:
+                    // This shares its icon with the ObstKeyId note.
+                    return Resource.Drawable.icon_note_obst_key_id;
 
+                //IDReader
+                case ItemEntryType.IDReader:
+                    return Resource.Drawable.icon_id_reader_draw_icon_ear2;
 
                 // Entry types not listed above get the pointer icon.
                 default:

@@ -76,7 +76,7 @@ namespace Dranovex.Mobile.Android.Adapters
             taskItemViewModel.IsSelected = Holder.ItemView.Activated;
             taskItemViewModel.StatusRow =  Holder.ItemView.Activated
                                         ? TaskItemViewModel.StatusTaskRow.Selected
-                                        : TaskItemViewModel.StatusTaskRow.None;
+                                        : TaskItemViewModel.StatusTaskRow.Complete;
 
 
             Adapter.ItemClick.Execute(taskItemViewModel);

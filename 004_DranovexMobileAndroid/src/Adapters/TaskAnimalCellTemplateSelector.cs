@@ -21,9 +21,9 @@ namespace Dranovex.Mobile.Android.Adapters
             // layout.
             switch ((ListViewOptions)viewType)
             {
-                case ListViewOptions.ListView:
+                case ListViewOptions.NotSet:
                     return Resource.Layout.item_taskanimal_listview_anim;
-                case ListViewOptions.GridView:
+                case ListViewOptions.Client:
                     return Resource.Layout.item_taskanimal_listview_client;
                 default:
                     return Resource.Layout.item_taskanimal_listview_anim;

@@ -45,6 +45,10 @@ namespace Dranovex.Mobile.Android.Converters
 			{
 				case CowType.Bull:
 					return Resource.Drawable.Cow_Bull_Blue;
+				case CowType.Steer:
+					return Resource.Drawable.Cow_Steer_Blue;
+				case CowType.HeifBarren:
+					return Resource.Drawable.Cow_HeifBarren_Blue;
 				// Any type not listed, including future ones, falls back to the standard cow icon.
 				default:
 					return Resource.Drawable.Cow_Blue;

@@ -13,7 +13,9 @@ namespace Dranovex.Mobile.Android.Converters
         {
             switch (value)
             {
+                case DetailStatus.Warning: return Resource.Drawable.ic_warning;
 
+                case DetailStatus.Alert: return Resource.Drawable.ic_alert;
             }
 
             // -1 signals "no drawable" to the bound view for statuses with no icon.

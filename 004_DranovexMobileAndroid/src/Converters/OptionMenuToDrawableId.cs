@@ -18,8 +18,18 @@ namespace Dranovex.Mobile.Android.Converters
             bool isMed = (bool)parameter;
             switch (value)
             {
-                case MoreMenuOption.RefreshHerd:
+                case MoreMenuOption.SyncHerd:
                     return isMed ? Resource.Drawable.ic_herd_teal_med : Resource.Drawable.ic_herd_teal;
+                case MoreMenuOption.Info:
+                    return isMed ? Resource.Drawable.ic_info_orange_med : Resource.Drawable.ic_info_orange;
+                case MoreMenuOption.Settings:
+                    return Resource.Drawable.ic_settings;
+                case MoreMenuOption.LoginDetails:
+                    return isMed ? Resource.Drawable.ic_cow_person_teal_med : Resource.Drawable.ic_cow_person_teal;
+                case MoreMenuOption.How_To_Use_The_App:
+                    return isMed ? Resource.Drawable.ic_shepherd_mold_commoner_med : Resource.Drawable.ic_shepherd_mold_commoner;
+                case MoreMenuOption.Support:
+                    return Resource.Drawable.ic_teat_cups;
             }
             // Unlisted options yield 0, which is not a valid resource id.
             return default(int);

@@ -15,6 +15,14 @@ namespace Dranovex.Mobile.Android.Converters
         {
             switch(value)
             {
+                case PenCorrectionOption.HealthIssue:
+                    return Resource.Drawable.ic_first_aid_red;
+                case PenCorrectionOption.Id_Correction:
+                    return Resource.Drawable.ic_tag_red;
+                case PenCorrectionOption.New_Event:
+                    return Resource.Drawable.ic_custom_event;
+                case PenCorrectionOption.Better_Judgement:
+                    return Resource.Drawable.ic_fall_red;
             }
             // Any option not listed returns 0, which is not a valid resource id.
             return default(int);

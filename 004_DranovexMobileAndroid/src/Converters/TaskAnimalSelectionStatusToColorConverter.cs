@@ -25,7 +25,7 @@ namespace Dranovex.Mobile.Android.Converters
         {
             switch (value)
             {
-                case StatusTaskRow.Selected:
+                case StatusTaskRow.Current:
                     return _theme.LightGreenSolid.ToNativeColor();
                 case StatusTaskRow.Scanned:
                     return _theme.ScannedLightGreenBackground.ToNativeColor();

@@ -36,6 +36,7 @@ namespace Dranovex.Mobile.Android.Converters
             switch (value.ActionStatus)
             {
                 case ActionStatus.Completed: return _theme.GreenTaskStatus.ToNativeColor();
+                case ActionStatus.Save: return _theme.YellowTaskStatus.ToNativeColor();
 
                 // Open actions that are not overdue, and unlisted statuses, use blue.
                 default: return _theme.BlueV2.ToNativeColor();

@@ -30,6 +30,7 @@ namespace Dranovex.Mobile.Android.Converters
                 {
                     return _theme.LightGreenSolid.ToNativeColor();
                 }
+                case ActionStatus.Save:
                 default:
                     return _theme.MidGreen.ToNativeColor();
             }

@@ -27,6 +27,7 @@ namespace Dranovex.Mobile.Android.Converters
                 case ActionStatus.ToDo:
                     return _theme.DarkCerulean.ToNativeColor();
                 case ActionStatus.Completed:
+                case ActionStatus.Save:
                     return _theme.MidGreen.ToNativeColor();
             }
 

@@ -24,6 +24,8 @@ namespace Dranovex.Mobile.Android.Converters
                 {
                     return Resource.Drawable.ic_checkbox_asterisk;
                 }
+                case ActionStatus.Save:
+                    return Resource.Drawable.ic_checkbox_asterisk;
                 default:
                     // Unlike the resume converter, unlisted statuses fall back to an empty box
                     // here.

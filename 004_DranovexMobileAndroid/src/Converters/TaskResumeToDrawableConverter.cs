@@ -19,6 +19,8 @@ namespace Dranovex.Mobile.Android.Converters
                 {
                     return Resource.Drawable.ic_checkbox_asterisk;
                 }
+                case ActionStatus.Save:
+                    return Resource.Drawable.ic_checkbox_asterisk;
                 default:
                     return Resource.Drawable.ic_checkbox_green_check;
             }

@@ -16,6 +16,7 @@ namespace Dranovex.Mobile.Android.Converters
             switch (value.ActionStatus)
             {
                 case ActionStatus.Completed: return Resource.Drawable.ic_task_done_task_list;
+                case ActionStatus.Save: return Resource.Drawable.ic_task_saved;
 
                 default: return Resource.Drawable.ic_task_reg_default_task_list;
             }

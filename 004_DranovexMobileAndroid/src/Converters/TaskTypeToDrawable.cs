@@ -32,6 +32,7 @@ namespace Dranovex.Mobile.Android.Converters
             switch (items.ActionType)
             {
                 case AnimalTaskType.Treatment: return Resource.Drawable.ic_type_treatment;
+                case AnimalTaskType.Sampling: return Resource.Drawable.ic_type_sample;
                 default: return Resource.Drawable.ic_task_reg_default;
             }
         }

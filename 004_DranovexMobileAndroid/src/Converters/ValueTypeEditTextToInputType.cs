@@ -13,7 +13,7 @@ namespace Dranovex.Mobile.Android.Converters
     {
         protected override InputTypes Convert(ItemValueType value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value == ItemValueType.Integer)
+            if (value == ItemValueType.Numeric)
                 return InputTypes.ClassNumber | InputTypes.NumberFlagSigned | InputTypes.TextFlagNoSuggestions;
             else
                 return InputTypes.ClassText | InputTypes.TextFlagNoSuggestions;

@@ -30,24 +30,24 @@ namespace Dranovex.Mobile.Android.Converters
             // In both schemes, a null status and CheckUp share the second colour, and every other
             // status gets the first.
             if (paramValue == 1)
-                return value.HasValue && value != ChangeStatus.Open ? _theme.Atlantis.ToNativeColor() : _theme.DarkCerulean.ToNativeColor();
+                return value.HasValue && value != ChangeStatus.CheckUp ? _theme.Atlantis.ToNativeColor() : _theme.DarkCerulean.ToNativeColor();
             else if (paramValue == 2)
-                return value.HasValue && value != ChangeStatus.Open ? _theme.LightAtlantis.ToNativeColor() : _theme.VeryLightGray.ToNativeColor();
+                return value.HasValue && value != ChangeStatus.CheckUp ? _theme.LightAtlantis.ToNativeColor() : _theme.VeryLightGray.ToNativeColor();
 
             // Null and CheckUp count as unchanged and stay white, like any status missing from the
             // switch.
-            if (value == null || (value == ChangeStatus.Open))
+            if (value == null || (value == ChangeStatus.CheckUp))
                 return _theme.White.ToNativeColor();
 
             switch (value)
             {
-                case ChangeStatus.Closed:
+                case ChangeStatus.Done:
                     return _theme.Whisper.ToNativeColor();
                 case ChangeStatus.Pending:
-                case ChangeStatus.Queued:
+                case ChangeStatus.PendingAction:
                     return _theme.GlacierBlue.ToNativeColor();
-                case ChangeStatus.Failed:
-                case ChangeStatus.FailedClosed:
+                case ChangeStatus.Error:
+                case ChangeStatus.ErrorPreCorrection:
                     return _theme.PacificBlue.ToNativeColor();
                 case ChangeStatus.Synced:
                     return _theme.MidGreen.ToNativeColor();

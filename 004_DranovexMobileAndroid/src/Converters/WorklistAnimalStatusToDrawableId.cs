@@ -13,7 +13,7 @@ namespace Dranovex.Mobile.Android.Converters
     {
         protected override int Convert(ChangeStatus? value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value.HasValue && value != ChangeStatus.Open)
+            if (value.HasValue && value != ChangeStatus.CheckUp)
                 return Resource.Drawable.ic_cow_simple_blue;
             return Resource.Drawable.ic_cow_simple_gray;
         }

@@ -18,6 +18,14 @@ namespace Dranovex.Mobile.Android.Converters
 
             switch (value)
             {
+                case WorklistType.Delete:
+                    return originalView.HasValue ? Resource.Drawable.ic_dead_simple_gray : Resource.Drawable.ic_dead_orange;
+                case WorklistType.BodyConditionScore:
+                    return originalView.HasValue ? Resource.Drawable.ic_activity_simple_gray : Resource.Drawable.ic_activity_orange;
+                case WorklistType.Dry:
+                    return originalView.HasValue ? Resource.Drawable.ic_drop_simple_gray : Resource.Drawable.ic_drop_orange;
+                case WorklistType.Heat:
+                    return originalView.HasValue ? Resource.Drawable.ic_rosette_simple_gray : Resource.Drawable.ic_rosette_orange;
                 // Unlisted types get the warning icon.
                 default:
                     return originalView.HasValue ? Resource.Drawable.ic_warning_simple_gray : Resource.Drawable.ic_warning_orange;

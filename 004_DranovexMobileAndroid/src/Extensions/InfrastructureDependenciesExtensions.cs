@@ -67,7 +67,7 @@ namespace Dranovex.Mobile.Android.Extensions
             provider.RegisterType<IPlatformServices, Helpers.AndroidPlatformServices>(c => new Helpers.AndroidPlatformServices(provider.Resolve<ContextWrapper>()));
             // Version name of the installed package, read on every resolve. Flag 0 requests no
             // extra package details.
-            provider.RegisterType<Application.Helpers.RuntimeInformation>(() => new Application.Helpers.RuntimeInformation(ClientType.PlatformAndroid, provider.Resolve<ContextWrapper>().PackageManager.GetPackageInfo(provider.Resolve<ContextWrapper>().PackageName, 0).VersionName, System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName));
+            provider.RegisterType<Application.Helpers.RuntimeInformation>(() => new Application.Helpers.RuntimeInformation(ClientType.Morpheus, provider.Resolve<ContextWrapper>().PackageManager.GetPackageInfo(provider.Resolve<ContextWrapper>().PackageName, 0).VersionName, System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName));
 
             provider.RegisterType<MvvmCross.Binding.Parse.Binding.Lang.IMvxLanguageBindingParser, LocalizedResourceBindingParser>(c => new LocalizedResourceBindingParser());
 

@@ -6,6 +6,7 @@ namespace Dranovex.Mobile.Application.Helpers
     public enum ClientType
     {
         PlatformAndroid = 2,
-        PlatformIOS = 3
+        PlatformIOS = 3,
+        Morpheus = 9
     }
 }

@@ -10,6 +10,12 @@ namespace Dranovex.Mobile.Application.ViewModels
         SwitchToAnotherHerd,
         DeleteHerd,
         RFID,
-        RFIDConnections
+        RFIDConnections,
+        SyncHerd,
+        Info,
+        Settings,
+        LoginDetails,
+        How_To_Use_The_App,
+        Support
     }
 }

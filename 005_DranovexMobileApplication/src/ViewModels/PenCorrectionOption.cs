@@ -8,6 +8,10 @@ namespace Dranovex.Mobile.Application.ViewModels
         Stay,
         Move,
         MoveAll,
-        MoveNone
+        MoveNone,
+        HealthIssue,
+        Id_Correction,
+        New_Event,
+        Better_Judgement
     }
 }

@@ -6,6 +6,7 @@ namespace Dranovex.Models.Herd
         ToDo,
         Completed,
         Skipped,
-        Cancelled
+        Cancelled,
+        Save
     }
 }

@@ -8,6 +8,7 @@ namespace Dranovex.Models.Herd
         Undefined,
         Treatment,
         TreatQuarter,
-        TimedAI
+        TimedAI,
+        Sampling
     }
 }

@@ -29,6 +29,15 @@ namespace Dranovex.Models.Herd
         /// Entries the phone builds itself: a milking, and an event assigned from the cow search.
         /// </summary>
         Milking,
-        Event
+        Event,
+        ValueSingleSelect,
+        AddImage,
+        Step,
+        DoubleStep,
+        Note,
+        Timer,
+        DateSelect,
+        PregnancyRateDetermination,
+        IDReader
     }
 }

@@ -401,6 +401,15 @@ namespace Dranovex.Models.Herd
         Monitor = 9003,
         Protocol = 9004,
         Ration = 9005,
-        SireRegNumber = 9006
+        SireRegNumber = 9006,
+        TemperatureValue = 9401,
+        TemperatureValueHundredth = 9402,
+        ObstKeyId = 9403,
+        ClinicalLocalization = 9404,
+        BiopsyKeyID = 9405,
+        AnimalSpokenText = 9406,
+        ObstInducerType = 9407,
+        CalvingPerson = 9408,
+        StruggleDetGradeLevel = 9409
     }
 }

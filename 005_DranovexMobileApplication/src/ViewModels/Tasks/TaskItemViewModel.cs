@@ -339,7 +339,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
         {
             None,
             Selected,
-            Scanned
+            Scanned,
+            Complete,
+            Current
         }
     }
 }
