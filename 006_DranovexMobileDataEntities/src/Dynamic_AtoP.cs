@@ -98,7 +98,13 @@ namespace Dranovex.Mobile.Data.Entities {
     Pregnant = 5,
     Dry = 6,
     SoldOrDead = 7,
-    BullCalf = 8
+    BullCalf = 8,
+    Cycling = 20,
+    VeryEarlyPd = 21,
+    EarlyPd = 22,
+    SuspectPregnant = 23,
+    GoodPregnant = 24,
+    NeedAttentionOpen = 25
   }
 
   /// <summary>

@@ -222,6 +222,7 @@ namespace Dranovex.Mobile.Data.Entities {
     Synced = 12,
     // A worklist change the server found twice.
     Duplicated = 13,
+    Valid = 14,
   }
   #endregion Sync Server Status Enums
 }

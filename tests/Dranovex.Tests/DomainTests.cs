@@ -107,7 +107,7 @@ namespace Dranovex.Tests
             var reachability = new Reachability { ConnectionState = ConnectionState.NotReachable };
             var batch = (IBatchEntryService)Boot(reachability).Resolve(typeof(IBatchEntryService));
             var dairyId = (ulong)new Random().Next(1, int.MaxValue);
-            var id = batch.QueueEventChange(new EventChangeData { DairyId = dairyId, UserId = 1, EventCode = 5, Status = Dranovex.Mobile.Data.Entities.ChangeStatus.Queued, ReadyToProcess = true, Items = new List<ItemChangeData>() });
+            var id = batch.QueueEventChange(new EventChangeData { DairyId = dairyId, UserId = 1, EventCode = 5, Status = Dranovex.Mobile.Data.Entities.ChangeStatus.Valid, ReadyToProcess = true, Items = new List<ItemChangeData>() });
 
             var (status, _) = await batch.ProcessChangeQueueById(5, dairyId, 1, id);
 

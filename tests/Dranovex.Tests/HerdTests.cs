@@ -97,11 +97,11 @@ namespace Dranovex.Tests
             var open = filters.ReproFilters.First(f => f.ReproductionCode == ReproductionCode.Open);
             Assert.Equal(2, open.FilteredCount);
             open.IsEnabled = true;
-            filters.ReproFilters.First(f => f.ReproductionCode == ReproductionCode.Bred).IsEnabled = true;
+            filters.ReproFilters.First(f => f.ReproductionCode == ReproductionCode.Pregnant).IsEnabled = true;
             Assert.StartsWith("3 ", filters.FilteredResults);
             await _app.Host.Tap("ApplyFiltersCommand");
             await _app.Screen("HomeTabViewModel");
-            Assert.Equal(new[] { 103, 105, 106 }, (await _app.Until(() => herd.Cows.ToList(), c => c.Count == 3)).Select(c => c.CowNumber).OrderBy(n => n));
+            Assert.Equal(new[] { 101, 105, 106 }, (await _app.Until(() => herd.Cows.ToList(), c => c.Count == 3)).Select(c => c.CowNumber).OrderBy(n => n));
             Assert.Equal(2, herd.FiltersCount);
             Assert.Equal(6, herd.TotalAnimals);
         }

@@ -172,7 +172,7 @@ namespace Dranovex.Api.Client.Clients
         public DairyProductType AllDairyProductTypesButDCLite =>
             Enum.GetValues(typeof(DairyProductType)).Cast<DairyProductType>()
                 .Where(dpt => dpt != DairyProductType.None)
-                .Where(dpt => dpt != DairyProductType.DCGO && dpt != DairyProductType.SoloData)
+                .Where(dpt => dpt != DairyProductType.DCLite && dpt != DairyProductType.SoloData)
                 .Aggregate((c, d) => c | d);
     }
 }

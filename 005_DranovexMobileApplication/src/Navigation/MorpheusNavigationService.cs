@@ -688,8 +688,8 @@ namespace Dranovex.Mobile.Application.Navigation
             var sacredItemNumbers = new List<SacredItemNumber>
             {
                 SacredItemNumber.BodyConditionScore,
-                SacredItemNumber.AGE,
-                SacredItemNumber.AGE,
+                SacredItemNumber.AgeForHeifer,
+                SacredItemNumber.AgeForCow,
                 SacredItemNumber.DCC,
                 SacredItemNumber.DIM,
                 SacredItemNumber.MILK,

@@ -146,8 +146,9 @@ namespace Dranovex.Mobile.Application.ViewModels
                         .ToList();
                     break;
                 case DataSourceType.Herd:
+                case DataSourceType.Index:
                 default:
-                    // Herd and any other source step through the filtered herd as it
+                    // Herd, Index and any unknown source all step through the filtered herd as it
                     // stands at construction time.
                     _dataSource = NavigationService.FilteredHerd.ToList();
                     break;

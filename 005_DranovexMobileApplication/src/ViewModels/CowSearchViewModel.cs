@@ -293,7 +293,6 @@ namespace Dranovex.Mobile.Application.ViewModels
                         if (canProceed)
                         {
                             NavigationService.FemaleSelected = new CowViewModel(cow, _herdService);
-                            await NavigationService.Navigation.Close(this);
                         }
                     }
 
@@ -357,6 +356,9 @@ namespace Dranovex.Mobile.Application.ViewModels
             // Short pause between the dialog's return and closing this screen, so the two
             // navigations do not overlap.
             await Task.Delay(100);
+            if (canProceed)
+                await NavigationService.Navigation.Close(this);
+
             return canProceed;
         }
 

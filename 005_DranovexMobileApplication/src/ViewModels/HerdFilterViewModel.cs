@@ -45,10 +45,13 @@ namespace Dranovex.Mobile.Application.ViewModels
             ReproFilters = new List<HerdReproFilter>
             {
                 new HerdReproFilter(ReproductionCode.Open),
-                new HerdReproFilter(ReproductionCode.Fresh),
-                new HerdReproFilter(ReproductionCode.Bred),
+                new HerdReproFilter(ReproductionCode.Cycling),
+                new HerdReproFilter(ReproductionCode.VeryEarlyPd),
+                new HerdReproFilter(ReproductionCode.EarlyPd),
+                new HerdReproFilter(ReproductionCode.SuspectPregnant),
+                new HerdReproFilter(ReproductionCode.GoodPregnant),
                 new HerdReproFilter(ReproductionCode.Pregnant),
-                new HerdReproFilter(ReproductionCode.DoNotBreed)
+                new HerdReproFilter(ReproductionCode.NeedAttentionOpen)
             };
 
             foreach (var filter in ReproFilters)

@@ -374,7 +374,7 @@ namespace Dranovex.Mobile.Domain.Services
 
                 // Only the CowVantageAutomated integration is considered, and the first matching
                 // heartbeat in server order is taken.
-                var lastHeartbeat = heartbeats?.SuccessValue?.Items?.FirstOrDefault(x => x.IntegrationType == ZoneIntegrationType.DairyComp305);
+                var lastHeartbeat = heartbeats?.SuccessValue?.Items?.FirstOrDefault(x => x.IntegrationType == ZoneIntegrationType.CowVantageAutomated);
                 return lastHeartbeat != null ? lastHeartbeat.ToZoneHeartbeatSummary() : null;
             }
             catch

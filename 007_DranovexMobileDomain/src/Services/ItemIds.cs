@@ -10,10 +10,10 @@ namespace Dranovex.Mobile.Domain.Services
         ExistingNumber = 68,
         OriginalNumber = 69,
         Pen = 2,
-        PdRx = 9001,
-        FertilityRx = 9002,
-        IdFemale = 9003,
-        IdMale = 9004,
-        Protocol = 9005
+        PdRx = 9201,
+        FertilityRx = 9202,
+        IdFemale = 9203,
+        IdMale = 9204,
+        Protocol = 9205
     }
 }

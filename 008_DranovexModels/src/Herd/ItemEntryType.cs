@@ -29,6 +29,18 @@ namespace Dranovex.Models.Herd
         /// Entries the phone builds itself: a milking, and an event assigned from the cow search.
         /// </summary>
         Milking,
-        Event
+        Event,
+        String = 200,
+        Number = 201,
+        Switch = 202,
+        Date = 203,
+        Slider = 204,
+        Boolean = 205,
+        CowSearch = 206,
+        Group = 207,
+        List = 208,
+        Lookup = 209,
+        SwitchTrue = 210,
+        SwitchFalse = 211
     }
 }

@@ -80,5 +80,6 @@ namespace Dranovex.Models.Herd
 		CreateMoveEventOnPenCorrection = 1000,
 		CleanupThresholdInDays,
 		#endregion
+		CalfInfo = 1100,
 	}
 }

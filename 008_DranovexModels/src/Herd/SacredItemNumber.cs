@@ -116,6 +116,8 @@ namespace Dranovex.Models.Herd
         BodyConditionScore = 2202,
         LastFourWeekAverageMilk = 1000,
         DaysSinceLastTest = 1001,
-        CalvingAge = 1002
+        CalvingAge = 1002,
+        AgeForHeifer = 1100,
+        AgeForCow = 1101
     };
 }

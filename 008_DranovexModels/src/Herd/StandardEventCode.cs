@@ -76,6 +76,8 @@ namespace Dranovex.Models.Herd
         TASK = 3001,
         // Events the app enters that have no code above.
         AddAnimal = 3002,
-        Milking = 3003
+        Milking = 3003,
+        InseminationFlushed = 3100,
+        FlushInventory = 3101
     }
 }

@@ -401,6 +401,8 @@ namespace Dranovex.Models.Herd
         Monitor = 9003,
         Protocol = 9004,
         Ration = 9005,
-        SireRegNumber = 9006
+        SireRegNumber = 9006,
+        MetricWeight = 9100,
+        GestDaysMonths = 9101
     }
 }

@@ -46,6 +46,8 @@ namespace Dranovex.Models.Ops
 
         CowManagement = 1 << 13,
 
-        Basis = 1 << 30
+        Basis = 1 << 30,
+
+        DCLite = 1 << 14
     }
 }

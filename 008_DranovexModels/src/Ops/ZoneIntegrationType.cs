@@ -19,6 +19,7 @@ namespace Dranovex.Models.Ops
         Gea = 110,
         Delaval = 120,
         Boumatic = 130,
-        Afi = 140
+        Afi = 140,
+        CowVantageAutomated = 150
     }
 }

@@ -453,8 +453,11 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                         break;
                     }
 
-                // Picklists go through the options picker.
-                case ItemEntryType.Picklist:
+                // Lists, lookups and both switch types all go through the same options picker.
+                case ItemEntryType.List:
+                case ItemEntryType.Lookup:
+                case ItemEntryType.SwitchTrue:
+                case ItemEntryType.SwitchFalse:
                     {
                         SelectPicklistCommandExecuteAsync(calfItem);
                         break;

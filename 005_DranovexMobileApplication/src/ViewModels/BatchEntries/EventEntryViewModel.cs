@@ -210,7 +210,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 UserId = NavigationService.CurrentUser.User.Id,
                 EventCode = (int)EventDefinition.EventCode,
                 Items = eventEntry.Items,
-                Status = ChangeStatus.Queued,
+                Status = ChangeStatus.Valid,
                 EmbryoId = eventEntry.EmbryoId,
                 ReadyToProcess = false,
                 ProtocolNumber = 0,
@@ -463,11 +463,11 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 for (var i = 1; i < lastItemEntryChange.Cells.Count; i++)
                 {
                     // For NewBorn, the calf tag is not copied but incremented from the previous
-                    // tag, using the TestDaySource overhead setting as the source. An unparsable
+                    // tag, using the CalfInfo overhead setting as the source. An unparsable
                     // setting falls back to 0.
                     if ((int)lastItemEntryChange.Cells[i].ItemNumber == (int)StandardItemNumber.CALF1 && eventItem.EventCode == (int)StandardEventCode.BORN)
                     {
-                        var sourceTestDay = _herdService?.OverheadItems.Items.FirstOrDefault(x => x.ItemNumber == OverheadItemNumber.TestDaySource)?.Value ?? 0;
+                        var sourceTestDay = _herdService?.OverheadItems.Items.FirstOrDefault(x => x.ItemNumber == OverheadItemNumber.CalfInfo)?.Value ?? 0;
                         // Records the position of the CalfInfo cell. It is used below to add the
                         // incremented tag as an item.
                         metricWeightCellPos = i;
@@ -478,7 +478,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                         lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.EDAT &&
                         lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.WEIGHT &&
                         lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.HealthIssues &&
-                        lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.WEIGHT &&
+                        lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.MetricWeight &&
                         ((lastItemEntryChange.Protocols?.Count == 0 && eventItem.Protocols?.Count == 0) ||
                           (lastItemEntryChange.Protocols?.Count > 0 && lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.Protocol &&
                            lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.Ration)) &&
@@ -486,13 +486,13 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                            lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.TECH &&
                            lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.SireRegNumber &&
                            lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.SIR1)) &&
-                        ((eventItem.EventCode != (int)StandardEventCode.TRANSFER) || (eventItem.EventCode == (int)StandardEventCode.TRANSFER &&
+                        ((eventItem.EventCode != (int)StandardEventCode.InseminationFlushed) || (eventItem.EventCode == (int)StandardEventCode.InseminationFlushed &&
                            lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.SireRegNumber &&
                            lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.SIR1)) &&
                         ((eventItem.EventCode != (int)StandardEventCode.ABORT) || (eventItem.EventCode == (int)StandardEventCode.ABORT &&
-                           lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.DCC &&
+                           lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.GestDaysMonths &&
                            lastItemEntryChange.Cells[i].ItemNumber != StandardItemNumber.Monitor)) &&
-                        ((eventItem.EventCode != (int)StandardEventCode.TRANSFER) || (eventItem.EventCode == (int)StandardEventCode.TRANSFER &&
+                        ((eventItem.EventCode != (int)StandardEventCode.FlushInventory) || (eventItem.EventCode == (int)StandardEventCode.FlushInventory &&
                         lastItemEntryChange.Cells[i].ItemNumber == StandardItemNumber.EMBRYO_ID)))
                     {
                         eventItem.Cells[i].Title = lastItemEntryChange.Cells[i].Title;
@@ -509,7 +509,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                                                                               x.ItemNumber != (int)StandardItemNumber.EDAY &&
                                                                               x.ItemNumber != (int)StandardItemNumber.WEIGHT &&
                                                                               x.ItemNumber != (int)StandardItemNumber.HealthIssues &&
-                                                                              x.ItemNumber != (int)StandardItemNumber.WEIGHT &&
+                                                                              x.ItemNumber != (int)StandardItemNumber.MetricWeight &&
                                                                               ((lastItemEntryChange.Protocols?.Count == 0) ||
                                                                                (lastItemEntryChange.Protocols?.Count > 0 &&
                                                                                 x.ItemNumber != (int)StandardItemNumber.Protocol &&
@@ -519,19 +519,19 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                                                                                 x.ItemNumber != (int)StandardItemNumber.TECH &&
                                                                                 x.ItemNumber != (int)StandardItemNumber.SireRegNumber &&
                                                                                 x.ItemNumber != (int)StandardItemNumber.SIR1)) &&
-                                                                              (eventItem.EventCode != (int)StandardEventCode.TRANSFER ||
-                                                                               (eventItem.EventCode == (int)StandardEventCode.TRANSFER &&
+                                                                              (eventItem.EventCode != (int)StandardEventCode.InseminationFlushed ||
+                                                                               (eventItem.EventCode == (int)StandardEventCode.InseminationFlushed &&
                                                                                 x.ItemNumber != (int)StandardItemNumber.SireRegNumber &&
                                                                                 x.ItemNumber != (int)StandardItemNumber.SIR1)) &&
                                                                               (eventItem.EventCode != (int)StandardEventCode.ABORT ||
                                                                                (eventItem.EventCode == (int)StandardEventCode.ABORT &&
-                                                                                x.ItemNumber != (int)StandardItemNumber.DCC &&
+                                                                                x.ItemNumber != (int)StandardItemNumber.GestDaysMonths &&
                                                                                 x.ItemNumber != (int)StandardItemNumber.Monitor)) &&
                                                                               (eventItem.EventCode != (int)StandardEventCode.BORN ||
                                                                                (eventItem.EventCode == (int)StandardEventCode.BORN &&
                                                                                 x.ItemNumber != (int)StandardItemNumber.CALF1)) &&
-                                                                              (eventItem.EventCode != (int)StandardEventCode.TRANSFER ||
-                                                                               (eventItem.EventCode == (int)StandardEventCode.TRANSFER &&
+                                                                              (eventItem.EventCode != (int)StandardEventCode.FlushInventory ||
+                                                                               (eventItem.EventCode == (int)StandardEventCode.FlushInventory &&
                                                                                 x.ItemNumber == (int)StandardItemNumber.EMBRYO_ID))).ToList());
 
                 // The incremented tag is added only when it differs from the cell's default title,
@@ -599,7 +599,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                     ItemsDefinitions = EventDefinition.Items
                 };
 
-                if (eventItemViewModel.EventCode == (int) StandardEventCode.TRANSFER) NavigationService.UsedEmbryos.Add(eventItemViewModel.EmbryoId);
+                if (eventItemViewModel.EventCode == (int) StandardEventCode.FlushInventory) NavigationService.UsedEmbryos.Add(eventItemViewModel.EmbryoId);
                 eventItemViewModel.Cells = _cellBuilder.GetPrePopulatedCellItemEntry(eventItemViewModel);
 
                 eventItemViewModel.PropertyChanged += EventItemChangeOnPropertyChanged;

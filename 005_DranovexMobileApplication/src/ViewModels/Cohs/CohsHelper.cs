@@ -61,7 +61,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     ItemDefinition = new ItemEntryDefinition
                     {
                         ValueType = ItemValueType.Integer,
-                        EntryType = ItemEntryType.Value,
+                        EntryType = ItemEntryType.Number,
                         ItemName = StandardItemNumber.ID.ToString(),
                         Label = LocalizedResources.Add_Animal_ID,
                         ItemNumber = (int)StandardItemNumber.ID,
@@ -88,7 +88,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     ItemDefinition = new ItemEntryDefinition
                     {
                         ValueType = ItemValueType.DateTime,
-                        EntryType = ItemEntryType.Value,
+                        EntryType = ItemEntryType.Number,
                         ItemName = StandardItemNumber.BDAT.ToString(),
                         Label = LocalizedResources.Add_Animal_Birthdate,
                         ItemNumber = (int)StandardItemNumber.BDAT,
@@ -144,7 +144,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     ItemDefinition = new ItemEntryDefinition
                     {
                         ValueType = ItemValueType.Integer,
-                        EntryType = ItemEntryType.Value,
+                        EntryType = ItemEntryType.String,
                         ItemName = StandardItemNumber.LACT.ToString(),
                         Label = LocalizedResources.Add_Animal_LACT,
                         ItemNumber = (int)StandardItemNumber.LACT,
@@ -157,7 +157,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     ItemDefinition = new ItemEntryDefinition
                     {
                         ValueType = ItemValueType.DateTime,
-                        EntryType = ItemEntryType.Value,
+                        EntryType = ItemEntryType.Number,
                         ItemName = StandardItemNumber.AGE.ToString(),
                         Label = LocalizedResources.Add_Animal_AGE,
                         ItemNumber = (int)StandardItemNumber.AGE,
@@ -187,7 +187,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     ItemDefinition = new ItemEntryDefinition
                     {
                         ValueType = ItemValueType.Int64,
-                        EntryType = ItemEntryType.Value,
+                        EntryType = ItemEntryType.String,
                         ItemName = StandardItemNumber.EID.ToString(),
                         Label = LocalizedResources.Add_Animal_EID,
                         ItemNumber = (int)StandardItemNumber.EID,
@@ -200,7 +200,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     ItemDefinition = new ItemEntryDefinition
                     {
                         ValueType = ItemValueType.Int64,
-                        EntryType = ItemEntryType.Value,
+                        EntryType = ItemEntryType.String,
                         ItemName = StandardItemNumber.REG.ToString(),
                         Label = LocalizedResources.Add_Animal_REG,
                         ItemNumber = (int)StandardItemNumber.REG,
@@ -213,7 +213,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     ItemDefinition = new ItemEntryDefinition
                     {
                         ValueType = ItemValueType.String,
-                        EntryType = ItemEntryType.Value,
+                        EntryType = ItemEntryType.String,
                         ItemName = StandardItemNumber.BNAME.ToString(),
                         Label = LocalizedResources.Add_Animal_BNAME,
                         ItemNumber = (int)StandardItemNumber.BNAME,
@@ -240,7 +240,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     ItemDefinition = new ItemEntryDefinition
                     {
                         ValueType = ItemValueType.String,
-                        EntryType = ItemEntryType.Dam,
+                        EntryType = ItemEntryType.Group,
                         ItemName = StandardItemNumber.DID.ToString(),
                         Label = LocalizedResources.Add_Animal_DID,
                         ItemNumber = (int)StandardItemNumber.DID,
@@ -254,7 +254,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     ItemDefinition = new ItemEntryDefinition
                     {
                         ValueType = ItemValueType.Int64,
-                        EntryType = ItemEntryType.Value,
+                        EntryType = ItemEntryType.String,
                         ItemName = StandardItemNumber.DREG.ToString(),
                         Label = LocalizedResources.Add_Animal_DREG,
                         ItemNumber = (int)StandardItemNumber.DREG,
@@ -281,7 +281,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     ItemDefinition = new ItemEntryDefinition
                     {
                         ValueType = ItemValueType.String,
-                        EntryType = ItemEntryType.Value,
+                        EntryType = ItemEntryType.String,
                         ItemName = StandardItemNumber.DNAME.ToString(),
                         Label = LocalizedResources.Add_Animal_DNAME,
                         ItemNumber = (int)StandardItemNumber.DNAME,
@@ -300,7 +300,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     ItemDefinition = new ItemEntryDefinition
                     {
                         ValueType = ItemValueType.Boolean,
-                        EntryType = ItemEntryType.Sire,
+                        EntryType = ItemEntryType.CowSearch,
                         ItemName = StandardItemNumber.SID.ToString(),
                         Label = LocalizedResources.Add_Animal_SID,
                         ItemNumber = (int)StandardItemNumber.SID,
@@ -323,13 +323,15 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
         }
 
         /// <summary>
-        /// Chooses the editor screen for an item. Value entries are routed further by value type, and an unrecognised or null entry type falls back to the text prompt.
+        /// Chooses the editor screen for an item. String and Number entries are routed further by
+        /// value type, and an unrecognised or null entry type falls back to the text prompt.
         /// </summary>
         public void ShowEditor(ItemEntryDefinition itemDefinition, AddAnimalItemViewModel addAnimalItem = null)
         {
             switch (itemDefinition?.EntryType)
             {
-                case ItemEntryType.Value:
+                case ItemEntryType.String:
+                case ItemEntryType.Number:
                     switch (itemDefinition?.ValueType)
                     {
                         case ItemValueType.DateTime:
@@ -350,21 +352,25 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                             break;
                     }
                     break;
-                // Picklist entries share the option-list screen, which is fed from the
-                // definition's Choices.
+                // Picklist, Switch, Date, Slider and Boolean entries all share the option-list
+                // screen, which is fed from the definition's Choices.
                 case ItemEntryType.Picklist:
+                case ItemEntryType.Switch:
+                case ItemEntryType.Date:
+                case ItemEntryType.Slider:
+                case ItemEntryType.Boolean:
                     SelectPicklistCommandExecuteAsync(itemDefinition, addAnimalItem);
                     break;
-                // Sire entries open the sire search, and Dam entries open the cow search through
-                // SelectDamCommandExecuteAsync. In this file the SID item is Sire and the DID item
-                // is Dam.
-                case ItemEntryType.Sire:
+                // CowSearch entries open the sire search, and Group entries open the cow search
+                // through SelectDamCommandExecuteAsync. In this file the SID item is CowSearch and
+                // the DID item is Group.
+                case ItemEntryType.CowSearch:
                     SelectSireCommandExecuteAsync(addAnimalItem);
                     break;
                 case ItemEntryType.Pen:
                     SelectPenCommandExecuteAsync(itemDefinition, addAnimalItem);
                     break;
-                case ItemEntryType.Dam:
+                case ItemEntryType.Group:
                     SelectDamCommandExecuteAsync(addAnimalItem);
                     break;
                 default:
@@ -519,7 +525,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
         {
             await _morpheusNavigationService.Navigation.Navigate<ConceptionDateViewModel, object>(new EventChoiceSelection
             {
-                Type = itemDefinition?.EntryType ?? ItemEntryType.Value,
+                Type = itemDefinition?.EntryType ?? ItemEntryType.String,
                 ItemNumber = (StandardItemNumber)itemDefinition?.ItemNumber,
                 ValueType = itemDefinition?.ValueType ?? default(ItemValueType),
                 Constraint = itemDefinition?.Constraints,

@@ -49,8 +49,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
                 case ItemEntryType.Prompt:
                     switch (valueType)
                     {
-                        case ItemValueType.Integer:
+                        case ItemValueType.Number:
                         case ItemValueType.String:
+                        case ItemValueType.Integer:
                             return () => SelectPromptCommandExecuteAsync(itemNum, entryType, valueType);
                         case ItemValueType.Date:
                             // Only the ConceptionDate item of a CDate event gets the conception

@@ -35,10 +35,10 @@ namespace Dranovex.Mobile.Data.Context {
             return DairyProductType.DRANOVEX;
           else if (value == KeyDairyCompPRO || value == DairyProductType.DCPRO.ToString())
             return DairyProductType.DCPRO;
-          else if (value == KeyDCLite || value == DairyProductType.DCGO.ToString())
-            return DairyProductType.DCGO;
-          else if (value == KeyDairyCompGO || value == DairyProductType.DCGO.ToString())
-            return DairyProductType.DCGO;
+          else if (value == KeyDCLite || value == DairyProductType.DCLite.ToString())
+            return DairyProductType.DCLite;
+          else if (value == KeyDairyCompGO || value == DairyProductType.DCLite.ToString())
+            return DairyProductType.DCLite;
           else if (value == DairyProductType.None.ToString())
             return DairyProductType.None;
           else if (value == DairyProductType.Cooperative.ToString())
