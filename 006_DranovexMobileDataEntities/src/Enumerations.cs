@@ -34,6 +34,7 @@ namespace Dranovex.Mobile.Data.Entities {
     /// </summary>
     Active,
     Expired,
+    Completed,
   }
 
   public enum RequestStatus {

@@ -26,12 +26,12 @@ namespace Dranovex.Mobile.Data.Entities
         public SystemMessageStatus Status => GetCurrentStatus();
 
         /// <summary>
-        /// Before StartAt gives Pending, after EndAt gives Expired; both ends count as Active.
+        /// Before StartAt gives Pending, after EndAt gives Completed; both ends count as Active.
         /// </summary>
         SystemMessageStatus GetCurrentStatus()
         {
             var now = DateTimeOffset.UtcNow;
-            return now < StartAt ? SystemMessageStatus.Pending : now > EndAt ? SystemMessageStatus.Expired : SystemMessageStatus.Active;
+            return now < StartAt ? SystemMessageStatus.Pending : now > EndAt ? SystemMessageStatus.Completed : SystemMessageStatus.Active;
         }
     }
 }

@@ -18,8 +18,8 @@ namespace Dranovex.Api.Shared.Models.Ops
 
         /// <summary>
         /// A public field, not a property, so it is handled apart from the property members. It
-        /// defaults to OutgoingIntegration.
+        /// defaults to PmsClient.
         /// </summary>
-        public AuthorType AuthorType = AuthorType.OutgoingIntegration;
+        public AuthorType AuthorType = AuthorType.PmsClient;
     }
 }

@@ -9,6 +9,8 @@ namespace Dranovex.Models.Ops
 
         User = 1,
 
-        OutgoingIntegration = 2
+        OutgoingIntegration = 2,
+
+        PmsClient = 3
     }
 }

@@ -21,6 +21,10 @@ namespace Dranovex.Models.Ops
 
         OutgoingIntegration = 7,
 
-        Cargill = 8
+        Cargill = 8,
+
+        Web = 9,
+
+        Mobile = 10
     }
 }

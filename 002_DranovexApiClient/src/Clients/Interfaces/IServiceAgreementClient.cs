@@ -19,23 +19,23 @@ namespace Dranovex.Api.Client.Clients.Interfaces
         /// </summary>
         [Headers("Accept: text/html")]
         [Get("/serviceagreement/userAgreement")]
-        Task<RestResult<string>> GetUserAgreementAsHtmlAsync(ClientType clientType = ClientType.PlatformUI);
+        Task<RestResult<string>> GetUserAgreementAsHtmlAsync(ClientType clientType = ClientType.Web);
 
         [Headers("Content-Type: text/html")]
         [Get("/serviceagreement/privacy")]
-        Task<RestResult<string>> GetPrivacyPolicyAsHtmlAsync(ClientType clientType = ClientType.PlatformUI);
+        Task<RestResult<string>> GetPrivacyPolicyAsHtmlAsync(ClientType clientType = ClientType.Web);
 
         [Headers("Content-Type: text/html")]
         [Get("/serviceagreement/userDataRelease")]
-        Task<RestResult<string>> GetUserDataReleaseAgreementAsHtmlAsync(ClientType clientType = ClientType.PlatformUI);
+        Task<RestResult<string>> GetUserDataReleaseAgreementAsHtmlAsync(ClientType clientType = ClientType.Web);
 
         [Headers("Content-Type: text/html")]
         [Get("/serviceagreement/termsandconditions")]
-        Task<RestResult<string>> GetTermsAndConditionsAsHtmlAsync(ClientType clientType = ClientType.PlatformUI);
+        Task<RestResult<string>> GetTermsAndConditionsAsHtmlAsync(ClientType clientType = ClientType.Web);
 
         [Headers("Content-Type: text/html")]
         [Get("/serviceagreement/eula")]
-        Task<RestResult<string>> GetEulaAsHtmlAsync(ClientType clientType = ClientType.PlatformUI);
+        Task<RestResult<string>> GetEulaAsHtmlAsync(ClientType clientType = ClientType.Web);
 
         /// <summary>
         /// Accepting an agreement returns a login token, so the caller should use the token it gets

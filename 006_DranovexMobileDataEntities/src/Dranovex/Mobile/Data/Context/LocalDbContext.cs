@@ -17,6 +17,7 @@ namespace Dranovex.Mobile.Data.Context
     public LocalDbContext(string dbpath, bool exclusive = false)
       : base(@"Filename=" + dbpath +
              @";Connection=" + ((exclusive) ? @"Direct" : @"Shared") +
+             @";Journal=false" +
              @";Timeout=00:20:00") {
 
       // Empty strings are stored as empty strings, not turned into null.
