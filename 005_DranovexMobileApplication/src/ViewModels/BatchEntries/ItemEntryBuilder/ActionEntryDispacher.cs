@@ -264,7 +264,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
                {
                    Type = ItemEntryType.Pen,
                    ItemNumber = StandardItemNumber.PEN,
-                   ValueType = ItemValueType.Integer,
+                   ValueType = ItemValueType.Number,
                    Title = _navigationService.CurrentEvent.Cells[_indexDictionary[StandardItemNumber.PEN]].GetDefaultTitle(),
                    Index = _indexDictionary[StandardItemNumber.PEN],
                    OptionItems = filteredPens ?? new List<ChoiceDefinition>(),
