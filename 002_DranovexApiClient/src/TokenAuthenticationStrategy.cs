@@ -25,7 +25,7 @@ namespace Dranovex.Api.Client
             if (string.IsNullOrEmpty(_token))
             {
                 return new RestResult<LoginTokenDto>(HttpStatusCode.Unauthorized,
-                    new ErrorMessageDto(ErrorMessageDto.ErrorCodes.InvalidLoginToken, "Invalid Token"), null, null);
+                    new ErrorMessageDto((int) ErrorCode.Unauthorized, "Invalid Token"), null, null);
             }
 
             // Sets the Authorization header on the shared rest client, so later requests from

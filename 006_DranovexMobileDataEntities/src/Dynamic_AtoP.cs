@@ -9,6 +9,7 @@ public enum PenCorrectionMode {
   /// </summary>
   Worklist = 0,
   OpenTasks = 1,
+  InSwingoverList = 2,
 }
 
 namespace Dranovex.Mobile.Data.Entities {
@@ -119,7 +120,8 @@ namespace Dranovex.Mobile.Data.Entities {
     CheckDate = 2,
     MilkDate = 3,
     MeatDate = 4,
-    MilkAndMeatDate = 5
+    MilkAndMeatDate = 5,
+    Checked = 20
   }
 
   #endregion ItemChangeData

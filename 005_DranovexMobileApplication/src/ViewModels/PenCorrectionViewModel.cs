@@ -79,9 +79,9 @@ namespace Dranovex.Mobile.Application.ViewModels
             Cow = parameter.Cow;
             DisplayIdentityNumber = parameter.DisplayIdentityNumber;
             PenNumber = parameter.PenNumber;
-            // In the open tasks list, the current pen comes from the cow itself; otherwise it comes
+            // In the swingover list, the current pen comes from the cow itself; otherwise it comes
             // from the caller.
-            CurrentPenNumber = parameter.Mode == PenCorrectionMode.OpenTasks
+            CurrentPenNumber = parameter.Mode == PenCorrectionMode.InSwingoverList
                     ? Cow.Pen.PenNumber
                     : parameter.CurrentPenNumber; // different where it comes from
             // Looked up by the new pen number; null if the list has no such pen, and then every

@@ -144,7 +144,7 @@ namespace Dranovex.Mobile.Domain.Services
                             }
                             else if (showCheckedIcon)
                             {
-                                activeProtocol.ProtocolStatus = ProtocolStatus.CheckDate;
+                                activeProtocol.ProtocolStatus = ProtocolStatus.Checked;
                             }
 
                             activeProtocols.Add(activeProtocol);
