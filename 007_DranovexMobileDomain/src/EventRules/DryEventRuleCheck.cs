@@ -55,7 +55,7 @@ namespace Dranovex.Mobile.Domain.EventRules
         private bool IsParamsValid(IEventRuleParams ruleParams)
         {
             if (ruleParams?.OverheadItems == null) return false;
-            var value = ruleParams?.OverheadItems?.Items?.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.MinimumAgeInMonthsBeforeFresh)?.Value;
+            var value = ruleParams?.OverheadItems?.Items?.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.DryMinAgeInMonths)?.Value;
             if (value == null || string.IsNullOrEmpty(value?.ToString())) return false;
             // On a failed parse TryParse sets the field to 0, so the field never keeps a value
             // from an earlier call.

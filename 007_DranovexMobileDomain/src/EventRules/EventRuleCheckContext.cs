@@ -16,7 +16,7 @@ namespace Dranovex.Mobile.Domain.EventRules
         {
             _eventRuleChecks.Add(StandardEventCode.BRED, new BredEventRuleCheck());
             // TXFXR reuses the same rules as Bred through its own instance.
-            _eventRuleChecks.Add(StandardEventCode.TRANSFER, new BredEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.TXFXR, new BredEventRuleCheck());
             _eventRuleChecks.Add(StandardEventCode.MOVE, new MoveEventRuleCheck());
             _eventRuleChecks.Add(StandardEventCode.HEAT, new HeatEventRuleCheck());
             _eventRuleChecks.Add(StandardEventCode.OPEN, new OpenEventRuleCheck());
@@ -31,7 +31,7 @@ namespace Dranovex.Mobile.Domain.EventRules
             _eventRuleChecks.Add(StandardEventCode.DNB, new DnbEventRuleCheck());
             _eventRuleChecks.Add(StandardEventCode.CHCK, new CheckEventRuleCheck());
             _eventRuleChecks.Add(StandardEventCode.OK, new OkEventRuleCheck());
-            _eventRuleChecks.Add(StandardEventCode.RECHK, new RechkEventRuleCheck());
+            _eventRuleChecks.Add(StandardEventCode.RechkOk, new RechkEventRuleCheck());
             _eventRuleChecks.Add(StandardEventCode.CALFVAC, new CalfvacEventRuleCheck());
         }
 

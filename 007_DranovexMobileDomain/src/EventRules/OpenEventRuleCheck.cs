@@ -13,7 +13,7 @@ namespace Dranovex.Mobile.Domain.EventRules
     {
         public override EventChangeResult Validate(Cow cow, IEventRuleParams ruleParams)
         {
-            var minDaysBeforeRebred = ruleParams?.OverheadItems?.Items?.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.MinimumDaysSinceLastHeatForPregnancyEntry)?.Value ?? 25;
+            var minDaysBeforeRebred = ruleParams?.OverheadItems?.Items?.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.DaysBeforeRebred)?.Value ?? 25;
 
             var result = base.Validate(cow, ruleParams);
 

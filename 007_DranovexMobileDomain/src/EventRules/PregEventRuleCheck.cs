@@ -14,7 +14,7 @@ namespace Dranovex.Mobile.Domain.EventRules
         public override EventChangeResult Validate(Cow cow, IEventRuleParams ruleParams)
         {
             // The DaysBeforeRebred setting is used here with a default of 15 days when absent.
-            var minDaysBetweenAIBredEvents = ruleParams?.OverheadItems?.Items?.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.MinimumDaysSinceLastHeatForPregnancyEntry)?.Value ?? 15;
+            var minDaysBetweenAIBredEvents = ruleParams?.OverheadItems?.Items?.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.DaysBeforeRebred)?.Value ?? 15;
 
             var result = base.Validate(cow, ruleParams);
 

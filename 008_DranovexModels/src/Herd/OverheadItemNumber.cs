@@ -81,5 +81,11 @@ namespace Dranovex.Models.Herd
 		CleanupThresholdInDays,
 		#endregion
 		CalfInfo = 1100,
+		DryMinAgeInMonths = 1101,
+		MaxDaysOfCarriedCalf = 1102,
+		MaxDaysFresh = 1103,
+		OpenAfterDays = 1104,
+		WarnAnimalAlreadyMilked = 1105,
+		DaysBeforeRebred = 1106,
 	}
 }

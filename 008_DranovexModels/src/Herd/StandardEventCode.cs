@@ -78,6 +78,8 @@ namespace Dranovex.Models.Herd
         AddAnimal = 3002,
         Milking = 3003,
         InseminationFlushed = 3100,
-        FlushInventory = 3101
+        FlushInventory = 3101,
+        TXFXR = 3102,
+        RechkOk = 3103
     }
 }
