@@ -224,6 +224,7 @@ namespace Dranovex.Mobile.Data.Entities {
     // A worklist change the server found twice.
     Duplicated = 13,
     Valid = 14,
+    Completed = 15,
   }
   #endregion Sync Server Status Enums
 }

@@ -80,13 +80,13 @@ namespace Dranovex.Mobile.Application.Helpers
         public bool VerifyLactationStatus { get; set; }
 
         /// <summary>
-        /// Reports whether the cow has a non-empty MTAG item, checking the display value first
+        /// Reports whether the cow has a non-empty Takings item, checking the display value first
         /// and then the raw value. A lone "-" counts as empty.
         /// </summary>
         public bool IsMTagInUse(ulong dairyCowId)
         {
-            var itemDefinition = _localStorage.Herd.ItemsDefinition.FirstOrDefault(x => x.StandardItemNumber == (int)Dranovex.Models.Herd.StandardItemNumber.MTAG);
-            // If the herd has no MTAG item defined, the tag is never reported as in use.
+            var itemDefinition = _localStorage.Herd.ItemsDefinition.FirstOrDefault(x => x.StandardItemNumber == (int)Dranovex.Models.Herd.StandardItemNumber.Takings);
+            // If the herd has no Takings item defined, the tag is never reported as in use.
             if (itemDefinition == null)
                     return false;
 

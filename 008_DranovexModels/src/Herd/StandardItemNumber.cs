@@ -403,6 +403,7 @@ namespace Dranovex.Models.Herd
         Ration = 9005,
         SireRegNumber = 9006,
         MetricWeight = 9100,
-        GestDaysMonths = 9101
+        GestDaysMonths = 9101,
+        Takings = 9102
     }
 }

@@ -260,7 +260,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 ProtocolNumber = eventEntry.CurrentProtocol != null ? eventEntry.CurrentProtocol.ProtocolNumber : 0,
                 StandardEventCode = eventEntry.StandardEventCode,
                 Items = eventEntry.Items,
-                Status = ChangeStatus.Closed,
+                Status = ChangeStatus.Completed,
                 DryDate = eventEntry.DryDate,
                 ReadyToProcess = eventEntry.ToBeProcessed,
                 CowLactation = SelectedFemale.Cow.CurrentLactation
