@@ -13,6 +13,7 @@ namespace Dranovex.Models.Herd
         Pregnant,
         Dry,
         SoldOrDead,
-        BullCalf
+        BullCalf,
+        BullTeaser = 20
     }
 }

@@ -153,7 +153,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal
             if (AddAnimalViewModel.CalfTypeSelected || AddAnimalViewModel.HeiferTypeSelected)
                 dairyCow.ReproductionCode = ReproductionCode.DoNotBreed;
             else if (AddAnimalViewModel.BullTypeSelected)
-                dairyCow.ReproductionCode = ReproductionCode.BullCalf;
+                dairyCow.ReproductionCode = ReproductionCode.BullTeaser;
 
             // The id is the cow number itself, so cow number 123 gives id 123; a negative cow
             // number makes this parse throw.
