@@ -9,6 +9,7 @@ public enum PenCorrectionMode {
   /// </summary>
   Worklist = 0,
   OpenTasks = 1,
+  InSwingoverList = 2,
 }
 
 namespace Dranovex.Mobile.Data.Entities {
@@ -100,7 +101,13 @@ namespace Dranovex.Mobile.Data.Entities {
     Pregnant = 5,
     Dry = 6,
     SoldOrDead = 7,
-    BullCalf = 8
+    BullCalf = 8,
+    Cycling = 20,
+    VeryEarlyPd = 21,
+    EarlyPd = 22,
+    SuspectPregnant = 23,
+    GoodPregnant = 24,
+    NeedAttentionOpen = 25
   }
 
   /// <summary>
@@ -120,7 +127,8 @@ namespace Dranovex.Mobile.Data.Entities {
     Progress = 7,
     Paused = 8,
     Completed = 9,
-    OverDue = 10
+    OverDue = 10,
+    Checked = 20
   }
 
   #endregion ItemChangeData

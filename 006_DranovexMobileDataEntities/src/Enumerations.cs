@@ -34,6 +34,7 @@ namespace Dranovex.Mobile.Data.Entities {
     /// </summary>
     Active,
     Expired,
+    Completed,
   }
 
   public enum RequestStatus {
@@ -231,6 +232,8 @@ namespace Dranovex.Mobile.Data.Entities {
     PendingAction = 16,
     Error = 17,
     ErrorPreCorrection = 18,
+    Valid = 19,
+    Completed = 20,
   }
   #endregion Sync Server Status Enums
 }

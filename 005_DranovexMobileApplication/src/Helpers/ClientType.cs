@@ -7,6 +7,6 @@ namespace Dranovex.Mobile.Application.Helpers
     {
         PlatformAndroid = 2,
         PlatformIOS = 3,
-        Morpheus = 9
+        Morpheus = 11
     }
 }

@@ -38,6 +38,18 @@ namespace Dranovex.Models.Herd
         Timer,
         DateSelect,
         PregnancyRateDetermination,
-        IDReader
+        IDReader,
+        String = 200,
+        Number = 201,
+        Switch = 202,
+        Date = 203,
+        Slider = 204,
+        Boolean = 205,
+        CowSearch = 206,
+        Group = 207,
+        List = 208,
+        Lookup = 209,
+        SwitchTrue = 210,
+        SwitchFalse = 211
     }
 }

@@ -27,6 +27,7 @@ namespace Dranovex.Models.Herd
         Numeric,
         Decimal,
         Array,
-        String_Base64
+        String_Base64,
+        Number = 200
     }
 }

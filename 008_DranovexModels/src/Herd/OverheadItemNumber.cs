@@ -80,5 +80,12 @@ namespace Dranovex.Models.Herd
 		CreateMoveEventOnPenCorrection = 1000,
 		CleanupThresholdInDays,
 		#endregion
+		CalfInfo = 1100,
+		DryMinAgeInMonths = 1101,
+		MaxDaysOfCarriedCalf = 1102,
+		MaxDaysFresh = 1103,
+		OpenAfterDays = 1104,
+		WarnAnimalAlreadyMilked = 1105,
+		DaysBeforeRebred = 1106,
 	}
 }

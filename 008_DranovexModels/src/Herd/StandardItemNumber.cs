@@ -410,6 +410,9 @@ namespace Dranovex.Models.Herd
         AnimalSpokenText = 9406,
         ObstInducerType = 9407,
         CalvingPerson = 9408,
-        StruggleDetGradeLevel = 9409
+        StruggleDetGradeLevel = 9409,
+        MetricWeight = 9100,
+        GestDaysMonths = 9101,
+        Takings = 9102
     }
 }

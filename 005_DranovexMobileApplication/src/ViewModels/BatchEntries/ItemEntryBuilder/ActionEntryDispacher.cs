@@ -49,8 +49,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
                 case ItemEntryType.Prompt:
                     switch (valueType)
                     {
-                        case ItemValueType.Integer:
+                        case ItemValueType.Number:
                         case ItemValueType.String:
+                        case ItemValueType.Integer:
                             return () => SelectPromptCommandExecuteAsync(itemNum, entryType, valueType);
                         case ItemValueType.Date:
                             // Only the ConceptionDate item of a CDate event gets the conception
@@ -263,7 +264,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
                {
                    Type = ItemEntryType.Pen,
                    ItemNumber = StandardItemNumber.PEN,
-                   ValueType = ItemValueType.Integer,
+                   ValueType = ItemValueType.Number,
                    Title = _navigationService.CurrentEvent.Cells[_indexDictionary[StandardItemNumber.PEN]].GetDefaultTitle(),
                    Index = _indexDictionary[StandardItemNumber.PEN],
                    OptionItems = filteredPens ?? new List<ChoiceDefinition>(),
