@@ -50,6 +50,8 @@ namespace DranovexApi
                 // The protocol's event starts the plan: it falls on the plan's day 0.
                 if (Cows.SelectMany(c => c.Events).FirstOrDefault(e => e.Id == t.CowEventId) is { } ev) ev.EventDate = ev.CreatedAt = t.CreatedAt;
             }
+            // A heartbeat the seed gives no date came in at start; one it dates keeps its date.
+            foreach (var b in Heartbeats) { if (b.HeartbeatDate == default) b.HeartbeatDate = Store.Now(); b.ValidAsOf ??= b.HeartbeatDate; }
         }
 
         public CowRec Cow(ulong id) => Cows.FirstOrDefault(c => c.Cow.Id == id && !c.Cow.IsDeleted);
@@ -99,7 +101,7 @@ namespace DranovexApi
             var items = e.Items ?? new List<ItemChangeDataDto>();
             string Text(ItemChangeDataDto i) => i?.Value is JToken j ? j.ToString() : Convert.ToString(i?.Value, System.Globalization.CultureInfo.InvariantCulture);
             var date = items.Where(i => i.ValueType == ItemValueType.Date || i.ValueType == ItemValueType.DateTime)
-                .Select(i => DateTimeOffset.TryParse(Text(i), out var d) ? d : (DateTimeOffset?)null).FirstOrDefault(d => d != null) ?? Store.Now();
+                .OrderBy(i => i.ItemNumber != (int)StandardItemNumber.EDAY).Select(i => DateTimeOffset.TryParse(Text(i), out var d) ? d : (DateTimeOffset?)null).FirstOrDefault(d => d != null) ?? Store.Now();
             var code = e.StandardEventCode ?? def.StandardEventCode;
             var penItem = items.FirstOrDefault(i => i.ItemNumber == (int)StandardItemNumber.PEN || i.ValueType == ItemValueType.Pen);
             var pen = penItem == null ? null : Pens.FirstOrDefault(p => p.PenNumber.ToString() == Text(penItem) || p.Id.ToString() == Text(penItem));
@@ -190,9 +192,10 @@ namespace DranovexApi
             var live = w.Changes.Where(c => !c.IsDeleted).ToList();
             return new HerdWorklistStatusDto
             {
-                Id = w.Id, TodoCount = w.Closed ? 0 : w.CowIds.Count(id => Cow(id) != null && !live.Any(c => c.DairyCowId == id)),
-                OpenChangeCount = live.Count(c => c.ChangeStatus != ChangeStatus.Processed), ClosedChangeCount = live.Count(c => c.ChangeStatus == ChangeStatus.Processed),
-                DeliveredChangeCount = live.Count, ProcessedChangeCount = live.Count(c => c.ChangeStatus == ChangeStatus.Processed),
+                // The app reads TodoCount as the list's animals, and the three change counts as one stage each (received, processing, processed).
+                Id = w.Id, TodoCount = w.Closed ? 0 : w.CowIds.Count(id => Cow(id) != null),
+                OpenChangeCount = live.Count(c => c.ChangeStatus == ChangeStatus.Received), ClosedChangeCount = live.Count(c => c.ChangeStatus == ChangeStatus.Processing),
+                DeliveredChangeCount = live.Count(c => c.ChangeStatus == ChangeStatus.Processed), ProcessedChangeCount = live.Count(c => c.ChangeStatus == ChangeStatus.Processed),
                 ReceivedChangeCount = live.Count(c => c.ChangeStatus == ChangeStatus.Received), LastChange = live.Select(c => (DateTimeOffset?)(c.UpdatedAt ?? c.CreatedAt)).Max(),
                 ListStatus = w.Closed ? WorklistStatus.Processed : live.Count == 0 ? WorklistStatus.Todo : WorklistStatus.Pending
             };
@@ -278,6 +281,11 @@ namespace DranovexApi
             g.MapGet("herd/{d}/cows/{id}/items", (HttpContext c, ulong d, ulong id) => Cow(c, d, id, (h, r) =>
             {
                 var ids = c.Request.Query["idList"].SelectMany(v => v.Split(',')).Select(v => int.TryParse(v, out var n) ? n : -1).ToHashSet();
+                // The sire picker asks for the pen with the sire option items and reads each item it gets as a sire:
+                // a request for sire options is answered with those alone, holding the herd's sires in turn.
+                var options = h.Conf<CowItemDefinitionDto>("config/items.json").Where(x => x.ItemValueType == ItemValueType.Sire && x.IsEnabled && ids.Contains(x.ItemNumber)).OrderBy(x => x.ItemNumber).ToList();
+                if (options.Count > 0)
+                    return Json(new CollectionDto<CowItemDto> { Items = options.Zip(h.Sires.Where(x => !x.IsDeleted && x.IsEnabled), (x, sire) => new CowItemDto { ItemNumber = x.ItemNumber, Name = x.Name, Type = "Sire", Value = sire, DisplayValue = sire.SireDefault }).ToList() });
                 return Json(new CollectionDto<CowItemDto> { Items = r.Items.Where(i => ids.Contains(i.ItemNumber)).ToList() });
             }));
             g.MapPut("herd/{d}/cows/{id}/items", async (HttpContext c, ulong d, ulong id) =>
@@ -412,11 +420,7 @@ namespace DranovexApi
                 var ids = c.Request.Query["ids"].Select(v => int.TryParse(v, out var n) ? n : -1).ToHashSet();
                 return Results.Content(new JObject { ["items"] = new JArray(h.Conf<JObject>("config/itemEntryDefinitions.json").Where(x => ids.Count == 0 || ids.Contains((int)x["itemNumber"]))) }.ToString(Newtonsoft.Json.Formatting.None), "application/json");
             }));
-            g.MapGet("dairies/{d}/heartbeats", (HttpContext c, ulong d) => H(c, d, (h, u) =>
-            {
-                foreach (var b in h.Heartbeats) b.HeartbeatDate = Store.Now();
-                return Json(new CollectionDto<ZoneHeartbeatSummaryDto> { Items = h.Heartbeats });
-            }));
+            g.MapGet("dairies/{d}/heartbeats", (HttpContext c, ulong d) => H(c, d, (h, u) => Json(new CollectionDto<ZoneHeartbeatSummaryDto> { Items = h.Heartbeats })));
 
             // ---- worklists ----
             IResult List(HttpContext c, ulong d, ulong w, Func<Herd, WorklistRec, UserRec, IResult> f, bool write = false) =>
@@ -508,12 +512,14 @@ namespace DranovexApi
                 var all = h.TodayTasks().ToList();
                 var today = Herd.Today();
                 int N(Func<TaskRec, bool> f) => all.Count(f);
-                bool Done(TaskRec t) => t.ActionStatus == ActionStatus.Completed;
+                // Done, as the app counts it, is completed or skipped.
+                bool Done(TaskRec t) => t.ActionStatus == ActionStatus.Completed || t.ActionStatus == ActionStatus.Skipped;
+                bool Completed(TaskRec t) => t.ActionStatus == ActionStatus.Completed;
                 bool Over(TaskRec t) => t.ActionDate < today;
                 return Json(new HerdOpenTasksDto
                 {
-                    TotalTasks = all.Count, TodoTasks = N(t => !Done(t)), DoneTasks = N(Done), CompletedTasks = N(Done), CurrentTasks = N(t => !Over(t)), CurrentTodoTasks = N(t => !Over(t) && !Done(t)),
-                    CurrentDoneTasks = N(t => !Over(t) && Done(t)), CurrentCompletedTasks = N(t => !Over(t) && Done(t)), OverdueTodoTasks = N(t => Over(t) && !Done(t)), OverdueCompletedTasks = N(t => Over(t) && Done(t)),
+                    TotalTasks = all.Count, TodoTasks = N(t => !Done(t)), DoneTasks = N(Done), CompletedTasks = N(Completed), CurrentTasks = N(t => !Over(t)), CurrentTodoTasks = N(t => !Over(t) && !Done(t)),
+                    CurrentDoneTasks = N(t => !Over(t) && Done(t)), CurrentCompletedTasks = N(t => !Over(t) && Completed(t)), OverdueTodoTasks = N(t => Over(t) && !Done(t)), OverdueCompletedTasks = N(t => Over(t) && Completed(t)),
                     RequiredTodoTasks = N(t => t.IsRequired && !Done(t)), RequiredDoneTasks = N(t => t.IsRequired && Done(t)), NonRequiredTodoTasks = N(t => !t.IsRequired && !Done(t)), NonRequiredDoneTasks = N(t => !t.IsRequired && Done(t)),
                     CurrentRequiredTodoTasks = N(t => !Over(t) && t.IsRequired && !Done(t)), OverdueRequiredTodoTasks = N(t => Over(t) && t.IsRequired && !Done(t)),
                     CurrentRequiredDoneTasks = N(t => !Over(t) && t.IsRequired && Done(t)), OverdueRequiredDoneTasks = N(t => Over(t) && t.IsRequired && Done(t)),
@@ -554,7 +560,7 @@ namespace DranovexApi
                 return H(c, d, (h, u) =>
                 {
                     if (h.Tasks.FirstOrDefault(t => t.Id == id && !t.IsDeleted) is not { } t || dto == null) return NotFound("Task");
-                    if (dto.ActionStatus is { } st) { t.ActionStatus = st; t.CompletedAt = st == ActionStatus.Completed ? Store.Now() : null; }
+                    if (dto.ActionStatus is { } st) { t.ActionStatus = st; t.CompletedAt = st == ActionStatus.Completed || st == ActionStatus.Skipped ? Store.Now() : null; }
                     t.ActionType = dto.ActionType ?? t.ActionType;
                     t.IdentificationType = dto.IdentificationType ?? t.IdentificationType;
                     t.IsWrongPen = dto.IsWrongPen ?? t.IsWrongPen;

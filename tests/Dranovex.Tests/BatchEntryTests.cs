@@ -60,14 +60,19 @@ namespace Dranovex.Tests
             await Search("105");
             var row = await _app.Until(() => entry.Events.FirstOrDefault(), r => r != null);
             Assert.False(row.ToBeProcessed);
+            // The event is stored on the day picked, not on the time it was entered.
+            var day = DateTime.Today.AddDays(-2);
             await Cell(row, "Date", "DatePickerViewModel");
-            await _app.Host.Tap("SelectDateCommand", DateTime.Today.ToString("yyyy-MM-dd"));
+            await _app.Host.Tap("SelectDateCommand", day.ToString("yyyy-MM-dd"));
             await Cell(row, "Time", "TimePickerViewModel");
             var picker = (Dranovex.Mobile.Android.Utilities.TimePickerView)Android.App.Activity.Top;
             (picker.TimePickerEntry.Hour, picker.TimePickerEntry.Minute) = (7, 5);
             picker.ButtonOk.PerformClick();
             await Cell(row, "Sire", "SireSearchViewModel");
             var sires = (SireSearchViewModel)_app.Host.Screen;
+            // My sires: the cow's sire options, the herd's sires, with no error logged.
+            Assert.Equal(new[] { "7HO1234", "29HO777", "1HO555" }, (await _app.Until(() => sires.SiresChoices.ToList(), c => c.Count == 3)).Select(c => c.ValueDisplay));
+            Assert.DoesNotContain(_app.Log.ToList(), l => l.Contains("JsonSerializationException"));
             _app.Host.Set("CowNumberFilter", "GOLD");
             await _app.Until(() => sires.SearchResults.Count, n => n > 0);
             await _app.Host.Tap("SelectAnimalCommand", "@SearchResults[0]");
@@ -86,6 +91,7 @@ namespace Dranovex.Tests
             await processing;
             var bred = Assert.Single(_app.Store.Herds[101].Cows.First(c => c.Cow.CowNumber == 105).Events, e => e.EventName == "BRED");
             Assert.Equal("AI AM", bred.Remark);
+            Assert.Equal(new DateTimeOffset(day), bred.EventDate);
             Assert.Empty(entry.Events);
         }
 

@@ -153,6 +153,30 @@ namespace Dranovex.Tests
         }
 
         [Fact]
+        public async Task OpenDairy_WhoseDc305HeartbeatIsADayOld_SaysItIsNotUpToDate()
+        {
+            var beat = _app.Store.Herds[101].Heartbeats[0];
+            var kept = (beat.HeartbeatDate, beat.ValidAsOf);
+            (beat.HeartbeatDate, beat.ValidAsOf) = (DateTimeOffset.Now.AddHours(-30), DateTimeOffset.Now.AddHours(-30));
+            try
+            {
+                await _app.Start();
+                await _app.SignIn("alice@example.com", "Alice#2024");
+                var dairies = (DairiesViewModel)await _app.Page("DairiesViewModel");
+                var row = await _app.Until(() => dairies.Dairies.ToList().FindIndex(d => d.Summary.Id == 101), i => i >= 0);
+                var opening = _app.Host.Tap("SelectDairyCommand", $"@Dairies[{row}]");
+                var dialog = (MorpheusDialogViewModel)await _app.Screen("MorpheusDialogViewModel");
+                Assert.Equal(Dranovex.Mobile.Application.LocalizedResources.DC305_UpToDate_Title, dialog.Configuration.Title);
+                await _app.Host.Tap("SecondaryActionCommand");
+                await opening;
+                await _app.Screen("HomeTabViewModel");
+                var navigation = MvvmCross.Mvx.IoCProvider.Resolve<Dranovex.Mobile.Application.Navigation.IMorpheusNavigationService>();
+                Assert.True(await _app.Until(() => navigation.IsDairyNotUpToDateDC305, n => n));
+            }
+            finally { (beat.HeartbeatDate, beat.ValidAsOf) = kept; }
+        }
+
+        [Fact]
         public async Task Options_ConnectAnRfidReaderAndSwitchToAnotherDairy()
         {
             var reader = "RS420-" + Guid.NewGuid().ToString("N").Substring(0, 6);

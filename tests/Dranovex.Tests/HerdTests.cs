@@ -161,6 +161,15 @@ namespace Dranovex.Tests
             Assert.Equal(104, await _app.Until(() => card.CowCardHeader.Cow.Cow.CowNumber, n => n == 104));
             card.CowCardHeader.ShowPreviousCow.Execute(null);
             Assert.Equal(103, await _app.Until(() => card.CowCardHeader.Cow.Cow.CowNumber, n => n == 103));
+
+            // Stepped to 102 (the card takes the cow after a short pause), the Daily tab shows her two milkings.
+            card.CowCardHeader.ShowPreviousCow.Execute(null);
+            var navigation = MvvmCross.Mvx.IoCProvider.Resolve<Dranovex.Mobile.Application.Navigation.IMorpheusNavigationService>();
+            await _app.Until(() => navigation.CurrentCow.Cow.Id, id => id == 9002);
+            daily = await CardTab<CowDailyViewModel>(card);
+            await _app.Until(() => daily.Items.FirstOrDefault()?.DailyMilkProduction.Average.Total, t => t == 36.8m);
+            Assert.Equal(new[] { 36.8m, 36.8m }, daily.Items.Select(r => r.DailyMilkProduction.Average.Total));
+            Assert.Equal(new DateTime(2024, 5, 31), daily.LastDate.Date);
         }
     
         // Opens the card of a cow from the herd list.

@@ -99,6 +99,52 @@ namespace Dranovex.Tests
         }
     }
 
+    [Collection("app")]
+    public class SkippedTaskTests
+    {
+        private readonly AppFixture _app;
+
+        public SkippedTaskTests(AppFixture app) => _app = app;
+
+        private async Task<TasksViewModel> OpenTasks()
+        {
+            _app.Host.Tab(2);
+            var lists = (WorklistsViewModel)await _app.Page("WorklistsViewModel");
+            await _app.Until(() => lists.Lists.Count(l => l is TaskViewModel && l.DetailStatus == DetailStatus.Complete), n => n == 1);
+            await _app.Host.Tap("SelectListCommand", $"@Lists[{lists.Lists.ToList().FindIndex(l => l is TaskViewModel)}]");
+            var landing = (TaskLandingViewModel)await _app.Screen("TaskLandingViewModel");
+            await _app.Until(() => landing.Pens.Count, n => n > 0);
+            await _app.Host.Tap("SelectPenCommand", "@Pens[0]");
+            var tasks = (TasksViewModel)await _app.Screen("TasksViewModel");
+            await _app.Until(() => tasks.ToDoTasks.Count, n => n > 0);
+            return tasks;
+        }
+
+        [Fact]
+        public async Task SkippedTask_StaysInTodaysDoneListAfterAReload()
+        {
+            var task = _app.Store.Herds[101].Tasks.First(t => t.Id == 708);
+            try
+            {
+                await _app.OpenDairy101();
+                var tasks = await OpenTasks();
+                await _app.Host.Tap("SelectTaskCommand", $"@ToDoTasks[{tasks.ToDoTasks.ToList().FindIndex(t => t.ProtocolAction.TaskId == 708)}]");
+                await _app.Host.Tap("MarkTaskAsSkippedCommand");
+                Assert.Equal(ActionStatus.Skipped, task.ActionStatus);
+
+                // Reloaded from the lists and opened again, the done list still holds it.
+                await _app.Host.Back();
+                await _app.Screen("TaskLandingViewModel");
+                await _app.Host.Back();
+                await _app.Page("WorklistsViewModel");
+                await _app.Host.Tap("RefreshWorklistCommand");
+                tasks = await OpenTasks();
+                Assert.Contains(await _app.Until(() => tasks.DoneTasks.ToList(), d => d.Any(t => t.ProtocolAction.TaskId == 708)), t => t.ProtocolAction.TaskId == 708 && t.TaskStatus == ActionStatus.Skipped);
+            }
+            finally { (task.ActionStatus, task.CompletedAt) = (ActionStatus.ToDo, null); }
+        }
+    }
+
     public class TaskFilterTests
     {
         private static TaskItemViewModel Task(int protocol, ulong user, ActionStatus status = ActionStatus.ToDo) =>

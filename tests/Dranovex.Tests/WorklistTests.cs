@@ -105,6 +105,22 @@ namespace Dranovex.Tests
         }
 
         [Fact]
+        public async Task Overview_RowCountFollowsTheMarkedAnimals() => await Keeping(601, async () =>
+        {
+            var animals = await OpenPen("PREG CHECK", 1);
+            await _app.Host.Tap("SelectAnimalCommand", "@ToDoAnimals[" + animals.ToDoAnimals.ToList().FindIndex(a => a.CowNumber == 101) + "]");
+            await _app.Host.Tap("MarkAnimalDoneCommand");
+            await _app.Host.Back();
+            await _app.Screen("WorklistLandingViewModel");
+            await _app.Host.Back();
+            var lists = (WorklistsViewModel)await _app.Page("WorklistsViewModel");
+            await _app.Host.Tap("RefreshWorklistCommand");
+            // The animals marked (101, and those earlier tests left marked) of the list's three.
+            var label = $"{List(601).Changes.Where(c => !c.IsDeleted).Select(c => c.DairyCowId).Distinct().Count()}/3 {LocalizedResources.Worklists_Animals}";
+            Assert.Equal(label, await _app.Until(() => lists.Lists.FirstOrDefault(l => l.Title == "PREG CHECK")?.ProgressLabel, p => p == label));
+        });
+
+        [Fact]
         public async Task ProcessTheList_SendsTheChangesAndClosesItOnTheBackend() => await Keeping(605, async () =>
         {
             var animals = await OpenPen("FRESH CHECKS", 2);
