@@ -174,18 +174,30 @@ namespace Dranovex.Tests
         public async Task DisposeAsync()
         {
             await _backend.StopAsync();
+            // Tests that run after the app's (DomainTests) keep their phone data in the run's own folder.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", TestEnvironment.DataHome);
             try { Directory.Delete(_root, true); } catch (IOException) { }
         }
     }
 
     internal static class TestEnvironment
     {
+        private static readonly string Run = Path.Combine(Path.GetTempPath(), "dranovex-tests-" + Guid.NewGuid().ToString("N"));
+
         /// <summary>
-        /// Each test run keeps the phone's settings in its own file.
+        /// The phone's data folder of tests that start no app; a folder that does not exist would put their data in /DRANOVEX.
+        /// </summary>
+        internal static string DataHome => Directory.CreateDirectory(Path.Combine(Run, "data")).FullName;
+
+        /// <summary>
+        /// Each test run keeps the phone's settings in its own file, and its data in its own folder.
         /// </summary>
         [System.Runtime.CompilerServices.ModuleInitializer]
-        internal static void Initialize() =>
-            Environment.SetEnvironmentVariable("DRANOVEX_SETTINGS_FILE", Path.Combine(Path.GetTempPath(), "dranovex-tests-" + Guid.NewGuid().ToString("N"), "settings.json"));
+        internal static void Initialize()
+        {
+            Environment.SetEnvironmentVariable("DRANOVEX_SETTINGS_FILE", Path.Combine(Run, "settings.json"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
+        }
     }
 
     [CollectionDefinition("app")]
