@@ -50,7 +50,7 @@ namespace DranovexApi
                 // The protocol's event starts the plan: it falls on the plan's day 0.
                 if (Cows.SelectMany(c => c.Events).FirstOrDefault(e => e.Id == t.CowEventId) is { } ev) ev.EventDate = ev.CreatedAt = t.CreatedAt;
             }
-            // A heartbeat the seed gives no date came in at start; one it dates keeps its date.
+            // A heartbeat keeps the date its seed gives it (valid as of that date unless the seed says otherwise); an undated one came in at start.
             foreach (var b in Heartbeats) { if (b.HeartbeatDate == default) b.HeartbeatDate = Store.Now(); b.ValidAsOf ??= b.HeartbeatDate; }
         }
 
