@@ -15,6 +15,7 @@ using MvvmCross;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
 using MvvmCross.Droid.Support.V4;
+using MvvmCross.Droid.Support.V7.RecyclerView;
 using MvvmCross.Droid.Support.V7.AppCompat;
 using MvvmCross.Platforms.Android.Presenters;
 using MvvmCross.ViewModels;
@@ -32,6 +33,8 @@ namespace AndroidHost
             Microsoft.AppCenter.Crashes.Crashes.ErrorTracked += e => output($"[appcenter] {e}");
             foreach (var activity in Activity.Activities.Reverse()) activity.Finish();
             global::Android.Content.Context.ForgetReceivers();
+            // Android makes the app's data folder before the app runs.
+            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
             global::Android.Views.LayoutResources.Register(typeof(Dranovex.Mobile.Android.Resource), System.IO.Path.Combine(AppContext.BaseDirectory, "Resources"));
             await new Dranovex.Mobile.Android.Setup().Initialize(Application.Context);
             return new Host();
@@ -52,13 +55,23 @@ namespace AndroidHost
         private (IMvxViewModel Screen, Dranovex.Mobile.Android.Utilities.MorpheusViewPager Pager) _pages;
 
         private static global::AndroidX.ViewPager.Widget.ViewPager Pager(global::Android.Views.View view) =>
-            view as global::AndroidX.ViewPager.Widget.ViewPager ?? (view is global::Android.Views.ViewGroup group
-                ? Enumerable.Range(0, group.ChildCount).Select(i => Pager(group.GetChildAt(i))).FirstOrDefault(p => p != null)
-                : null);
+            Views<global::AndroidX.ViewPager.Widget.ViewPager>(view).FirstOrDefault();
 
         private object Owner(string member) =>
             new object[] { Page, Screen }.FirstOrDefault(o => o?.GetType().GetProperty(member) != null)
             ?? throw new ArgumentException($"no {member} on the screen");
+
+        // What a path names on the shown screen: a member, an item of a list member ([n]), and members of those,
+        // e.g. ReproFilters[2].IsEnabled or Configuration.Description.
+        private object Value(string path) =>
+            path.Split('.').Aggregate(Owner(path.Split('.', '[')[0]), (owner, part) =>
+            {
+                var value = Property(owner, part.Split('[')[0]).GetValue(owner);
+                return part.Contains('[') ? ((IEnumerable)value).Cast<object>().ElementAt(int.Parse(part.Split('[', ']')[1])) : value;
+            });
+
+        private static PropertyInfo Property(object owner, string name) =>
+            owner?.GetType().GetProperty(name) ?? throw new ArgumentException($"no {name} on {owner?.GetType().Name ?? "null"}");
 
         public string Describe()
         {
@@ -79,6 +92,9 @@ namespace AndroidHost
             }
             if (Activity.Top is { } activity)
                 text.AppendLine("== activity " + activity.GetType().Name + ": " + global::Android.HostLog.Describe(activity.Window.Content));
+            // The app's own dialogs are view models with no view in 004: their texts as the phone shows them.
+            if (Screen?.GetType().GetProperty("Configuration")?.GetValue(Screen) is MorpheusDialogParameters dialog)
+                text.AppendLine("[dialog] " + string.Join(" | ", new[] { dialog.Title, dialog.Subtitle, dialog.Description, dialog.PrimaryActionText, dialog.SecondaryActionText }.Where(s => !string.IsNullOrEmpty(s))));
             return text.ToString();
         }
 
@@ -97,25 +113,19 @@ namespace AndroidHost
             return inner != null ? Short(inner.GetValue(item), 1) : item?.ToString();
         }
 
-        public void Set(string property, string value)
+        public void Set(string path, string value)
         {
-            var owner = Owner(property);
-            var p = owner.GetType().GetProperty(property);
+            var owner = path.Contains('.') ? Value(path.Substring(0, path.LastIndexOf('.'))) : Owner(path);
+            var p = Property(owner, path.Substring(path.LastIndexOf('.') + 1));
             p.SetValue(owner, Convert(value, p.PropertyType));
         }
 
         public async Task Tap(string command, string argument = null)
         {
-            var owner = Owner(command);
-            var cmd = (ICommand)owner.GetType().GetProperty(command).GetValue(owner);
+            var cmd = (ICommand)Value(command);
             object arg = argument;
             if (argument?.StartsWith("@") == true)
-            {
-                var name = argument.Substring(1, argument.IndexOf('[') - 1);
-                var index = int.Parse(argument.Substring(argument.IndexOf('[') + 1).TrimEnd(']'));
-                var list = (IEnumerable)Owner(name).GetType().GetProperty(name).GetValue(Owner(name));
-                arg = list.Cast<object>().ElementAt(index);
-            }
+                arg = Value(argument.Substring(1));
             else if (argument != null && cmd.GetType().IsGenericType)
                 arg = Convert(argument, cmd.GetType().GetGenericArguments()[0]);
             if (cmd is IMvxAsyncCommand asyncCommand) await asyncCommand.ExecuteAsync(arg);
@@ -138,16 +148,44 @@ namespace AndroidHost
             ? Task.Run(activity.OnBackPressed)
             : Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(Screen);
 
-        // Swipes row N of the swipeable list on the shown page (else the screen), as a finger does.
+        // Swipes row N of the swipeable list on the shown page (else the screen), as a finger does. A screen with
+        // no activity of its own (event entry) has its list swiped through 004's swipe handler and the screen's action.
         public void Swipe(int position)
         {
+            if ((Activity.Top as MvvmCross.Platforms.Android.Views.IMvxAndroidView)?.ViewModel != Screen)
+            {
+                var action = Screen.GetType().GetProperties().Select(p => p.GetValue(Screen)).FirstOrDefault(v => v?.GetType().GetInterface("IUserAction`1") != null);
+                SwipeRow((dynamic)(action ?? throw new ArgumentException("no swipeable list on the screen")), Screen, position);
+                return;
+            }
             var root = ((Pager(Activity.Top.Window.Content)?.Adapter as MvxFragmentPagerAdapter)?.PrimaryItem as MvxFragment)?.View ?? Activity.Top.Window.Content;
             (Lists(root).FirstOrDefault(l => l.TouchHelper != null) ?? throw new ArgumentException("no swipeable list on the screen")).TouchHelper.Swipe(position, global::AndroidX.RecyclerView.Widget.ItemTouchHelper.Left);
         }
 
+        private static void SwipeRow<T>(IUserAction<T> action, object screen, int position) where T : class
+        {
+            var item = screen.GetType().GetProperties().Select(p => p.GetValue(screen)).OfType<System.Collections.Generic.IEnumerable<T>>().First().ElementAt(position);
+            var context = Application.Context;
+            new Dranovex.Mobile.Android.Utilities.SwipeHelperCallback<T>(context, new global::AndroidX.RecyclerView.Widget.RecyclerView(context), null, 0, action)
+                .OnSwiped(new MvxRecyclerViewHolder(new global::Android.Views.View(context), new MvvmCross.Platforms.Android.Binding.BindingContext.MvxAndroidBindingContext(context, null)) { DataContext = item }, global::AndroidX.RecyclerView.Widget.ItemTouchHelper.Left);
+        }
+
         private static System.Collections.Generic.IEnumerable<global::AndroidX.RecyclerView.Widget.RecyclerView> Lists(global::Android.Views.View view) =>
-            (view is global::AndroidX.RecyclerView.Widget.RecyclerView list ? new[] { list } : Enumerable.Empty<global::AndroidX.RecyclerView.Widget.RecyclerView>())
-                .Concat(view is global::Android.Views.ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Lists(group.GetChildAt(i))) : Enumerable.Empty<global::AndroidX.RecyclerView.Widget.RecyclerView>());
+            Views<global::AndroidX.RecyclerView.Widget.RecyclerView>(view);
+
+        private static System.Collections.Generic.IEnumerable<T> Views<T>(global::Android.Views.View view) where T : global::Android.Views.View =>
+            (view is T found ? new[] { found } : Enumerable.Empty<T>())
+                .Concat(view is global::Android.Views.ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Views<T>(group.GetChildAt(i))) : Enumerable.Empty<T>());
+
+        // Presses the button with this text on the shown dialog (a dialog a view built), as a finger does.
+        public void Press(string button) =>
+            (Views<global::Android.Widget.Button>(Dialog.Showing.LastOrDefault()?.ContentView ?? throw new ArgumentException("no dialog shown"))
+                .FirstOrDefault(b => string.Equals(b.Text, button, StringComparison.OrdinalIgnoreCase)) ?? throw new ArgumentException($"no {button} button on the dialog")).PerformClick();
+
+        // Puts a paired Bluetooth reader of this name in range; the user connects it on More > Connections.
+        public void Reader(string name) => BluetoothAdapter.DefaultAdapter.AddDevice(name, $"00:11:22:33:44:{++_readers:X2}", true);
+
+        private static int _readers;
 
         public void Scan(string tag) => BluetoothAdapter.DefaultAdapter.FeedTag(tag);
 

@@ -1,6 +1,6 @@
 // The Android host example: starts the app on the stand-ins and acts as the user, one command a
-// line on stdin: screen, set Prop value, tap Command [arg], tab N, back, swipe N, scan TAG, offline, online,
-// quit. DRANOVEX_API_URL points the app at the backend (default http://127.0.0.1:5080/api/).
+// line on stdin: screen, set Prop value, tap Command [arg], tab N, back, swipe N, press BUTTON, reader NAME,
+// scan TAG, offline, online, quit. DRANOVEX_API_URL points the app at the backend (default http://127.0.0.1:5080/api/).
 using System;
 using System.Threading.Tasks;
 
@@ -37,6 +37,8 @@ namespace AndroidHost
                             break;
                         case "tab": host.Tab(int.Parse(words[1])); break;
                         case "back": await host.Back(); break;
+                        case "press": host.Press(line.Trim().Substring(6).Trim()); break;
+                        case "reader": host.Reader(words[1]); break;
                         case "scan": host.Scan(words[1]); break;
                         case "swipe": host.Swipe(int.Parse(words[1])); break;
                         case "offline": host.Online(false); break;
