@@ -73,10 +73,11 @@ namespace AndroidHost
         private static PropertyInfo Property(object owner, string name) =>
             owner?.GetType().GetProperty(name) ?? throw new ArgumentException($"no {name} on {owner?.GetType().Name ?? "null"}");
 
-        public string Describe()
+        // The shown screen and page, or the object a path names on them (e.g. Events[0]).
+        public string Describe(string path = null)
         {
             var text = new StringBuilder();
-            foreach (var vm in new object[] { Screen, Page }.Where(v => v != null))
+            foreach (var vm in (path != null ? new[] { Value(path) } : new object[] { Screen, Page }).Where(v => v != null))
             {
                 text.AppendLine($"== {vm.GetType().Name}");
                 foreach (var p in vm.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.GetIndexParameters().Length == 0))
@@ -94,7 +95,8 @@ namespace AndroidHost
                 text.AppendLine("== activity " + activity.GetType().Name + ": " + global::Android.HostLog.Describe(activity.Window.Content));
             // The app's own dialogs are view models with no view in 004: their texts as the phone shows them.
             if (Screen?.GetType().GetProperty("Configuration")?.GetValue(Screen) is MorpheusDialogParameters dialog)
-                text.AppendLine("[dialog] " + string.Join(" | ", new[] { dialog.Title, dialog.Subtitle, dialog.Description, dialog.PrimaryActionText, dialog.SecondaryActionText }.Where(s => !string.IsNullOrEmpty(s))));
+                text.AppendLine("[dialog] " + string.Join(" | ", new[] { "Title", "Subtitle", "Description", "ErrorMessage", "PrimaryActionText", "SecondaryActionText" }
+                    .Select(name => dialog.GetType().GetProperty(name)?.GetValue(dialog) as string).Where(s => !string.IsNullOrEmpty(s))));
             return text.ToString();
         }
 
@@ -107,9 +109,10 @@ namespace AndroidHost
         private static string Short(object item, int depth = 0)
         {
             var properties = item?.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0).ToList();
-            var named = properties?.FirstOrDefault(p => p.Name is "Name" or "Title" or "DisplayName" or "CowNumber" or "Label");
-            if (named != null) return named.GetValue(item)?.ToString();
-            var inner = depth == 0 ? properties?.FirstOrDefault(p => p.Name is "Summary" or "Model" or "User" or "Cow" or "Item") : null;
+            var named = properties?.Where(p => p.Name is "Name" or "Title" or "DisplayName" or "CowNumber" or "DisplayCowNumber" or "Label" or "EventName" or "ItemName" or "SireDefault")
+                .Select(p => p.GetValue(item)?.ToString()).FirstOrDefault(v => !string.IsNullOrEmpty(v));
+            if (named != null) return named;
+            var inner = depth == 0 ? properties?.FirstOrDefault(p => p.Name is "Summary" or "Model" or "User" or "Cow" or "Item" or "ItemDefinition" or "SireIndex") : null;
             return inner != null ? Short(inner.GetValue(item), 1) : item?.ToString();
         }
 

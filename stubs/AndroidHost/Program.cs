@@ -1,5 +1,5 @@
 // The Android host example: starts the app on the stand-ins and acts as the user, one command a
-// line on stdin: screen, set Prop value, tap Command [arg], tab N, back, swipe N, press BUTTON, reader NAME,
+// line on stdin: screen [path], set Prop value, tap Command [arg], tab N, back, swipe N, press BUTTON, reader NAME,
 // scan TAG, offline, online, quit. DRANOVEX_API_URL points the app at the backend (default http://127.0.0.1:5080/api/).
 using System;
 using System.Threading.Tasks;
@@ -23,6 +23,7 @@ namespace AndroidHost
                 {
                     switch (words[0])
                     {
+                        case "screen" when words.Length > 1: Console.Write(host.Describe(words[1])); continue;
                         case "screen": break;
                         case "set": host.Set(words[1], words.Length > 2 ? words[2] : string.Empty); break;
                         case "tap":
