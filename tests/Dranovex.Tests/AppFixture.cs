@@ -47,7 +47,8 @@ namespace Dranovex.Tests
             if (newPhone)
             {
                 Plugin.Settings.CrossSettings.Current.Clear();
-                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateDirectory(Path.Combine(_root, Guid.NewGuid().ToString("N"))).FullName);
+                // The phone's data folder doesn't exist yet: the host makes it, as Android does.
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_root, Guid.NewGuid().ToString("N")));
             }
             Log.Clear();
             Host = await Host.StartAsync(line => { lock (Log) Log.Add(line); });
@@ -107,7 +108,7 @@ namespace Dranovex.Tests
         public async Task ConnectReader()
         {
             var reader = "RS420-" + Guid.NewGuid().ToString("N").Substring(0, 6);
-            Android.Bluetooth.BluetoothAdapter.DefaultAdapter.AddDevice(reader, "00:11:22:33:44:" + reader.Substring(6, 2), true);
+            Host.Reader(reader);
             Host.Tab(4);
             var options = (OptionsViewModel)await Page("OptionsViewModel");
             await Host.Tap("SelectOptionCommand", "@Options[" + options.Options.ToList().FindIndex(o => o.Option == MoreMenuOption.RFIDConnections) + "]");

@@ -39,7 +39,8 @@ namespace Dranovex.Tests
 
         private async Task Cell(EventItemChangeViewModel row, string label, string screen)
         {
-            await row.SelectCellCommand.ExecuteAsync(row.Cells.ToList().FindIndex(c => c.Label == label));
+            var entry = (EventEntryViewModel)await _app.Screen("EventEntryViewModel");
+            await _app.Host.Tap($"Events[{entry.Events.IndexOf(row)}].SelectCellCommand", row.Cells.ToList().FindIndex(c => c.Label == label).ToString());
             await _app.Screen(screen);
         }
 
@@ -94,13 +95,11 @@ namespace Dranovex.Tests
         {
             var entry = await OpenEvent("BRED");
             await Search("106");
-            var row = await _app.Until(() => entry.Events.FirstOrDefault(), r => r != null);
-            var asking = entry.UndoDoneAction.AskForConfirmation(row);
+            await _app.Until(() => entry.Events.FirstOrDefault(), r => r != null);
+            _app.Host.Swipe(0);
             await _app.Screen("MorpheusDialogViewModel");
             await _app.Host.Tap("SecondaryActionCommand");
-            Assert.True(await asking);
-            await entry.UndoDoneAction.Execute(row);
-            Assert.Empty(entry.Events);
+            Assert.Empty(await _app.Until(() => entry.Events.ToList(), e => e.Count == 0));
             await _app.Host.Back();
             await _app.Page("BatchEntryViewModel");
             var batch = (BatchEntryViewModel)_app.Host.Page;

@@ -92,7 +92,8 @@ namespace Dranovex.Tests
             _app.Host.Tab(0);
             await _app.Host.Tap("SelectDairyCommand", Row(dairies, 102));
             await _app.Screen("DairyInfoViewModel");
-            await _app.Host.Tap("DeclineInviteCommand");
+            await _app.Host.Tap("ShowDeclineConfirmCommand");
+            _app.Host.Press(Dranovex.Mobile.Application.LocalizedResources.Dairy_InviteDecline);
             await _app.Screen("DairyTabsViewModel");
             Assert.False(user.Dairies.ContainsKey(102));
             await _app.Until(() => dairies.Dairies.Count, n => n == 2);

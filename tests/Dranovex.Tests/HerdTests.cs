@@ -94,10 +94,9 @@ namespace Dranovex.Tests
 
             await _app.Host.Tap("GoToFiltersCommand");
             var filters = (HerdFilterViewModel)await _app.Screen("HerdFilterViewModel");
-            var open = filters.ReproFilters.First(f => f.ReproductionCode == ReproductionCode.Open);
-            Assert.Equal(2, open.FilteredCount);
-            open.IsEnabled = true;
-            filters.ReproFilters.First(f => f.ReproductionCode == ReproductionCode.Bred).IsEnabled = true;
+            Assert.Equal(2, filters.ReproFilters.First(f => f.ReproductionCode == ReproductionCode.Open).FilteredCount);
+            foreach (var code in new[] { ReproductionCode.Open, ReproductionCode.Bred })
+                _app.Host.Set($"ReproFilters[{filters.ReproFilters.ToList().FindIndex(f => f.ReproductionCode == code)}].IsEnabled", "true");
             Assert.StartsWith("3 ", filters.FilteredResults);
             await _app.Host.Tap("ApplyFiltersCommand");
             await _app.Screen("HomeTabViewModel");
@@ -194,7 +193,7 @@ namespace Dranovex.Tests
                 await _app.Screen("CowItemEditorViewModel");
                 await _app.Host.Tap("SelectItemCommand", Row("REM"));
                 var dialog = (EditEntryDialogViewModel)await _app.Screen("EditEntryDialogViewModel");
-                dialog.Configuration.Description = "LAME LEFT";
+                _app.Host.Set("Configuration.Description", "LAME LEFT");
                 await _app.Host.Tap("SecondaryActionCommand");
                 await _app.Screen("CowItemEditorViewModel");
 
