@@ -47,8 +47,7 @@ namespace Dranovex.Tests
             if (newPhone)
             {
                 Plugin.Settings.CrossSettings.Current.Clear();
-                // The phone's data folder doesn't exist yet: the host makes it, as Android does.
-                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(_root, Guid.NewGuid().ToString("N")));
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateDirectory(Path.Combine(_root, Guid.NewGuid().ToString("N"))).FullName);
             }
             Log.Clear();
             Host = await Host.StartAsync(line => { lock (Log) Log.Add(line); });
