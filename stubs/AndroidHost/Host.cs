@@ -91,10 +91,10 @@ namespace AndroidHost
                         text.AppendLine($"  {p.Name} = {value}");
                 }
             }
-            if (Activity.Top is { } activity)
+            if (path == null && Activity.Top is { } activity)
                 text.AppendLine("== activity " + activity.GetType().Name + ": " + global::Android.HostLog.Describe(activity.Window.Content));
             // The app's own dialogs are view models with no view in 004: their texts as the phone shows them.
-            if (Screen?.GetType().GetProperty("Configuration")?.GetValue(Screen) is MorpheusDialogParameters dialog)
+            if (path == null && Screen?.GetType().GetProperty("Configuration")?.GetValue(Screen) is MorpheusDialogParameters dialog)
                 text.AppendLine("[dialog] " + string.Join(" | ", new[] { "Title", "Subtitle", "Description", "ErrorMessage", "PrimaryActionText", "SecondaryActionText" }
                     .Select(name => dialog.GetType().GetProperty(name)?.GetValue(dialog) as string).Where(s => !string.IsNullOrEmpty(s))));
             return text.ToString();
@@ -157,8 +157,9 @@ namespace AndroidHost
         {
             if ((Activity.Top as MvvmCross.Platforms.Android.Views.IMvxAndroidView)?.ViewModel != Screen)
             {
-                var action = Screen.GetType().GetProperties().Select(p => p.GetValue(Screen)).FirstOrDefault(v => v?.GetType().GetInterface("IUserAction`1") != null);
-                SwipeRow((dynamic)(action ?? throw new ArgumentException("no swipeable list on the screen")), Screen, position);
+                var actions = Screen.GetType().GetProperties().Where(p => p.PropertyType.IsGenericType && p.PropertyType.GetGenericTypeDefinition() == typeof(IUserAction<>)).ToList();
+                if (actions.Count != 1) throw new ArgumentException("no swipeable list on the screen");
+                SwipeRow((dynamic)actions[0].GetValue(Screen), Screen, position);
                 return;
             }
             var root = ((Pager(Activity.Top.Window.Content)?.Adapter as MvxFragmentPagerAdapter)?.PrimaryItem as MvxFragment)?.View ?? Activity.Top.Window.Content;
@@ -167,7 +168,8 @@ namespace AndroidHost
 
         private static void SwipeRow<T>(IUserAction<T> action, object screen, int position) where T : class
         {
-            var item = screen.GetType().GetProperties().Select(p => p.GetValue(screen)).OfType<System.Collections.Generic.IEnumerable<T>>().First().ElementAt(position);
+            var list = screen.GetType().GetProperties().Single(p => typeof(System.Collections.Generic.IEnumerable<T>).IsAssignableFrom(p.PropertyType));
+            var item = ((System.Collections.Generic.IEnumerable<T>)list.GetValue(screen)).ElementAt(position);
             var context = Application.Context;
             new Dranovex.Mobile.Android.Utilities.SwipeHelperCallback<T>(context, new global::AndroidX.RecyclerView.Widget.RecyclerView(context), null, 0, action)
                 .OnSwiped(new MvxRecyclerViewHolder(new global::Android.Views.View(context), new MvvmCross.Platforms.Android.Binding.BindingContext.MvxAndroidBindingContext(context, null)) { DataContext = item }, global::AndroidX.RecyclerView.Widget.ItemTouchHelper.Left);
@@ -182,8 +184,8 @@ namespace AndroidHost
 
         // Presses the button with this text on the shown dialog (a dialog a view built), as a finger does.
         public void Press(string button) =>
-            (Views<global::Android.Widget.Button>(Dialog.Showing.LastOrDefault()?.ContentView ?? throw new ArgumentException("no dialog shown"))
-                .FirstOrDefault(b => string.Equals(b.Text, button, StringComparison.OrdinalIgnoreCase)) ?? throw new ArgumentException($"no {button} button on the dialog")).PerformClick();
+            (Dialog.Showing.Reverse().SelectMany(d => Views<global::Android.Widget.Button>(d.ContentView))
+                .FirstOrDefault(b => string.Equals(b.Text, button, StringComparison.OrdinalIgnoreCase)) ?? throw new ArgumentException($"no {button} button on a shown dialog")).PerformClick();
 
         // Puts a paired Bluetooth reader of this name in range; the user connects it on More > Connections.
         public void Reader(string name) => BluetoothAdapter.DefaultAdapter.AddDevice(name, $"00:11:22:33:44:{++_readers:X2}", true);
