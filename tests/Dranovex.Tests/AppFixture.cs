@@ -107,7 +107,7 @@ namespace Dranovex.Tests
         public async Task ConnectReader()
         {
             var reader = "RS420-" + Guid.NewGuid().ToString("N").Substring(0, 6);
-            Android.Bluetooth.BluetoothAdapter.DefaultAdapter.AddDevice(reader, "00:11:22:33:44:" + reader.Substring(6, 2), true);
+            Host.Reader(reader);
             Host.Tab(4);
             var options = (OptionsViewModel)await Page("OptionsViewModel");
             await Host.Tap("SelectOptionCommand", "@Options[" + options.Options.ToList().FindIndex(o => o.Option == MoreMenuOption.RFIDConnections) + "]");
