@@ -9,6 +9,8 @@ namespace Dranovex.Mobile.Data.Entities
     {
         public ulong Id { get; set; }
 
+        public string VisualId { get; set; }
+
         public DateTimeOffset? AbortionDate { get; set; }
 
         public int AgeInDays { get; set; }

@@ -13,6 +13,7 @@ namespace Dranovex.Mobile.Data.Entities {
     Herd = 0,
     OpenTask = 1,
     Worklist = 2,
+    FromDairy = 3,
   }
   #endregion Misc
 }

@@ -9,6 +9,7 @@ public enum PenCorrectionMode {
   /// </summary>
   Worklist = 0,
   OpenTasks = 1,
+  Add = 2,
 }
 
 namespace Dranovex.Mobile.Data.Entities {

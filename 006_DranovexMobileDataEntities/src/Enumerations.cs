@@ -108,7 +108,11 @@ namespace Dranovex.Mobile.Data.Entities {
     Unknown = 0,
     Tap = 1,
     Scan = 2,
-    Voice = 3
+    Voice = 3,
+    Permanent = 4,
+    NoID = 5,
+    NFC = 6,
+    Electronic = 7
   }
 
   /// <summary>
@@ -222,6 +226,19 @@ namespace Dranovex.Mobile.Data.Entities {
     Synced = 12,
     // A worklist change the server found twice.
     Duplicated = 13,
+    None = 14,
+    ToBeProcessed = 15,
+    Draft = 16,
+    SystemFail = 17,
+    Processed = 18,
+    ToDo = 19,
+    ClosedSystemFail = 20,
+    ClosedFromCanceledList = 21,
+    Syncing = 22,
+    SynchronizeError = 23,
+    QueuedHospital = 24,
+    Done = 25,
+    SyncError = 26
   }
   #endregion Sync Server Status Enums
 }

@@ -32,5 +32,14 @@ namespace Dranovex.Mobile.Data.Entities
         /// Set when the cow was added to the list by hand.
         /// </summary>
         public bool IsAddAnimalToList { get; set; }
+
+        public WorklistType ListType { get; set; }
+
+        /// <summary>
+        /// The identifier value the cow is known by on the list.
+        /// </summary>
+        public string IdentityValue { get; set; }
+
+        public string VisualId { get; set; }
     }
 }

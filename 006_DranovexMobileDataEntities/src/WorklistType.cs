@@ -11,7 +11,22 @@ namespace Dranovex.Mobile.Data.Entities {
     Todo,
     Hospital,
     Veterinary,
-    Event
+    Event,
+    Healthlist = 20,
+    Collectionlist = 21,
+    RFID = 22,
+    Tasks = 23,
+    Queued = 24,
+    Breeding = 25,
+    Dairy = 26,
+    Vaccination = 27,
+    HealthIssue = 28,
+    NotEditable = 29,
+    BreedingWorklist = 30,
+    TreatmentWorklist = 31,
+    HealthWorklist = 32,
+    PregnancyWorklist = 33,
+    OpenWorklist = 34
   }
   #endregion Worklist
 }

@@ -44,6 +44,11 @@ namespace Dranovex.Mobile.Android.Helpers
         }
 
         public event AsyncEventHandler<string> Scanned;
+
+        /// <summary>
+        /// The last tag the reader read.
+        /// </summary>
+        public string Rfid { get; private set; }
         public event EventHandler<BluetoothEventArgs> DeviceStatusChanged;
         public event EventHandler<BluetoothDeviceEventArgs> DeviceDiscovered;
         public event EventHandler<BluetoothDeviceEventArgs> DevicePaired;
@@ -123,6 +128,7 @@ namespace Dranovex.Mobile.Android.Helpers
             {
                 var tag = line.Trim();
                 if (tag.Length == 0) continue;
+                Rfid = tag;
                 var handlers = Scanned;
                 if (handlers != null) await handlers.InvokeAsync(this, tag);
             }

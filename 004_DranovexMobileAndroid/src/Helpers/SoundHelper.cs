@@ -26,6 +26,7 @@ namespace Dranovex.Mobile.Android.Helpers
         public void PlayScannerOn() => Play("scanner_on");
         public void PlayScannerOff() => Play("scanner_off");
         public void PlayBuzzSound() => Play("buzz");
+        public void PlayDingSound() => Play("ding");
         public void PlayNoMatchFoundForRFIDSound() => Play("no_match_found");
         public void PlayWrongPenSound() => Play("wrong_pen");
         public void PlayDeviceDateEvents() => Play("device_date_events");

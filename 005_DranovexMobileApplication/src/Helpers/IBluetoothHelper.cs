@@ -23,6 +23,8 @@ namespace Dranovex.Mobile.Application.Helpers
 
         string LastConnectedDevice { get; }
 
+        string Rfid { get; }
+
         /// <summary>
         /// Reloads the paired device lists from the platform.
         /// </summary>

@@ -12,6 +12,7 @@ namespace Dranovex.Mobile.Application.Helpers
     public interface ISoundHelper
     {
         void PlayDoneCowSound();
+        void PlayDingSound();
         /// <summary>
         /// The returned int comes from the sounds played; soundNames defaults to null.
         /// </summary>

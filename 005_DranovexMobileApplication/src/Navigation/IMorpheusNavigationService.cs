@@ -173,6 +173,9 @@ namespace Dranovex.Mobile.Application.Navigation
         bool MarkAsDone { get; set; }
         IFirebaseTracker FirebaseTracker { get; }
         Type CurrentPage { get; set; }
+        ListViewModel GeneralWorklist { get; }
+        Dranovex.Mobile.Data.Entities.WorklistType? CurrentListType { get; }
+        IList<EventEntryItemViewModel> EventEntries { get; }
         EditCowItemViewModel CurrentItemEntry { get; set; }
         bool ShowEditItemNotification { get; set; }
         bool EditItemsSuccess { get; set; }

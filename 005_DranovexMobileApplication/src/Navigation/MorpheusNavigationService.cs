@@ -528,6 +528,30 @@ namespace Dranovex.Mobile.Application.Navigation
         public IFirebaseTracker FirebaseTracker => _firebaseTracker;
 
         public Type CurrentPage { get; set; }
+
+        /// <summary>
+        /// The worklist whose pens are being worked: the open list.
+        /// </summary>
+        public ListViewModel GeneralWorklist => CurrentList;
+
+        public Dranovex.Mobile.Data.Entities.WorklistType? CurrentListType => CurrentList?.ListType;
+
+        /// <summary>
+        /// The dairy's event definitions as entries the worklist offers for an animal.
+        /// </summary>
+        public IList<EventEntryItemViewModel> EventEntries => _localStorage.Herd?.EventEntryDefinitions?.Select(x => new EventEntryItemViewModel
+        {
+            EventCode = (Dranovex.Models.Herd.StandardEventCode)x.EventCode,
+            EventName = x.EventName,
+            EventDisplayName = x.EventName,
+            EventNumber = x.EventCode.ToString(),
+            Statement = x.Statement,
+            ExpandedStatement = x.ExpandedStatement,
+            StandardEventCode = x.StandardEventCode,
+            Items = x.Items,
+            Definition = x,
+            Protocols = x.Protocols
+        }).ToList() ?? new List<EventEntryItemViewModel>();
         public bool RunFlowForAssignTag { get; set; }
         public string ElectronicId { get; set; }
         public TagAssignationEvent FlowToRunAfterTagAssignment { get; set; }

@@ -29,6 +29,11 @@ namespace Dranovex.Mobile.Application.ViewModels
         private DairyProductsHelper _dairyProducts;
         private ulong _userId;
 
+        /// <summary>
+        /// The cow with this number in the dairy's local herd.
+        /// </summary>
+        public Cow GetCow(int cowNumber) => MvvmCross.Mvx.IoCProvider.Resolve<IHerdService>().FetchCowByNumberAsync(cowNumber);
+
         public DairyViewModel(ulong                  userId, Dairy                 model, DairyProfile profile, DairySummary summary,
                               byte[]                 image,
                               IList<Zone>            zones,

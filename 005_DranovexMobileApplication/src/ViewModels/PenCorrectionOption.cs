@@ -8,6 +8,10 @@ namespace Dranovex.Mobile.Application.ViewModels
         Stay,
         Move,
         MoveAll,
-        MoveNone
+        MoveNone,
+        Cancel,
+        None,
+        MarkDone,
+        Vetlist
     }
 }

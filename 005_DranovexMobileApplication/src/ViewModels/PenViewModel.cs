@@ -26,6 +26,11 @@ namespace Dranovex.Mobile.Application.ViewModels
 
         public int PenNumber { get; set; }
 
+        /// <summary>
+        /// The pen's place among the open list's pens, from 0; -1 when it is not there.
+        /// </summary>
+        public int Position => NavigationService?.CurrentList?.Pens.IndexOf(this) ?? -1;
+
         public virtual string PenNumberTitle => string.Format(LocalizedResources.Pen_Label_cell, PenNumber);
 
         public virtual int TotalItems { get; }

@@ -770,5 +770,50 @@ namespace Dranovex.Mobile.Domain.Services
             }
             return cowItemsDtos;
         }
+
+        /// <summary>
+        /// Set when the herd's lookup data has to be loaded again before the next cow is read;
+        /// the reader clears it once it has read the cow.
+        /// </summary>
+        public bool IsLuidData { get; set; }
+
+        /// <summary>
+        /// Whether the local herd holds any cow of the dairy.
+        /// </summary>
+        public Task<bool> HaveInventoryCows(ulong dairyId) =>
+            Task.FromResult(_localStorage.Herd != null && GetCows(0, 1, null)?.Any() == true);
+
+        /// <summary>
+        /// Whether herd changes made on the phone (items, edits, added animals) wait to be sent.
+        /// </summary>
+        public Task<bool> HaveUpdatesHerd(ulong dairyId) =>
+            Task.FromResult(_dbContext.ItemChangeDataQueue.Count() > 0 || _dbContext.DairyCowsCreatedQueue.Count() > 0);
+
+        /// <summary>
+        /// Sends the herd changes made on the phone: item values, item edits and added animals.
+        /// </summary>
+        public async Task UpdateHerdAsync(ulong dairyId)
+        {
+            await SendCowItemQueueAsync(dairyId);
+            await SendCowItemEditionQueueAsync(dairyId);
+            await SendDairyCowsCreatedQueueAsync(dairyId);
+        }
+
+        /// <summary>
+        /// The cow (the known copy, or else read from the backend) when the electronic id read is
+        /// one of its scannable ids; null otherwise.
+        /// </summary>
+        public async Task<Cow> GetAndVerifyCowAsyncV2(ulong dairyId, ulong cowId, Cow knownCow, string electronicId)
+        {
+            var cow = knownCow ?? await FetchCowAsync(dairyId, cowId);
+            if (cow == null) return null;
+            var scannableIds = (await GetScannableIdsItemsAsync(dairyId))?.ToList() ?? new List<int>();
+            return await FetchCowIdByElectronicIdAsync(electronicId, dairyId, scannableIds) == cowId ? cow : null;
+        }
+
+        /// <summary>
+        /// The cow with this number in the local herd.
+        /// </summary>
+        public Cow GetCow(ulong dairyId, int cowNumber, DateTimeOffset at) => FetchCowByNumberAsync(cowNumber);
     }
 }

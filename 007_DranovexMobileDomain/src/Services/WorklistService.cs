@@ -157,7 +157,7 @@ namespace Dranovex.Mobile.Domain.Services
                 }
                 default:
                 {
-                    return await GetWorklistAsync(dairyId, worklistId);
+                    return await UpdatingWorklist(() => GetWorklistAsync(dairyId, worklistId));
                 }
             }
         }
@@ -939,6 +939,56 @@ namespace Dranovex.Mobile.Domain.Services
             _dbContext.ProtocolPlans(dairyId).DeleteMany(x => true);
             int result = _dbContext.ProtocolPlans(dairyId).Insert(protocolPlans);
             return result > 0;
+        }
+
+        private int _worklistUpdates;
+
+        /// <summary>
+        /// True while a worklist is being downloaded.
+        /// </summary>
+        public bool IsUpdatingWorklist => _worklistUpdates > 0;
+
+        private async Task<bool> UpdatingWorklist(Func<Task<bool>> update)
+        {
+            System.Threading.Interlocked.Increment(ref _worklistUpdates);
+            try { return await update(); }
+            finally { System.Threading.Interlocked.Decrement(ref _worklistUpdates); }
+        }
+
+        /// <summary>
+        /// Stores the animal's details (status, pen, added by hand) in its worklist.
+        /// </summary>
+        public Task UpdateListWithAnimalDetails(WorklistCow cow) => UpdateWorklistCowAsync(cow, cow.DairyId, cow.WorklistId);
+
+        /// <summary>
+        /// Withdraws the animal's change that is still waiting in the queue.
+        /// </summary>
+        public void ExecuteUndoAnimalAction(WorklistCow cow) => DeleteQueuedWorklistChange(cow.DairyId, cow.WorklistId, cow.DairyCowId);
+
+        /// <summary>
+        /// Drops the event changes kept on the phone for the animal on its worklist.
+        /// </summary>
+        public void RemoveFileWithAnimals(WorklistCow cow) => ClearEventChanges(cow.DairyCowId, cow.DairyId, cow.UserId);
+
+        /// <summary>
+        /// Deletes the cow's change on the backend and marks it deleted here.
+        /// </summary>
+        public Task DeleteQueueItemByCow(ulong dairyId, ulong worklistId, ulong currentDairyId, ulong dairyCowId, ulong userId) =>
+            DeleteOpenWorklistChange(currentDairyId, worklistId, dairyCowId);
+
+        /// <summary>
+        /// The cow's entry in the stored worklist, or null.
+        /// </summary>
+        public async Task<WorklistCow> FindCowFromWorklist(ulong dairyCowId, ulong dairyId, ulong worklistId, WorklistType listType) =>
+            (await GetWorklist(dairyId, worklistId))?.DairyCows?.FirstOrDefault(c => c.DairyCowId == dairyCowId);
+
+        /// <summary>
+        /// Loads the dairy's worklist filters again: responsibles and protocol plans.
+        /// </summary>
+        public async Task GetLuidFilters(ulong dairyId)
+        {
+            await LoadResponsibles(dairyId);
+            await LoadProtocolPlans(dairyId);
         }
     }
 }

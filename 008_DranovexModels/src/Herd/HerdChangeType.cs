@@ -18,6 +18,11 @@ namespace Dranovex.Models.Herd
 		UndeleteAnimal,
 		UpdateEvent,
 		ReproductionData,
+		Wellness,
+		BreedingWorklist,
+		TreatmentWorklist,
+		HealthWorklist,
+		PregnancyWorklist,
 
 		#region Settings
 

@@ -29,6 +29,7 @@ namespace Dranovex.Models.Herd
         /// Entries the phone builds itself: a milking, and an event assigned from the cow search.
         /// </summary>
         Milking,
-        Event
+        Event,
+        Number
     }
 }

@@ -23,6 +23,7 @@ namespace Dranovex.Models.Herd
         Embryo,
         Hex,
         // The app's own set-completed cell; set apart so values above can grow.
-        SetCompletedCell = 100
+        SetCompletedCell = 100,
+        Photo = 101
     }
 }

@@ -21,5 +21,6 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
         public DateTimeOffset TimeStamp { get => DateEntered; set => DateEntered = value; }
         public int CorrectedPenNumber { get => PenNumber; set => PenNumber = value; }
         public ChangeStatus? CurrentWorklistCowStatus { get; set; }
+        public int? EventCode { get; set; }
     }
 }

@@ -178,6 +178,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             }
 
             await WorklistAnimalsViewModel.CheckAddEventAsync();
+            // Nothing else loads the animal and its protocols for this screen.
             await RefreshCowInformation();
             await RaisePropertyChanged(nameof(WorklistAnimalsViewModel.SelectedAnimal));
             await RaisePropertyChanged(nameof(WorklistAnimalsViewModel.AddedEvents));
@@ -224,7 +225,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                         showAssignationDialog = false;
                         // A missing status or ChangeStatus.None means the cow still needs work.
                         // Any other status gets the done sound instead.
-                        var isNeeded = WorklistAnimalsViewModel?.SelectedAnimal?.Status == null || WorklistAnimalsViewModel?.SelectedAnimal?.Status == ChangeStatus.Open;
+                        var isNeeded = WorklistAnimalsViewModel?.SelectedAnimal?.Status == null || WorklistAnimalsViewModel?.SelectedAnimal?.Status == ChangeStatus.None;
                         if (isNeeded)
                         {
                             // A positive result means the needed-cow sounds have already played;
@@ -306,7 +307,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                     }
                 }
 
-                if (WorklistAnimalsViewModel.WorklistPen.PenCorrection == PenCorrectionOption.Stay
+                if (WorklistAnimalsViewModel.WorklistPen.PenCorrection == PenCorrectionOption.Cancel
                     || WorklistAnimalsViewModel.WorklistPen.PenCorrection == PenCorrectionOption.MoveNone)
                 {
                     if (WorklistAnimalsViewModel.SelectedAnimal != null && WorklistAnimalsViewModel.SelectedAnimal.Status == null)

@@ -174,6 +174,19 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         
 
         public IList<EventItemChangeViewModel> EventChanges { get; set; }
+        /// <summary>
+        /// The code of the last event added for the animal on this list, or null.
+        /// </summary>
+        public int? EventCode => EventChanges?.LastOrDefault()?.EventCode;
+        /// <summary>
+        /// The identification shown for the animal: the tag read when it was scanned.
+        /// </summary>
+        public string DisplayIdentification { get => DisplayIdenfityNumber; set => DisplayIdenfityNumber = value; }
+        /// <summary>
+        /// The cow number of the animal selected by a scan.
+        /// </summary>
+        public int CowSelectedNumber { get; set; }
+        public WorklistType ListType => WorklistCow.ListType;
         public bool HasWriteAccess => NavigationService.CurrentDairyWriteAccess;
 
         public bool ShowAddAnimalsLabels
@@ -258,7 +271,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         /// hides it from the needed state and lets the undo button show.
         /// </summary>
         public bool IsNeeded => HasWriteAccess && (Status == null || Status == ChangeStatus.Queued);
-        public bool IsSystemFail => Status != null && Status.HasValue && Status == ChangeStatus.Failed;
+        public bool IsSystemFail => Status != null && Status.HasValue && Status == ChangeStatus.SystemFail;
 
         public IdentificationType IdentificationType
         {
@@ -293,19 +306,19 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         public bool IsQueueEnable => Status == null;
 
         public bool ShowEventButton =>
-            HasWriteAccess && Status != ChangeStatus.Duplicated && Status != ChangeStatus.Closed &&
+            HasWriteAccess && Status != ChangeStatus.Duplicated && Status != ChangeStatus.Processed &&
             (IsEventListAnimal);
 
         public bool ShowQueueButton => HasWriteAccess && IsQueueEnable && IsVetListAnimal;
         public bool ShowTodoButton => HasWriteAccess && IsQueueAnimal && IsVetListAnimal;
-        public bool ShowUndoButton => HasWriteAccess && !IsNeeded && Status != ChangeStatus.Duplicated && Status != ChangeStatus.Closed;
+        public bool ShowUndoButton => HasWriteAccess && !IsNeeded && Status != ChangeStatus.Duplicated && Status != ChangeStatus.Processed;
         /// <summary>
         /// The Status == null test is already covered by the two inequality checks, which are true
         /// for null; the grid shows for vet and hospital animals unless the status is Duplicated or
         /// Processed.
         /// </summary>
-        public bool ShowEventGrid => HasWriteAccess && ((IsHospitalListAnimal || IsVetListAnimal) && (Status == null || (Status != ChangeStatus.Duplicated && Status != ChangeStatus.Closed)));
-        public bool IsEventListAndNotProcessed => IsEventListAnimal && Status != ChangeStatus.Closed &&
+        public bool ShowEventGrid => HasWriteAccess && ((IsHospitalListAnimal || IsVetListAnimal) && (Status == null || (Status != ChangeStatus.Duplicated && Status != ChangeStatus.Processed)));
+        public bool IsEventListAndNotProcessed => IsEventListAnimal && Status != ChangeStatus.Processed &&
                                                   Status != ChangeStatus.Duplicated;
         /// <summary>
         /// The event list needs at least one added event, so it stays hidden on lists where

@@ -56,7 +56,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 SelectedAnimal = animal;
                 SelectedAnimal.Status = null;
 
-                if (NavigationService.CurrentList?.ListType == WorklistType.Veterinary || NavigationService.CurrentList?.ListType == WorklistType.Hospital || NavigationService.CurrentList?.ListType == WorklistType.Event) {
+                if (NavigationService.CurrentList?.ListType == WorklistType.Veterinary || NavigationService.CurrentList?.ListType == WorklistType.Healthlist || NavigationService.CurrentList?.ListType == WorklistType.Collectionlist) {
                     // EventChanges may be null here; it is replaced with an empty list so the loop
                     // and Clear below always run.
                     SelectedAnimal.EventChanges = SelectedAnimal.EventChanges ?? new List<EventItemChangeViewModel>();
@@ -70,7 +70,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                     SelectedAnimal.StringEvents = new Dictionary<string, string>();
                     // Only the vet and health lists show the added-events panel, so the collection
                     // list skips these refreshes.
-                    if (NavigationService.CurrentList?.ListType == WorklistType.Veterinary || NavigationService.CurrentList?.ListType == WorklistType.Hospital) {
+                    if (NavigationService.CurrentList?.ListType == WorklistType.Veterinary || NavigationService.CurrentList?.ListType == WorklistType.Healthlist) {
                         AddedEvents.ReplaceWith(SelectedAnimal.EventChanges);
                         await RaisePropertyChanged(nameof(AddedEvents));
                         await RaisePropertyChanged(nameof(HasAddedEvents));
@@ -128,9 +128,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
             switch (NavigationService.CurrentList.ListType)
             {
-                case WorklistType.Hospital:
+                case WorklistType.Healthlist:
                 case WorklistType.Veterinary:
-                case WorklistType.Event:
+                case WorklistType.Collectionlist:
                     PenCorrectionVetlistMoveAction();
                     SelectedAnimal.IsSelected = true;
                     await RaisePropertyChanged(nameof(SelectedAnimal));
@@ -138,7 +138,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 default:
                     // Animals with no ID stay selected before being marked done, as on the event
                     // lists.
-                    if (SelectedAnimal.IdentificationType == IdentificationType.Unknown)
+                    if (SelectedAnimal.IdentificationType == IdentificationType.NoID)
                     {
                         SelectedAnimal.IsSelected = true;
                         await RaisePropertyChanged(nameof(SelectedAnimal));

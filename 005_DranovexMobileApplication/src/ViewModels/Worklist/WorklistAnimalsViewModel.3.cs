@@ -9,6 +9,7 @@ using Dranovex.Api.Shared;
 using Dranovex.Mobile.Application.AppCenter;
 using Dranovex.Mobile.Application.Extensions;
 using Dranovex.Mobile.Application.ViewModels.BatchEntries;
+using Dranovex.Mobile.Application.Messages;
 using Dranovex.Mobile.Data.Entities;
 using Dranovex.Models.Herd;
 using ChangeStatus = Dranovex.Mobile.Data.Entities.ChangeStatus;
@@ -34,8 +35,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 if (WorklistPen.PenCorrection == PenCorrectionOption.Move)
                 {
                     // Fire-and-forget. SelectedAnimal is read just below without waiting for this
-                    // refresh. The cow's move to this pen is queued and sent the same way.
+                    // refresh.
                     Task.Run(() => UpdateCurrentCow());
+                    // Nothing else queues the cow's move to this pen.
                     Task.Run(() => PenCorrectionMoveFlow());
 
                     if (SelectedAnimal == null)
@@ -65,7 +67,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 // MarkDone and MoveNone share one path. An animal with no status gets its sound
                 // and is selected. A missing animal buzzes. An animal that is already queued plays
                 // the done sound, unless it is a hospital animal.
-                if (WorklistPen.PenCorrection is PenCorrectionOption.Stay ||
+                if (WorklistPen.PenCorrection is PenCorrectionOption.MarkDone ||
                     WorklistPen.PenCorrection is PenCorrectionOption.MoveNone)
                 {
                     if (SelectedAnimal != null && SelectedAnimal.Status == null)
@@ -74,13 +76,14 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                         // electronically identified animals.
                         var listTypeValid = NavigationService.CurrentList.ListType switch
                         {
-                            WorklistType.Todo => true,
+                            WorklistType.BreedingWorklist or WorklistType.TreatmentWorklist or WorklistType
+                                .HealthWorklist or WorklistType.PregnancyWorklist or WorklistType.OpenWorklist => true,
                             _ => false
                         };
 
                         if (listTypeValid)
                         {
-                            if (SelectedAnimal.IdentificationType == IdentificationType.Scan)
+                            if (SelectedAnimal.IdentificationType == IdentificationType.Electronic)
                             {
                                 Task.Run(() => UpdateCurrentCow());
                             }
@@ -104,7 +107,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                             // The >= check relies on the order of the ChangeStatus values. Every
                             // status at or above Queued counts as already handled, except
                             // QueuedHospital.
-                            if (SelectedAnimal?.Status >= ChangeStatus.Queued && !SelectedAnimal.IsHospitalListAnimal)
+                            if (SelectedAnimal?.Status >= ChangeStatus.Queued && SelectedAnimal.Status != ChangeStatus.QueuedHospital && !SelectedAnimal.IsHospitalListAnimal)
                                 _soundHelper.PlayDoneCowSound();
                         }
                     }
@@ -164,7 +167,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 if (SelectedAnimal.Status == null)
                 {
                     _toDoAnimals.Add(SelectedAnimal);
-                    ToDoAnimals.ReplaceWith(_toDoAnimals);
+                    ToDoAnimals.ReplaceWith(GetToDoAnimals());
                 }
 
                 await RaisePropertyChanged(nameof(ToDoAnimals));
@@ -184,7 +187,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             if (SelectedAnimal.Status == null)
             {
                 _toDoAnimals.Add(SelectedAnimal);
-                ToDoAnimals.ReplaceWith(_toDoAnimals);
+                ToDoAnimals.ReplaceWith(GetToDoAnimals());
             }
 
             await RaisePropertyChanged(nameof(ToDoAnimals));
@@ -206,7 +209,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             {
                 // Electronically identified animals are marked done at once. Other animals are put
                 // at the head of to-do so they can be added by hand.
-                if (SelectedAnimal.IdentificationType == IdentificationType.Scan)
+                if (SelectedAnimal.IdentificationType == IdentificationType.Electronic)
                 {
                     await MarkAnimalAction();
                 }
@@ -248,7 +251,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             {
                 var itemsWithSounds = SelectedAnimal.Items.Where(i =>
                     _itemDefinitions.Any(x =>
-                        i.ItemNumber == x.ItemNumber && x.PlaySound)).ToList();
+                        i.ItemNumber == x.ItemNumber && x.PlaySound && x.ItemValueType != ItemValueType.Photo)).ToList();
                 IList<string> sounds = new List<string>();
 
                 foreach (var item in itemsWithSounds)
@@ -315,38 +318,15 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
         public async Task SelectAnimalCommandExecute(WorklistAnimalViewModel animal)
         {
-            // Tapping the animal already selected opens its comments; any other tap selects it.
-            if (animal != null && animal == SelectedAnimal && animal.IsSelected)
+            if (NavigationService.CurrentListType == WorklistType.OpenWorklist)
+            {
+                NextOnListType = NavigationService.CurrentListType;
+                OnSelectedAnimalAction();
+            }
+            else
             {
                 await NavigationService.Navigation.Navigate<AnimalCommentsViewModel, WorklistAnimalViewModel>(animal);
-                return;
             }
-
-            if (SelectedAnimal != null) SelectedAnimal.IsSelected = false;
-            if (animal == null)
-            {
-                SelectedAnimal = null;
-                _selectedCowNumber = -1;
-                return;
-            }
-
-            ScannedAnimal = null;
-            _selectedCowNumber = animal.CowNumber;
-            SelectedAnimal = animal;
-            OnSelectedAnimalAction();
-        }
-
-        /// <summary>
-        /// Marks the selected animal and plays its sound: the needed-cow sound while it has no
-        /// status, the done sound once it has one. Hospital animals play neither.
-        /// </summary>
-        private void OnSelectedAnimalAction()
-        {
-            if (SelectedAnimal == null) return;
-            SelectedAnimal.IsSelected = true;
-            if (SelectedAnimal.IsHospitalListAnimal) return;
-            if (SelectedAnimal.Status == null) PlayNeededCowSound();
-            else _soundHelper.PlayDoneCowSound();
         }
 
         /// <summary>
@@ -390,10 +370,126 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         /// </summary>
         public async Task OnScanReceivedActionAsync(string electronicId)
         {
-            // ProcessElectronicId re-attaches the scan handler when it ends, unless the pen
-            // correction dialog is showing.
+            // While the worklist is being refreshed, the scan is dropped and the user is told to
+            // wait. The handler is re-attached so the next read is handled.
+            if (_worklistService.IsUpdatingWorklist)
+            {
+                WaitForWorklistUpdates?.Invoke(this, EventArgs.Empty);
+
+                lock (_lock)
+                {
+                    _bluetoothHelper.Scanned += OnScanReceivedAsync;
+                }
+
+                return;
+            }
+
+            // This return does not re-subscribe the scan handler.
             if (_modalDisplayed) return;
-            await ProcessElectronicId(electronicId);
+          
+            ScanningMessage?.Invoke(this, new AlertMessage(this, Constants.ScanningMsg, AlertMessageAction.ShowMessage));
+            _stopWatch.Restart();
+
+            // Done animals are searched first. A tag that is already done buzzes, unless
+            // RetainScannerStatus is set. Its cow is still kept in cowsToFind, so the flow below
+            // goes on with it.
+            var cowsToFind = (from a in DoneAnimals
+                where a.DisplayIdentification == electronicId
+                select a.WorklistCow).ToList();
+
+            var alreadyScannedAnimal = cowsToFind.FirstOrDefault();
+
+            if (alreadyScannedAnimal != null)
+            {
+                if (!NavigationService.RetainScannerStatus)
+                {
+                    _soundHelper.PlayBuzzSound();
+                    ScannedAnimalNotFound?.Invoke(this, EventArgs.Empty);
+                }
+            }
+            else
+            {
+                var toDoAnimal = ToDoAnimals.FirstOrDefault(a => a.DisplayIdentification == electronicId)?.WorklistCow;
+                if (toDoAnimal != null)
+                    cowsToFind.Add(toDoAnimal);
+            }
+
+            var existEidInToDo = cowsToFind.Any();
+
+            // The herd lookup only refreshes the UI here. Its result is not added to cowsToFind,
+            // so an unknown tag still buzzes below.
+            if (!existEidInToDo)
+            {
+                var cow = await GetCowFromHerdService();
+                if (cow != null)
+                {
+                    await this.RaisePropertyChanged("ToDoAnimals");
+                    RunMedium(RefreshSelectedCowFromModel);
+                }
+            }
+
+            var animal = cowsToFind.FirstOrDefault();
+            if (animal == null)
+            {
+                _soundHelper.PlayBuzzSound();
+                ScannedAnimalNotFound?.Invoke(this, EventArgs.Empty);
+
+                lock (_lock)
+                {
+                    _bluetoothHelper.Scanned += OnScanReceivedAsync;
+                }
+
+                return;
+            }
+
+            // Pen correction runs only when the pen allows it and one of the four correction modes
+            // is set. Otherwise the scanned animal is selected directly.
+            if (WorklistPen.CanPenCorrect == YesNoOption.Yes && (WorklistPen.PenCorrection == PenCorrectionOption.Move ||
+                                                                 WorklistPen.PenCorrection == PenCorrectionOption.MarkDone ||
+                                                                 WorklistPen.PenCorrection == PenCorrectionOption.Vetlist ||
+                                                                 WorklistPen.PenCorrection == PenCorrectionOption.MoveNone))
+            {
+                // CurrentPenNumber is cleared before the dialog is shown. ShowPenCorrectionDialog
+                // parses it with int.Parse, so this has to be refilled first; an empty string
+                // throws there.
+                CurrentPenNumber = string.Empty;
+                PenDialogDisplayed = true;
+
+                // Looks in the to-do list before the done list. When the same tag is in both, the
+                // to-do entry wins.
+                _scannedAnimal = ToDoAnimals.FirstOrDefault(a => a.DisplayIdentification == electronicId) ??
+                                 DoneAnimals.FirstOrDefault(a => a.DisplayIdentification == electronicId);
+
+                await ShowPenCorrectionDialog(animal);
+            }
+            else
+            {
+                _scannedAnimal = ToDoAnimals.FirstOrDefault(a => a.DisplayIdentification == electronicId) ??
+                                 DoneAnimals.FirstOrDefault(a => a.DisplayIdentification == electronicId);
+
+                SelectedAnimal = _scannedAnimal;
+
+                SelectedAnimal.CowSelectedNumber = animal.CowNumber;
+
+                // The tag that was read overrides the displayed identification when it differs
+                // from the cow's stored identity value.
+                if (animal.IdentityValue != electronicId)
+                {
+                    SelectedAnimal.DisplayIdentification = electronicId;
+                }
+
+                SwapRfidAnimalFlagAction?.Invoke(this, EventArgs.Empty);
+                OnSelectedAnimalAction();
+            }
+
+            ScanningMessage?.Invoke(this, new AlertMessage(this, Constants.ScanningMsg, AlertMessageAction.HideMessage));
+
+            lock (_lock)
+            {
+                _bluetoothHelper.Scanned += OnScanReceivedAsync;
+            }
+
+            return;
         }
 
         public async Task CheckAddEventAsync()
@@ -455,12 +551,72 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             try
             {
-                // The scanned animal wins over the selected one; the cow is read from the backend,
-                // or from the local herd when that read fails.
-                var animal = _scannedAnimal ?? SelectedAnimal;
-                if (animal?.WorklistCow == null) return null;
-                var dairyCowId = animal.WorklistCow.DairyCowId;
-                return await RunSafe(() => _herdService.FetchCowAsync(_dairyId, dairyCowId)) ?? _herdService.GetCow(dairyCowId);
+                // This semaphore is local to one call, so it never blocks a concurrent call. When
+                // an exception is thrown it is never released.
+                var sem = new SemaphoreSlim(1);
+
+                Cow cow;
+
+                string electronicId;
+                if (_scannedAnimal != null)
+                {
+                    electronicId = _scannedAnimal.IdentificationType == IdentificationType.Electronic
+                        ? _scannedAnimal.DisplayIdentification
+                        : string.Empty;
+                }
+                else
+                {
+                    electronicId = string.Empty;
+                }
+
+                if (_scannedAnimal != null)
+                {
+                    cow = NavigationService.CurrentDairy.GetCow(_scannedAnimal.WorklistCow.CowNumber);
+                }
+                else
+                {
+                    var backendCowId = (ulong?)await _herdService.FetchCowIdByElectronicIdAsync(_bluetoothHelper.Rfid, NavigationService.CurrentDairySummary.Id, NavigationService.DairyScannableIdsItems);
+                    var cowIndex = backendCowId == null ? null : _herdService.GetCowFromIndex(backendCowId.GetValueOrDefault());
+                    cow = cowIndex == null ? null : _herdService.GetCow(_dairyId, cowIndex.CowNumber, DateTimeOffset.UtcNow);
+                }
+
+                if (cow == null || electronicId != _bluetoothHelper.Rfid)
+                {
+                    var currentDairyCowId = await _herdService.FetchCowIdByElectronicIdAsync(_bluetoothHelper.Rfid, NavigationService.CurrentDairySummary.Id, NavigationService.DairyScannableIdsItems);
+                    if (currentDairyCowId == 0)
+                    {
+                        return null;
+                    }
+
+                    // Inventory and update checks run in parallel. When _isluidData is set, a
+                    // missing inventory triggers a full herd update, and pending updates reload
+                    // the filters.
+                    await sem.WaitAsync();
+                    var getCowInventoryTask = _herdService.HaveInventoryCows(_dairyId);
+                    var getUpdatesHerdTask = _herdService.HaveUpdatesHerd(_dairyId);
+
+                    await Task.WhenAll(getCowInventoryTask, getUpdatesHerdTask);
+
+                    if (_isluidData)
+                    {
+                        if (!getCowInventoryTask.Result)
+                        {
+                            await this.RunSafe(() => _herdService.UpdateHerdAsync(_dairyId));
+                        }
+
+                        if(getUpdatesHerdTask.Result)
+                        {
+                            await this.RunSafe(() => _protocolRepository.GetLuidFilters(_dairyId));
+                        }
+                    }
+
+                    cow = await this.RunSafe(() => _herdService.FetchCowAsync(_dairyId, currentDairyCowId));
+                    // Clears the service flag after each backend fetch.
+                    _herdService.IsLuidData = false;
+                    sem.Release();
+                }
+
+                return cow;
             }
             catch (Exception e)
             {
@@ -475,6 +631,25 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         public ulong? GetPenId(int penNumber)
         {
             return _herdService.GetPen(penNumber)?.Id;
+        }
+
+        public async Task<Cow> GetCowFromCarePkg(string eid)
+        {
+            try
+            {
+                var cowId = await _herdService.FetchCowIdByElectronicIdAsync(eid, NavigationService.CurrentDairySummary.Id, NavigationService.DairyScannableIdsItems);
+                if (cowId == 0)
+                {
+                    return null;
+                }
+
+                return await this.RunSafe(() => _herdService.FetchCowAsync(_dairyId, cowId));
+            }
+            catch (Exception e)
+            {
+                NavigationService?.FirebaseTracker.LogException(e, NavigationService?.GetExceptionInfo());
+                return null;
+            }
         }
 
         public async Task ShowPenCorrectionDialog(Cow cow)
@@ -492,7 +667,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 PenNumber = int.Parse(CurrentPenNumber),
                 PenId = penId,
                 DateEntered = DateTimeOffset.UtcNow,
-                Mode = PenCorrectionMode.Worklist
+                Mode = PenCorrectionMode.Add
             };
              
             await NavigationService.Navigation.Navigate<PenCorrectionViewModel, PenCorrectionCow>(PenCorrectionCow);
@@ -522,9 +697,68 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         }
         
         /// <summary>
-        /// The worklist entry of the cow with this electronic id or dairy cow id, or null.
+        /// Returns null, with a buzz and a message, when the herd cannot verify the pair. When the
+        /// cow is found on the worklist, its ids are refreshed from the herd record and a ding
+        /// plays.
         /// </summary>
-        public Task<WorklistCow> GetCowByEid(string eid, ulong cowId) => GetCowItem(eid, cowId);
+        public async Task<WorklistCow> GetCowByEid(string eid, ulong cowId)
+        {
+            try
+            {
+
+                var sem = new SemaphoreSlim(1);
+
+                await sem.WaitAsync();
+                var getCowInventoryTask = _herdService.HaveInventoryCows(_dairyId);
+                var getUpdatesHerdTask = _herdService.HaveUpdatesHerd(_dairyId);
+
+                await Task.WhenAll(getCowInventoryTask, getUpdatesHerdTask);
+
+                if (_isluidData)
+                {
+                    if (!getCowInventoryTask.Result)
+                    {
+                        await this.RunSafe(() => _herdService.UpdateHerdAsync(_dairyId));
+                    }
+
+                    if (getUpdatesHerdTask.Result)
+                    {
+                        await this.RunSafe(() => _protocolRepository.GetLuidFilters(_dairyId));
+                    }
+                }
+
+                var cow = await this.RunSafe(() => _herdService.GetAndVerifyCowAsyncV2(_dairyId, cowId, null, eid));
+
+                if (cow == null)
+                {
+                    _soundHelper.PlayBuzzSound();
+                    DranovexConfirm($"Eid: {eid} and  cowId: {cowId} were not found", Configuration.MessageTitles.SearchAndScanErrorTitle);
+
+                    sem.Release();
+                    return null;
+                }
+
+                var worklistCow = await this.RunSafe(() => _protocolRepository.FindCowFromWorklist(cowId, _dairyId, WorklistPen.WorklistId, NavigationService.CurrentList.ListType));
+
+                if (worklistCow != null)
+                {
+                    worklistCow.DairyCowId = cow.Id;
+                    worklistCow.CowNumber = cow.CowNumber;
+                    worklistCow.VisualId = cow.VisualId;
+                    _soundHelper.PlayDingSound();
+                }
+
+                sem.Release();
+                return worklistCow;
+                    
+            }
+            catch (Exception ex)
+            {
+                NavigationService?.FirebaseTracker.LogException(ex, NavigationService?.GetExceptionInfo());
+                return null;
+            }
+
+        }
 
         private void OnSearchCriteriaChanged(string searchBy)
         {
@@ -539,10 +773,13 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             if (!_networkHelper.IsInternetConnectionAvailable) return;
 
-            Task.Run(() => RetrieveWorklistAnimalsFromCacheAsync());
+            Task.Run(() => ProcessChangeQueue());
 
             if (QueueCount != 0)
+            {
+                Task.Run(() => ReconcileChangesWithWorklist());
                 ReconcileAnimalsInQueue();
+            }
         }
 
         private async Task BackCommandExecuteAsync()
@@ -571,11 +808,28 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             try
             {
-                if (SelectedAnimal == null) return;
+                IsProcessingWaitActive = true;
+                WaitProcessingMessage?.Invoke(this, new AlertMessage(this, message: "Connecting Bluetooth..."));
+                await ConnectBluetoothScannerIfTurnedOn();
+                WaitProcessingMessage?.Invoke(this, new AlertMessage(this, message: null));
+                IsProcessingWaitActive = false;
+                
+                DisableActions = true;
                 SelectedAnimal.WorklistCow.IsAddAnimalToList = SelectedAnimal.AddAnimalToList;
-                await MarkedAnimalQueue();
+
                 _soundHelper.PlayDoneCowSound();
                 await RaisePropertyChanged(nameof(SelectedAnimal));
+
+                if (SelectedAnimal.WorklistCow.ListType != WorklistType.OpenWorklist)
+                {
+                    // Not awaited. The list update and navigation below can run before the save
+                    // finishes.
+                    SaveChangesForQueuedAnimalAsync();
+                }
+
+                _worklistService.UpdateListWithAnimalDetails(SelectedAnimal.WorklistCow);
+
+                await BackCommandExecuteAsync();
             }
             catch (Exception ex)
             {
@@ -589,9 +843,17 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
         private async Task MarkAnimalAction()
         {
+            SelectedAnimal.Status = ChangeStatus.Done;
+            SelectedAnimal.MarkedDate = DateTimeOffset.Now;
             SelectedAnimal.WorklistCow.IsAddAnimalToList = SelectedAnimal.AddAnimalToList;
-            await MarkedAnimalDone();
+
             await RaisePropertyChanged(nameof(SelectedAnimal));
+
+            await SaveChangesAndMarkAnimalAsDone();
+
+            _worklistService.UpdateListWithAnimalDetails(SelectedAnimal.WorklistCow);
+
+            await BackCommandExecuteAsync();
         }
 
         /// <summary>
@@ -619,7 +881,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             if (SelectedAnimal != null)
             {
-                SelectedAnimal.Status = ChangeStatus.Open;
+                SelectedAnimal.Status = _networkHelper.IsInternetConnectionAvailable ? ChangeStatus.Done : ChangeStatus.SyncError;
                 SelectedAnimal.MarkedDate = DateTimeOffset.Now;
             }
         }
@@ -637,10 +899,35 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
         private async Task UndoDoneCommandExecuteAsync(WorklistAnimalViewModel animal)
         {
-            // The undo action has already deleted the cow's changes; the animal goes back to
-            // to-do.
-            await UpdateQueueList(animal);
-            FromUndoAction = false;
+            _worklistService.ExecuteUndoAnimalAction(animal.WorklistCow);
+
+            _stopWatch.Restart();
+
+            _saveChangeMessage = "Updating list...";
+
+            await CheckUnhandledWorklistAnimals();
+
+            // Rebuilds the done list without every entry that has this cow's DairyCowId.
+            _doneAnimals = new LinkedList<WorklistAnimalViewModel>(_doneAnimals.Where(m => m.WorklistCow.DairyCowId != animal.WorklistCow.DairyCowId));
+
+            _worklistService.RemoveFileWithAnimals(animal.WorklistCow);
+
+
+            // The server-side queue item is deleted only for open lists, when online and when the
+            // undo comes from the undo action.
+            if (_networkHelper.IsInternetConnectionAvailable && animal.ListType == WorklistType.OpenWorklist && FromUndoAction)
+            {
+                var allQueueChanges = _worklistService.GetQueuedWorklistChanges(_dairyId, WorklistPen.WorklistId, WorklistPen.PenNumber);
+                var currentDairy = NavigationService.CurrentDairy;
+                var herdChangeQueueItem = allQueueChanges.FirstOrDefault(c => c.DairyCowId == animal.WorklistCow.DairyCowId);
+                if (herdChangeQueueItem != null)
+                {
+                    await _worklistService.DeleteQueueItemByCow(_dairyId, WorklistPen.WorklistId, currentDairy.Model.Id, animal.WorklistCow.DairyCowId, NavigationService.CurrentUser.User.Id);
+                }
+            }
+
+            await RaisePropertyChanged("ToDoAnimals");
+            await RaisePropertyChanged("DoneAnimals");
         }
 
         /// <summary>
@@ -651,12 +938,12 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             if (!_networkHelper.IsInternetConnectionAvailable) return;
 
-            var animalsNotSynced = DoneAnimals.Where(a => a.Status == ChangeStatus.Open);
+            var animalsNotSynced = DoneAnimals.Where(a => a.Status == ChangeStatus.SyncError || a.Status == ChangeStatus.QueuedHospital);
             if (!animalsNotSynced.Any()) return;
             var changeQueue = _worklistService.GetQueuedWorklistChanges(_dairyId, WorklistPen.WorklistId, WorklistPen.PenNumber);
 
             animalsNotSynced.ToList().ForEach(a =>
-                a.Status = !changeQueue.Any(c => c.DairyCowId == a.WorklistCow.DairyCowId) ? ChangeStatus.Closed : a.Status);
+                a.Status = !changeQueue.Any(c => c.DairyCowId == a.WorklistCow.DairyCowId) ? ChangeStatus.Done : a.Status);
         }
 
         /// <summary>
@@ -667,8 +954,11 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             var addAnimalToList = animal.AddAnimalToList;
 
-            var type = NavigationService.CurrentList?.ListType == WorklistType.Hospital ? HerdChangeType.HospitalList
-                : NavigationService.CurrentList?.ListType == WorklistType.Veterinary ? HerdChangeType.VetList : HerdChangeType.SetItems;
+            var type = NavigationService.CurrentList?.ListType == WorklistType.PregnancyWorklist
+                ? HerdChangeType.PregnancyWorklist
+                : NavigationService.CurrentList?.ListType == WorklistType.HealthWorklist
+                    ? HerdChangeType.HealthWorklist
+                    : NavigationService.CurrentList?.ListType == WorklistType.TreatmentWorklist ? HerdChangeType.TreatmentWorklist : HerdChangeType.BreedingWorklist;
 
             return new HerdChangeUpsert()
             {
@@ -677,7 +967,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 DairyCowId = animal.WorklistCow.DairyCowId,
                 IdentificationType = animal.IdentificationType,
                 ChangeType = type,
-                ChangeStatus = ChangeStatus.Queued,
+                ChangeStatus = NavigationService.CurrentList.ListType == WorklistType.PregnancyWorklist && _networkHelper.IsInternetConnectionAvailable ? ChangeStatus.Synced : ChangeStatus.SyncError,
                 PenId = GetPenId(animal.WorklistCow.PenNumber),
                 PenNumber = animal.WorklistCow.PenNumber,
                 DairyId = _dairyId,
@@ -694,8 +984,12 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             var addAnimalToList = animal.AddAnimalToList;
 
-            var type = NavigationService.CurrentList?.ListType == WorklistType.Hospital ? HerdChangeType.HospitalList
-                : NavigationService.CurrentList?.ListType == WorklistType.Veterinary ? HerdChangeType.VetList : HerdChangeType.SetItems;
+            var type = NavigationService.CurrentList?.ListType == WorklistType.PregnancyWorklist
+                ? HerdChangeType.PregnancyWorklist
+                : NavigationService.CurrentList?.ListType == WorklistType.HealthWorklist
+                    ? HerdChangeType.HealthWorklist
+                    : NavigationService.CurrentList?.ListType == WorklistType.TreatmentWorklist ? HerdChangeType.TreatmentWorklist
+                        : HerdChangeType.BreedingWorklist;
 
             return new HerdChangeUpsert()
             {

@@ -168,16 +168,10 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             NavigationService.FirebaseTracker.AddLog($"{nameof(WorklistAnimalsViewModel)} - Undo herdchange - CowNumber: {SelectedAnimal?.CowNumber}", PriorityLevel.Trace, Tags.Trace);
             // Nothing changes unless the user confirms. The raised properties and the event let
-            // the view redraw the event list after the done entry is undone. The animal is taken
-            // before the dialog, since the view's reappearing clears the selection, and so is its
-            // status, which the reappearing reloads from the stored change (a delivered one reads
-            // as Open there, which the undo would take for a change never sent).
-            var animal = SelectedAnimal;
-            var status = animal?.Status;
-            if (await UndoDoneAction.AskForConfirmation(animal))
+            // the view redraw the event list after the done entry is undone.
+            if (await UndoDoneAction.AskForConfirmation(SelectedAnimal))
             {
-                animal.Status = status;
-                await UndoDoneAction.Execute(animal);
+                await UndoDoneAction.Execute(SelectedAnimal);
                 RaisePropertyChanged(nameof(HasAddedEvents));
                 RaisePropertyChanged(nameof(ShowEventList));
                 UndoItemEvent?.Invoke(this, EventArgs.Empty);
@@ -249,7 +243,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                                     UserId = NavigationService.CurrentUser.User.Id,
                                     TimeStamp = DateTimeOffset.Now,
                                     CorrectedPenNumber = penNumber,
-                                    CurrentWorklistCowStatus = SelectedAnimal.Status
+                                    CurrentWorklistCowStatus = SelectedAnimal.Status,
+                                    EventCode = (int?)SelectedAnimal.EventCode
                                 });
                             });
                         }
@@ -262,7 +257,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
                     // AllPenMode sends the animal through this path even when the pen uses Move
                     // correction. That can give both paths on one add.
-                    if ((WorklistPen.PenCorrection == PenCorrectionOption.Stay ||
+                    if ((WorklistPen.PenCorrection == PenCorrectionOption.None ||
                             WorklistPen.PenCorrection == PenCorrectionOption.MoveNone) || NavigationService.AllPenMode)
                     {
                         // Animals that already have a status are not placed in any pen or to-do
@@ -315,7 +310,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                                         // NFC-identified animals in the right pen are marked done
                                         // at once instead of being queued. The mark runs in the
                                         // background, so DoneAnimals is raised before it finishes.
-                                        if (SelectedAnimal.IdentificationType == IdentificationType.Scan)
+                                        if (SelectedAnimal.IdentificationType == IdentificationType.NFC)
                                         {
                                             Task.Run(async () => { await MarkAnimalAction(); });
                                             RaisePropertyChanged(nameof(DoneAnimals));
@@ -331,7 +326,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                                     }
                                     else
                                     {
-                                        if (SelectedAnimal.IdentificationType == IdentificationType.Scan)
+                                        if (SelectedAnimal.IdentificationType == IdentificationType.NFC)
                                             Task.Run(async () => { await MarkDoneKeepInOtherPen(); });
                                     }
 

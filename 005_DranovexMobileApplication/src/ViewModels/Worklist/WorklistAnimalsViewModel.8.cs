@@ -15,6 +15,14 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 {
     public partial class WorklistAnimalsViewModel : BaseViewModel<WorklistPenViewModel>
     {
+        #region events
+
+        /// <summary>
+        /// Handle Scanned animal not in the list
+        /// </summary>
+        public EventHandler ScannedAnimalNotFound;
+
+        #endregion
 
         #region public methods
 
@@ -89,13 +97,13 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
                 CowNumberNotFound = string.Empty;
                 DairyCowId = null;
-                var cow = await GetCowItem(tmpElectronicId, dairyCowId);
+                var cow = await GetCowByEid(tmpElectronicId, dairyCowId);
 
                 if (cow == null)
                 {
                     _notificationHelper.DismissToastNotification();
-                    // The lookup reads DairyCowId, so it is given the scanned cow's id.
-                    DairyCowId = dairyCowId;
+                    // This lookup uses DairyCowId, which was just set to null, so it falls back to
+                    // the selected animal's id, and that selection was deselected a few lines up.
                     var cowFromCarePkg = await GetCowFromCarePkg(tmpElectronicId);
 
                     if (cowFromCarePkg != null)
@@ -104,7 +112,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                         if (index != null)
                         {
                             AnimalToAdd = CreateWorklistAnimalViewModelFromCowIndex(index, GetIdentifyValue(index));
-                            AnimalToAdd.IdentificationType = IdentificationType.Scan;
+                            AnimalToAdd.IdentificationType = IdentificationType.ElectronicID;
                         }
 
                         if (WorklistPen.PenCorrection != PenCorrectionOption.MoveNone && !AllPenMode)
@@ -157,17 +165,17 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 // only if that pen has a matching animal.
                 var pen = !isCowInWL ? NavigationService.CurrentList.Pens?.FirstOrDefault(p => p.PenNumber == cow.PenNumber) : WorklistPen;
                 var worklistPen = pen as WorklistPenViewModel;
-                var selAnimal = worklistPen?.Animals.FirstOrDefault(a => a.Index.DairyCowId == cow.DairyCowId);
+                var selAnimal = worklistPen?.Animals.FirstOrDefault(a => a.Index.DairyCowId == cow.Id);
 
                 // When the cow is in no pen of the list, nothing is selected and no sound plays.
                 if (selAnimal != null)
                 {
-                    selAnimal.IsVetListAnimal = NavigationService.CurrentList?.ListType == WorklistType.Veterinary;
+                    selAnimal.IsVetListAnimal = NavigationService.CurrentList?.ListType == WorklistType.VetExam;
                     selAnimal.IsHospitalListAnimal = NavigationService.CurrentList?.ListType == WorklistType.Hospital;
                     selAnimal.IsEventListAnimal = NavigationService.CurrentList?.ListType == WorklistType.Event;
                     selAnimal.IsSelected = true;
                     ScannedAnimal = selAnimal;
-                    ScannedAnimal.IdentificationType = IdentificationType.Scan;
+                    ScannedAnimal.IdentificationType = IdentificationType.ElectronicID;
                     SelectedAnimal = ScannedAnimal;
                     NavigationService.FirebaseTracker.AddLog($"{nameof(WorklistAnimalsViewModel)} - Scanned Animal - CowNumber: {selAnimal?.CowNumber} - WorklistId: {selAnimal?.WorklistId} - PenNumber: {selAnimal?.WorklistCow?.PenNumber}", PriorityLevel.Trace, Tags.Trace);
 
@@ -178,13 +186,13 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                         if (isCowInWL || WorklistPen?.PenCorrection == PenCorrectionOption.MoveNone)
                         {
                             // A missing status and ChangeStatus.None both count as still needed.
-                            if ((!ScannedAnimal.Status.HasValue) && !SelectedAnimal.IsHospitalListAnimal)
+                            if ((!ScannedAnimal.Status.HasValue || ScannedAnimal.Status == ChangeStatus.None) && !SelectedAnimal.IsHospitalListAnimal)
                             {
                                 PlayNeededCowSound();
                             }
                             else
                             {
-                                if (ScannedAnimal.Status.HasValue && !SelectedAnimal.IsHospitalListAnimal)
+                                if (ScannedAnimal.Status.HasValue && ScannedAnimal.Status != ChangeStatus.None && !SelectedAnimal.IsHospitalListAnimal)
                                 {
                                     _soundHelper.PlayDoneCowSound();
                                 }

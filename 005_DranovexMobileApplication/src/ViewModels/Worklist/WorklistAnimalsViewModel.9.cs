@@ -122,7 +122,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                     {
                         // On rejection the status is cleared and the pending change withdrawn, so
                         // the animal can be actioned again.
-                        if (dairyCows != null && dairyCows.ContainsKey(SelectedAnimal.WorklistCow.DairyCowId)&&!dairyCows[SelectedAnimal.WorklistCow.DairyCowId])
+                        if (dairyCows.ContainsKey(SelectedAnimal.WorklistCow.DairyCowId)&&!dairyCows[SelectedAnimal.WorklistCow.DairyCowId])
                         {
                             SelectedAnimal.Status = null;
                             _worklistService.RemoveWorklistChange(workListChange);
@@ -137,6 +137,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                     var dairyCows = await QueueAndProcessChange(workListChange);
                     if (dairyCows!=null&&dairyCows.ContainsKey(SelectedAnimal.WorklistCow.DairyCowId) && dairyCows[SelectedAnimal.WorklistCow.DairyCowId])
                     {
+                        // The queue is reconciled before the lists are rebuilt, so the rebuilt
+                        // lists reflect the processed change.
+                        ReconcileAnimalsInQueue();
                         // Here all-pen mode also counts, unlike the queued branch above.
                         if (SelectedAnimal?.WorklistCow?.PenNumber == WorklistPen?.PenNumber||NavigationService.AllPenMode)
                         {
@@ -155,9 +158,6 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                             }
                             
                         }
-                            // The queue is reconciled once the animal is in the done list, so its
-                            // delivered change counts as closed.
-                            ReconcileAnimalsInQueue();
                             await RaisePropertyChanged(nameof(SelectedAnimal.Status));
                             await RaisePropertyChanged(nameof(QueueCount));
                             await RaisePropertyChanged(nameof(DeliveredCount));
@@ -170,7 +170,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                     {
                         // Same revert rule as for queued animals: only an explicit false clears
                         // the status.
-                        if (dairyCows != null && dairyCows.ContainsKey(SelectedAnimal.WorklistCow.DairyCowId)&&!dairyCows[SelectedAnimal.WorklistCow.DairyCowId])
+                        if (dairyCows.ContainsKey(SelectedAnimal.WorklistCow.DairyCowId)&&!dairyCows[SelectedAnimal.WorklistCow.DairyCowId])
                         {
                             SelectedAnimal.Status = null;
                             _worklistService.RemoveWorklistChange(workListChange);

@@ -241,8 +241,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         public bool ShowListToGridIcon
         {
             // Grid and list switching is offered for RFID, task, hospital and event lists.
-            get => NavigationService.CurrentList?.ListType == WorklistType.Todo
-                   || NavigationService.CurrentList?.ListType == WorklistType.Veterinary
+            get => NavigationService.CurrentList?.ListType == WorklistType.RFID
+                   || NavigationService.CurrentList?.ListType == WorklistType.Tasks
                    || NavigationService.CurrentList?.ListType == WorklistType.Hospital
                    || NavigationService.CurrentList?.ListType == WorklistType.Event;
         }
@@ -333,7 +333,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         /// holds items.
         /// </summary>
         public bool HasEventOptions => (NavigationService.CurrentList?.ListType == WorklistType.Hospital
-                                       || NavigationService.CurrentList?.ListType == WorklistType.Veterinary)
+                                       || NavigationService.CurrentList?.ListType == WorklistType.Tasks)
                                        && EventsOptions.Any();
 
         /// <summary>
@@ -341,12 +341,12 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         /// exists. ShowNoEventsAddedLabel covers the empty case on the same list types.
         /// </summary>
         public bool HasAddedEvents => (NavigationService.CurrentList?.ListType == WorklistType.Hospital
-                                       || NavigationService.CurrentList?.ListType == WorklistType.Veterinary
+                                       || NavigationService.CurrentList?.ListType == WorklistType.Tasks
                                        || NavigationService.CurrentList?.ListType == WorklistType.Event)
                                        && AddedEvents.Any();
 
         public bool ShowNoEventsAddedLabel => (NavigationService.CurrentList?.ListType == WorklistType.Hospital
-                                       || NavigationService.CurrentList?.ListType == WorklistType.Veterinary
+                                       || NavigationService.CurrentList?.ListType == WorklistType.Tasks
                                        || NavigationService.CurrentList?.ListType == WorklistType.Event)
                                        && !AddedEvents.Any();
 
@@ -578,27 +578,27 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             });
         }
 
-        private void SetupEvents()
+        private async void SetupEvents()
         {
-            // The event options are the dairy's event definitions (the list the add-event screen
-            // offers), plus an "other" entry that opens the full event list.
-            var definitions = _eventsDefinitions ?? _batchEntryService.LoadEventDefinitions();
-            var options = definitions.Select(x => new EventEntryItemViewModel
-            {
-                EventCode = (Dranovex.Models.Herd.StandardEventCode)x.EventCode,
-                EventName = x.EventName,
-                EventDisplayName = x.EventName,
-                EventNumber = x.EventCode.ToString(),
-                Statement = x.Statement,
-                ExpandedStatement = x.ExpandedStatement,
-                StandardEventCode = x.StandardEventCode,
-                Items = x.Items,
-                Protocols = x.Protocols
-            }).ToList();
-            options.Add(new EventEntryItemViewModel { IsOther = true, EventName = LocalizedResources.Vetlist_Other, EventDisplayName = LocalizedResources.Vetlist_Other });
-            EventsOptions.ReplaceWith(options);
+            var currentPage = (object)NavigationService.CurrentPage;
+            // In search mode the position is treated as 0. Otherwise the current pen's Position in
+            // the general worklist is used.
+            int penPos = _searchMode ? 0 : (int)NavigationService.GeneralWorklist.Pens.FindPen(CurrentPenNumber).Position;
+            // Pages hold three pens each. Position 7 gives page 3, position 3 gives page 1 and
+            // position 0 gives page 0.
+            currentPage = (int)System.Math.Ceiling((double)penPos / (double)3);
+
+            // ToList copies the navigation service's entries into the options, so later changes to
+            // the source do not reach this collection.
+            EventsOptions.ReplaceWith(NavigationService.EventEntries.ToList());
             RaisePropertyChanged(nameof(HasEventOptions));
+            await PageChanged();
         }
+
+        /// <summary>
+        /// Tells the view the options of the page shown have changed.
+        /// </summary>
+        private Task PageChanged() => RaisePropertyChanged(nameof(EventsOptions));
 
         #endregion
 

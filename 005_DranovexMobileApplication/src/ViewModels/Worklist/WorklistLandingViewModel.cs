@@ -213,7 +213,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             NavigationService.AllPenMode = pen is Dranovex.Mobile.Application.ViewModels.Tasks.AllPensTodoLists;
             // Events are synchronized only for Breeding, Dairy and Vetlist lists; every other list
             // type goes straight to the animals screen.
-            if (!(Worklist.ListType != WorklistType.Hospital && Worklist.ListType != WorklistType.Event) || Worklist.ListType == WorklistType.Veterinary)
+            if (!(Worklist.ListType != WorklistType.Breeding && Worklist.ListType != WorklistType.Dairy) || Worklist.ListType == WorklistType.Veterinary)
                 SyncronizeEventChanges(pen);
             await NavigationService.Navigation.Navigate<WorklistAnimalsViewModel, WorklistPenViewModel>(pen);
         }
@@ -254,7 +254,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                                 }
                             }
                         }
-                        else if (change.ChangeStatus == ChangeStatus.Queued || change.ChangeStatus == ChangeStatus.TryAgain)
+                        else if (change.ChangeStatus == ChangeStatus.Syncing || change.ChangeStatus == ChangeStatus.SynchronizeError)
                         {
                             if (cow != null)
                             {
@@ -406,7 +406,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
         private void RunFlowAfterTagAssignment(object sender, TagAssignationEvent e)
         {
-            NavigationService.DataSourceCowcard = DataSourceType.Worklist;
+            NavigationService.DataSourceCowcard = DataSourceType.FromDairy;
 
             // Navigation runs on a background task without being awaited, because this is a
             // synchronous event handler. Any failure is not observed here.

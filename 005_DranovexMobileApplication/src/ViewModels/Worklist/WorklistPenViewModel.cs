@@ -33,6 +33,11 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             Animals = new MvxObservableCollection<WorklistAnimalViewModel>();
         }
 
+        /// <summary>
+        /// Pen correction is offered when the user may write to the dairy.
+        /// </summary>
+        public YesNoOption CanPenCorrect => NavigationService.CurrentDairyWriteAccess ? YesNoOption.Yes : YesNoOption.No;
+
         public int ToBeProcessedAnimals
         {
             get => _toBeProcessedAnimals;
@@ -90,11 +95,11 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             var changeStatusesToFetch = new List<ChangeStatus>
             {
-                ChangeStatus.QueuedTodo,
+                ChangeStatus.ToDo,
                 ChangeStatus.Delivered,
                 ChangeStatus.Open,
-                ChangeStatus.FailedClosed,
-                ChangeStatus.Closed
+                ChangeStatus.ClosedSystemFail,
+                ChangeStatus.ClosedFromCanceledList
             };
             // Keeps only changes for animals shown in this pen; the all-pens entry (-1) takes
             // every pen. GroupBy then First keeps one change per cow, so a cow with several
@@ -117,11 +122,11 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             DoneItems = onlineChanges.Count + onlineQueuedChanges.Count;
 
             CloseItems = onlineChanges.Count(c => c.ChangeStatus == ChangeStatus.Delivered
-                || c.ChangeStatus == ChangeStatus.FailedClosed
-                || c.ChangeStatus == ChangeStatus.Closed);
+                || c.ChangeStatus == ChangeStatus.ClosedSystemFail
+                || c.ChangeStatus == ChangeStatus.ClosedFromCanceledList);
 
-            ToBeProcessedAnimals = onlineChanges.Where(c => c.ChangeStatus == ChangeStatus.QueuedTodo || c.ChangeStatus == ChangeStatus.Open).Count() + onlineQueuedChanges.Count;
-            FailedClosedAnimals = onlineChanges.Count(c => c.ChangeStatus == ChangeStatus.FailedClosed);
+            ToBeProcessedAnimals = onlineChanges.Where(c => c.ChangeStatus == ChangeStatus.ToDo || c.ChangeStatus == ChangeStatus.Open).Count() + onlineQueuedChanges.Count;
+            FailedClosedAnimals = onlineChanges.Count(c => c.ChangeStatus == ChangeStatus.ClosedSystemFail);
             // Assigned on every refresh, so the banner hides again once no system failures remain.
             ShowSystemFail = FailedClosedAnimals > 0;
 

@@ -114,5 +114,17 @@ namespace Dranovex.Mobile.Domain.Services.Interfaces
         /// A null animalType means no animal-type filter is applied.
         /// </summary>
         Task<IList<CowIndex>> FindCowsByDairyCowIdentity(ulong dairyID, string find, DairyCowIdentityProperty dairyCowIdentityProperty, AnimalType? animalType);
+
+        bool IsLuidData { get; set; }
+
+        Task<bool> HaveInventoryCows(ulong dairyId);
+
+        Task<bool> HaveUpdatesHerd(ulong dairyId);
+
+        Task UpdateHerdAsync(ulong dairyId);
+
+        Task<Cow> GetAndVerifyCowAsyncV2(ulong dairyId, ulong cowId, Cow knownCow, string electronicId);
+
+        Cow GetCow(ulong dairyId, int cowNumber, DateTimeOffset at);
     }
 }

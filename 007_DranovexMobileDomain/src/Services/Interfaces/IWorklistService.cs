@@ -83,5 +83,19 @@ namespace Dranovex.Mobile.Domain.Services.Interfaces
         Task<bool> LoadResponsibles(ulong dairyId);
 
         Task<bool> LoadProtocolPlans(ulong dairyId);
+
+        bool IsUpdatingWorklist { get; }
+
+        Task UpdateListWithAnimalDetails(WorklistCow cow);
+
+        void ExecuteUndoAnimalAction(WorklistCow cow);
+
+        void RemoveFileWithAnimals(WorklistCow cow);
+
+        Task DeleteQueueItemByCow(ulong dairyId, ulong worklistId, ulong currentDairyId, ulong dairyCowId, ulong userId);
+
+        Task<WorklistCow> FindCowFromWorklist(ulong dairyCowId, ulong dairyId, ulong worklistId, WorklistType listType);
+
+        Task GetLuidFilters(ulong dairyId);
     }
 }

@@ -230,10 +230,10 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist
         {
             try
             {
-                if (NavigationService.CurrentWorlistAnimal.Status == ChangeStatus.QueuedTodo)
+                if (NavigationService.CurrentWorlistAnimal.Status == ChangeStatus.ToBeProcessed)
                 {
                     var herdItems = _worklistService.GetUserWorklistChanges(NavigationService.CurrentDairySummary.Id,
-                        NavigationService.CurrentList.Id, NavigationService.CurrentUser.User.Id, new List<ChangeStatus> { ChangeStatus.QueuedTodo });
+                        NavigationService.CurrentList.Id, NavigationService.CurrentUser.User.Id, new List<ChangeStatus> { ChangeStatus.ToBeProcessed });
 
                     // This takes the first non-deleted ToBeProcessed change for this cow in the
                     // current list and user.
@@ -305,7 +305,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist
                 ProtocolNumber = eventEntry.CurrentProtocol != null ? eventEntry.CurrentProtocol.ProtocolNumber : 0,
                 StandardEventCode = eventEntry.StandardEventCode,
                 Items = eventEntry.Items,
-                Status = ChangeStatus.Open,
+                Status = ChangeStatus.Draft,
                 DryDate = eventEntry.DryDate,
                 ReadyToProcess = eventEntry.ToBeProcessed,
                 CowLactation = SelectedFemale.Cow.CurrentLactation,
@@ -326,8 +326,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist
                 CreatedAt = animal.MarkedDate,
                 ResponsibleId = NavigationService.CurrentUser.User.Id,
                 DairyCowId = animal.WorklistCow.DairyCowId,
-                IdentificationType = IdentificationType.Unknown,
-                ChangeType = animal.IsVetListAnimal ? Models.Herd.HerdChangeType.VetList : Models.Herd.HerdChangeType.HospitalList,
+                IdentificationType = IdentificationType.Permanent,
+                ChangeType = animal.IsVetListAnimal ? Models.Herd.HerdChangeType.VetList : Models.Herd.HerdChangeType.Wellness,
                 ChangeStatus = ChangeStatus.Pending,
                 PenId = GetPenId(animal.WorklistCow.PenNumber),
                 PenNumber = animal.WorklistCow.PenNumber,

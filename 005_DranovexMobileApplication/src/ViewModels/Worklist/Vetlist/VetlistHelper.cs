@@ -66,7 +66,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist
                     {
                         // Each new event starts with one date item set to the current UTC time.
                         ItemNumber = 18,
-                        EntryType = ItemEntryType.Value,
+                        EntryType = ItemEntryType.Number,
                         ValueType = ItemValueType.Date,
                         Value = System.DateTime.UtcNow
                     }
@@ -131,7 +131,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist
         /// </summary>
         public string GetEventChanges(ulong dairyCowId, ulong dairyId, ulong userId, Navigation.IMorpheusNavigationService navigationService, IWorklistService worklistService, ulong worklistId)
         {
-            if (navigationService?.CurrentList?.ListType != WorklistType.Veterinary && navigationService?.CurrentList?.ListType != WorklistType.Hospital && navigationService?.CurrentList?.ListType != WorklistType.Event)
+            if (navigationService?.CurrentList?.ListType != WorklistType.Vaccination && navigationService?.CurrentList?.ListType != WorklistType.HealthIssue && navigationService?.CurrentList?.ListType != WorklistType.NotEditable)
                 return null;
 
             var eventsChangeVetlist = worklistService.GetEventChanges(dairyCowId, dairyId, userId, worklistId);
