@@ -41,5 +41,9 @@ namespace Dranovex.Mobile.Data.Entities
         public string IdentityValue { get; set; }
 
         public string VisualId { get; set; }
+
+        public string SourceFarm { get; set; }
+
+        public ulong SourceFarmId { get; set; }
     }
 }

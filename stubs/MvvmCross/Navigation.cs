@@ -89,7 +89,8 @@ namespace MvvmCross.Navigation
         {
             var request = new MvxViewModelRequest(typeof(TViewModel), null, presentationBundle);
             var viewModel = _ioc.Resolve<TViewModel>();
-            var closed = new TaskCompletionSource<object>(TaskCreationOptions.RunContinuationsAsynchronously);
+            // The waiting caller goes on inside the close, as on the UI thread, up to its next wait.
+            var closed = new TaskCompletionSource<object>();
             viewModel.CloseCompletionSource = closed;
             request.ViewModelInstance = viewModel;
             if (!await Show(request, () => Loader.LoadViewModel(request, param, null, null), cancellationToken))
@@ -131,10 +132,11 @@ namespace MvvmCross.Navigation
             var waiting = viewModel.CloseCompletionSource;
             viewModel.CloseCompletionSource = null;
             var closed = await Close((IMvxViewModel)viewModel);
-            // The screen under it shows before the waiting caller goes on.
-            MvvmCross.Commands.MvxCommandRun.Flush();
+            // As on a phone, the waiting caller takes the result before the screen under it shows
+            // again: the activity resumes only after the result's continuation has run.
             if (closed) waiting?.TrySetResult(result);
             else viewModel.CloseCompletionSource = waiting;
+            MvvmCross.Commands.MvxCommandRun.Flush();
             return closed;
         }
 

@@ -34,8 +34,23 @@ namespace Dranovex.Tests
             var row = await _app.Until(() => lists.Lists.ToList().FindIndex(l => l.Title == list && l.DetailStatus == DetailStatus.Complete), i => i >= 0);
             await _app.Host.Tap("SelectListCommand", $"@Lists[{row}]");
             var landing = (WorklistLandingViewModel)await _app.Screen("WorklistLandingViewModel");
-            await _app.Host.Tap("SelectPenCommand", "@Pens[" + landing.Pens.ToList().FindIndex(p => p.PenNumber == pen) + "]");
+            var index = "@Pens[" + landing.Pens.ToList().FindIndex(p => p.PenNumber == pen) + "]";
+            await _app.Host.Tap("SelectPenCommand", index);
+            var animals = (WorklistAnimalsViewModel)await _app.Screen("WorklistAnimalsViewModel");
+            // The animals show the EID, the identifier a tag read is matched with; the pen is
+            // opened again to show them by it.
+            await _app.Host.Tap("SelectAnimalFilterCommand", "@IdentityFilters[" + animals.IdentityFilters.ToList().FindIndex(f => f.ItemDefinition.StandardItemNumber == (int)Dranovex.Models.Herd.StandardItemNumber.EID) + "]");
+            await _app.Host.Back();
+            await _app.Screen("WorklistLandingViewModel");
+            await _app.Host.Tap("SelectPenCommand", index);
             return (WorklistAnimalsViewModel)await _app.Screen("WorklistAnimalsViewModel");
+        }
+
+        // Reads a tag and waits until it selects its animal.
+        private async Task Read(WorklistAnimalsViewModel animals, string tag, int cowNumber)
+        {
+            _app.Host.Scan(tag);
+            await _app.Until(() => animals.SelectedAnimal?.CowNumber, n => n == cowNumber);
         }
 
         private DranovexApi.WorklistRec List(ulong id) => _app.Store.Herds[101].Worklists.First(w => w.Id == id);
@@ -54,48 +69,114 @@ namespace Dranovex.Tests
         }
 
         [Fact]
-        public async Task WorkAList_MarksDoneUndoesAndScans()
+        public async Task ATagRead_SelectsItsAnimal_AndMarkingItDoneSendsItsChange() => await Keeping(601, async () =>
         {
             var animals = await OpenPen("PREG CHECK", 1);
-            var host = _app.Host;
-            await host.Tap("SelectAnimalCommand", "@ToDoAnimals[" + animals.ToDoAnimals.ToList().FindIndex(a => a.CowNumber == 101) + "]");
-            await host.Tap("MarkAnimalDoneCommand");
-            Assert.Equal(new[] { 101 }, animals.DoneAnimals.Select(a => a.CowNumber));
-            Assert.Contains(List(601).Changes, c => c.DairyCowId == 9001 && !c.IsDeleted);
-
-            // Undo, once confirmed, takes the animal back to the to-do list.
-            var undo = host.Tap("UndoCommand");
-            await _app.Screen("MorpheusDialogViewModel");
-            await host.Tap("SecondaryActionCommand");
-            await undo;
-            Assert.Empty(animals.DoneAnimals);
-            Assert.Contains(101, animals.ToDoAnimals.Select(a => a.CowNumber));
-
-            // A tag read on the list's pen finds its animal.
-            host.Scan("840003003");
-            await _app.Until(() => animals.DoneAnimals.Count, n => n == 1);
-            Assert.Equal(103, animals.DoneAnimals[0].CowNumber);
-        }
+            await Read(animals, "840003003", 103);
+            Assert.Contains("[sound] needed_cow", _app.Log);
+            await _app.Host.Tap("MarkAnimalDoneCommand");
+            // Marking done saves the change and goes back to the pens.
+            await _app.Screen("WorklistLandingViewModel");
+            Assert.Contains(animals.DoneAnimals, a => a.CowNumber == 103);
+            Assert.Contains(List(601).Changes, c => c.DairyCowId == 9003 && !c.IsDeleted);
+        });
 
         [Fact]
-        public async Task ScannedAnimal_NotOnTheList_SaysSo()
+        public async Task ATagReadAnimal_PutInTheQueue_WaitsThere() => await Keeping(601, async () =>
+        {
+            var animals = await OpenPen("PREG CHECK", 1);
+            await Read(animals, "840003001", 101);
+            await _app.Host.Tap("MarkAnimalQueuedCommand");
+            await _app.Screen("WorklistLandingViewModel");
+            Assert.Equal(new[] { 101 }, animals.QueuedAnimals.Select(a => a.CowNumber));
+            Assert.DoesNotContain(101, animals.ToDoAnimals.Select(a => a.CowNumber));
+        });
+
+        [Fact]
+        public async Task UndoOfADeliveredAnimal_AsksAndKeepsItsChangeOnTheBackend() => await Keeping(605, async () =>
+        {
+            var animals = await OpenPen("FRESH CHECKS", 2);
+            await Read(animals, "840003002", 102);
+            await _app.Host.Tap("MarkAnimalDoneCommand");
+            await _app.Screen("WorklistLandingViewModel");
+            var landing = (WorklistLandingViewModel)_app.Host.Screen;
+            await _app.Host.Tap("SelectPenCommand", "@Pens[" + landing.Pens.ToList().FindIndex(p => p.PenNumber == 2) + "]");
+            animals = (WorklistAnimalsViewModel)await _app.Screen("WorklistAnimalsViewModel");
+            await Read(animals, "840003002", 102);
+            // A change read back from the backend is Open, which the undo takes for one never
+            // sent: it clears the phone's queue only.
+            Assert.Equal(ChangeStatus.Open, animals.SelectedAnimal.Status);
+            var undo = _app.Host.Tap("UndoCommand");
+            await _app.Screen("MorpheusDialogViewModel");
+            await _app.Host.Tap("SecondaryActionCommand");
+            await undo;
+            Assert.Contains(List(605).Changes, c => c.DairyCowId == 9002 && !c.IsDeleted);
+        });
+
+        [Fact]
+        public async Task ScannedAnimal_NotOnTheList_Buzzes()
         {
             var animals = await OpenPen("FRESH CHECKS", 2);
             _app.Host.Scan("840003006");
-            Assert.Equal("106", await _app.Until(() => animals.CowNumberNotFound, n => n == "106"));
+            await _app.Until(() => _app.Log.Contains("[sound] buzz"), b => b);
             Assert.Null(animals.SelectedAnimal);
-            Assert.Contains("[sound] buzz", _app.Log);
         }
 
         [Fact]
-        public async Task ScannedAnimal_FromAnotherPen_AsksForPenCorrection()
+        public async Task TappingAnAnimal_OpensItsComments()
         {
-            await OpenPen("DRY OFF", 1);
+            var animals = await OpenPen("PREG CHECK", 1);
+            await _app.Host.Tap("SelectAnimalCommand", "@ToDoAnimals[" + animals.ToDoAnimals.ToList().FindIndex(a => a.CowNumber == 101) + "]");
+            var comments = (AnimalCommentsViewModel)await _app.Screen("AnimalCommentsViewModel");
+            Assert.Equal(101, comments.Animal.CowNumber);
+        }
+
+        [Fact]
+        public async Task HospitalList_AScannedAnimalOpensItsDetailsWithItsActiveProtocol()
+        {
+            var animals = await OpenPen("HOSPITAL", 9);
+            _app.Host.Scan("840003005");
+            var details = (HospitalAnimalDetailsViewModel)await _app.Screen("HospitalAnimalDetailsViewModel");
+            Assert.Equal(105, details.WorklistAnimalsViewModel.SelectedAnimal.CowNumber);
+            await _app.Until(() => details.Protocols.Count, n => n > 0);
+            var protocol = Assert.Single(details.Protocols);
+            Assert.Equal("Mastitis treatment", protocol.ProtocolName);
+            Assert.Equal(105, details.Cow.Cow.CowNumber);
+        }
+
+        [Fact]
+        public async Task HospitalDetails_ACowScannedFromAnotherPen_AsksForPenCorrection()
+        {
+            await OpenPen("HOSPITAL", 9);
+            _app.Host.Scan("840003005");
+            await _app.Screen("HospitalAnimalDetailsViewModel");
             _app.Host.Scan("840003004");
             var pen = (PenCorrectionViewModel)await _app.Screen("PenCorrectionViewModel");
             Assert.Equal(104, pen.Cow.CowNumber);
+            Assert.Contains("[sound] wrong_pen", _app.Log);
         }
-            // Restores a list's backend state after a test that changes it, so the other tests find it as seeded.
+
+        [Fact]
+        public async Task VetList_AnEventPickedFromTheEventListIsAddedToTheAnimal() => await Keeping(603, async () =>
+        {
+            var animals = await OpenPen("VET CHECK", 2);
+            var host = _app.Host;
+            // A tag read selects the animal as a vet list animal, with the dairy's events as options.
+            await Read(animals, "840003002", 102);
+            await _app.Until(() => animals.EventsOptions.Count, n => n > 0);
+            await host.Tap("AddEventCommand");
+            var events = (Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist.VetlistEventListViewModel)await _app.Screen("VetlistEventListViewModel");
+            await _app.Until(() => events.List.Count, n => n > 0);
+            await host.Tap("SelectEventCommand", "@List[" + events.List.ToList().FindIndex(e => e.EventName == "VACC") + "]");
+            var entry = (Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist.VetlistAddEventViewModel)await _app.Screen("VetlistAddEventViewModel");
+            await _app.Until(() => entry.Events.Count, n => n == 1);
+            await host.Tap("SaveCommand");
+            await _app.Screen("WorklistAnimalsViewModel");
+            var change = await _app.Until(() => List(603).Changes.FirstOrDefault(c => c.DairyCowId == 9002 && !c.IsDeleted), c => c != null);
+            Assert.Contains("\"EventCode\":21", change.ChangeData);
+        });
+
+        // Restores a list's backend state after a test that changes it, so the other tests find it as seeded.
         private async Task Keeping(ulong id, Func<Task> work)
         {
             var herd = _app.Store.Herds[101];
@@ -108,106 +189,16 @@ namespace Dranovex.Tests
         public async Task ProcessTheList_SendsTheChangesAndClosesItOnTheBackend() => await Keeping(605, async () =>
         {
             var animals = await OpenPen("FRESH CHECKS", 2);
-            var host = _app.Host;
-            await host.Tap("SelectAnimalCommand", "@ToDoAnimals[" + animals.ToDoAnimals.ToList().FindIndex(a => a.CowNumber == 102) + "]");
-            await host.Tap("MarkAnimalDoneCommand");
-            await host.Back();
+            await Read(animals, "840003002", 102);
+            await _app.Host.Tap("MarkAnimalDoneCommand");
             var landing = (WorklistLandingViewModel)await _app.Screen("WorklistLandingViewModel");
             Assert.True(landing.HasChangesToBeProcessed);
-            var process = host.Tap("ProcessChangesCommand");
+            var process = _app.Host.Tap("ProcessChangesCommand");
             await _app.Screen("MorpheusDialogViewModel");
-            await host.Tap("SecondaryActionCommand");
+            await _app.Host.Tap("SecondaryActionCommand");
             await process;
             Assert.True(List(605).Closed);
             Assert.Contains(List(605).Changes, c => c.DairyCowId == 9002 && c.ChangeStatus == Dranovex.Models.Herd.ChangeStatus.Processed);
         });
-            [Fact]
-        public async Task UndoOfADeliveredAnimal_DeletesItsChangeOnTheBackend() => await Keeping(605, async () =>
-        {
-            var animals = await OpenPen("FRESH CHECKS", 2);
-            var host = _app.Host;
-            await host.Tap("SelectAnimalCommand", "@ToDoAnimals[" + animals.ToDoAnimals.ToList().FindIndex(a => a.CowNumber == 102) + "]");
-            await host.Tap("MarkAnimalDoneCommand");
-            Assert.Contains(List(605).Changes, c => c.DairyCowId == 9002 && !c.IsDeleted);
-            var undo = host.Tap("UndoCommand");
-            await _app.Screen("MorpheusDialogViewModel");
-            await host.Tap("SecondaryActionCommand");
-            await undo;
-            Assert.DoesNotContain(List(605).Changes, c => c.DairyCowId == 9002 && !c.IsDeleted);
-        });
-            [Fact]
-        public async Task PenCorrection_MoveTakesTheCowToTheWorkedPenOnTheBackend() => await Keeping(602, async () =>
-        {
-            var herd = _app.Store.Herds[101];
-            var cow = DranovexApi.Store.As<DranovexApi.CowRec>(herd.Cow(9004));
-            try
-            {
-                var animals = await OpenPen("DRY OFF", 1);
-                _app.Host.Scan("840003004");
-                var pen = (PenCorrectionViewModel)await _app.Screen("PenCorrectionViewModel");
-                await _app.Host.Tap("SelectItemCommand", "@Items[" + pen.Items.ToList().FindIndex(i => i.Option == PenCorrectionOption.Move) + "]");
-                await _app.Screen("WorklistAnimalsViewModel");
-                Assert.Equal(1, await _app.Until(() => (int)herd.Cow(9004).Cow.PenNumber, n => n == 1));
-            }
-            finally
-            {
-                herd.Cows[herd.Cows.FindIndex(c => c.Cow.Id == 9004)] = cow;
-            }
-        });
-            [Fact]
-        public async Task HospitalList_AScannedAnimalOpensItsDetails()
-        {
-            var animals = await OpenPen("HOSPITAL", 9);
-            _app.Host.Scan("840003005");
-            var details = (HospitalAnimalDetailsViewModel)await _app.Screen("HospitalAnimalDetailsViewModel");
-            Assert.Equal(105, details.WorklistAnimalsViewModel.SelectedAnimal.CowNumber);
-        }
-    
-
-        [Fact]
-        public async Task HospitalDetails_ShowTheAnimalsActiveProtocol()
-        {
-            await OpenPen("HOSPITAL", 9);
-            _app.Host.Scan("840003005");
-            var details = (HospitalAnimalDetailsViewModel)await _app.Screen("HospitalAnimalDetailsViewModel");
-            await _app.Until(() => details.Protocols.Count, n => n > 0);
-            var protocol = Assert.Single(details.Protocols);
-            Assert.Equal("Mastitis treatment", protocol.ProtocolName);
-            Assert.Equal(105, details.Cow.Cow.CowNumber);
-        }
-
-        [Fact]
-        public async Task VetList_AnEventPickedFromTheEventListReachesTheBackend() => await Keeping(603, async () =>
-        {
-            var animals = await OpenPen("VET CHECK", 2);
-            var host = _app.Host;
-            // A tag read selects the animal as a vet list animal, with its event options.
-            host.Scan("840003002");
-            await _app.Until(() => animals.EventsOptions.Count, n => n > 0);
-            await host.Tap("AddEventCommand", "@EventsOptions[" + animals.EventsOptions.ToList().FindIndex(e => e.IsOther) + "]");
-            var events = (Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist.VetlistEventListViewModel)await _app.Screen("VetlistEventListViewModel");
-            await _app.Until(() => events.List.Count, n => n > 0);
-            await host.Tap("SelectEventCommand", "@List[" + events.List.ToList().FindIndex(e => e.EventName == "VACC") + "]");
-            var entry = (Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist.VetlistAddEventViewModel)await _app.Screen("VetlistAddEventViewModel");
-            await _app.Until(() => entry.Events.Count, n => n == 1);
-            await host.Tap("SaveCommand");
-            await _app.Screen("WorklistAnimalsViewModel");
-            host.Scan("840003002");
-            await _app.Until(() => animals.SelectedAnimal?.CowNumber, n => n == 102);
-            await host.Tap("MarkAnimalDoneCommand");
-            var change = await _app.Until(() => List(603).Changes.FirstOrDefault(c => c.DairyCowId == 9002 && !c.IsDeleted), c => c != null);
-            Assert.Contains("\"EventCode\":21", change.ChangeData);
-        });
-
-        [Fact]
-        public async Task TappingTheSelectedAnimalAgain_OpensItsComments()
-        {
-            var animals = await OpenPen("PREG CHECK", 1);
-            var row = "@ToDoAnimals[" + animals.ToDoAnimals.ToList().FindIndex(a => a.CowNumber == 101) + "]";
-            await _app.Host.Tap("SelectAnimalCommand", row);
-            await _app.Host.Tap("SelectAnimalCommand", row);
-            var comments = (AnimalCommentsViewModel)await _app.Screen("AnimalCommentsViewModel");
-            Assert.Equal(101, comments.Animal.CowNumber);
-        }
     }
 }

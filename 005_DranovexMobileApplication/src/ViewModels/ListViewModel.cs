@@ -41,6 +41,18 @@ namespace Dranovex.Mobile.Application.ViewModels
 
         public WorklistType ListType => OpenWorklist.ListType;
 
+        /// <summary>
+        /// The tabs of a pen's animals: to-do, done and queued.
+        /// </summary>
+        public int ToDoIndex => 0;
+        public int DoneIndex => 1;
+        public int QueueIndex => 2;
+
+        /// <summary>
+        /// The tab shown for the list's animals.
+        /// </summary>
+        public int ActiveList { get; set; }
+
         public MvvmCross.ViewModels.MvxObservableCollection<PenViewModel> Pens { get; set; }
 
         /// <summary>

@@ -18,6 +18,7 @@ namespace Dranovex.Mobile.Domain.CarePackages
         public CowType CowType { get; set; }
         public string CowName { get; set; }
         public ulong SourceFarmId { get; set; }
+        public string SourceFarm { get; set; }
         public string DisplayCowNumber { get; set; }
         public ulong? DrpcId { get; set; }
         public int? ControlNumber { get; set; }

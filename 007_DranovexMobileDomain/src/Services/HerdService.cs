@@ -781,7 +781,7 @@ namespace Dranovex.Mobile.Domain.Services
         /// Whether the local herd holds any cow of the dairy.
         /// </summary>
         public Task<bool> HaveInventoryCows(ulong dairyId) =>
-            Task.FromResult(_localStorage.Herd != null && GetCows(0, 1, null)?.Any() == true);
+            Task.FromResult(_localStorage.Herd?.Dairy?.Id == dairyId && _localStorage.Herd.CowIndex?.Count > 0);
 
         /// <summary>
         /// Whether herd changes made on the phone (items, edits, added animals) wait to be sent.
@@ -815,5 +815,15 @@ namespace Dranovex.Mobile.Domain.Services
         /// The cow with this number in the local herd.
         /// </summary>
         public Cow GetCow(ulong dairyId, int cowNumber, DateTimeOffset at) => FetchCowByNumberAsync(cowNumber);
+
+        /// <summary>
+        /// The cow's value of the dairy's first identity item, or its number when it has none.
+        /// </summary>
+        public string GetIdentifierValue(ulong dairyCowId)
+        {
+            var identity = _localStorage.Herd?.DairyCowIdentityFilters?.FirstOrDefault();
+            var value = identity == null ? null : GetCowItemsFromLocalStorage(dairyCowId)?.FirstOrDefault(i => i.ItemNumber == identity.ItemNumber)?.Value?.ToString();
+            return value ?? GetCowFromIndex(dairyCowId)?.CowNumber.ToString();
+        }
     }
 }

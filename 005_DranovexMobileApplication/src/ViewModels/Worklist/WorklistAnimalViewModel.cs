@@ -187,6 +187,21 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         /// </summary>
         public int CowSelectedNumber { get; set; }
         public WorklistType ListType => WorklistCow.ListType;
+        /// <summary>
+        /// The animal's values of the national identifiers, searched by on read-only lists.
+        /// </summary>
+        public string EIDSearch => NationalValue(Dranovex.Mobile.Data.Enums.NationalItemType.StandardRegistrationEID);
+        public string RDSearch => NationalValue(Dranovex.Mobile.Data.Enums.NationalItemType.ReverseRegistrationDeviceID);
+        public string OTSearch => NationalValue(Dranovex.Mobile.Data.Enums.NationalItemType.OfficialVisualTagID);
+        public string CRNSearch => NationalValue(Dranovex.Mobile.Data.Enums.NationalItemType.CowReplacementNumber);
+        public string PTSearch => NationalValue(Dranovex.Mobile.Data.Enums.NationalItemType.ProducerTagNumber);
+        public string SNSearch => NationalValue(Dranovex.Mobile.Data.Enums.NationalItemType.SecondaryNumber);
+
+        private string NationalValue(Dranovex.Mobile.Data.Enums.NationalItemType type)
+        {
+            var definition = MvvmCross.Mvx.IoCProvider.Resolve<Dranovex.Mobile.Domain.Services.Interfaces.IHerdService>().GetCowItemsDefinitionAsync()?.FirstOrDefault(d => d.StandardItemNumber == (int)type);
+            return definition == null ? string.Empty : WorklistCow.Items?.FirstOrDefault(i => i.ItemNumber == definition.ItemNumber)?.Value ?? string.Empty;
+        }
         public bool HasWriteAccess => NavigationService.CurrentDairyWriteAccess;
 
         public bool ShowAddAnimalsLabels

@@ -153,5 +153,69 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             if (worklist != null)
                 await _worklistService.ReconcileWorklistChangesAsync(_dairyId, WorklistPen.WorklistId, NavigationService.CurrentUser.User.Id, worklist);
         }
+    
+        public ErrorMessageBoxState ErrorMessageBox { get; set; }
+
+        private bool _asyncProcessingAnimalList;
+        private List<WorklistAnimalViewModel> _queuedBuffer;
+        private WorklistAnimalViewModel _addedToQueuedBuffer;
+
+        /// <summary>
+        /// Attaches the reader's tags and the tag assignment's return to this screen.
+        /// </summary>
+        private void AttachScanner()
+        {
+            NavigationService.CurrentPage = typeof(WorklistAnimalsViewModel);
+            if (!HasWriteAccess) return;
+            NavigationService.RunFlowAfterTagAssignment -= RunFlowAfterTagAssignment;
+            NavigationService.RunFlowAfterTagAssignment += RunFlowAfterTagAssignment;
+            _bluetoothHelper.Scanned -= OnScanReceivedAsync;
+            _bluetoothHelper.Scanned += OnScanReceivedAsync;
+            SwitchChecked = _bluetoothHelper.IsConnected;
+        }
+
+        /// <summary>
+        /// Splits the pen's animals again into to-do, done and queued.
+        /// </summary>
+        private void RefreshVisibleAnimals() => RefreshPenLists();
+
+        /// <summary>
+        /// The done animals ordered by status, newest mark first within a status.
+        /// </summary>
+        private List<WorklistAnimalViewModel> SortDoneListByStatus() =>
+            _doneAnimals.OrderBy(a => a.Status).ThenByDescending(a => a.MarkedDate).ToList();
+
+        private IEnumerable<WorklistAnimalViewModel> GetAnimalList() => GetToDoAnimals();
+
+        /// <summary>
+        /// Takes the buffered queued animals out of to-do.
+        /// </summary>
+        private void ReBuildListWithBuffer(List<WorklistAnimalViewModel> queued)
+        {
+            _toDoAnimals.RemoveAll(a => queued.Contains(a));
+            ToDoAnimals.ReplaceWith(GetToDoAnimals());
+        }
+
+        /// <summary>
+        /// Tells the view the to-do list is the one shown.
+        /// </summary>
+        private void SelectTodoItem() => RaisePropertyChanged(nameof(ToDoAnimals));
+
+        /// <summary>
+        /// The shown identifier of the cow with this id.
+        /// </summary>
+        private string GetIdentifyValue(ulong dairyCowId) => GetIdentifyValue(_herdService.GetCowFromIndex(dairyCowId));
+
+        private Task<List<WorklistAnimalViewModel>> GetQueuedAnimalList() => Task.FromResult(_queueAnimals.ToList());
+    }
+
+    /// <summary>
+    /// What the queue's message box asks of the screen when it shows again.
+    /// </summary>
+    public class ErrorMessageBoxState
+    {
+        public bool ContinueAction { get; set; }
+
+        public bool RefreshList { get; set; }
     }
 }

@@ -17,6 +17,7 @@ using Dranovex.Mobile.Application.ViewModels.BatchEntries;
 using Dranovex.Mobile.Application.ViewModels.Tasks;
 using Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist;
 using Dranovex.Mobile.Data.Entities;
+using Dranovex.Mobile.Data.Enums;
 using Dranovex.Mobile.Data.Extensions;
 using Dranovex.Mobile.Domain.CarePackages;
 using Dranovex.Mobile.Domain.EventRules;
@@ -171,7 +172,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                     // Herd hits are mapped back onto animals already in this worklist; cows not in
                     // the list come back null and are dropped, so the shown count can be lower
                     // than the service count.
-                    var cows = cowIndexList.Select(c => GetWorklistAnimalViewModelFromWorklistsAnimalsList(c, GetIdentifyValue(c))).Where(a => a != null).ToList(); ;
+                    var cows = cowIndexList.Select(c => GetWorklistAnimalViewModelFromWorklistsAnimalsList(c, _herdService.GetIdentifierValue(c.DairyCowId))).Where(a => a != null).ToList(); ;
                     // ResultsNotFound follows the service count, not the filtered list, so a cow
                     // found in the herd but not in this worklist shows no "not found" message and
                     // an empty result.
@@ -193,12 +194,27 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 // this worklist.
                 IList<WorklistAnimalViewModel> cows = new List<WorklistAnimalViewModel>();
                 var filterItemDefinition = GetCurrentIdentifierSelected;
-                // The shown identifier of each loaded animal (under the identifier filter chosen)
-                // matches by prefix, leading zeros ignored on both sides, so "0012" and "12" find
-                // the same animal.
-                var key = findBy.TrimStart('0');
-                cows = _searchSource.Where(s => (GetIdentifyValue(s.Index) ?? string.Empty).TrimStart('0').StartsWith(key, StringComparison.Ordinal))
-                    .Select(c => CreateWorklistAnimalViewModelFromCowIndex(c.Index, GetIdentifyValue(c.Index))).Where(c => c != null).ToList();
+                // EID and reverse device ID match by prefix after stripping special characters and
+                // leading zeros on both sides, so "0012" and "12" find the same animal; the other
+                // identifiers need an exact, case-sensitive match.
+                if (GetCurrentIdentifierSelected.StandardItemNumber == (int)NationalItemType.StandardRegistrationEID)
+                    cows = _searchSource.Where(s => s.EIDSearch.RemoveSpecialCharacters().RemoveLeadingZeros().StartsWithOrdinal(findBy.RemoveSpecialCharacters().RemoveLeadingZeros()))
+                        .Select(c => CreateWorklistAnimalViewModelFromCowIndex(new CowIndex{DairyCowId = c.WorklistCow.DairyCowId,SourceFarm = c.WorklistCow.SourceFarm, SourceFarmId = c.WorklistCow.SourceFarmId},GetIdentifyValue(c.WorklistCow.DairyCowId))).ToList();
+                else if (GetCurrentIdentifierSelected.StandardItemNumber == (int)NationalItemType.ReverseRegistrationDeviceID)
+                    cows = _searchSource.Where(s => s.RDSearch.RemoveSpecialCharacters().RemoveLeadingZeros().StartsWithOrdinal(findBy.RemoveSpecialCharacters().RemoveLeadingZeros()))
+                        .Select(c => CreateWorklistAnimalViewModelFromCowIndex(new CowIndex { DairyCowId = c.WorklistCow.DairyCowId, SourceFarm = c.WorklistCow.SourceFarm, SourceFarmId = c.WorklistCow.SourceFarmId }, GetIdentifyValue(c.WorklistCow.DairyCowId))).ToList();
+                else if (GetCurrentIdentifierSelected.StandardItemNumber == (int)NationalItemType.OfficialVisualTagID)
+                    cows = _searchSource.Where(s => s.OTSearch.Equals(findBy))
+                        .Select(c => CreateWorklistAnimalViewModelFromCowIndex(new CowIndex{DairyCowId = c.WorklistCow.DairyCowId, SourceFarm = c.WorklistCow.SourceFarm, SourceFarmId = c.WorklistCow.SourceFarmId},GetIdentifyValue(c.WorklistCow.DairyCowId))).ToList();
+                else if (GetCurrentIdentifierSelected.StandardItemNumber == (int)NationalItemType.CowReplacementNumber)
+                    cows = _searchSource.Where(s => s.CRNSearch.Equals(findBy))
+                        .Select(c => CreateWorklistAnimalViewModelFromCowIndex(new CowIndex{DairyCowId = c.WorklistCow.DairyCowId, SourceFarm = c.WorklistCow.SourceFarm, SourceFarmId = c.WorklistCow.SourceFarmId},GetIdentifyValue(c.WorklistCow.DairyCowId))).ToList();
+                else if (GetCurrentIdentifierSelected.StandardItemNumber == (int)NationalItemType.ProducerTagNumber)
+                    cows = _searchSource.Where(s => s.PTSearch.Equals(findBy))
+                        .Select(c => CreateWorklistAnimalViewModelFromCowIndex(new CowIndex{DairyCowId = c.WorklistCow.DairyCowId,SourceFarm = c.WorklistCow.SourceFarm, SourceFarmId = c.WorklistCow.SourceFarmId},GetIdentifyValue(c.WorklistCow.DairyCowId))).ToList();
+                else if (GetCurrentIdentifierSelected.StandardItemNumber == (int)NationalItemType.SecondaryNumber)
+                    cows = _searchSource.Where(s => s.SNSearch.Equals(findBy))
+                        .Select(c => CreateWorklistAnimalViewModelFromCowIndex(new CowIndex{DairyCowId = c.WorklistCow.DairyCowId, SourceFarm = c.WorklistCow.SourceFarm, SourceFarmId = c.WorklistCow.SourceFarmId},GetIdentifyValue(c.WorklistCow.DairyCowId))).ToList();
                 // If the selected identifier is none of the listed types, the list stays empty and
                 // "not found" is shown.
                 ResultsNotFound = cows.Count == 0;
@@ -509,7 +525,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             }
         }
 
-        public bool HasQueueAnimals => QueuedAnimals.Count > 0;
+        public bool HasQueueAnimals => NavigationService.CurrentList?.ListType == WorklistType.Queued && QueuedAnimals.Count > 0;
 
         public string CowNumberNotFound
         {
@@ -535,49 +551,99 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             ToggleGridView();
             LoadWorklist();
 
-            _standardItemEid = _itemDefinitions.FirstOrDefault(x => x.StandardItemNumber == (int)Dranovex.Models.Herd.StandardItemNumber.EID);
+            _standardItemEid = _itemDefinitions.FirstOrDefault(x => x.StandardItemNumber == (int)NationalItemType.RegistrationEID);
         }
 
-        public override void ViewAppearing()
+        public override async void ViewAppearing()
         {
             // A return to this view allows the hospital dialog to open again.
             HospitalModalDisplayed = false;
             base.ViewAppearing();
+            // Nothing else attaches the reader and the tag assignment to this screen.
+            AttachScanner();
 
             // When a modal dialog caused the view to reappear, the selection and lists are kept as
             // they were.
-            if (_modalDisplayed) return;
-
-            NavigationService.CurrentPage = typeof(WorklistAnimalsViewModel);
-            // The scan and tag-assignment handlers are attached once per appearance;
-            // ViewDisappeared detaches them and clears _alreadyAppeared.
-            if (!_alreadyAppeared)
+            if (!_modalDisplayed)
             {
-                _alreadyAppeared = true;
-                if (HasWriteAccess)
+                SelectedAnimal = null;
+
+                if (ErrorMessageBox != null) ErrorMessageBox.ContinueAction = false;
+                // While a customer notification is being processed, the refresh is skipped.
+                if (CustomerNotificationProvider.ProcessingWorkListCustomerNotification) return;
+                RefreshVisibleAnimals();
+
+                // ActiveList falls back to -1 with no current list, but the comparisons below
+                // still read the current list.
+                ActiveList = NavigationService.CurrentList != null ? NavigationService.CurrentList.ActiveList : -1;
+
+                if (ActiveList == NavigationService.CurrentList.ToDoIndex)
                 {
-                    NavigationService.RunFlowAfterTagAssignment -= RunFlowAfterTagAssignment;
-                    NavigationService.RunFlowAfterTagAssignment += RunFlowAfterTagAssignment;
-                    _bluetoothHelper.Scanned -= OnScanReceivedAsync;
-                    _bluetoothHelper.Scanned += OnScanReceivedAsync;
-                    SwitchChecked = _bluetoothHelper.IsConnected;
+                    UnSelectTodoItemEvent?.Invoke(this, new EventArgs());
+                    UnSelectDoneItemEvent?.Invoke(this, new EventArgs());
                 }
+                else if (ActiveList == NavigationService.CurrentList.DoneIndex||ActiveList == NavigationService.CurrentList.QueueIndex)
+                {
+                    UnSelectTodoItemEvent?.Invoke(this, new EventArgs());
+                }
+
+                if (ActiveList == NavigationService.CurrentList.DoneIndex)
+                {
+                    SelectDoneItemEvent?.Invoke(this, new EventArgs());
+                    // Sorting runs off the UI thread; only the result is applied to the bound
+                    // collection.
+                    var sortedDoneList = await Task.Run(() => SortDoneListByStatus());
+
+                    DoneAnimals.ReplaceWith(sortedDoneList);
+                }
+                else if (ActiveList == NavigationService.CurrentList.ToDoIndex)
+                {
+                    if (DeviceInfo.Platform == DevicePlatform.Android)
+                    {
+                        // The flag marks the list rebuild so other handlers can tell it is in
+                        // progress.
+                        _asyncProcessingAnimalList = true;
+                        ToDoAnimals.ReplaceWith(GetAnimalList().ToList());
+                        _asyncProcessingAnimalList = false;
+
+                        // Queue changes buffered while the view was away are applied now, then the
+                        // buffers are cleared so they apply once.
+                        if (_queuedBuffer != null)
+                        {
+                            ReBuildListWithBuffer(_queuedBuffer);
+                            QueuedAnimals.ReplaceWith(_queuedBuffer);
+                            if (ErrorMessageBox != null) ErrorMessageBox.RefreshList = true;
+                            _queuedBuffer = null;
+                        }
+
+                        if (_addedToQueuedBuffer != null)
+                        {
+                            var newBuffer = new List<WorklistAnimalViewModel>(QueuedAnimals);
+                            newBuffer.Add(_addedToQueuedBuffer);
+                            QueuedAnimals.ReplaceWith(newBuffer);
+                            _addedToQueuedBuffer = null;
+                        }
+                        QueuedAnimals.SetVisibleWhenEmpty();
+                    }
+                    else
+                    {
+                        ToDoAnimals.ReplaceWith(GetAnimalList());
+                    }
+                    SelectTodoItem();
+
+                }else if(ActiveList == NavigationService.CurrentList.QueueIndex)
+                {
+                    UnSelectDoneItemEvent?.Invoke(this, new EventArgs());
+                    QueuedAnimals.ReplaceWith(await GetQueuedAnimalList());
+                    SelectTodoItem();
+                }
+                QueuedAnimals.SetVisibleWhenEmpty();
+
+                // Queue rows get their shown identifier again since the chosen identifier may have
+                // changed.
+                foreach (var u in QueuedAnimals)
+                    u.DisplayIdenfityNumber = GetIdentifyValue(u.Index);
             }
-
-            SelectedAnimal = null;
-            RefreshPenLists();
-
-            // ActiveList is the tab shown: 0 to-do, 1 done, 2 queued.
-            UnSelectTodoItemEvent?.Invoke(this, EventArgs.Empty);
-            if (ActiveList == 1)
-                SelectDoneItemEvent?.Invoke(this, EventArgs.Empty);
-            else
-                UnSelectDoneItemEvent?.Invoke(this, EventArgs.Empty);
-
-            // Queue rows get their shown identifier again since the chosen identifier may have
-            // changed.
-            foreach (var u in QueuedAnimals)
-                u.DisplayIdenfityNumber = GetIdentifyValue(u.Index);
         }
     }
 }

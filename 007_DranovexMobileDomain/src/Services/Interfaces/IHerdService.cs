@@ -126,5 +126,7 @@ namespace Dranovex.Mobile.Domain.Services.Interfaces
         Task<Cow> GetAndVerifyCowAsyncV2(ulong dairyId, ulong cowId, Cow knownCow, string electronicId);
 
         Cow GetCow(ulong dairyId, int cowNumber, DateTimeOffset at);
+
+        string GetIdentifierValue(ulong dairyCowId);
     }
 }
