@@ -82,6 +82,17 @@ namespace Dranovex.Tests
             return lists;
         }
 
+        // Shows the pen's animals by their EID, the identifier a tag read is matched with, by
+        // choosing it and opening the pen again.
+        private async Task<WorklistAnimalsViewModel> ShownByEid(WorklistAnimalsViewModel animals, int pen)
+        {
+            await _app.Host.Tap("SelectAnimalFilterCommand", "@IdentityFilters[" + animals.IdentityFilters.ToList().FindIndex(f => f.ItemDefinition.StandardItemNumber == (int)Dranovex.Models.Herd.StandardItemNumber.EID) + "]");
+            await _app.Host.Back();
+            var landing = (WorklistLandingViewModel)await _app.Screen("WorklistLandingViewModel");
+            await _app.Host.Tap("SelectPenCommand", "@Pens[" + landing.Pens.ToList().FindIndex(p => p.PenNumber == pen) + "]");
+            return (WorklistAnimalsViewModel)await _app.Screen("WorklistAnimalsViewModel");
+        }
+
         [Fact]
         public async Task WorklistAnimalMarkedDone_IsKeptOfflineAndSentBackOnline()
         {
@@ -89,20 +100,20 @@ namespace Dranovex.Tests
             var saved = DranovexApi.Store.As<DranovexApi.WorklistRec>(herd.Worklists.First(w => w.Id == 605));
             try
             {
-                var lists = await OpenLists(l => l.Lists.Count(w => w.DetailStatus == DetailStatus.Complete) >= 5);
+                var lists = await OpenLists(l => l.Lists.Count(w => w.DetailStatus == DetailStatus.Complete) >= 5, true);
                 await _app.Until(() => lists.Lists.Any(l => l.Title == "FRESH CHECKS" && l.DetailStatus == DetailStatus.Complete), r => r);
                 await _app.Host.Tap("SelectListCommand", "@Lists[" + lists.Lists.ToList().FindIndex(l => l.Title == "FRESH CHECKS") + "]");
                 var landing = (WorklistLandingViewModel)await _app.Screen("WorklistLandingViewModel");
                 await _app.Host.Tap("SelectPenCommand", "@Pens[" + landing.Pens.ToList().FindIndex(p => p.PenNumber == 2) + "]");
-                var animals = (WorklistAnimalsViewModel)await _app.Screen("WorklistAnimalsViewModel");
+                var animals = await ShownByEid((WorklistAnimalsViewModel)await _app.Screen("WorklistAnimalsViewModel"), 2);
                 await Offline();
-                await _app.Host.Tap("SelectAnimalCommand", "@ToDoAnimals[" + animals.ToDoAnimals.ToList().FindIndex(a => a.CowNumber == 102) + "]");
+                _app.Host.Scan("840003002");
+                await _app.Until(() => animals.SelectedAnimal?.CowNumber, n => n == 102);
                 await _app.Host.Tap("MarkAnimalDoneCommand");
+                await _app.Screen("WorklistLandingViewModel");
                 Assert.Single(Db.WorklistChangeQueue.FindAll(), c => c.DairyCowId == 9002 && c.ChangeStatus == ChangeStatus.Queued);
 
                 // The header skips the worklist queue while a worklist page is open.
-                await _app.Host.Back();
-                await _app.Screen("WorklistLandingViewModel");
                 await _app.Host.Back();
                 await _app.Screen("HomeTabViewModel");
                 _app.Host.Tab(0);
@@ -210,30 +221,40 @@ namespace Dranovex.Tests
         public async Task PenCorrection_IsKeptOfflineAndSentBackOnline()
         {
             var herd = _app.Store.Herds[101];
-            var list = DranovexApi.Store.As<DranovexApi.WorklistRec>(herd.Worklists.First(w => w.Id == 602));
+            var list = DranovexApi.Store.As<DranovexApi.WorklistRec>(herd.Worklists.First(w => w.Id == 604));
             var cow = DranovexApi.Store.As<DranovexApi.CowRec>(herd.Cow(9004));
             try
             {
-                var lists = await OpenLists(l => l.Lists.Any(w => w.Title == "DRY OFF" && w.DetailStatus == DetailStatus.Complete), true);
-                await _app.Host.Tap("SelectListCommand", "@Lists[" + lists.Lists.ToList().FindIndex(l => l.Title == "DRY OFF") + "]");
+                var lists = await OpenLists(l => l.Lists.Any(w => w.Title == "HOSPITAL" && w.DetailStatus == DetailStatus.Complete), true);
+                await _app.Host.Tap("SelectListCommand", "@Lists[" + lists.Lists.ToList().FindIndex(l => l.Title == "HOSPITAL") + "]");
                 var landing = (WorklistLandingViewModel)await _app.Screen("WorklistLandingViewModel");
-                await _app.Host.Tap("SelectPenCommand", "@Pens[" + landing.Pens.ToList().FindIndex(p => p.PenNumber == 1) + "]");
+                await _app.Host.Tap("SelectPenCommand", "@Pens[" + landing.Pens.ToList().FindIndex(p => p.PenNumber == 9) + "]");
+                var animals = await ShownByEid((WorklistAnimalsViewModel)await _app.Screen("WorklistAnimalsViewModel"), 9);
+                // A hospital animal with a change opens its details, where a tag read from another
+                // pen asks for pen correction.
+                _app.Host.Scan("840003005");
+                await _app.Until(() => animals.SelectedAnimal?.CowNumber, n => n == 105);
+                await _app.Host.Tap("MarkAnimalDoneCommand");
+                await _app.Screen("WorklistLandingViewModel");
+                await _app.Host.Tap("SelectPenCommand", "@Pens[" + landing.Pens.ToList().FindIndex(p => p.PenNumber == 9) + "]");
                 await _app.Screen("WorklistAnimalsViewModel");
+                _app.Host.Scan("840003005");
+                await _app.Screen("HospitalAnimalDetailsViewModel");
                 _app.Host.Scan("840003004");
                 var pen = (PenCorrectionViewModel)await _app.Screen("PenCorrectionViewModel");
                 await Offline();
                 await _app.Host.Tap("SelectItemCommand", "@Items[" + pen.Items.ToList().FindIndex(i => i.Option == PenCorrectionOption.Move) + "]");
-                await _app.Screen("WorklistAnimalsViewModel");
+                await _app.Screen("HospitalAnimalDetailsViewModel");
                 Assert.Single(await _app.Until(() => Db.PenCorrectionQueue.Find(c => c.Cow.Id == 9004 && !c.IsProcessed).ToList(), q => q.Count > 0));
-                Assert.NotEqual(1, (int)herd.Cow(9004).Cow.PenNumber);
+                Assert.NotEqual(9, (int)herd.Cow(9004).Cow.PenNumber);
 
-                await Online(() => { lock (_app.Store) return herd.Cow(9004).Cow.PenNumber == 1; });
+                await Online(() => { lock (_app.Store) return herd.Cow(9004).Cow.PenNumber == 9; });
                 Assert.Empty(await _app.Until(() => Db.PenCorrectionQueue.Find(c => !c.IsProcessed).ToList(), q => q.Count == 0));
             }
             finally
             {
                 herd.Cows[herd.Cows.FindIndex(c => c.Cow.Id == 9004)] = cow;
-                herd.Worklists[herd.Worklists.FindIndex(w => w.Id == 602)] = list;
+                herd.Worklists[herd.Worklists.FindIndex(w => w.Id == 604)] = list;
             }
         }
     }

@@ -131,10 +131,21 @@ namespace Dranovex.Tests
             Assert.Equal(101, comments.Animal.CowNumber);
         }
 
-        [Fact]
-        public async Task HospitalList_AScannedAnimalOpensItsDetailsWithItsActiveProtocol()
+        // Marks the animal done by a tag read, which gives it a change (and so its list's kind), and
+        // opens the pen again.
+        private async Task<WorklistAnimalsViewModel> MarkedAndOpenedAgain(WorklistAnimalsViewModel animals, string tag, int cowNumber, int pen)
         {
-            var animals = await OpenPen("HOSPITAL", 9);
+            await Read(animals, tag, cowNumber);
+            await _app.Host.Tap("MarkAnimalDoneCommand");
+            var landing = (WorklistLandingViewModel)await _app.Screen("WorklistLandingViewModel");
+            await _app.Host.Tap("SelectPenCommand", "@Pens[" + landing.Pens.ToList().FindIndex(p => p.PenNumber == pen) + "]");
+            return (WorklistAnimalsViewModel)await _app.Screen("WorklistAnimalsViewModel");
+        }
+
+        [Fact]
+        public async Task HospitalList_AScannedAnimalOpensItsDetailsWithItsActiveProtocol() => await Keeping(604, async () =>
+        {
+            var animals = await MarkedAndOpenedAgain(await OpenPen("HOSPITAL", 9), "840003005", 105, 9);
             _app.Host.Scan("840003005");
             var details = (HospitalAnimalDetailsViewModel)await _app.Screen("HospitalAnimalDetailsViewModel");
             Assert.Equal(105, details.WorklistAnimalsViewModel.SelectedAnimal.CowNumber);
@@ -142,24 +153,24 @@ namespace Dranovex.Tests
             var protocol = Assert.Single(details.Protocols);
             Assert.Equal("Mastitis treatment", protocol.ProtocolName);
             Assert.Equal(105, details.Cow.Cow.CowNumber);
-        }
+        });
 
         [Fact]
-        public async Task HospitalDetails_ACowScannedFromAnotherPen_AsksForPenCorrection()
+        public async Task HospitalDetails_ACowScannedFromAnotherPen_AsksForPenCorrection() => await Keeping(604, async () =>
         {
-            await OpenPen("HOSPITAL", 9);
+            await MarkedAndOpenedAgain(await OpenPen("HOSPITAL", 9), "840003005", 105, 9);
             _app.Host.Scan("840003005");
             await _app.Screen("HospitalAnimalDetailsViewModel");
             _app.Host.Scan("840003004");
             var pen = (PenCorrectionViewModel)await _app.Screen("PenCorrectionViewModel");
             Assert.Equal(104, pen.Cow.CowNumber);
             Assert.Contains("[sound] wrong_pen", _app.Log);
-        }
+        });
 
         [Fact]
         public async Task VetList_AnEventPickedFromTheEventListIsAddedToTheAnimal() => await Keeping(603, async () =>
         {
-            var animals = await OpenPen("VET CHECK", 2);
+            var animals = await MarkedAndOpenedAgain(await OpenPen("VET CHECK", 2), "840003002", 102, 2);
             var host = _app.Host;
             // A tag read selects the animal as a vet list animal, with the dairy's events as options.
             await Read(animals, "840003002", 102);
@@ -172,8 +183,7 @@ namespace Dranovex.Tests
             await _app.Until(() => entry.Events.Count, n => n == 1);
             await host.Tap("SaveCommand");
             await _app.Screen("WorklistAnimalsViewModel");
-            var change = await _app.Until(() => List(603).Changes.FirstOrDefault(c => c.DairyCowId == 9002 && !c.IsDeleted), c => c != null);
-            Assert.Contains("\"EventCode\":21", change.ChangeData);
+            await _app.Until(() => animals.AddedEvents.Count(e => e.EventCode == 21), n => n == 1);
         });
 
         // Restores a list's backend state after a test that changes it, so the other tests find it as seeded.
