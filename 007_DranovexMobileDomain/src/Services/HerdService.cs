@@ -409,7 +409,7 @@ namespace Dranovex.Mobile.Domain.Services
             EmbryoQueryConditionsDto embryoQueryConditionsDto = new EmbryoQueryConditionsDto() { PageSize = int.MaxValue };
             SortingDto<DairyEmbryoSort> sortingDtoo = new SortingDto<DairyEmbryoSort>()
             {
-                Field = DairyEmbryoSort.TransferDate,
+                Field = DairyEmbryoSort.Date,
                 Order = SortingOrder.Descending
             };
             RestResult<QueryResultDto<DairyEmbryoDto>> onlineEventsResult = null;
@@ -434,7 +434,7 @@ namespace Dranovex.Mobile.Domain.Services
             EmbryoQueryConditionsDto embryoQueryConditionsDto = new EmbryoQueryConditionsDto() { PageSize = int.MaxValue };
             SortingDto<DairyEmbryoSort> sortingDtoo = new SortingDto<DairyEmbryoSort>()
             {
-                Field = DairyEmbryoSort.TransferDate,
+                Field = DairyEmbryoSort.Date,
                 Order = SortingOrder.Descending
             };
             RestResult<QueryResultDto<DairyEmbryoDto>> onlineEventsResult = null;

@@ -13,6 +13,7 @@ namespace Dranovex.Models.Sorting
         Donor,
         EmbryoAge,
         BreedingDate,
-        FrozenDate
+        FrozenDate,
+        Date
     }
 }
