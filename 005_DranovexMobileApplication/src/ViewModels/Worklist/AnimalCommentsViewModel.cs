@@ -1,6 +1,8 @@
 namespace Dranovex.Mobile.Application.ViewModels.Worklist
 {
-    // The comments screen of a worklist animal, opened from WorklistAnimalsViewModel.
+    /// <summary>
+    /// The comments screen of a worklist animal, opened from WorklistAnimalsViewModel.
+    /// </summary>
     public class AnimalCommentsViewModel : BaseViewModel<WorklistAnimalViewModel>
     {
         public WorklistAnimalViewModel Animal { get; private set; }
