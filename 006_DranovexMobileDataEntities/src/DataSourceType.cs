@@ -14,6 +14,7 @@ namespace Dranovex.Mobile.Data.Entities {
     OpenTask = 1,
     Worklist = 2,
     Index = 3,
+    FromDairy = 4,
   }
   #endregion Misc
 }

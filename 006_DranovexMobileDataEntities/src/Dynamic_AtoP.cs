@@ -10,6 +10,7 @@ public enum PenCorrectionMode {
   Worklist = 0,
   OpenTasks = 1,
   InSwingoverList = 2,
+  Add = 3,
 }
 
 namespace Dranovex.Mobile.Data.Entities {

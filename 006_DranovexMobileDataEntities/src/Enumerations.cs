@@ -111,7 +111,11 @@ namespace Dranovex.Mobile.Data.Entities {
     Unknown = 0,
     Tap = 1,
     Scan = 2,
-    Voice = 3
+    Voice = 3,
+    Permanent = 4,
+    NoID = 5,
+    NFC = 6,
+    Electronic = 7
   }
 
   /// <summary>
@@ -234,6 +238,18 @@ namespace Dranovex.Mobile.Data.Entities {
     ErrorPreCorrection = 18,
     Valid = 19,
     Completed = 20,
+    None = 30,
+    ToBeProcessed = 31,
+    Draft = 32,
+    SystemFail = 33,
+    Processed = 34,
+    ToDo = 35,
+    ClosedSystemFail = 36,
+    ClosedFromCanceledList = 37,
+    Syncing = 38,
+    SynchronizeError = 39,
+    QueuedHospital = 40,
+    SyncError = 41,
   }
   #endregion Sync Server Status Enums
 }

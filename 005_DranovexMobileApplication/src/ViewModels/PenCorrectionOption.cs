@@ -12,6 +12,10 @@ namespace Dranovex.Mobile.Application.ViewModels
         HealthIssue,
         Id_Correction,
         New_Event,
-        Better_Judgement
+        Better_Judgement,
+        Cancel,
+        None,
+        MarkDone,
+        Vetlist
     }
 }

@@ -28,6 +28,7 @@ namespace Dranovex.Models.Herd
         Decimal,
         Array,
         String_Base64,
-        Number = 200
+        Number = 200,
+        Photo = 201
     }
 }

@@ -174,6 +174,34 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         
 
         public IList<EventItemChangeViewModel> EventChanges { get; set; }
+        /// <summary>
+        /// The code of the last event added for the animal on this list, or null.
+        /// </summary>
+        public int? EventCode => EventChanges?.LastOrDefault()?.EventCode;
+        /// <summary>
+        /// The identification shown for the animal: the tag read when it was scanned.
+        /// </summary>
+        public string DisplayIdentification { get => DisplayIdenfityNumber; set => DisplayIdenfityNumber = value; }
+        /// <summary>
+        /// The cow number of the animal selected by a scan.
+        /// </summary>
+        public int CowSelectedNumber { get; set; }
+        public WorklistType ListType => WorklistCow.ListType;
+        /// <summary>
+        /// The animal's values of the national identifiers, searched by on read-only lists.
+        /// </summary>
+        public string EIDSearch => NationalValue(Dranovex.Mobile.Data.Enums.NationalItemType.StandardRegistrationEID);
+        public string RDSearch => NationalValue(Dranovex.Mobile.Data.Enums.NationalItemType.ReverseRegistrationDeviceID);
+        public string OTSearch => NationalValue(Dranovex.Mobile.Data.Enums.NationalItemType.OfficialVisualTagID);
+        public string CRNSearch => NationalValue(Dranovex.Mobile.Data.Enums.NationalItemType.CowReplacementNumber);
+        public string PTSearch => NationalValue(Dranovex.Mobile.Data.Enums.NationalItemType.ProducerTagNumber);
+        public string SNSearch => NationalValue(Dranovex.Mobile.Data.Enums.NationalItemType.SecondaryNumber);
+
+        private string NationalValue(Dranovex.Mobile.Data.Enums.NationalItemType type)
+        {
+            var definition = MvvmCross.Mvx.IoCProvider.Resolve<Dranovex.Mobile.Domain.Services.Interfaces.IHerdService>().GetCowItemsDefinitionAsync()?.FirstOrDefault(d => d.StandardItemNumber == (int)type);
+            return definition == null ? string.Empty : WorklistCow.Items?.FirstOrDefault(i => i.ItemNumber == definition.ItemNumber)?.Value ?? string.Empty;
+        }
         public bool HasWriteAccess => NavigationService.CurrentDairyWriteAccess;
 
         public bool ShowAddAnimalsLabels
@@ -258,7 +286,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         /// hides it from the needed state and lets the undo button show.
         /// </summary>
         public bool IsNeeded => HasWriteAccess && (Status == null || Status == ChangeStatus.Queued);
-        public bool IsSystemFail => Status != null && Status.HasValue && Status == ChangeStatus.Failed;
+        public bool IsSystemFail => Status != null && Status.HasValue && Status == ChangeStatus.SystemFail;
 
         public IdentificationType IdentificationType
         {
@@ -293,19 +321,19 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         public bool IsQueueEnable => Status == null;
 
         public bool ShowEventButton =>
-            HasWriteAccess && Status != ChangeStatus.Duplicated && Status != ChangeStatus.Closed &&
+            HasWriteAccess && Status != ChangeStatus.Duplicated && Status != ChangeStatus.Processed &&
             (IsEventListAnimal);
 
         public bool ShowQueueButton => HasWriteAccess && IsQueueEnable && IsVetListAnimal;
         public bool ShowTodoButton => HasWriteAccess && IsQueueAnimal && IsVetListAnimal;
-        public bool ShowUndoButton => HasWriteAccess && !IsNeeded && Status != ChangeStatus.Duplicated && Status != ChangeStatus.Closed;
+        public bool ShowUndoButton => HasWriteAccess && !IsNeeded && Status != ChangeStatus.Duplicated && Status != ChangeStatus.Processed;
         /// <summary>
         /// The Status == null test is already covered by the two inequality checks, which are true
         /// for null; the grid shows for vet and hospital animals unless the status is Duplicated or
         /// Processed.
         /// </summary>
-        public bool ShowEventGrid => HasWriteAccess && ((IsHospitalListAnimal || IsVetListAnimal) && (Status == null || (Status != ChangeStatus.Duplicated && Status != ChangeStatus.Closed)));
-        public bool IsEventListAndNotProcessed => IsEventListAnimal && Status != ChangeStatus.Closed &&
+        public bool ShowEventGrid => HasWriteAccess && ((IsHospitalListAnimal || IsVetListAnimal) && (Status == null || (Status != ChangeStatus.Duplicated && Status != ChangeStatus.Processed)));
+        public bool IsEventListAndNotProcessed => IsEventListAnimal && Status != ChangeStatus.Processed &&
                                                   Status != ChangeStatus.Duplicated;
         /// <summary>
         /// The event list needs at least one added event, so it stays hidden on lists where
