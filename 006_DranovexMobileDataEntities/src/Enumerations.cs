@@ -199,7 +199,20 @@ namespace Dranovex.Mobile.Data.Entities {
     // Kept in the queue while the device is offline.
     Offline,
     OfflineAlreadyUsedPen,
-    OfflineAlreadyUsedEmbryo
+    OfflineAlreadyUsedEmbryo,
+    NfcAlreadyUsed,
+    PartiallySucceeded,
+    Success,
+    NetworkError,
+    PartialError,
+    Blocked,
+    Error,
+    ProcessChangesReturnedEmpty,
+    ProcessHandledOutcomeHasErrors,
+    UnexpectedError,
+    ProcessUnexpectedlyCanceled,
+    OutcomeIsNull,
+    Processed
   }
   #endregion Miscellaneous Enums
 

@@ -100,7 +100,7 @@ namespace Dranovex.Tests
 
             var (status, _) = await batch.ProcessChangeQueueById(5, dairyId, 1, id);
 
-            Assert.Equal(ProcessChangesStatus.Delivered, status);
+            Assert.Equal(ProcessChangesStatus.Processed, status);
             Assert.Single(batch.GetEventChanges(5, dairyId, 1));
         }
 

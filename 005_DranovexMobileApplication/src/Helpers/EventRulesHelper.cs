@@ -109,8 +109,8 @@ namespace Dranovex.Mobile.Application.Helpers
                 { DCRuleKey.ABDATBeforeCDAT, LocalizedResources.Sanitycheck_Animal_ABDATBeforeCDAT},
                 { DCRuleKey.NewLactationNotAllowed, LocalizedResources.Sanitycheck_Animal_NewLactationNotAllowed},
                 { ProcessChangesStatus.Failed.ToString(), LocalizedResources.Changes_Cannot_Be_Processed_Error},
-                { ProcessChangesStatus.EmbryoAlreadyUsed.ToString(), LocalizedResources.Embryo_Was_Already_Used_Error},
-                { ProcessChangesStatus.DataProblem.ToString(), LocalizedResources.Some_Changes_Cannot_Be_Processed_Error },
+                { ProcessChangesStatus.NfcAlreadyUsed.ToString(), LocalizedResources.Embryo_Was_Already_Used_Error},
+                { ProcessChangesStatus.PartiallySucceeded.ToString(), LocalizedResources.Some_Changes_Cannot_Be_Processed_Error },
                 { ProcessChangesStatus.PenAlreadyUsed.ToString(), LocalizedResources.Pen_Was_Already_Used_Error },
                 { "MTagAlreadyInUse", LocalizedResources.Sanitycheck_AlreadyTagged },
                 { DCRuleKey.MTagNotSet, LocalizedResources.Sanitycheck_NotSet }

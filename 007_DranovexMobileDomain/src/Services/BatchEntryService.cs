@@ -276,15 +276,15 @@ namespace Dranovex.Mobile.Domain.Services
         public async Task<Tuple<ProcessChangesStatus, string>> ProcessChangeQueueById(int eventCode, ulong dairyId, ulong userId, int changeId)
         {
             if (!_networkHelper.IsInternetConnectionAvailable)
-                return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Delivered, string.Empty);
+                return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Processed, string.Empty);
 
             var queueChanges = _dbContext.EventChangeQueue.FindAll().Where(c => c.EventCode == eventCode && c.DairyId == dairyId && c.UserId == userId
                                                                                     && c.Id == changeId
-                                                                                    && (c.Status == ChangeStatus.Valid || c.Status == ChangeStatus.Failed)
+                                                                                    && (c.Status == ChangeStatus.Completed || c.Status == ChangeStatus.Failed)
                                                                                     && c.ReadyToProcess).ToList();
 
             if (!queueChanges.Any())
-                return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Delivered, string.Empty);
+                return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Processed, string.Empty);
 
             var changes = new CollectionDto<EventChangeDataDto>();
             changes.Items = queueChanges.Select(c => Mapper.Mapper.ToEventChangeDataDto(c)).ToList();
@@ -325,12 +325,12 @@ namespace Dranovex.Mobile.Domain.Services
                             return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.OfflineAlreadyUsedPen, failures[0].Errors.Keys.First());
 
                         default:
-                            return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Failed, failures[0].Errors.Keys.First());
+                            return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Error, failures[0].Errors.Keys.First());
                     }
                 }
             }
 
-            return new Tuple<ProcessChangesStatus, string>((result != null && result.IsSuccessResult) ? ProcessChangesStatus.Delivered : ProcessChangesStatus.Offline, string.Empty);
+            return new Tuple<ProcessChangesStatus, string>((result != null && result.IsSuccessResult) ? ProcessChangesStatus.Processed : ProcessChangesStatus.Offline, string.Empty);
         }
 
         /// <summary>
@@ -340,14 +340,14 @@ namespace Dranovex.Mobile.Domain.Services
         public async Task<Tuple<ProcessChangesStatus, string>> ProcessChangeQueue(int eventCode, ulong dairyId, ulong userId)
         {
             if (!_networkHelper.IsInternetConnectionAvailable)
-                return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Delivered, string.Empty);
+                return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Processed, string.Empty);
 
             var queueChanges = _dbContext.EventChangeQueue.FindAll().Where(c => c.EventCode == eventCode && c.DairyId == dairyId && c.UserId == userId
                                                                                     && (c.Status == ChangeStatus.Valid || c.Status == ChangeStatus.Failed)
                                                                                     && c.ReadyToProcess).ToList();
 
             if (!queueChanges.Any())
-                return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Delivered, string.Empty);
+                return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Processed, string.Empty);
 
             var changes = new CollectionDto<EventChangeDataDto>();
             changes.Items = queueChanges.Select(c => Mapper.Mapper.ToEventChangeDataDto(c)).ToList();
@@ -381,12 +381,12 @@ namespace Dranovex.Mobile.Domain.Services
                             return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.OfflineAlreadyUsedPen, failures[0].Errors.Keys.First());
 
                         default:
-                            return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Failed, failures[0].Errors.Keys.First());
+                            return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Error, failures[0].Errors.Keys.First());
                     }
                 }
             }
 
-            return new Tuple<ProcessChangesStatus, string>((result != null && result.IsSuccessResult) ? ProcessChangesStatus.Delivered : ProcessChangesStatus.Offline, string.Empty);
+            return new Tuple<ProcessChangesStatus, string>((result != null && result.IsSuccessResult) ? ProcessChangesStatus.Processed : ProcessChangesStatus.Offline, string.Empty);
         }
 
         /// <summary>
@@ -435,11 +435,11 @@ namespace Dranovex.Mobile.Domain.Services
                             return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.OfflineAlreadyUsedPen, failures[0].Errors.Keys.First());
 
                         default:
-                            return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Failed, failures[0].Errors.Keys.First());
+                            return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Error, failures[0].Errors.Keys.First());
                     }
             }
 
-            return new Tuple<ProcessChangesStatus, string>((result != null && result.IsSuccessResult) ? ProcessChangesStatus.Delivered : ProcessChangesStatus.Offline, string.Empty);
+            return new Tuple<ProcessChangesStatus, string>((result != null && result.IsSuccessResult) ? ProcessChangesStatus.Processed : ProcessChangesStatus.Offline, string.Empty);
         }
 
         /// <summary>

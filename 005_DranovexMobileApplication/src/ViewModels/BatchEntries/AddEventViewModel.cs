@@ -186,25 +186,26 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 {
                     switch (result?.Item1)
                     {
-                        case ProcessChangesStatus.Delivered:
+                        case ProcessChangesStatus.Processed:
+                        case ProcessChangesStatus.Success:
                             // Both flags are set before closing so the screens beneath can read
                             // them once this one is gone.
                             NavigationService.AddedEventFlow = true;
                             NavigationService.BackToTheCowcard = true;
                             await BackCommandExecuteAsync();
                             break;
-                        case ProcessChangesStatus.Offline:
-                        case ProcessChangesStatus.DataProblem:
+                        case ProcessChangesStatus.NetworkError:
+                        case ProcessChangesStatus.PartialError:
                             // The error text is looked up by the status name.
                             await ShowProcessMyChangesError(helper.GetErrorMessage(result.Item1.ToString()));
                             break;
-                        case ProcessChangesStatus.PenAlreadyUsed:
+                        case ProcessChangesStatus.Blocked:
                             await ShowProcessMyChangesError(helper.GetErrorMessage(result.Item1.ToString()));
                             break;
                         default:
                             // The message returned with the result is preferred; the generic Error
                             // text is used only when it is empty.
-                            await ShowProcessMyChangesError(helper.GetErrorMessage(string.IsNullOrEmpty(result.Item2) ? ProcessChangesStatus.Failed.ToString() : result.Item2));
+                            await ShowProcessMyChangesError(helper.GetErrorMessage(string.IsNullOrEmpty(result.Item2) ? ProcessChangesStatus.Error.ToString() : result.Item2));
                             break;
                     }
                 }

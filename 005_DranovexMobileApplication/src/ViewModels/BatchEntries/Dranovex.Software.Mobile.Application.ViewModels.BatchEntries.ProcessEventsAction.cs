@@ -74,20 +74,21 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
             switch (result.Item1)
             {
-                case ProcessChangesStatus.DataProblem:
-                case ProcessChangesStatus.PenAlreadyUsed:
+                case ProcessChangesStatus.ProcessChangesReturnedEmpty:
+                case ProcessChangesStatus.ProcessHandledOutcomeHasErrors:
                     await ShowProcessMyChangesError(helper.GetErrorMessage(result.Item1.ToString()));
                     return;
-                case ProcessChangesStatus.Failed:
+                case ProcessChangesStatus.UnexpectedError:
                     await ShowProcessMyChangesError(helper.GetErrorMessage(result.Item1.ToString()));
                     return;
-                // A delivered run ends with no dialog.
-                case ProcessChangesStatus.Delivered:
+                // A processed or cancelled run ends with no dialog.
+                case ProcessChangesStatus.Processed:
+                case ProcessChangesStatus.ProcessUnexpectedlyCanceled:
                     return;
                 default:
-                    // Any other status shows the returned message, or the generic failure message
+                    // Any other status shows the returned message, or the null-outcome message
                     // when none came back.
-                    await ShowProcessMyChangesError(helper.GetErrorMessage(string.IsNullOrEmpty(result.Item2) ? ProcessChangesStatus.Failed.ToString() : result.Item2));
+                    await ShowProcessMyChangesError(helper.GetErrorMessage(string.IsNullOrEmpty(result.Item2) ? ProcessChangesStatus.OutcomeIsNull.ToString() : result.Item2));
                     return;
             }
 		}
