@@ -82,7 +82,7 @@ namespace Dranovex.Mobile.Data.Entities
 
         /// <summary>
         /// Derived, not stored. Not Alive always wins and gives Dead. After that, the SoldOrDead
-        /// reproduction code marks the cow Sold, and any other code gives Active.
+        /// reproduction code marks the cow SoldSoon, and any other code gives Healthy.
         /// </summary>
         public CowStatus Status
         {
@@ -92,8 +92,8 @@ namespace Dranovex.Mobile.Data.Entities
                     return CowStatus.Dead;
                 else
                     return ReproductionCode == ReproductionCode.SoldOrDead
-                        ? CowStatus.Sold
-                        : CowStatus.Active;
+                        ? CowStatus.SoldSoon
+                        : CowStatus.Healthy;
             }
         }
 

@@ -123,7 +123,9 @@ namespace Dranovex.Mobile.Data.Entities {
     /// </summary>
     Active = 0,
     Sold = 10,
-    Dead = 20
+    Dead = 20,
+    SoldSoon = 30,
+    Healthy = 40
   }
 
   /// <summary>

@@ -71,6 +71,8 @@ namespace Dranovex.Mobile.Application.Extensions
                 case CowStatus.Active: return LocalizedResources.Cow_Alive;
                 case CowStatus.Dead: return LocalizedResources.Cow_Dead;
                 case CowStatus.Sold: return LocalizedResources.Cow_Sold;
+                case CowStatus.SoldSoon: return LocalizedResources.Cow_Sold;
+                case CowStatus.Healthy: return LocalizedResources.Cow_Alive;
                 default:
                     return null;
             }
