@@ -14,7 +14,10 @@ namespace Dranovex.Mobile.Data.Entities {
     /// Stored numbers: 0 is read-only and 1 is write access.
     /// </summary>
     HerdRead = 0,
-    HerdWrite = 1
+    HerdWrite = 1,
+    AccessDairy = 2,
+    ManageDairy = 3,
+    Edit = 4
   }
 
   /// <summary>

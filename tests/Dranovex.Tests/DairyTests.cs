@@ -26,7 +26,7 @@ namespace Dranovex.Tests
                 var user = Store.As<UserRec>(_app.Store.UserByEmail("alice@example.com"));
                 user.Id = _app.Store.Users.Max(u => u.Id) + 1;
                 user.Email = $"user{user.Id}@example.com";
-                user.Dairies = dairies.ToDictionary(d => d.Dairy, d => new Access { Status = d.Status, Level = DairyAccessLevel.HerdRead | DairyAccessLevel.HerdWrite });
+                user.Dairies = dairies.ToDictionary(d => d.Dairy, d => new Access { Status = d.Status, Level = DairyAccessLevel.HerdRead | DairyAccessLevel.HerdWrite | DairyAccessLevel.AccessDairy | DairyAccessLevel.ManageDairy | DairyAccessLevel.Edit });
                 _app.Store.Users.Add(user);
                 return user;
             }

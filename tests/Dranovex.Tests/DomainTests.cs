@@ -39,7 +39,7 @@ namespace Dranovex.Tests
         private static string Jwt(string tokenType, DateTimeOffset expires)
         {
             string Part(string json) => Convert.ToBase64String(Encoding.UTF8.GetBytes(json)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
-            var payload = $"{{\"Id\":\"7\",\"TokenType\":\"{tokenType}\",\"exp\":{expires.ToUnixTimeSeconds()},\"UserPermissions\":{{\"DairyPermissions\":{{\"42\":{(ulong)DairyAccessLevel.HerdWrite}}}}}}}";
+            var payload = $"{{\"Id\":\"7\",\"TokenType\":\"{tokenType}\",\"exp\":{expires.ToUnixTimeSeconds()},\"UserPermissions\":{{\"DairyPermissions\":{{\"42\":{(ulong)DairyAccessLevel.Edit}}}}}}}";
             return Part("{\"alg\":\"none\"}") + "." + Part(payload) + ".sig";
         }
 
@@ -82,7 +82,7 @@ namespace Dranovex.Tests
             Assert.True(raised);
             Assert.False(session.IsTokenExpired());
             Assert.False(await session.AreAgreementsUpToDate());
-            Assert.True(session.Token.Permissions.HasAccess(42, DairyAccessLevels.HerdWrite));
+            Assert.True(session.Token.Permissions.HasAccess(42, DairyAccessLevels.Edit));
             reachability.ConnectionState = ConnectionState.NotReachable;
             Assert.True(await session.AreAgreementsUpToDate());
 

@@ -93,11 +93,14 @@ namespace Dranovex.Mobile.Domain.Models
         {
             var list = new List<DairyAccessLevels>();
 
-            if (dairyAccessLevel.HasFlag(DairyAccessLevel.HerdRead))
-                list.Add(DairyAccessLevels.HerdRead);
+            if (dairyAccessLevel.HasFlag(DairyAccessLevel.AccessDairy))
+                list.Add(DairyAccessLevels.AccessDairy);
 
-            if (dairyAccessLevel.HasFlag(DairyAccessLevel.HerdWrite))
-                list.Add(DairyAccessLevels.HerdWrite);
+            if (dairyAccessLevel.HasFlag(DairyAccessLevel.ManageDairy))
+                list.Add(DairyAccessLevels.ManageDairy);
+
+            if (dairyAccessLevel.HasFlag(DairyAccessLevel.Edit))
+                list.Add(DairyAccessLevels.Edit);
 
             return list;
         }

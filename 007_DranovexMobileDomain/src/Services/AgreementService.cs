@@ -83,7 +83,7 @@ namespace Dranovex.Mobile.Domain.Services
             userSession.WritableDairies.Clear();
             token.Permissions.DairyRoles.ForEach(r =>
             {
-                if (r.AccessLevels.Contains(DairyAccessLevels.HerdWrite))
+                if (r.AccessLevels.Contains(DairyAccessLevels.Edit))
                     userSession.WritableDairies.Add(r.DairyId);
             });
             _sessionManager.CurrentUser = userSession;

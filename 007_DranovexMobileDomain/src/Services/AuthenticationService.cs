@@ -73,7 +73,7 @@ namespace Dranovex.Mobile.Domain.Services
 
                 token.Permissions.DairyRoles.ForEach(r =>
                 {
-                    if (r.AccessLevels.Contains(DairyAccessLevels.HerdWrite))
+                    if (r.AccessLevels.Contains(DairyAccessLevels.Edit))
                         user.WritableDairies.Add(r.DairyId);
                 });
                 if (!string.IsNullOrEmpty(pin))
@@ -123,7 +123,7 @@ namespace Dranovex.Mobile.Domain.Services
                 userSession.WritableDairies.Clear();
                 token.Permissions.DairyRoles.ForEach(r =>
                 {
-                    if (r.AccessLevels.Contains(DairyAccessLevels.HerdWrite))
+                    if (r.AccessLevels.Contains(DairyAccessLevels.Edit))
                         userSession.WritableDairies.Add(r.DairyId);
                 });
                 _sessionManager.CurrentUser = userSession;

@@ -111,6 +111,9 @@ namespace Dranovex.Models.Ops
             ProcessScheduleRead |
             ProcessScheduleWrite |
 
-            AnimalTestingManagement
+            AnimalTestingManagement,
+        AccessDairy = 1ul << 43,
+        ManageDairy = 1ul << 44,
+        Edit = 1ul << 45
     }
 }
