@@ -53,6 +53,8 @@ namespace Dranovex.Mobile.Data.Entities {
     /// Connected is set apart at 100 so request states 1 to 8 can grow without colliding with it.
     /// </summary>
     Connected = 100,
+    Submitted = 9,
+    Rejected = 101,
   }
 
   /// <summary>

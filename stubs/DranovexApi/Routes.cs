@@ -141,7 +141,7 @@ namespace DranovexApi
             g.MapGet("my/dairies", (HttpContext c) => Authed(s, c, u => Json(Page(Filter(s.Dairies.Where(d => u.Dairies.ContainsKey(d.Id)), c.Request).Select(d =>
             {
                 var dto = s.Summary<MyDairySummaryDto>(d);
-                dto.AccessStatus = u.Dairies[d.Id].Status;
+                dto.AccessStatus = u.Dairies[d.Id].Status == RequestStatus.Requested ? RequestStatus.Sent : u.Dairies[d.Id].Status;
                 dto.AccessRequestEmailSentAt = u.Dairies[d.Id].EmailSentAt;
                 dto.ProductType = d.DairyProductType;
                 dto.BillingProductType = d.BillingProductType;

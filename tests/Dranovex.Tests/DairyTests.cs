@@ -51,7 +51,7 @@ namespace Dranovex.Tests
             var dairies = (DairiesViewModel)await _app.Page("DairiesViewModel");
             await _app.Until(() => dairies.Dairies.Count, n => n == 3);
             // Connected dairies come first, then invitations, then requests.
-            Assert.Equal(new[] { (101UL, RequestStatus.Connected), (102UL, RequestStatus.Invited), (103UL, RequestStatus.Requested) },
+            Assert.Equal(new[] { (101UL, RequestStatus.Connected), (102UL, RequestStatus.Invited), (103UL, RequestStatus.Submitted) },
                 dairies.Dairies.Select(d => (d.Summary.Id, d.AccessStatus.Status)).ToArray());
 
             _app.Host.Tab(1);

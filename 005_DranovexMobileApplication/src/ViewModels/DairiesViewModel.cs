@@ -320,7 +320,7 @@ namespace Dranovex.Mobile.Application.ViewModels
             // invited farm named "A".
             Dairies.ReplaceWith(dairyResult.OrderByDescending(d => d.AccessStatus == RequestStatus.Connected)
                                            .ThenByDescending(d => d.AccessStatus == RequestStatus.Invited)
-                                           .ThenByDescending(d => d.AccessStatus == RequestStatus.Requested)
+                                           .ThenByDescending(d => d.AccessStatus == RequestStatus.Submitted)
                                            .ThenBy(d => d.Name).Select(d => new DairySummaryViewModel(d)));
         }
 

@@ -31,7 +31,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                     // The background is the foreground colour at 15% alpha.
                     BackgroundColor = ForegroundColor.WithAlpha(0.15f);
                     break;
-                case RequestStatus.Requested:
+                case RequestStatus.Submitted:
                     Description = LocalizedResources.Dairy_Requested;
                     ForegroundColor = themeMngr?.Pear ?? new MvxColor(214, 222, 35, 255);
                     BackgroundColor = ForegroundColor.WithAlpha(0.15f);
@@ -60,8 +60,8 @@ namespace Dranovex.Mobile.Application.ViewModels
         /// <summary>
         /// Access can be requested only when there is no request yet or the last one was rejected.
         /// </summary>
-        public bool CanRequestAccess => Status == RequestStatus.NotSet || Status == RequestStatus.AccessRequestDeclined;
-        public bool HasPendingRequest => Status == RequestStatus.Requested;
+        public bool CanRequestAccess => Status == RequestStatus.NotSet || Status == RequestStatus.Rejected;
+        public bool HasPendingRequest => Status == RequestStatus.Submitted;
         public bool HasPendingInvite => Status == RequestStatus.Invited;
     }
 }

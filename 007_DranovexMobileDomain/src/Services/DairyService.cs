@@ -88,9 +88,9 @@ namespace Dranovex.Mobile.Domain.Services
             });
             if (myDairiesResult?.IsSuccessResult != false)
             {
-                // Only Connected, Requested and Invited access states are cached. Any other status is
+                // Only Accepted, Sent and Invited access states are cached. Any other status is
                 // dropped from the local list.
-                var myDairies = myDairiesResult.SuccessValue?.Items.Where(d => new[] { RequestStatus.Connected, RequestStatus.Requested, RequestStatus.Invited }.Contains(d.AccessStatus)).ToList();
+                var myDairies = myDairiesResult.SuccessValue?.Items.Where(d => new[] { RequestStatus.Connected, RequestStatus.Sent, RequestStatus.Invited }.Contains(d.AccessStatus)).ToList();
                 // Snapshot the cached rows before the delete below, because both the metadata
                 // carry-over and the new-dairy check read from it.
                 var outdatesDairies = _dbContext.GetMyDairies(user.Id).FindAll().ToList();

@@ -15,6 +15,7 @@ namespace Dranovex.Models.Ops
         InviteCanceled = 7,
 
         Connected = 99,
-        NotConnected = 100
+        NotConnected = 100,
+        Sent = 8
     }
 }
