@@ -195,18 +195,15 @@ namespace Dranovex.Tests
         }
 
         [Fact]
-        public async Task ConceptionDate_ChosenFromAPreviousBreedingOnAPregEventIsSentWithIt()
+        public async Task ConceptionDate_ChosenFromAPreviousBreedingOnACDateEventIsSentWithIt()
         {
             var herd = _app.Store.Herds[101];
             var at = herd.Cows.FindIndex(c => c.Cow.CowNumber == 103);
             var saved = DranovexApi.Store.As<DranovexApi.CowRec>(herd.Cows[at]);
             try
             {
-                var entry = await OpenEvent("PREG");
+                var entry = await OpenEvent("CDATE");
                 await Search("103");
-                // The seed holds no heat date for cow 103: the rules warn, and continuing adds her.
-                await _app.Screen("MorpheusDialogViewModel");
-                await _app.Host.Tap("PrimaryActionCommand");
                 var row = await _app.Until(() => entry.Events.FirstOrDefault(), r => r != null);
                 await Cell(row, "Conception date", "ConceptionDateViewModel");
                 var cdat = (ConceptionDateViewModel)_app.Host.Screen;
@@ -220,7 +217,7 @@ namespace Dranovex.Tests
                 await _app.Host.Tap("SecondaryActionCommand");
                 await processing;
                 var cow = herd.Cows[at];
-                Assert.Single(cow.Events, e => e.EventName == "PREG" && e.EventDate.Date == DateTime.Today);
+                Assert.Single(cow.Events, e => e.EventName == "CDATE" && e.EventDate.Date == DateTime.Today);
                 Assert.Equal(new DateTime(2024, 4, 5), cow.Cow.ConceptionDate?.Date);
             }
             finally { herd.Cows[at] = saved; }

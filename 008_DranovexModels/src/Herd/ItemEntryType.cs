@@ -50,6 +50,11 @@ namespace Dranovex.Models.Herd
         List = 208,
         Lookup = 209,
         SwitchTrue = 210,
-        SwitchFalse = 211
+        SwitchFalse = 211,
+        YesNo = 212,
+        Plan = 213,
+        Rule = 214,
+        Inv = 215,
+        Donor = 216
     }
 }

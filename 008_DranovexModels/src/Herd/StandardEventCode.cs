@@ -80,6 +80,7 @@ namespace Dranovex.Models.Herd
         InseminationFlushed = 3100,
         FlushInventory = 3101,
         TXFXR = 3102,
-        RechkOk = 3103
+        RechkOk = 3103,
+        CDate = 3104
     }
 }

@@ -57,7 +57,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
                             // Only the ConceptionDate item of a CDate event gets the conception
                             // date screen. Every other date item, including ConceptionDate on
                             // other events, uses the plain date picker.
-                            if (itemNum == StandardItemNumber.CDAT && CurrentEvent.EventCode == (int)StandardEventCode.PREG)
+                            if (itemNum == StandardItemNumber.CDAT && CurrentEvent.EventCode == (int)StandardEventCode.CDate)
                                 return () => SelectCDateCommandExecuteAsync(itemNum);
                             else
                                 return () => DatePromptCommand(itemNum, entryType, valueType, itemName);
@@ -69,17 +69,17 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
                         default:
                             return () => SelectPromptCommandExecuteAsync(itemNum, entryType, ItemValueType.String);
                     }
-                case ItemEntryType.Picklist:
-                case ItemEntryType.ReproductionCode:
-                case ItemEntryType.BreedingCode:
-                case ItemEntryType.DisposalCode:
-                case ItemEntryType.Technician:
+                case ItemEntryType.List:
+                case ItemEntryType.YesNo:
+                case ItemEntryType.Plan:
+                case ItemEntryType.Rule:
+                case ItemEntryType.Inv:
                     return () => SelectCellCommandExecuteAsync(itemNum, entryType, valueType);
                 case ItemEntryType.Sire:
                     return SelectSireCommandExecuteAsync;
                 case ItemEntryType.Pen:
                     return SelectPenCommandExecuteAsync;
-                case ItemEntryType.Dam:
+                case ItemEntryType.Donor:
                     return SelectDonorCodeCommandExecuteAsync;
                 case ItemEntryType.Calf:
                     return () => SelectCalfCommandExecuteAsync(itemNum);
@@ -278,7 +278,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
             await _navigationService.Navigation.Navigate<CowSearchViewModel, object>(
             new EventChoiceSelection()
             {
-                Type = ItemEntryType.Dam,
+                Type = ItemEntryType.Donor,
                 ItemNumber = StandardItemNumber.EMBRYO_DONOR,
                 ValueType = ItemValueType.String,
                 Index = _indexDictionary[StandardItemNumber.EMBRYO_DONOR]
