@@ -105,13 +105,13 @@ namespace Dranovex.Tests
         }
 
         [Fact]
-        public void Mapper_ReadsCalvesOfAFreshEventAndLocksTheLactationUnderAProtocol()
+        public void Mapper_ReadsCalvesOfAParturitionAndLocksTheLactationOfAFreshEventUnderAProtocol()
         {
             var fresh = new DataEntry.EventChangeData { EventCode = (int)StandardEventCode.FRESH, Protocol = new DataEntry.ProtocolChangeData() };
-            var calf = new DataEntry.ItemChangeData { ItemNumber = (int)StandardItemNumber.CALF1, Value = "{\"CowNumber\":12,\"IsMale\":true}" };
+            var calf = new DataEntry.ItemChangeData { ItemNumber = (int)ItemType.BirthdayCalf, Value = "{\"CowNumber\":12,\"IsMale\":true}" };
             var lactation = new DataEntry.ItemChangeData { ItemNumber = (int)StandardItemNumber.LACT, Value = 2 };
 
-            var calfItem = calf.ToItemChangeData(fresh);
+            var calfItem = calf.ToItemChangeData(new DataEntry.EventChangeData { EventCode = (int)StandardEventCode.Parturition });
             Assert.Equal(12, Assert.IsType<CalfChangeData>(calfItem.Value).CowNumber);
             Assert.False(lactation.ToItemChangeData(fresh).IsEnabled);
             fresh.Protocol = null;

@@ -507,10 +507,10 @@ namespace Dranovex.Mobile.Domain.Mapper
                 EntryType = itemEventChange.EntryType,
                 ItemNumber = itemEventChange.ItemNumber,
                 Value = itemEventChange.Value != null &&
-                        eventChange.EventCode == (int)StandardEventCode.FRESH &&
-                        (itemEventChange.ItemNumber == (int)StandardItemNumber.CALF1 ||
-                         itemEventChange.ItemNumber == (int)StandardItemNumber.CALF2 ||
-                         itemEventChange.ItemNumber == (int)StandardItemNumber.CALF3)
+                        eventChange.EventCode == (int)StandardEventCode.Parturition &&
+                        (itemEventChange.ItemNumber == (int)ItemType.BirthdayCalf ||
+                         itemEventChange.ItemNumber == (int)ItemType.BirthdayHeifer ||
+                         itemEventChange.ItemNumber == (int)ItemType.BirthdayMaleCalf)
                             ? JsonConvert
                                 .DeserializeObject<Data.Entities.CalfChangeData>(itemEventChange.Value?.ToString())
                             : itemEventChange.Value,

@@ -167,6 +167,9 @@ namespace Dranovex.Models.Herd
         DateEntryIsIllegal = 2303,
         ReproductionCodeEntryIsIllegal = 2304,
         NumericEntryIsOutOfRange = 2305,
-        AnimalHasBeenSoldOrDied = 2306
+        AnimalHasBeenSoldOrDied = 2306,
+        BirthdayCalf = 2400,
+        BirthdayHeifer = 2401,
+        BirthdayMaleCalf = 2402
     }
 }

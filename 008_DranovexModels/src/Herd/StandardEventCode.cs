@@ -81,6 +81,7 @@ namespace Dranovex.Models.Herd
         FlushInventory = 3101,
         TXFXR = 3102,
         RechkOk = 3103,
-        CDate = 3104
+        CDate = 3104,
+        Parturition = 3105
     }
 }
