@@ -32,7 +32,12 @@ namespace Dranovex.Mobile.Data.Entities {
     CheckForResidue,
     EvaluateAndHold,
     ReadyForBeef,
-    TreatThisAnimal
+    TreatThisAnimal,
+    ToInject,
+    ToTreat,
+    ToCheck,
+    SynchMilk,
+    SynchBeef
   }
   #endregion Dairy Data
 }

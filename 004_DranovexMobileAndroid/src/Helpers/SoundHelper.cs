@@ -63,6 +63,10 @@ namespace Dranovex.Mobile.Android.Helpers
                     case HospitalListSounds.CheckForResidue: PlayCheckForResidue(); break;
                     case HospitalListSounds.EvaluateAndHold: PlayEvaluateAndHold(); break;
                     case HospitalListSounds.ReadyForBeef: PlayReadyForBeef(); break;
+                    case HospitalListSounds.ToInject: PlayDeviceDateEvents(); break;
+                    case HospitalListSounds.ToCheck: PlayEvaluateAndHold(); break;
+                    case HospitalListSounds.SynchMilk: PlayCheckForResidue(); break;
+                    case HospitalListSounds.SynchBeef: PlayReadyForBeef(); break;
                     default: PlayTreatThisAnimal(); break;
                 }
             }

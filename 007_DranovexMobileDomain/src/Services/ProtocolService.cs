@@ -343,29 +343,29 @@ namespace Dranovex.Mobile.Domain.Services
             {
                 // A day of 0 or less means the event date is still ahead.
                 if (currentDay <= 0)
-                    if (!_protocolSounds.Contains(HospitalListSounds.DeviceDateEvents))
-                        _protocolSounds.Add(HospitalListSounds.DeviceDateEvents);
+                    if (!_protocolSounds.Contains(HospitalListSounds.ToInject))
+                        _protocolSounds.Add(HospitalListSounds.ToInject);
 
                 if (isActive & treatThisAnimal)
-                    if (!_protocolSounds.Contains(HospitalListSounds.TreatThisAnimal))
-                        _protocolSounds.Add(HospitalListSounds.TreatThisAnimal);
+                    if (!_protocolSounds.Contains(HospitalListSounds.ToTreat))
+                        _protocolSounds.Add(HospitalListSounds.ToTreat);
 
                 // Treatment is over but milk withdrawal is still running, which matches the
                 // Checked status.
                 if (!treatThisAnimal && milkDate.HasValue &&
                     milkDate.Value.DateTime.Date > DateTimeOffset.Now.DateTime.Date)
-                    if (!_protocolSounds.Contains(HospitalListSounds.EvaluateAndHold))
-                            _protocolSounds.Add(HospitalListSounds.EvaluateAndHold);
+                    if (!_protocolSounds.Contains(HospitalListSounds.ToCheck))
+                            _protocolSounds.Add(HospitalListSounds.ToCheck);
             }
 
             // The withdrawal date is today.
             if (!treatThisAnimal && milkDate.HasValue && milkDate.Value.DateTime.Date == DateTimeOffset.Now.DateTime.Date)
-                if (!_protocolSounds.Contains(HospitalListSounds.CheckForResidue))
-                        _protocolSounds.Add(HospitalListSounds.CheckForResidue);
+                if (!_protocolSounds.Contains(HospitalListSounds.SynchMilk))
+                        _protocolSounds.Add(HospitalListSounds.SynchMilk);
 
             if (!treatThisAnimal && beefDate.HasValue && beefDate.Value.DateTime.Date == DateTimeOffset.Now.DateTime.Date)
-                if (!_protocolSounds.Contains(HospitalListSounds.ReadyForBeef))
-                        _protocolSounds.Add(HospitalListSounds.ReadyForBeef);
+                if (!_protocolSounds.Contains(HospitalListSounds.SynchBeef))
+                        _protocolSounds.Add(HospitalListSounds.SynchBeef);
         }
 
         private ProtocolAction ToProtocolAction(AnimalTaskDto x)
