@@ -251,6 +251,7 @@ namespace Dranovex.Mobile.Data.Entities {
     ErrorPreCorrection = 18,
     Valid = 19,
     Completed = 20,
+    ProcessError = 21,
   }
   #endregion Sync Server Status Enums
 }

@@ -201,7 +201,7 @@ namespace Dranovex.Mobile.Domain.Services
         public List<EventChangeData> GetEventChanges(int eventCode, ulong dairyId, ulong userId)
         {
             return _dbContext.EventChangeQueue.FindAll().Where(c => c.EventCode == eventCode && c.DairyId == dairyId && c.UserId == userId
-                                                                    && (c.Status == ChangeStatus.Valid || c.Status == ChangeStatus.Failed)).ToList();
+                                                                    && (c.Status == ChangeStatus.Valid || c.Status == ChangeStatus.ProcessError)).ToList();
         }
 
         public IList<EventEntryDefinition> LoadEventDefinitions()
@@ -280,7 +280,7 @@ namespace Dranovex.Mobile.Domain.Services
 
             var queueChanges = _dbContext.EventChangeQueue.FindAll().Where(c => c.EventCode == eventCode && c.DairyId == dairyId && c.UserId == userId
                                                                                     && c.Id == changeId
-                                                                                    && (c.Status == ChangeStatus.Completed || c.Status == ChangeStatus.Failed)
+                                                                                    && (c.Status == ChangeStatus.Completed || c.Status == ChangeStatus.ProcessError)
                                                                                     && c.ReadyToProcess).ToList();
 
             if (!queueChanges.Any())
@@ -343,7 +343,7 @@ namespace Dranovex.Mobile.Domain.Services
                 return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Processed, string.Empty);
 
             var queueChanges = _dbContext.EventChangeQueue.FindAll().Where(c => c.EventCode == eventCode && c.DairyId == dairyId && c.UserId == userId
-                                                                                    && (c.Status == ChangeStatus.Valid || c.Status == ChangeStatus.Failed)
+                                                                                    && (c.Status == ChangeStatus.Valid || c.Status == ChangeStatus.ProcessError)
                                                                                     && c.ReadyToProcess).ToList();
 
             if (!queueChanges.Any())
@@ -399,7 +399,7 @@ namespace Dranovex.Mobile.Domain.Services
                 return new Tuple<ProcessChangesStatus, string>(ProcessChangesStatus.Offline, string.Empty);
 
             var queueChanges = _dbContext.EventChangeQueue.FindAll().Where(c => c.DairyId == dairyId && c.UserId == userId
-                                                                                    && (c.Status == ChangeStatus.Valid || c.Status == ChangeStatus.Failed)
+                                                                                    && (c.Status == ChangeStatus.Valid || c.Status == ChangeStatus.ProcessError)
                                                                                     && c.ReadyToProcess).ToList();
 
             if (!queueChanges.Any())

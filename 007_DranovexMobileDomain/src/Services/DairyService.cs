@@ -159,7 +159,7 @@ namespace Dranovex.Mobile.Domain.Services
         /// <param name="dairyId">Dairy identifier.</param>
         public async Task<Address> FetchDairyAddressAsync(ulong dairyId)
         {
-            var restResult = await CallApi(_morpheusApiClient.Addresses.GetDairyAddressAsync(dairyId, AddressType.Default));
+            var restResult = await CallApi(_morpheusApiClient.Addresses.GetDairyAddressAsync(dairyId, AddressType.Main));
             return restResult?.SuccessValue?.ToAddress();
         }
 

@@ -8,6 +8,7 @@ namespace Dranovex.Models.Ops
         Undefined = 0,
         Default = 1,
         Shipping = 2,
-        Billing = 3
+        Billing = 3,
+        Main = 4
     }
 }
