@@ -175,6 +175,26 @@ namespace Dranovex.Tests
         }
 
         [Fact]
+        public async Task CowCard_AnAddedEventReachesTheBackend()
+        {
+            var herd = _app.Store.Herds[101];
+            var at = herd.Cows.FindIndex(c => c.Cow.CowNumber == 104);
+            var saved = DranovexApi.Store.As<DranovexApi.CowRec>(herd.Cows[at]);
+            try
+            {
+                await OpenCard(104);
+                await _app.Host.Tap("GoToAddEventCommand");
+                var events = (Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist.VetlistEventListViewModel)await _app.Screen("VetlistEventListViewModel");
+                await _app.Until(() => events.List.Count, n => n > 0);
+                await _app.Host.Tap("SelectEventCommand", "@List[" + events.List.ToList().FindIndex(e => e.EventName == "VACC") + "]");
+                await _app.Screen("AddEventViewModel");
+                await _app.Host.Tap("SaveCommand");
+                Assert.Equal(1, await _app.Until(() => herd.Cows[at].Events.Count(e => e.EventName == "VACC" && e.EventDate.Date == DateTime.Today), n => n == 1));
+            }
+            finally { herd.Cows[at] = saved; }
+        }
+
+        [Fact]
         public async Task EditCowItems_SavesTheChangedPenAndRemarkAndRefusesAValueOutOfRange()
         {
             // The backend's cow is put back afterwards, for the tests that read the herd as seeded.
