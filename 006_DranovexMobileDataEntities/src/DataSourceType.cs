@@ -14,6 +14,9 @@ namespace Dranovex.Mobile.Data.Entities {
     OpenTask = 1,
     Worklist = 2,
     Index = 3,
+    Local = 4,
+    DataBase = 5,
+    Search = 6,
   }
   #endregion Misc
 }

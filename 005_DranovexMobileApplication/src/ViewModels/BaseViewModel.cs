@@ -233,7 +233,7 @@ namespace Dranovex.Mobile.Application.ViewModels
 
                 if (cow != null)
                 {
-                    NavigationService.DataSourceCowcard = DataSourceType.Herd;
+                    NavigationService.DataSourceCowcard = DataSourceType.DataBase;
                     NavigationService.CurrentCow = new CowViewModel(cow, herdService);
                     await NavigationService.Navigation.Navigate<CowCardViewModel>();
                 }

@@ -307,7 +307,7 @@ namespace Dranovex.Mobile.Application.ViewModels
 
                 await NavigationService.Navigation.Close(this);
 
-                NavigationService.DataSourceCowcard = DataSourceType.Herd;
+                NavigationService.DataSourceCowcard = DataSourceType.Search;
                 // The cow card is opened only when the search was started from outside a cow card,
                 // event entry or event item. Otherwise the screen just closes back to its caller.
                 if (!ComesFromCowCard && !ComesFromEventEntry && EventItem == null)

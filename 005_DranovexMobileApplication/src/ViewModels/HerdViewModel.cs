@@ -248,7 +248,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                         // This log line reads cow.Pen.Id, so a fetched cow without a pen ends up
                         // in the catch and no navigation happens.
                         NavigationService.FirebaseTracker?.AddLog($"{nameof(HerdViewModel)} - Selected cow - CowId: {cow.Id} - CowNumber: {cow.CowNumber} - PenId: {cow.Pen.Id}", PriorityLevel.Trace, Tags.Trace);
-                        NavigationService.DataSourceCowcard = DataSourceType.Herd;
+                        NavigationService.DataSourceCowcard = DataSourceType.Local;
                         NavigationService.CurrentCow = new CowViewModel(cow, _herdService);
                         await NavigationService.Navigation.Navigate<CowCardViewModel>();
                     }

@@ -264,7 +264,7 @@ namespace Dranovex.Mobile.Application.ViewModels
         {
             // After a tag assignment the cow card reads local data, so it shows the new assignment
             // without a server round trip.
-            NavigationService.DataSourceCowcard = DataSourceType.Herd;
+            NavigationService.DataSourceCowcard = DataSourceType.Local;
 
             // Only the default tabs flow opens the cow card. Other flows only switch the data
             // source.

@@ -335,7 +335,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
                 _navigationService.DisableCowNavigation = true;
                 _navigationService.RetainScannerStatus = true;
                 _navigationService.FromEvents = true;
-                _navigationService.DataSourceCowcard = DataSourceType.Herd;
+                _navigationService.DataSourceCowcard = DataSourceType.Local;
                 await _navigationService.Navigation.Navigate<CowCardViewModel>();
             }
             else
