@@ -14,7 +14,10 @@ namespace Dranovex.Mobile.Data.Entities {
     OpenTask = 1,
     Worklist = 2,
     Index = 3,
-    FromDairy = 4,
+    Local = 4,
+    DataBase = 5,
+    Search = 6,
+    FromDairy = 7,
   }
   #endregion Misc
 }

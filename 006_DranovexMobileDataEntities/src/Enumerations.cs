@@ -53,6 +53,8 @@ namespace Dranovex.Mobile.Data.Entities {
     /// Connected is set apart at 100 so request states 1 to 8 can grow without colliding with it.
     /// </summary>
     Connected = 100,
+    Submitted = 9,
+    Rejected = 101,
   }
 
   /// <summary>
@@ -127,7 +129,9 @@ namespace Dranovex.Mobile.Data.Entities {
     /// </summary>
     Active = 0,
     Sold = 10,
-    Dead = 20
+    Dead = 20,
+    SoldSoon = 30,
+    Healthy = 40
   }
 
   /// <summary>
@@ -203,7 +207,20 @@ namespace Dranovex.Mobile.Data.Entities {
     // Kept in the queue while the device is offline.
     Offline,
     OfflineAlreadyUsedPen,
-    OfflineAlreadyUsedEmbryo
+    OfflineAlreadyUsedEmbryo,
+    NfcAlreadyUsed,
+    PartiallySucceeded,
+    Success,
+    NetworkError,
+    PartialError,
+    Blocked,
+    Error,
+    ProcessChangesReturnedEmpty,
+    ProcessHandledOutcomeHasErrors,
+    UnexpectedError,
+    ProcessUnexpectedlyCanceled,
+    OutcomeIsNull,
+    Processed
   }
   #endregion Miscellaneous Enums
 
@@ -238,6 +255,7 @@ namespace Dranovex.Mobile.Data.Entities {
     ErrorPreCorrection = 18,
     Valid = 19,
     Completed = 20,
+    ProcessError = 21,
     None = 30,
     ToBeProcessed = 31,
     Draft = 32,

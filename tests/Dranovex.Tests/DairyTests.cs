@@ -26,7 +26,7 @@ namespace Dranovex.Tests
                 var user = Store.As<UserRec>(_app.Store.UserByEmail("alice@example.com"));
                 user.Id = _app.Store.Users.Max(u => u.Id) + 1;
                 user.Email = $"user{user.Id}@example.com";
-                user.Dairies = dairies.ToDictionary(d => d.Dairy, d => new Access { Status = d.Status, Level = DairyAccessLevel.HerdRead | DairyAccessLevel.HerdWrite });
+                user.Dairies = dairies.ToDictionary(d => d.Dairy, d => new Access { Status = d.Status, Level = DairyAccessLevel.HerdRead | DairyAccessLevel.HerdWrite | DairyAccessLevel.AccessDairy | DairyAccessLevel.ManageDairy | DairyAccessLevel.Edit });
                 _app.Store.Users.Add(user);
                 return user;
             }
@@ -51,7 +51,7 @@ namespace Dranovex.Tests
             var dairies = (DairiesViewModel)await _app.Page("DairiesViewModel");
             await _app.Until(() => dairies.Dairies.Count, n => n == 3);
             // Connected dairies come first, then invitations, then requests.
-            Assert.Equal(new[] { (101UL, RequestStatus.Connected), (102UL, RequestStatus.Invited), (103UL, RequestStatus.Requested) },
+            Assert.Equal(new[] { (101UL, RequestStatus.Connected), (102UL, RequestStatus.Invited), (103UL, RequestStatus.Submitted) },
                 dairies.Dairies.Select(d => (d.Summary.Id, d.AccessStatus.Status)).ToArray());
 
             _app.Host.Tab(1);

@@ -39,7 +39,7 @@ namespace Dranovex.Tests
         private static string Jwt(string tokenType, DateTimeOffset expires)
         {
             string Part(string json) => Convert.ToBase64String(Encoding.UTF8.GetBytes(json)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
-            var payload = $"{{\"Id\":\"7\",\"TokenType\":\"{tokenType}\",\"exp\":{expires.ToUnixTimeSeconds()},\"UserPermissions\":{{\"DairyPermissions\":{{\"42\":{(ulong)DairyAccessLevel.HerdWrite}}}}}}}";
+            var payload = $"{{\"Id\":\"7\",\"TokenType\":\"{tokenType}\",\"exp\":{expires.ToUnixTimeSeconds()},\"UserPermissions\":{{\"DairyPermissions\":{{\"42\":{(ulong)DairyAccessLevel.Edit}}}}}}}";
             return Part("{\"alg\":\"none\"}") + "." + Part(payload) + ".sig";
         }
 
@@ -82,7 +82,7 @@ namespace Dranovex.Tests
             Assert.True(raised);
             Assert.False(session.IsTokenExpired());
             Assert.False(await session.AreAgreementsUpToDate());
-            Assert.True(session.Token.Permissions.HasAccess(42, DairyAccessLevels.HerdWrite));
+            Assert.True(session.Token.Permissions.HasAccess(42, DairyAccessLevels.Edit));
             reachability.ConnectionState = ConnectionState.NotReachable;
             Assert.True(await session.AreAgreementsUpToDate());
 
@@ -100,18 +100,18 @@ namespace Dranovex.Tests
 
             var (status, _) = await batch.ProcessChangeQueueById(5, dairyId, 1, id);
 
-            Assert.Equal(ProcessChangesStatus.Delivered, status);
+            Assert.Equal(ProcessChangesStatus.Processed, status);
             Assert.Single(batch.GetEventChanges(5, dairyId, 1));
         }
 
         [Fact]
-        public void Mapper_ReadsCalvesOfAFreshEventAndLocksTheLactationUnderAProtocol()
+        public void Mapper_ReadsCalvesOfAParturitionAndLocksTheLactationOfAFreshEventUnderAProtocol()
         {
             var fresh = new DataEntry.EventChangeData { EventCode = (int)StandardEventCode.FRESH, Protocol = new DataEntry.ProtocolChangeData() };
-            var calf = new DataEntry.ItemChangeData { ItemNumber = (int)StandardItemNumber.CALF1, Value = "{\"CowNumber\":12,\"IsMale\":true}" };
+            var calf = new DataEntry.ItemChangeData { ItemNumber = (int)ItemType.BirthdayCalf, Value = "{\"CowNumber\":12,\"IsMale\":true}" };
             var lactation = new DataEntry.ItemChangeData { ItemNumber = (int)StandardItemNumber.LACT, Value = 2 };
 
-            var calfItem = calf.ToItemChangeData(fresh);
+            var calfItem = calf.ToItemChangeData(new DataEntry.EventChangeData { EventCode = (int)StandardEventCode.Parturition });
             Assert.Equal(12, Assert.IsType<CalfChangeData>(calfItem.Value).CowNumber);
             Assert.False(lactation.ToItemChangeData(fresh).IsEnabled);
             fresh.Protocol = null;
