@@ -1,6 +1,13 @@
 namespace Dranovex.Models.Ops
 {
     /// <summary>
+    /// Marker interface for feature payloads.
+    /// </summary>
+    public partial interface IFeatureData
+    {
+    }
+
+    /// <summary>
     /// Feature flags for each product; the same type name is resolved by namespace.
     /// </summary>
     public class FeatureData : IFeatureData

@@ -10,7 +10,7 @@ namespace Dranovex.Models.Ops
     /// System uses the ProductFeatures type from Dranovex.Models.Ops; the others are qualified by
     /// namespace to tell apart the types that share that name.
     /// </summary>
-    public interface IFeatureData
+    public partial interface IFeatureData
     {
         ProductFeatures System { get; set; }
 
