@@ -82,9 +82,9 @@ namespace Dranovex.Mobile.Application.Helpers
             // the event comes from a herd, stored or local event list or from the cow card.
             if (_batchEntryService.AddEventProtocol(_navigationService.CurrentEvent.DairyCowId, _navigationService.CurrentEvent.EventCode,
                 _navigationService.CurrentDairySummary.Id, _navigationService.CurrentUser.User.Id, protocol)
-                || _navigationService?.CurrentList?.ListType == WorklistType.Veterinary
-                || _navigationService?.CurrentList?.ListType == WorklistType.Hospital
-                || _navigationService?.CurrentList?.ListType == WorklistType.Event || _navigationService.AddEventFromCowcard)
+                || _navigationService?.CurrentList?.ListType == WorklistType.HerdEvents
+                || _navigationService?.CurrentList?.ListType == WorklistType.StoredEvents
+                || _navigationService?.CurrentList?.ListType == WorklistType.LocalEvents || _navigationService.AddEventFromCowcard)
             {
                 //set data change on remark
                 if (protocolAction.RemarkTemplate != null
@@ -105,9 +105,9 @@ namespace Dranovex.Mobile.Application.Helpers
 
                         if (_batchEntryService.AddEventItemChange(_navigationService.CurrentEvent.DairyCowId, _navigationService.CurrentEvent.EventCode,
                             _navigationService.CurrentDairySummary.Id, _navigationService.CurrentUser.User.Id, remarkChange)
-                            || _navigationService?.CurrentList?.ListType == WorklistType.Veterinary
-                            || _navigationService?.CurrentList?.ListType == WorklistType.Hospital
-                            || _navigationService?.CurrentList?.ListType == WorklistType.Event || _navigationService.AddEventFromCowcard)
+                            || _navigationService?.CurrentList?.ListType == WorklistType.HerdEvents
+                            || _navigationService?.CurrentList?.ListType == WorklistType.StoredEvents
+                            || _navigationService?.CurrentList?.ListType == WorklistType.LocalEvents || _navigationService.AddEventFromCowcard)
                         {
                             // Any earlier remark change is removed first, so Items holds at most
                             // one entry per item number.
@@ -153,9 +153,9 @@ namespace Dranovex.Mobile.Application.Helpers
 
                         if (_batchEntryService.AddEventItemChange(_navigationService.CurrentEvent.DairyCowId, _navigationService.CurrentEvent.EventCode,
                             _navigationService.CurrentDairySummary.Id, _navigationService.CurrentUser.User.Id, penChange)
-                            || _navigationService?.CurrentList?.ListType == WorklistType.Veterinary
-                            || _navigationService?.CurrentList?.ListType == WorklistType.Hospital
-                            || _navigationService?.CurrentList?.ListType == WorklistType.Event || _navigationService.AddEventFromCowcard)
+                            || _navigationService?.CurrentList?.ListType == WorklistType.HerdEvents
+                            || _navigationService?.CurrentList?.ListType == WorklistType.StoredEvents
+                            || _navigationService?.CurrentList?.ListType == WorklistType.LocalEvents || _navigationService.AddEventFromCowcard)
                         {
                             // Any earlier pen change is removed first, so only one pen entry
                             // remains.

@@ -143,9 +143,9 @@ namespace Dranovex.Mobile.Application.ViewModels
 				// added regardless.
 				if (_batchEntryService.AddEventItemChange(NavigationService.CurrentEvent.DairyCowId, NavigationService.CurrentEvent.EventCode, NavigationService.CurrentDairySummary.Id,
 						NavigationService.CurrentUser.User.Id, itemChange) ||
-					NavigationService.CurrentList?.ListType == WorklistType.Veterinary ||
-					NavigationService.CurrentList?.ListType == WorklistType.Hospital ||
-					NavigationService.CurrentList?.ListType == WorklistType.Event ||
+					NavigationService.CurrentList?.ListType == WorklistType.FemaleWorkList ||
+					NavigationService.CurrentList?.ListType == WorklistType.PregnancyWorkList ||
+					NavigationService.CurrentList?.ListType == WorklistType.SearchWorkList ||
 					NavigationService.AddEventFromCowcard)
 					NavigationService.CurrentEvent.Items.Add(itemChange);
 			}

@@ -90,9 +90,9 @@ namespace Dranovex.Mobile.Application.ViewModels
                 // AddEventFromCowcard decides; for any other list type the change is always kept
                 // in the event.
                 var addEventFromCowCardOrWorklistList = NavigationService.CurrentList is null ||
-                    NavigationService.CurrentList.ListType == WorklistType.Veterinary ||
-                    NavigationService.CurrentList.ListType == WorklistType.Todo||
-                    NavigationService.CurrentList.ListType == WorklistType.Event
+                    NavigationService.CurrentList.ListType == WorklistType.Cowcard ||
+                    NavigationService.CurrentList.ListType == WorklistType.todays||
+                    NavigationService.CurrentList.ListType == WorklistType.Buildcard
                     ? NavigationService.AddEventFromCowcard
                     : true;
                 // The service call runs first and always runs; the change is added to the event if

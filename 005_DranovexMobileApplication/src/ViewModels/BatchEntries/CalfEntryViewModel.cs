@@ -681,9 +681,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 // The event is updated in memory when the service accepts the change, or for these
                 // list types and cow card entry even when it does not.
                 if (_batchEntryService.AddEventItemChange(NavigationService.CurrentEvent.DairyCowId, NavigationService.CurrentEvent.EventCode, NavigationService.CurrentDairySummary.Id, NavigationService.CurrentUser.User.Id, itemNoInformation)
-                    || NavigationService?.CurrentList?.ListType == WorklistType.Veterinary
-                    || NavigationService?.CurrentList?.ListType == WorklistType.Hospital
-                    || NavigationService?.CurrentList?.ListType == WorklistType.Event
+                    || NavigationService?.CurrentList?.ListType == WorklistType.SingleBarcode
+                    || NavigationService?.CurrentList?.ListType == WorklistType.LocalHerd
+                    || NavigationService?.CurrentList?.ListType == WorklistType.Treatment
                     || NavigationService.AddEventFromCowcard)
                 {
                     EventItemChangeViewModel currentEvent = NavigationService.CurrentEvent;
@@ -714,7 +714,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                         // card, which short-circuits the condition.
                         if ((ItemID != null &&
                            (_batchEntryService.AddEventItemChange(NavigationService.CurrentEvent.DairyCowId, NavigationService.CurrentEvent.EventCode, NavigationService.CurrentDairySummary.Id, NavigationService.CurrentUser.User.Id,
-                              itemChange) || NavigationService?.CurrentList?.ListType == WorklistType.Veterinary || NavigationService?.CurrentList?.ListType == WorklistType.Hospital || NavigationService?.CurrentList?.ListType == WorklistType.Event)) || NavigationService.AddEventFromCowcard)
+                              itemChange) || NavigationService?.CurrentList?.ListType == WorklistType.SingleBarcode || NavigationService?.CurrentList?.ListType == WorklistType.LocalHerd || NavigationService?.CurrentList?.ListType == WorklistType.Treatment)) || NavigationService.AddEventFromCowcard)
                         {
                             EventItemChangeViewModel currentEvent = NavigationService.CurrentEvent;
                             ItemChangeData itemChangess = currentEvent?.Items?.FirstOrDefault(x => x.ItemNumber == itemChange.ItemNumber);

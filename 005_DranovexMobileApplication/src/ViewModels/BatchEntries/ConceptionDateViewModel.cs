@@ -377,9 +377,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                                                         NavigationService.CurrentDairySummary.Id,
                                                         NavigationService.CurrentUser.User.Id,
                                                         itemChange) == false
-                    && NavigationService?.CurrentList?.ListType != WorklistType.Veterinary
-                    && NavigationService?.CurrentList?.ListType != WorklistType.Hospital
-                    && NavigationService?.CurrentList?.ListType != WorklistType.Event)
+                    && NavigationService?.CurrentList?.ListType != WorklistType.BatchEntry
+                    && NavigationService?.CurrentList?.ListType != WorklistType.QuickAdd
+                    && NavigationService?.CurrentList?.ListType != WorklistType.BatchDataEntry)
                     || NavigationService.AddEventFromCowcard)
             {
                 NavigationService.CurrentEvent.Items.Add(itemChange);

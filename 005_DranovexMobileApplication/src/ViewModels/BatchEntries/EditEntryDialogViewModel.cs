@@ -171,9 +171,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                         _navigationService.CurrentEvent.EventCode,
                         _navigationService.CurrentDairySummary.Id,
                         _navigationService.CurrentUser.User.Id,
-                        itemChange) || _navigationService?.CurrentList?.ListType == WorklistType.Hospital ||
+                        itemChange) || _navigationService?.CurrentList?.ListType == WorklistType.Breeder ||
                                          _navigationService?.CurrentList?.ListType == WorklistType.Veterinary ||
-                                         _navigationService?.CurrentList?.ListType == WorklistType.Event ||
+                                         _navigationService?.CurrentList?.ListType == WorklistType.ProvenResults ||
                                         _navigationService.AddEventFromCowcard
                         )
                     _navigationService.CurrentEvent.Items.Add(itemChange);

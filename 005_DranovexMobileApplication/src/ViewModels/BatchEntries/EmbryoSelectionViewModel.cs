@@ -555,9 +555,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 // was added from the cow card.
                 if (!_batchEntryService.AddEventItemChange(NavigationService.CurrentEvent.DairyCowId, NavigationService.CurrentEvent.EventCode,
                     NavigationService.CurrentDairySummary.Id, NavigationService.CurrentUser.User.Id, itemChange) ||
-                    (NavigationService?.CurrentList?.ListType == WorklistType.Veterinary ||
-                     NavigationService?.CurrentList?.ListType == WorklistType.Hospital ||
-                     NavigationService?.CurrentList?.ListType == WorklistType.Event
+                    (NavigationService?.CurrentList?.ListType == WorklistType.DescriptiveMating ||
+                     NavigationService?.CurrentList?.ListType == WorklistType.TimedMating ||
+                     NavigationService?.CurrentList?.ListType == WorklistType.StaticStatus
                      || NavigationService.AddEventFromCowcard))
                     NavigationService.CurrentEvent.Items.Add(itemChange);
 

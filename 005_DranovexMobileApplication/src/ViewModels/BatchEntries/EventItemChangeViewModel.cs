@@ -203,7 +203,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
         /// <summary>
         /// A protocol is shown only on worklist-type lists, even when one is set.
         /// </summary>
-        public bool HasProtocol => CurrentProtocol != null && _navigationService.CurrentList.ListType == WorklistType.General;
+        public bool HasProtocol => CurrentProtocol != null && _navigationService.CurrentList.ListType == WorklistType.Worklist;
 
         public string Protocol => CurrentProtocol != null
             ? string.Format(LocalizedResources.Vetlist_Protocol_Label, CurrentProtocol.ProtocolName)

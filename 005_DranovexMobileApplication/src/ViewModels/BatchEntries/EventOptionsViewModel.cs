@@ -418,9 +418,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 // If the save fails, the change is still applied to the current event when it was
                 // opened from the cow card or from a sort, batch or calving list.
                 currentEvent = NavigationService.AddEventFromCowcard
-                    || (NavigationService?.CurrentList?.ListType == WorklistType.Veterinary
-                    || NavigationService?.CurrentList?.ListType == WorklistType.Hospital
-                    || NavigationService?.CurrentList?.ListType == WorklistType.Event);
+                    || (NavigationService?.CurrentList?.ListType == WorklistType.SortList
+                    || NavigationService?.CurrentList?.ListType == WorklistType.BatchList
+                    || NavigationService?.CurrentList?.ListType == WorklistType.CalvingList);
             }
             else
             {

@@ -416,9 +416,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
             if (_batchEntryService.AddEventProtocol(_navigationService.CurrentEvent.DairyCowId,
                     _navigationService.CurrentEvent.EventCode, _navigationService.CurrentDairySummary.Id,
                     _navigationService.CurrentUser.User.Id, _navigationService.CurrentEvent.CurrentProtocol) ||
-                _navigationService?.CurrentList?.ListType == WorklistType.Veterinary ||
-                _navigationService?.CurrentList?.ListType == WorklistType.Hospital ||
-                _navigationService?.CurrentList?.ListType == WorklistType.Event ||
+                _navigationService?.CurrentList?.ListType == WorklistType.BatchRegister ||
+                _navigationService?.CurrentList?.ListType == WorklistType.Custom ||
+                _navigationService?.CurrentList?.ListType == WorklistType.DairyNeedGave ||
                 _navigationService.AddEventFromCowcard)
             {
                 // With an empty protocol remark there is nothing to fill in. The pen change is
@@ -465,9 +465,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                         if (_batchEntryService.AddEventItemChange(_navigationService.CurrentEvent.DairyCowId,
                                 _navigationService.CurrentEvent.EventCode, _navigationService.CurrentDairySummary.Id,
                                 _navigationService.CurrentUser.User.Id, remarkChange) ||
-                            _navigationService?.CurrentList?.ListType == WorklistType.Veterinary ||
-                            _navigationService?.CurrentList?.ListType == WorklistType.Hospital ||
-                            _navigationService?.CurrentList?.ListType == WorklistType.Event ||
+                            _navigationService?.CurrentList?.ListType == WorklistType.BatchRegister ||
+                            _navigationService?.CurrentList?.ListType == WorklistType.Custom ||
+                            _navigationService?.CurrentList?.ListType == WorklistType.DairyNeedGave ||
                             _navigationService.AddEventFromCowcard)
                         {
                             // This keeps at most one item 21 in the event by replacing any earlier
@@ -514,9 +514,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                         if (_batchEntryService.AddEventItemChange(_navigationService.CurrentEvent.DairyCowId,
                                 _navigationService.CurrentEvent.EventCode, _navigationService.CurrentDairySummary.Id,
                                 _navigationService.CurrentUser.User.Id, penChange) ||
-                            _navigationService?.CurrentList?.ListType == WorklistType.Veterinary ||
-                            _navigationService?.CurrentList?.ListType == WorklistType.Hospital ||
-                            _navigationService?.CurrentList?.ListType == WorklistType.Event ||
+                            _navigationService?.CurrentList?.ListType == WorklistType.BatchRegister ||
+                            _navigationService?.CurrentList?.ListType == WorklistType.Custom ||
+                            _navigationService?.CurrentList?.ListType == WorklistType.DairyNeedGave ||
                             _navigationService.AddEventFromCowcard)
                         {
                             var itemToDelete = _navigationService.CurrentEvent.Items.FirstOrDefault(x =>

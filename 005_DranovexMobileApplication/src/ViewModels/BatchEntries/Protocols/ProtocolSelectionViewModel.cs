@@ -244,9 +244,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                 NavigationService.CurrentEvent.EventCode,
                 NavigationService.CurrentDairySummary.Id,
                 NavigationService.CurrentUser.User.Id, protocolChange)
-                    || NavigationService?.CurrentList?.ListType == WorklistType.Veterinary
-                    || NavigationService?.CurrentList?.ListType == WorklistType.Hospital
-                    || NavigationService?.CurrentList?.ListType == WorklistType.Event
+                    || NavigationService?.CurrentList?.ListType == WorklistType.MultiProtocol
+                    || NavigationService?.CurrentList?.ListType == WorklistType.MultiTreatment
+                    || NavigationService?.CurrentList?.ListType == WorklistType.Protocol
                     || NavigationService.AddEventFromCowcard)
             {
                 // A non-blank remark replaces any earlier remark item. A blank remark removes the
@@ -270,8 +270,8 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                         NavigationService.CurrentEvent.EventCode,
                         NavigationService.CurrentDairySummary.Id,
                         NavigationService.CurrentUser.User.Id, remarkChange)
-                            || NavigationService?.CurrentList?.ListType == WorklistType.Hospital
-                            || NavigationService?.CurrentList?.ListType == WorklistType.Event
+                            || NavigationService?.CurrentList?.ListType == WorklistType.MultiTreatment
+                            || NavigationService?.CurrentList?.ListType == WorklistType.Protocol
                             || NavigationService.AddEventFromCowcard)
                         {
                             // Any earlier item with the same number is removed before the new one
@@ -324,9 +324,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                         NavigationService.CurrentEvent.EventCode,
                         NavigationService.CurrentDairySummary.Id,
                         NavigationService.CurrentUser.User.Id, penChange)
-                            || NavigationService?.CurrentList?.ListType == WorklistType.Hospital
-                            || NavigationService?.CurrentList?.ListType == WorklistType.Event
-                            || NavigationService?.CurrentList?.ListType == WorklistType.Veterinary
+                            || NavigationService?.CurrentList?.ListType == WorklistType.MultiTreatment
+                            || NavigationService?.CurrentList?.ListType == WorklistType.Protocol
+                            || NavigationService?.CurrentList?.ListType == WorklistType.MultiProtocol
                             || NavigationService.AddEventFromCowcard)
                         {
                             // Any earlier pen item is removed first, so the event keeps at most
