@@ -413,6 +413,7 @@ namespace Dranovex.Models.Herd
         StruggleDetGradeLevel = 9409,
         MetricWeight = 9100,
         GestDaysMonths = 9101,
-        Takings = 9102
+        Takings = 9102,
+        AISireName = 9103
     }
 }

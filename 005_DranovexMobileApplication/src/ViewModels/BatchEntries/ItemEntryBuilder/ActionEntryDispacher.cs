@@ -167,8 +167,8 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
         {
             if (_indexDictionary.ContainsKey(StandardItemNumber.SIR1))
                 return _indexDictionary[StandardItemNumber.SIR1];
-            if (_indexDictionary.ContainsKey(StandardItemNumber.SIR2))
-                return _indexDictionary[StandardItemNumber.SIR2];
+            if (_indexDictionary.ContainsKey(StandardItemNumber.AISireName))
+                return _indexDictionary[StandardItemNumber.AISireName];
             return null;
         }
 
