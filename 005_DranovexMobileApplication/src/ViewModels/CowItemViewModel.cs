@@ -115,7 +115,7 @@ namespace Dranovex.Mobile.Application.ViewModels
 					case KnownItemTypes.Float:
 						if (float.TryParse(item.Value, out var result))
 						{
-							if (item.UnitOfMeasure == ItemUnitOfMeasure.Weight)
+							if (item.UnitOfMeasure == ItemUnitOfMeasure.KG)
 								result = result.WeightInUserSystem();
 							itemValue = _typesFloatWithFormatDoubleDigit.Contains(_itemType)
 								? $"{result:F2}"
@@ -124,7 +124,7 @@ namespace Dranovex.Mobile.Application.ViewModels
 
 						break;
 					default:
-						itemValue = item.UnitOfMeasure == ItemUnitOfMeasure.Weight
+						itemValue = item.UnitOfMeasure == ItemUnitOfMeasure.KG
                             ? Convert.ToInt32(item.Value).WeightInUserSystem().ToString()
 							: item.Value;
 						break;

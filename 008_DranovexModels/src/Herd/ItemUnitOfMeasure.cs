@@ -14,6 +14,7 @@ namespace Dranovex.Models.Herd
         Weight = 6,
         Percentage = 7,
         MilligramsPerDeciliter = 8,
-        Months = 9
+        Months = 9,
+        KG = 10
     }
 }
