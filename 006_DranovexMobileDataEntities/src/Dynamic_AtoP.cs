@@ -108,7 +108,12 @@ namespace Dranovex.Mobile.Data.Entities {
     EarlyPd = 22,
     SuspectPregnant = 23,
     GoodPregnant = 24,
-    NeedAttentionOpen = 25
+    NeedAttentionOpen = 25,
+    EarlyPregnant = 26,
+    LatePregnant = 27,
+    Archived = 28,
+    ConfirmedPregnant = 29,
+    ConfirmedPregnantLatePregnant = 30
   }
 
   /// <summary>

@@ -294,10 +294,10 @@ namespace Dranovex.Mobile.Application.ViewModels
                 var local = Cow.Cow;
                 var isCalf = local.CowType == CowType.Calf;
                 // Only the two pregnant codes show a projected calving date; other codes show "-".
-                var isPregnant = local.ReproductionCode == ReproductionCode.Pregnant || local.ReproductionCode == ReproductionCode.Dry;
+                var isPregnant = local.ReproductionCode == ReproductionCode.EarlyPregnant || local.ReproductionCode == ReproductionCode.LatePregnant;
                 // A dead cow counts as archived even without the Archived code, and then shows its
                 // archive date instead of projected calving.
-                var isArchived = !local.Alive || local.ReproductionCode == ReproductionCode.SoldOrDead;
+                var isArchived = !local.Alive || local.ReproductionCode == ReproductionCode.Archived;
 
                 // The float is passed as the first argument of each item; the values used here run
                 // from 0.105 to 0.17.

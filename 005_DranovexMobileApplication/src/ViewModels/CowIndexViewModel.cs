@@ -35,7 +35,7 @@ namespace Dranovex.Mobile.Application.ViewModels
 
             // Only codes above the default and up to Dry are shown; the
             // comparison relies on the enum's numeric order.
-            ShowReproductionCode = cowIndex.ReproductionCode > default(ReproductionCode) && cowIndex.ReproductionCode <= ReproductionCode.Dry;
+            ShowReproductionCode = cowIndex.ReproductionCode > default(ReproductionCode) && cowIndex.ReproductionCode <= ReproductionCode.ConfirmedPregnantLatePregnant;
             AnimalProperty = showBname && !string.IsNullOrEmpty(CowName) ? CowName : string.Empty;
             ShowLactation = cowIndex.CurrentLactation > 0;
             ShowBname = showBname && !string.IsNullOrEmpty(CowName);

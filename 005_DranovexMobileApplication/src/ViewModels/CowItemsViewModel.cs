@@ -83,8 +83,8 @@ namespace Dranovex.Mobile.Application.ViewModels
 			}
 
 		    bool isPregnant =
-                NavigationService.CurrentCow.Cow.ReproductionCode == ReproductionCode.Pregnant ||
-                NavigationService.CurrentCow.Cow.ReproductionCode == ReproductionCode.Dry;
+                NavigationService.CurrentCow.Cow.ReproductionCode == ReproductionCode.ConfirmedPregnant ||
+                NavigationService.CurrentCow.Cow.ReproductionCode == ReproductionCode.ConfirmedPregnantLatePregnant;
 
             // Only cards flagged for mobile are kept, sorted by name. Within a card, items follow
             // the card's own item order and include only numbers that have a value in this fetch.

@@ -14,6 +14,7 @@ namespace Dranovex.Models.Herd
         Dry,
         SoldOrDead,
         BullCalf,
-        BullTeaser = 20
+        BullTeaser = 20,
+        Unsuitable = 21
     }
 }

@@ -151,7 +151,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal
 
             // For calf, heifer and bull types, this overrides any reproduction code entered above.
             if (AddAnimalViewModel.CalfTypeSelected || AddAnimalViewModel.HeiferTypeSelected)
-                dairyCow.ReproductionCode = ReproductionCode.DoNotBreed;
+                dairyCow.ReproductionCode = ReproductionCode.Unsuitable;
             else if (AddAnimalViewModel.BullTypeSelected)
                 dairyCow.ReproductionCode = ReproductionCode.BullTeaser;
 
