@@ -81,7 +81,10 @@ namespace Dranovex.Mobile.Data.Entities {
     Pending,
     Complete,
     Warning,
-    Alert
+    Alert,
+    Collecting = 6,
+    Incomplete = 7,
+    NeedsDownload = 8
   }
   #endregion Support Enums
 
@@ -117,7 +120,13 @@ namespace Dranovex.Mobile.Data.Entities {
     Permanent = 4,
     NoID = 5,
     NFC = 6,
-    Electronic = 7
+    Electronic = 7,
+    CowNumber = 8,
+    HerdScreen = 9,
+    TagNumber = 10,
+    RFID = 11,
+    ScanBarcode = 12,
+    SpokenNumber = 13
   }
 
   /// <summary>
@@ -268,6 +277,12 @@ namespace Dranovex.Mobile.Data.Entities {
     SynchronizeError = 39,
     QueuedHospital = 40,
     SyncError = 41,
+    QueuedAwaitingVerification = 42,
+    Received = 43,
+    ReceivedSuccess = 44,
+    Processing = 45,
+    ReceivedError = 46,
+    DeleteAndEdit = 47,
   }
   #endregion Sync Server Status Enums
 }

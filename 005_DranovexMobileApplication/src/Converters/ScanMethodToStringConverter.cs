@@ -14,9 +14,9 @@ namespace Dranovex.Mobile.Application.Converters
 		{
 			switch (value)
 			{
-				case IdentificationType.Scan:
+				case IdentificationType.ScanBarcode:
 					return LocalizedResources.Worklists_ScanType_Scanned;
-				case IdentificationType.Voice:
+				case IdentificationType.SpokenNumber:
 					return LocalizedResources.Worklists_ScanType_Voice;
 				default:
 					return LocalizedResources.Worklists_ScanType_Tapped;

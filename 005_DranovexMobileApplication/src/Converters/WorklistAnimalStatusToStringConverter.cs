@@ -28,18 +28,18 @@ namespace Dranovex.Mobile.Application.Converters
 
 			switch (value)
 			{
-				case ChangeStatus.Queued:
+				case ChangeStatus.QueuedAwaitingVerification:
 					return LocalizedResources.Worklist_Waiting_For_Connection;
 				// The enum's default value is shown as received, along with both received states.
 				case default(ChangeStatus):
-				case ChangeStatus.Delivered:
-				case ChangeStatus.Synced:
+				case ChangeStatus.Received:
+				case ChangeStatus.ReceivedSuccess:
 					return LocalizedResources.Worklist_Received;
-				case ChangeStatus.Pending:
+				case ChangeStatus.Processing:
 					return LocalizedResources.Worklist_Processing;
-				case ChangeStatus.Failed:
+				case ChangeStatus.ReceivedError:
 					return LocalizedResources.Worklist_System_Failed;
-				case ChangeStatus.Closed:
+				case ChangeStatus.Processed:
 					return LocalizedResources.Worklist_Processed;
 				default:
 					return string.Empty;

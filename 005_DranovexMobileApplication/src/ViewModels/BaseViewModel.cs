@@ -219,7 +219,7 @@ namespace Dranovex.Mobile.Application.ViewModels
 
         public async Task<bool> DisplayTagAssignationDialog(string electronicId, IHerdService herdService)
         {
-            NavigationService.IdentificationType = IdentificationType.Scan;
+            NavigationService.IdentificationType = IdentificationType.Electronic;
             string scannedEID = Regex.Replace(electronicId, TrimPattern, string.Empty);
             var cowId = await herdService.FetchCowIdByElectronicIdAsync(scannedEID, NavigationService.CurrentDairySummary.Id, NavigationService.DairyScannableIdsItems);
 

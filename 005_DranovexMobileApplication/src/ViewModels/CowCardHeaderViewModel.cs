@@ -229,7 +229,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                                       .Skip(1)
                                       .FirstOrDefault() ?? _dataSource.Last();
 
-                NavigationService.IdentificationType = IdentificationType.Tap;
+                NavigationService.IdentificationType = IdentificationType.CowNumber;
 
                 await ChangeCow(previousCow);
             }
@@ -255,7 +255,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                                   .Skip(1)
                                   .FirstOrDefault() ?? _dataSource.FirstOrDefault();
 
-                NavigationService.IdentificationType = IdentificationType.Tap;
+                NavigationService.IdentificationType = IdentificationType.CowNumber;
 
                 await ChangeCow(nextCow);
             }

@@ -255,7 +255,7 @@ namespace Dranovex.Mobile.Application.ViewModels
 
         private async Task OnScanReceivedAsync(object sender, string electronicId)
         {
-            NavigationService.IdentificationType = IdentificationType.Scan;
+            NavigationService.IdentificationType = IdentificationType.RFID;
             // The raw scan is cleaned with TrimPattern before lookup, and this cleaned value is
             // also what the dialogs show and what is stored for tag assignment.
             var scannedEID = Regex.Replace(electronicId, TrimPattern, string.Empty);

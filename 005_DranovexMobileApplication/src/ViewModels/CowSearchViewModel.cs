@@ -207,14 +207,14 @@ namespace Dranovex.Mobile.Application.ViewModels
                     return;
                 // The search screen identifies cows by tag number. It is switched to RFID below
                 // only when the tag-assignment flow is running.
-                NavigationService.IdentificationType = IdentificationType.Tap;
+                NavigationService.IdentificationType = IdentificationType.TagNumber;
                 SaveHistory(selectedCow);
                 cow.SourceFarmName = selectedCow.SourceFarmName;
                 NavigationService.CurrentCow = new CowViewModel(cow, _herdService);
 
                 if (NavigationService.RunFlowForAssignTag)
                 {
-                    NavigationService.IdentificationType = IdentificationType.Scan;
+                    NavigationService.IdentificationType = IdentificationType.RFID;
                     // The flag is cleared before navigating, so the assign-tag flow runs only once
                     // per request even if the screen is reopened.
                     NavigationService.RunFlowForAssignTag = false;

@@ -237,7 +237,7 @@ namespace Dranovex.Mobile.Application.ViewModels
             {
                 if (selectedCow != null && selectedCow.Index != null)
                 {
-                    NavigationService.IdentificationType = IdentificationType.Tap;
+                    NavigationService.IdentificationType = IdentificationType.HerdScreen;
                     // The cast throws when there is no current dairy model. The catch below logs
                     // that case.
                     var cow = await this.RunSafe(() => _herdService.FetchCowAsync((ulong)NavigationService.CurrentDairy?.Model?.Id, selectedCow.Index.DairyCowId));

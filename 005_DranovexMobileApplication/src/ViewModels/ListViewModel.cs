@@ -21,7 +21,7 @@ namespace Dranovex.Mobile.Application.ViewModels
         private int _statusDoneAnimals;
         private int _closedPlusToBeProcessed;
         private bool _isFirstInDateGroup;
-        private DetailStatus _detailStatus = DetailStatus.Downloading;
+        private DetailStatus _detailStatus = DetailStatus.Incomplete;
         private WorklistStatusViewModel _status;
         private HerdWorklist _worklist;
 
@@ -122,7 +122,7 @@ namespace Dranovex.Mobile.Application.ViewModels
             }
         }
 
-        public bool IsDownloading => DetailStatus == DetailStatus.Downloading;
+        public bool IsDownloading => DetailStatus == DetailStatus.Incomplete;
 
         public bool HasCompleteDetails => DetailStatus == DetailStatus.Complete;
 

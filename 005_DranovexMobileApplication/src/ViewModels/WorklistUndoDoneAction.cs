@@ -33,7 +33,7 @@ namespace Dranovex.Mobile.Application.ViewModels
         public bool CanExecute(WorklistAnimalViewModel viewModel)
         {
             var statuswhereUndoIsEnabled = new List<ChangeStatus>
-                { ChangeStatus.Closed, ChangeStatus.Updated, ChangeStatus.Open};
+                { ChangeStatus.Closed, ChangeStatus.DeleteAndEdit, ChangeStatus.Open};
             return viewModel.Status.HasValue && (statuswhereUndoIsEnabled.Contains(viewModel.Status.Value));
         }
 

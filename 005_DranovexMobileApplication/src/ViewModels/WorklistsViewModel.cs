@@ -351,7 +351,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                 if (_worklistService.HasWorklistDetails(wl.OpenWorklist))
                     wl.DetailStatus = DetailStatus.Complete;
                 else
-                    wl.DetailStatus = DetailStatus.Pending;
+                    wl.DetailStatus = DetailStatus.NeedsDownload;
             }
         }
 
@@ -390,10 +390,10 @@ namespace Dranovex.Mobile.Application.ViewModels
             // notice is shown instead.
             switch (vm?.DetailStatus)
             {
-                case DetailStatus.Downloading:
+                case DetailStatus.Collecting:
                     _notificationHelper.ShowInfoNotification(LocalizedResources.Worklist_Loading_State);
                     return;
-                case DetailStatus.Pending:
+                case DetailStatus.NeedsDownload:
                     _notificationHelper.ShowInfoNotification(LocalizedResources.Worklist_Needs_Download_Details);
                     return;
             }

@@ -196,7 +196,7 @@ namespace Dranovex.Mobile.Domain.Mapper
             {
                 switch (valueType)
                 {
-                    case ItemValueType.Time:
+                    case ItemValueType.Duration:
                     case ItemValueType.Date:
                         entry.MinimumValue = ((DateItemConstraintsDto)dto).MinimumDateValue;
                         break;
@@ -204,7 +204,7 @@ namespace Dranovex.Mobile.Domain.Mapper
                         entry.MinimumValue = ((IntegerItemConstraintsDto)dto)?.MinimumIntValue;
                         entry.MaximumValue = ((IntegerItemConstraintsDto)dto)?.MaximumIntValue;
                         break;
-                    case ItemValueType.Float:
+                    case ItemValueType.Decimal:
                         entry.MinimumValue = ((DecimalItemConstraintsDto)dto)?.MinimumDecimalValue;
                         entry.MaximumValue = ((DecimalItemConstraintsDto)dto).MaximumDecimalValue;
                         break;
@@ -237,7 +237,7 @@ namespace Dranovex.Mobile.Domain.Mapper
             {
                 switch (valueType)
                 {
-                    case ItemValueType.Time:
+                    case ItemValueType.Duration:
                     case ItemValueType.Date:
                         entry.MinimumValue = dto.MinimumDateValue;
                         break;
@@ -245,7 +245,7 @@ namespace Dranovex.Mobile.Domain.Mapper
                         entry.MinimumValue = dto.MinimumIntValue;
                         entry.MaximumValue = dto.MaximumIntValue;
                         break;
-                    case ItemValueType.Float:
+                    case ItemValueType.Decimal:
                         entry.MinimumValue = dto.MinimumDecimalValue;
                         entry.MaximumValue = dto.MaximumDecimalValue;
                         break;

@@ -29,6 +29,13 @@ namespace Dranovex.Models.Herd
         Array,
         String_Base64,
         Number = 200,
-        Photo = 201
+        Photo = 201,
+        Days = 204,
+        Duration = 205,
+        TimeSpan = 206,
+        NumericId = 207,
+        CalfNumber = 208,
+        Long = 209,
+        Text = 210
     }
 }

@@ -621,7 +621,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                                 break;
                             }
 
-                        case ItemValueType.Float:
+                        case ItemValueType.Decimal:
                             {
                                 if (!string.IsNullOrEmpty(calfItem.Value.ToString()))
                                     itemChangeEntryValue.Value = decimal.Parse(calfItem.Value.ToString());

@@ -143,7 +143,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 PrimaryActionText = LocalizedResources.Misc_Close.ToUpper(),
                 SecondaryActionText = LocalizedResources.Misc_Ok.ToUpper(),
                 ItemNumber = StandardItemNumber.DCC,
-                ValueType = ItemValueType.Integer,
+                ValueType = ItemValueType.Days,
                 EntryType = ItemEntryType.Value,
                 Constraint = new ItemConstraints { MaximumValue = 285, MinimumValue = 25 },
                 Description = cDatOption.DisplayValue ?? string.Empty
@@ -332,7 +332,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             {
                 ItemNumber = entryDefinition.ItemNumber,
                 EntryType = ItemEntryType.Value,
-                ValueType = ItemValueType.Integer,
+                ValueType = ItemValueType.NumericId,
                 Value = sire,
             };
         }

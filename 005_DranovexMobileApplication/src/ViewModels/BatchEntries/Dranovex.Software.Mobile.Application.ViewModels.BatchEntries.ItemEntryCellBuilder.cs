@@ -203,7 +203,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                                     cell.Title = cell.GetDefaultTitle(true);
                                 cell.Value = item.Value;
                             }
-                            else if (item.ValueType == ItemValueType.Calf)
+                            else if (item.ValueType == ItemValueType.CalfNumber)
                             {
                                 try
                                 {

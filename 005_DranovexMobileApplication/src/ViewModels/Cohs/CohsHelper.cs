@@ -186,12 +186,12 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     Label = LocalizedResources.Add_Animal_EID,
                     ItemDefinition = new ItemEntryDefinition
                     {
-                        ValueType = ItemValueType.Int64,
+                        ValueType = ItemValueType.Long,
                         EntryType = ItemEntryType.String,
                         ItemName = StandardItemNumber.EID.ToString(),
                         Label = LocalizedResources.Add_Animal_EID,
                         ItemNumber = (int)StandardItemNumber.EID,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.EID, ItemValueType.Int64)
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.EID, ItemValueType.Long)
                     }
                 },
                 new AddAnimalItemViewModel
@@ -199,12 +199,12 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     Label = LocalizedResources.Add_Animal_REG,
                     ItemDefinition = new ItemEntryDefinition
                     {
-                        ValueType = ItemValueType.Int64,
+                        ValueType = ItemValueType.Long,
                         EntryType = ItemEntryType.String,
                         ItemName = StandardItemNumber.REG.ToString(),
                         Label = LocalizedResources.Add_Animal_REG,
                         ItemNumber = (int)StandardItemNumber.REG,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.REG, ItemValueType.Int64)
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.REG, ItemValueType.Long)
                     }
                 },
                 new AddAnimalItemViewModel
@@ -253,12 +253,12 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     Label = LocalizedResources.Add_Animal_DREG,
                     ItemDefinition = new ItemEntryDefinition
                     {
-                        ValueType = ItemValueType.Int64,
+                        ValueType = ItemValueType.Long,
                         EntryType = ItemEntryType.String,
                         ItemName = StandardItemNumber.DREG.ToString(),
                         Label = LocalizedResources.Add_Animal_DREG,
                         ItemNumber = (int)StandardItemNumber.DREG,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.DREG, ItemValueType.Int64)
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.DREG, ItemValueType.Long)
                     }
                 },
                 new AddAnimalItemViewModel
@@ -343,7 +343,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                             else
                                 DatePromptCommand(itemDefinition, addAnimalItem);
                             break;
-                        case ItemValueType.Time:
+                        case ItemValueType.TimeSpan:
                             TimePromptCommand(itemDefinition, addAnimalItem);
                             break;
 
@@ -470,7 +470,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                         MaximumValue = DateTimeOffset.UtcNow,
                         IsRequired = true
                     };
-                case ItemValueType.Int64:
+                case ItemValueType.Long:
                 case ItemValueType.String:
                     return new ItemConstraints
                     {

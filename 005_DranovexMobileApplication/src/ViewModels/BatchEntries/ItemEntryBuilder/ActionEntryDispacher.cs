@@ -50,7 +50,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
                     switch (valueType)
                     {
                         case ItemValueType.Number:
-                        case ItemValueType.String:
+                        case ItemValueType.Text:
                         case ItemValueType.Integer:
                             return () => SelectPromptCommandExecuteAsync(itemNum, entryType, valueType);
                         case ItemValueType.Date:
@@ -67,7 +67,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
                         // Any other value type falls back to a text prompt, not to the value type
                         // that was passed in.
                         default:
-                            return () => SelectPromptCommandExecuteAsync(itemNum, entryType, ItemValueType.String);
+                            return () => SelectPromptCommandExecuteAsync(itemNum, entryType, ItemValueType.Text);
                     }
                 case ItemEntryType.List:
                 case ItemEntryType.YesNo:
@@ -280,7 +280,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.ItemEntryBuilder
             {
                 Type = ItemEntryType.Donor,
                 ItemNumber = StandardItemNumber.EMBRYO_DONOR,
-                ValueType = ItemValueType.String,
+                ValueType = ItemValueType.Text,
                 Index = _indexDictionary[StandardItemNumber.EMBRYO_DONOR]
             });
         }
