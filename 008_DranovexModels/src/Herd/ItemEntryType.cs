@@ -55,6 +55,11 @@ namespace Dranovex.Models.Herd
         Plan = 213,
         Rule = 214,
         Inv = 215,
-        Donor = 216
+        Donor = 216,
+        Local = 217,
+        Spot = 218,
+        Text = 219,
+        Override = 220,
+        PenSelection = 221
     }
 }

@@ -144,7 +144,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 SecondaryActionText = LocalizedResources.Misc_Ok.ToUpper(),
                 ItemNumber = StandardItemNumber.DCC,
                 ValueType = ItemValueType.Days,
-                EntryType = ItemEntryType.Value,
+                EntryType = ItemEntryType.Spot,
                 Constraint = new ItemConstraints { MaximumValue = 285, MinimumValue = 25 },
                 Description = cDatOption.DisplayValue ?? string.Empty
             };
@@ -331,7 +331,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             return new ItemChangeData
             {
                 ItemNumber = entryDefinition.ItemNumber,
-                EntryType = ItemEntryType.Value,
+                EntryType = ItemEntryType.Text,
                 ValueType = ItemValueType.NumericId,
                 Value = sire,
             };

@@ -51,12 +51,12 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             GenericEventCellItem eventCell = new GenericEventCellItem(
                 id:                     0,
                 eventCode:              (StandardEventCode)eventChangeItem.EventCode,
-                entryType:              ItemEntryType.Value,
+                entryType:              ItemEntryType.Local,
                 itemNumber:             StandardItemNumber.SetCompleted,
                 itemDescription:        string.Empty,
                 label:                  string.Empty,
                 valueType:              ItemValueType.SetCompletedCell,
-                actionEntry:            _actionEntryDispacher.GetActionByItemType(StandardItemNumber.SetCompleted, string.Empty, ItemEntryType.Value, ItemValueType.SetCompletedCell, eventChangeItem, 0),
+                actionEntry:            _actionEntryDispacher.GetActionByItemType(StandardItemNumber.SetCompleted, string.Empty, ItemEntryType.Local, ItemValueType.SetCompletedCell, eventChangeItem, 0),
                 isRequired:             true,
                 isEnabled:              false)
             {
@@ -105,12 +105,12 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 eventCell = new GenericEventCellItem(
                        id:                     1,
                        eventCode:              (StandardEventCode)eventChangeItem.EventCode,
-                       entryType:              ItemEntryType.Value,
+                       entryType:              ItemEntryType.Local,
                        itemNumber:             StandardItemNumber.EventWithProtocol,
                        itemDescription:        string.Empty,
                        label:                  LocalizedResources.Event_With_Protocols_Title_Cell,
                        valueType:              ItemValueType.SetCompletedCell,
-                       actionEntry:            _actionEntryDispacher.GetActionByItemType(StandardItemNumber.None, string.Empty, ItemEntryType.Value, ItemValueType.SetCompletedCell, eventChangeItem, Id, true),
+                       actionEntry:            _actionEntryDispacher.GetActionByItemType(StandardItemNumber.None, string.Empty, ItemEntryType.Local, ItemValueType.SetCompletedCell, eventChangeItem, Id, true),
                        isRequired:             reqProtocol,
                        isEnabled:              hasProtocols)
                 {

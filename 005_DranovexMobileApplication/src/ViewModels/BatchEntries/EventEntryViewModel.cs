@@ -440,7 +440,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                     new ItemChangeData
                     {
                         ItemNumber = (int)StandardItemNumber.EDAT,
-                        EntryType = ItemEntryType.Item,
+                        EntryType = ItemEntryType.Override,
                         ValueType = ItemValueType.DateTime,
                         Value = DateTime.UtcNow
                     }
@@ -542,7 +542,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                     eventItem.Items.Add(new ItemChangeData
                     {
                         ItemNumber = (int)StandardItemNumber.CALF1,
-                        EntryType = ItemEntryType.Item,
+                        EntryType = ItemEntryType.Override,
                         ValueType = ItemValueType.String,
                         IsEnabled = true,
                         Value = eventItem.Cells[metricWeightCellPos].Title

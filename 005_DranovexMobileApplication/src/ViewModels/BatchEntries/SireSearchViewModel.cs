@@ -314,7 +314,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
             // In event mode the choice always goes to item 25. Any earlier change for that item is
             // replaced, so only one sire change is kept per event.
-            var itemSireChange = GetItemChange(ItemEntryType.Value, (StandardItemNumber)25, ItemValueType.String, currentSireCell.Title);
+            var itemSireChange = GetItemChange(ItemEntryType.Text, (StandardItemNumber)25, ItemValueType.String, currentSireCell.Title);
 
             var itemToUpdate = NavigationService.CurrentEvent.Items.FirstOrDefault(x => x.ItemNumber == itemSireChange.ItemNumber);
 
@@ -402,7 +402,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             // defined.
             var itemNumber = NavigationService.CurrentEvent.ItemsDefinitions.First(x => x.ItemNumber == 25 || x.ItemNumber == 26).ItemNumber;
 
-            var itemSireChange = GetItemChange(ItemEntryType.Value, (StandardItemNumber)itemNumber, ItemValueType.String, NavigationService.CurrentEvent.Cells[SireCellIndex].Title);
+            var itemSireChange = GetItemChange(ItemEntryType.Text, (StandardItemNumber)itemNumber, ItemValueType.String, NavigationService.CurrentEvent.Cells[SireCellIndex].Title);
 
             var itemToUpdate = NavigationService.CurrentEvent.Items.FirstOrDefault(x => x.ItemNumber == itemSireChange.ItemNumber);
 

@@ -210,7 +210,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                     new EventChoiceSelection()
                     {
                         ProtocolItem = protocolItemViewModel,
-                        Type = ItemEntryType.Pen,
+                        Type = ItemEntryType.PenSelection,
                         ItemNumber = StandardItemNumber.PEN,
                         ValueType = ItemValueType.Integer,
                         Title = LocalizedResources.Event_Entry_Pen_Title,
