@@ -143,8 +143,8 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 PrimaryActionText = LocalizedResources.Misc_Close.ToUpper(),
                 SecondaryActionText = LocalizedResources.Misc_Ok.ToUpper(),
                 ItemNumber = StandardItemNumber.DCC,
-                ValueType = ItemValueType.Integer,
-                EntryType = ItemEntryType.Value,
+                ValueType = ItemValueType.Days,
+                EntryType = ItemEntryType.Spot,
                 Constraint = new ItemConstraints { MaximumValue = 285, MinimumValue = 25 },
                 Description = cDatOption.DisplayValue ?? string.Empty
             };
@@ -331,8 +331,8 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             return new ItemChangeData
             {
                 ItemNumber = entryDefinition.ItemNumber,
-                EntryType = ItemEntryType.Value,
-                ValueType = ItemValueType.Integer,
+                EntryType = ItemEntryType.Text,
+                ValueType = ItemValueType.NumericId,
                 Value = sire,
             };
         }
