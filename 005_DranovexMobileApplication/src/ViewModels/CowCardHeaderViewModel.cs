@@ -326,7 +326,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                 }
 
                 if (isArchived)
-                    headerItems.Add(new TitleValueViewModel(0.17f, GetHeaderTitle(SacredItemNumber.XDAT, LocalizedResources.Herd_Header_ArchivedDate),
+                    headerItems.Add(new TitleValueViewModel(0.17f, GetHeaderTitle(SacredItemNumber.ArchivedDate, LocalizedResources.Herd_Header_ArchivedDate),
                                                             $"{local.ArchiveDate.ToString(UserViewModel.ShortDateFormat, timeZoneAware: true)}"));
                 else if (!isCalf)
                     headerItems.Add(new TitleValueViewModel(0.17f, GetHeaderTitle(SacredItemNumber.DUE, LocalizedResources.Herd_Header_ProjectedCalving), isPregnant
@@ -364,7 +364,7 @@ namespace Dranovex.Mobile.Application.ViewModels
             _headerTitles.Add(SacredItemNumber.DIM, GetItemName(SacredItemNumber.DIM));
             _headerTitles.Add(SacredItemNumber.DSLH, GetItemName(SacredItemNumber.DSLH));
             _headerTitles.Add(SacredItemNumber.DCC, GetItemName(SacredItemNumber.DCC));
-            _headerTitles.Add(SacredItemNumber.XDAT, GetItemName(SacredItemNumber.XDAT));
+            _headerTitles.Add(SacredItemNumber.ArchivedDate, GetItemName(SacredItemNumber.ArchivedDate));
             _headerTitles.Add(SacredItemNumber.DUE, GetItemName(SacredItemNumber.DUE));
         }
 

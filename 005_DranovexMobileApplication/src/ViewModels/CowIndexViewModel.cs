@@ -44,7 +44,7 @@ namespace Dranovex.Mobile.Application.ViewModels
             // && binds tighter than ||, so a source farm always shows the name row, whatever
             // identifier is selected. At construction SelectedIdentifier is still null, so the
             // DotId check passes.
-            ShowBnameOrFname = ShowBname && SelectedIdentifier != StandardItemNumber.ID.ToString() || ShowSourceFarm;
+            ShowBnameOrFname = ShowBname && SelectedIdentifier != StandardItemNumber.DotId.ToString() || ShowSourceFarm;
 
             // Barn name wins over farm name when both apply; with neither the label is empty.
             DisplayNameLabel = ShowBname ? LocalizedResources.Herd_Header_BarnName : ShowSourceFarm ? LocalizedResources.Herd_Header_FarmName : string.Empty;
@@ -95,7 +95,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                 _selectedIdentifier = value;
                 // Recomputed here because SelectedIdentifier can change after construction, unlike
                 // ShowBname and ShowSourceFarm.
-                ShowBnameOrFname = ShowBname && SelectedIdentifier != StandardItemNumber.ID.ToString() || ShowSourceFarm;
+                ShowBnameOrFname = ShowBname && SelectedIdentifier != StandardItemNumber.DotId.ToString() || ShowSourceFarm;
                 RaisePropertyChanged(() => SelectedIdentifier);
             }
         }

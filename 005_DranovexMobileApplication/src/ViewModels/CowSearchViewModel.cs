@@ -230,7 +230,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                             //CattleRegistry is in Event Module. Rule is AssignAnEvent dependent. So currently sending to event module
                             //later if we want same rule can be applied in Herd module, will have to update events.cattleregistry message handling. 
                             Type = ItemEntryType.Event,
-                            ItemNumber = StandardItemNumber.EID,
+                            ItemNumber = StandardItemNumber.CattleRegistry,
                             ValueType = ItemValueType.Date,
                             Title = LocalizedResources.RfId_AssignTitle,
                             CowItems = cowItems

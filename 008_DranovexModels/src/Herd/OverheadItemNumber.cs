@@ -87,5 +87,8 @@ namespace Dranovex.Models.Herd
 		OpenAfterDays = 1104,
 		WarnAnimalAlreadyMilked = 1105,
 		DaysBeforeRebred = 1106,
+		TddSrcMethod = 1107,
+		TestDay = 1108,
+		MinDaysOfDry = 1109,
 	}
 }

@@ -118,6 +118,9 @@ namespace Dranovex.Models.Herd
         DaysSinceLastTest = 1001,
         CalvingAge = 1002,
         AgeForHeifer = 1100,
-        AgeForCow = 1101
+        AgeForCow = 1101,
+        ArchivedDate = 1003,
+        PregnantDays = 1004,
+        AverageMilk = 1005
     };
 }

@@ -142,7 +142,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 Subtitle = LocalizedResources.ConceptionDate_Choose_New_DCC_Dialog_Desc,
                 PrimaryActionText = LocalizedResources.Misc_Close.ToUpper(),
                 SecondaryActionText = LocalizedResources.Misc_Ok.ToUpper(),
-                ItemNumber = StandardItemNumber.DCC,
+                ItemNumber = StandardItemNumber.DaysToConception,
                 ValueType = ItemValueType.Integer,
                 EntryType = ItemEntryType.Value,
                 Constraint = new ItemConstraints { MaximumValue = 285, MinimumValue = 25 },
@@ -294,7 +294,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
             // Only the first entry whose number is Sire or AlternativeSireRefForLactation is
             // updated. If there is none, the sire is not set.
-            var sireEditCowItem = NavigationService.CurrentItemEntryDefinitions.FirstOrDefault(it => it.ItemNumber == (int)StandardItemNumber.SIR1 || it.ItemNumber == (int)StandardItemNumber.SIRC);
+            var sireEditCowItem = NavigationService.CurrentItemEntryDefinitions.FirstOrDefault(it => it.ItemNumber == (int)StandardItemNumber.SIR1 || it.ItemNumber == (int)StandardItemNumber.AlternativeSireRefForLactation);
 
             if (sireEditCowItem == null)
             {
@@ -326,7 +326,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
         {
             // First throws if the event has no sire item definition.
             var entryDefinition = NavigationService.CurrentEvent.ItemsDefinitions.First(x =>
-                x.ItemNumber == (int)StandardItemNumber.SIR1 || x.ItemNumber == (int)StandardItemNumber.SIRC);
+                x.ItemNumber == (int)StandardItemNumber.SIR1 || x.ItemNumber == (int)StandardItemNumber.AlternativeSireRefForLactation);
 
             return new ItemChangeData
             {

@@ -237,7 +237,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                             else
                             {
                                 // Milk Weight
-                                if (item.ItemNumber == (int)StandardItemNumber.MILK)
+                                if (item.ItemNumber == (int)StandardItemNumber.MilkWeight)
                                     cell.Title = item.DisplayValue?.ToString() ?? cell.GetDefaultTitle(true);
                                 else
                                     cell.Title = item.Value?.ToString() ?? cell.GetDefaultTitle(true);

@@ -121,7 +121,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             if (Configuration.CalfItem == null && Configuration.AddAnimalItem == null)
             {
                 if (!string.IsNullOrEmpty(Configuration.Description) &&
-                    Configuration.ItemNumber == StandardItemNumber.ID &&
+                    Configuration.ItemNumber == StandardItemNumber.NewCowNumber &&
                     Configuration.ValueType == ItemValueType.Integer)
                 {
                     // A new cow number is checked against calving rules before anything is stored;
@@ -181,7 +181,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             else
             {
                 if (!string.IsNullOrEmpty(Configuration.Description) &&
-                    Configuration.ItemNumber == StandardItemNumber.ID &&
+                    Configuration.ItemNumber == StandardItemNumber.NewCowNumber &&
                     Configuration.ValueType == ItemValueType.Integer)
                 {
                     _eventRuleParams.NewCowNumber = int.Parse(Configuration.Description);

@@ -465,7 +465,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                     // For NewBorn, the calf tag is not copied but incremented from the previous
                     // tag, using the CalfInfo overhead setting as the source. An unparsable
                     // setting falls back to 0.
-                    if ((int)lastItemEntryChange.Cells[i].ItemNumber == (int)StandardItemNumber.CALF1 && eventItem.EventCode == (int)StandardEventCode.BORN)
+                    if ((int)lastItemEntryChange.Cells[i].ItemNumber == (int)StandardItemNumber.CalfInfo && eventItem.EventCode == (int)StandardEventCode.BORN)
                     {
                         var sourceTestDay = _herdService?.OverheadItems.Items.FirstOrDefault(x => x.ItemNumber == OverheadItemNumber.CalfInfo)?.Value ?? 0;
                         // Records the position of the CalfInfo cell. It is used below to add the
@@ -529,7 +529,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                                                                                 x.ItemNumber != (int)StandardItemNumber.Monitor)) &&
                                                                               (eventItem.EventCode != (int)StandardEventCode.BORN ||
                                                                                (eventItem.EventCode == (int)StandardEventCode.BORN &&
-                                                                                x.ItemNumber != (int)StandardItemNumber.CALF1)) &&
+                                                                                x.ItemNumber != (int)StandardItemNumber.CalfInfo)) &&
                                                                               (eventItem.EventCode != (int)StandardEventCode.FlushInventory ||
                                                                                (eventItem.EventCode == (int)StandardEventCode.FlushInventory &&
                                                                                 x.ItemNumber == (int)StandardItemNumber.EMBRYO_ID))).ToList());
@@ -541,7 +541,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 {
                     eventItem.Items.Add(new ItemChangeData
                     {
-                        ItemNumber = (int)StandardItemNumber.CALF1,
+                        ItemNumber = (int)StandardItemNumber.CalfInfo,
                         EntryType = ItemEntryType.Item,
                         ValueType = ItemValueType.String,
                         IsEnabled = true,
@@ -759,9 +759,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 case StandardEventCode.BORN:
                     // For NewBorn events that define a CalfInfo item, a warning is shown when any
                     // entry has no calf tag.
-                    if (EventDefinition.Items.Any(x => x.ItemNumber == (int)StandardItemNumber.CALF1))
+                    if (EventDefinition.Items.Any(x => x.ItemNumber == (int)StandardItemNumber.CalfInfo))
                     {
-                        if (Events.Any(x => !x.Items.Any(i => i.ItemNumber == (int)StandardItemNumber.CALF1)))
+                        if (Events.Any(x => !x.Items.Any(i => i.ItemNumber == (int)StandardItemNumber.CalfInfo)))
                         {
                             var ruleResult = new EventChangeResult(string.Empty);
                             ruleResult.Warnings.Add(DCRuleKey.MTagNotSet);

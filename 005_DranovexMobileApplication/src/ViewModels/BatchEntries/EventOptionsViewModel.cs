@@ -338,7 +338,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             else if (_eventItem.AddAnimalItem != null)
             {
                 // For dam and sire, the value text (AdditionalInfo) is shown instead of the label.
-                _eventItem.AddAnimalItem.DisplayValue = _eventItem.ItemNumber == StandardItemNumber.DID || _eventItem.ItemNumber == StandardItemNumber.SID ? option.AdditionalInfo : option.ValueDisplay;
+                _eventItem.AddAnimalItem.DisplayValue = _eventItem.ItemNumber == StandardItemNumber.Dam || _eventItem.ItemNumber == StandardItemNumber.Sire ? option.AdditionalInfo : option.ValueDisplay;
                 _eventItem.AddAnimalItem.Value = option.Value;
                 await NavigationService.Navigation.Close(this);
             }
@@ -382,13 +382,13 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 // event, is checked against its own event code. Every other case is validated with
                 // code 0.
                 var eventType = (_eventItem.Type == ItemEntryType.Milking && stdEventCode == StandardEventCode.Milking)
-                                || (_eventItem.ItemNumber == StandardItemNumber.STAT && stdEventCode == StandardEventCode.AddAnimal)
+                                || (_eventItem.ItemNumber == StandardItemNumber.CowStatus && stdEventCode == StandardEventCode.AddAnimal)
                     ? stdEventCode
                     : 0;
 
                 // Lactation status is verified only when an add-animal event sets cow status to
                 // NewLactationOption (1). int.Parse throws on a non-numeric value.
-                _eventRuleParams.VerifyLactationStatus = (_eventItem.ItemNumber == StandardItemNumber.STAT && stdEventCode == StandardEventCode.AddAnimal &&(int.Parse(option.Value.ToString())) == NewLactationOption);
+                _eventRuleParams.VerifyLactationStatus = (_eventItem.ItemNumber == StandardItemNumber.CowStatus && stdEventCode == StandardEventCode.AddAnimal &&(int.Parse(option.Value.ToString())) == NewLactationOption);
                 _eventRuleParams.EventDate = NavigationService.CurrentEvent.EventDate;
                 var ruleResult = EventRuleCheckContext.Validate(eventType, cow, _eventRuleParams);
                 // The animal id is set after validation because the warning dialog title uses it.

@@ -158,10 +158,10 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     {
                         ValueType = ItemValueType.DateTime,
                         EntryType = ItemEntryType.Number,
-                        ItemName = StandardItemNumber.AGE.ToString(),
+                        ItemName = StandardItemNumber.AGE_MONTHS.ToString(),
                         Label = LocalizedResources.Add_Animal_AGE,
-                        ItemNumber = (int)StandardItemNumber.AGE,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.AGE, ItemValueType.DateTime)
+                        ItemNumber = (int)StandardItemNumber.AGE_MONTHS,
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.AGE_MONTHS, ItemValueType.DateTime)
                     }
                 }
             };
@@ -241,10 +241,10 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     {
                         ValueType = ItemValueType.String,
                         EntryType = ItemEntryType.Group,
-                        ItemName = StandardItemNumber.DID.ToString(),
+                        ItemName = StandardItemNumber.SIRE.ToString(),
                         Label = LocalizedResources.Add_Animal_DID,
-                        ItemNumber = (int)StandardItemNumber.DID,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.DID, ItemValueType.Integer),
+                        ItemNumber = (int)StandardItemNumber.SIRE,
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.SIRE, ItemValueType.Integer),
 
                     }
                 },
@@ -255,10 +255,10 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     {
                         ValueType = ItemValueType.Int64,
                         EntryType = ItemEntryType.String,
-                        ItemName = StandardItemNumber.DREG.ToString(),
+                        ItemName = StandardItemNumber.REG_FATHER.ToString(),
                         Label = LocalizedResources.Add_Animal_DREG,
-                        ItemNumber = (int)StandardItemNumber.DREG,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.DREG, ItemValueType.Int64)
+                        ItemNumber = (int)StandardItemNumber.REG_FATHER,
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.REG_FATHER, ItemValueType.Int64)
                     }
                 },
                 new AddAnimalItemViewModel
@@ -271,7 +271,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                         ItemName = LocalizedResources.Add_Animal_DBRD,
                         Label = LocalizedResources.Add_Animal_DBRD,
                         ItemNumber = 9,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.DREG, ItemValueType.String),
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.REG_FATHER, ItemValueType.String),
                         Choices = _breedChoices,
                     }
                 },
@@ -282,9 +282,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     {
                         ValueType = ItemValueType.String,
                         EntryType = ItemEntryType.String,
-                        ItemName = StandardItemNumber.DNAME.ToString(),
+                        ItemName = StandardItemNumber.SIRE_NAME.ToString(),
                         Label = LocalizedResources.Add_Animal_DNAME,
-                        ItemNumber = (int)StandardItemNumber.DNAME,
+                        ItemNumber = (int)StandardItemNumber.SIRE_NAME,
                         Constraints = new ItemConstraints
                         {
                             DefaultValue = string.Empty,
@@ -301,10 +301,10 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                     {
                         ValueType = ItemValueType.Boolean,
                         EntryType = ItemEntryType.CowSearch,
-                        ItemName = StandardItemNumber.SID.ToString(),
+                        ItemName = StandardItemNumber.DAM.ToString(),
                         Label = LocalizedResources.Add_Animal_SID,
-                        ItemNumber = (int)StandardItemNumber.SID,
-                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.SID, ItemValueType.Boolean)
+                        ItemNumber = (int)StandardItemNumber.DAM,
+                        Constraints = CreateItemConstraintsByItemId((int)StandardItemNumber.DAM, ItemValueType.Boolean)
 
                     }
                 }
@@ -407,7 +407,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs
                             IsRequired = true
                         };
                     case (int)StandardItemNumber.BDAT:
-                    case (int)StandardItemNumber.AGE:
+                    case (int)StandardItemNumber.AGE_MONTHS:
                         return new ItemConstraints
                         {
                             DefaultValue = constraint.DefaultValue,
