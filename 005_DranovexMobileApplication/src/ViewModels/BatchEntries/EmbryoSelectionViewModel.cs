@@ -206,8 +206,8 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
         {
             // Same check as for a fresh or frozen choice: when the transfer batch cell has already
             // been filled, the user must confirm before it is overwritten.
-            var showOverride = NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.TransferBatchID]].Title !=
-                               NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.TransferBatchID]]
+            var showOverride = NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_ID]].Title !=
+                               NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_ID]]
                                    .GetDefaultTitle(true);
 
             if (showOverride)
@@ -227,7 +227,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 _itemsChanges.Add(GetItemChange(NavigationService.CurrentEvent.Cells[itemIndex], null, noInformation: true));
             }
 
-            var embryoCell = NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.TransferBatchID]];
+            var embryoCell = NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_ID]];
             embryoCell.Title = LocalizedResources.EmbryoSelection_Option;
             _itemsChanges.Add(GetItemChange(embryoCell, NEW_EMBRYO_ID));
 
@@ -266,8 +266,8 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             // default title, which means an embryo or the no-embryo option was already recorded.
             // Answering No leaves the event unchanged and returns. On this path the embryo has
             // already been reserved by that point.
-            var showOverride = NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.TransferBatchID]].Title !=
-                               NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.TransferBatchID]]
+            var showOverride = NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_ID]].Title !=
+                               NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_ID]]
                                    .GetDefaultTitle(true);
 
             if (showOverride)
@@ -301,16 +301,16 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
             // The transfer batch cell shows cane and straw, for example "C12 / 4", while the
             // stored value is the embryo ID.
-            currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.TransferBatchID]].Title = selectedEmbryo.Cane + SLASH + selectedEmbryo.Straw;
-            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.TransferBatchID]], selectedEmbryo.Id));
+            currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_ID]].Title = selectedEmbryo.Cane + SLASH + selectedEmbryo.Straw;
+            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_ID]], selectedEmbryo.Id));
 
             currentEventCells[indexDictionary[StandardItemNumber.EMBRYO_DONOR]].Title = selectedEmbryo.Donor;
             _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_DONOR]], selectedEmbryo.Donor, isEnabled: false));
 
-            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.AutosomalBreed]], selectedEmbryo.Breed, isEnabled: false));
+            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_BREED]], selectedEmbryo.Breed, isEnabled: false));
             _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_STAGE]], selectedEmbryo.Stage));
             _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_GRADE]], selectedEmbryo.Grade));
-            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.TankID]], selectedEmbryo.Storage, isEnabled: false));
+            _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_STORAGE]], selectedEmbryo.Storage, isEnabled: false));
             _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.RECOVERY_TYPE]],
                 selectedEmbryo.RecoveryType, isEnabled: false));
             // EmbryoAge is a decimal and decimal.ToInt32 truncates toward zero, so 6.8 is stored
@@ -456,9 +456,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             var currentEvent = NavigationService.CurrentEvent;
             foreach (var itemChange in currentEvent.Items)
             {
-                if (itemChange.ItemNumber != (int) StandardItemNumber.AutosomalBreed &&
+                if (itemChange.ItemNumber != (int) StandardItemNumber.EMBRYO_BREED &&
                     itemChange.ItemNumber != (int) StandardItemNumber.EMBRYO_GRADE &&
-                    itemChange.ItemNumber != (int) StandardItemNumber.TankID &&
+                    itemChange.ItemNumber != (int) StandardItemNumber.EMBRYO_STORAGE &&
                     itemChange.ItemNumber != (int) StandardItemNumber.EMBRYO_STAGE &&
                     itemChange.ItemNumber != (int) StandardItemNumber.RECOVERY_TYPE && 
                     itemChange.ItemNumber != (int) StandardItemNumber.EMBRYO_AGE)
