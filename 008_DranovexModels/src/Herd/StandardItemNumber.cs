@@ -414,6 +414,18 @@ namespace Dranovex.Models.Herd
         MetricWeight = 9100,
         GestDaysMonths = 9101,
         Takings = 9102,
-        AISireName = 9103
+        AISireName = 9103,
+        SIRE = 9500,
+        DAM = 9501,
+        CattleRegistry = 9507,
+        DaysToConception = 9513,
+        AlternativeSireRefForLactation = 9514,
+        MilkWeight = 9515,
+        NewCowNumber = 9518,
+        DotId = 9519,
+        CalfInfo = 9522,
+        REG_FATHER = 9524,
+        SIRE_NAME = 9525,
+        AGE_MONTHS = 9526
     }
 }
