@@ -37,7 +37,9 @@ namespace AndroidHost
             Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
             global::Android.Views.LayoutResources.Register(typeof(Dranovex.Mobile.Android.Resource), System.IO.Path.Combine(AppContext.BaseDirectory, "Resources"));
             await new Dranovex.Mobile.Android.Setup().Initialize(Application.Context);
-            return new Host();
+            var host = new Host();
+            Mvx.IoCProvider.Resolve<IMvxNavigationService>().AfterClose += (sender, e) => host.Drop(e.ViewModel);
+            return host;
         }
 
         /// <summary>
@@ -46,13 +48,53 @@ namespace AndroidHost
         public IMvxViewModel Screen => ((MvxAppCompatViewPresenter)Mvx.IoCProvider.Resolve<IMvxAndroidViewPresenter>()).CurrentViewModel;
 
         public IMvxViewModel Page => Screen is not IExtendedMvxPageViewModel pages ? null
-            : Activity.Top is MvxAppCompatActivity { ViewModel: var shown } && shown == Screen
-                ? ((Pager(Activity.Top.Window.Content)?.Adapter as MvxFragmentPagerAdapter)?.PrimaryItem as MvxFragment)?.ViewModel
-                : _pages.Screen == Screen ? ((_pages.Pager.Adapter as MvxFragmentPagerAdapter)?.PrimaryItem as MvxFragment)?.ViewModel
-                : pages.GetViewModel(pages.CurrentPageIndex);
+            : ((Pager(pages)?.Adapter as MvxFragmentPagerAdapter)?.PrimaryItem as MvxFragment)?.ViewModel;
 
-        // The cow card (004 holds no activity for it) shows its tabs, once one is picked, through 004's pager over the top activity.
-        private (IMvxViewModel Screen, Dranovex.Mobile.Android.Utilities.MorpheusViewPager Pager) _pages;
+        // The pager showing a screen's pages: its activity's, else (004 holds no activity for sign-in, the home tabs, the cow
+        // card) one of 004's pagers made when the screen is first looked at: the home tabs' on a window of their own (no
+        // activity is left under them), the others' over the top activity.
+        private global::AndroidX.ViewPager.Widget.ViewPager Pager(IExtendedMvxPageViewModel screen)
+        {
+            if (Activity.Top is MvxAppCompatActivity { ViewModel: var shown } && shown == screen) return Pager(Activity.Top.Window.Content);
+            lock (_pagers)
+            {
+                if (_pagers.TryGetValue(screen, out var pager)) return pager;
+                var window = screen is HomeTabViewModel ? new PagesWindow() : Activity.Top;
+                _pagers[screen] = pager = new Dranovex.Mobile.Android.Utilities.MorpheusViewPager((global::Android.Content.Context)window ?? Application.Context);
+                window?.Window.Content.AddView(pager);
+                pager.PagedViewModel = screen;
+                return pager;
+            }
+        }
+
+        private readonly System.Collections.Generic.Dictionary<IMvxViewModel, Dranovex.Mobile.Android.Utilities.MorpheusViewPager> _pagers = new();
+
+        // A plain resumed window holding the pages' fragments, kept off the activity stack, so the screens the presenter shows
+        // stay as they are; it closes, and its fragments with it, when its screen closes.
+        private sealed class PagesWindow : global::AndroidX.Fragment.App.FragmentActivity
+        {
+            public PagesWindow()
+            {
+                AttachBaseContext(Application.Context);
+                OnCreate(null);
+                OnStart();
+                OnResume();
+            }
+
+            public void Close()
+            {
+                OnPause();
+                Finish();
+            }
+        }
+
+        private void Drop(IMvxViewModel screen)
+        {
+            Dranovex.Mobile.Android.Utilities.MorpheusViewPager pager;
+            lock (_pagers) if (!_pagers.Remove(screen, out pager)) return;
+            (pager.Context as PagesWindow)?.Close();
+            (pager.Parent as global::Android.Views.ViewGroup)?.RemoveView(pager);
+        }
 
         private static global::AndroidX.ViewPager.Widget.ViewPager Pager(global::Android.Views.View view) =>
             Views<global::AndroidX.ViewPager.Widget.ViewPager>(view).FirstOrDefault();
@@ -93,6 +135,8 @@ namespace AndroidHost
             }
             if (path == null && Activity.Top is { } activity)
                 text.AppendLine("== activity " + activity.GetType().Name + ": " + global::Android.HostLog.Describe(activity.Window.Content));
+            else if (path == null && Screen is IExtendedMvxPageViewModel pages && (Pager(pages)?.Adapter as MvxFragmentPagerAdapter)?.PrimaryItem is { View: { } page } fragment)
+                text.AppendLine("== page " + fragment.GetType().Name + ": " + global::Android.HostLog.Describe(page));
             // The app's own dialogs are view models with no view in 004: their texts as the phone shows them.
             if (path == null && Screen?.GetType().GetProperty("Configuration")?.GetValue(Screen) is MorpheusDialogParameters dialog)
                 text.AppendLine("[dialog] " + string.Join(" | ", new[] { "Title", "Subtitle", "Description", "ErrorMessage", "PrimaryActionText", "SecondaryActionText" }
@@ -137,14 +181,16 @@ namespace AndroidHost
 
         public void Tab(int index)
         {
-            if (Screen is CowCardViewModel && (Activity.Top as MvxAppCompatActivity)?.ViewModel != Screen && _pages.Screen != Screen)
-            {
-                (_pages.Pager?.Parent as global::Android.Views.ViewGroup)?.RemoveView(_pages.Pager);
-                _pages = (Screen, new Dranovex.Mobile.Android.Utilities.MorpheusViewPager((global::Android.Content.Context)Activity.Top ?? Application.Context));
-                Activity.Top?.Window.Content.AddView(_pages.Pager);
-                _pages.Pager.PagedViewModel = (IExtendedMvxPageViewModel)Screen;
-            }
+            Pager((IExtendedMvxPageViewModel)Screen);
             ((IExtendedMvxPageViewModel)Screen).CurrentPageIndex = index;
+        }
+
+        // Clicks the view of this id (a name of Resource.Id) on the shown page, else on the top activity, as a finger does.
+        public void Click(string id)
+        {
+            var view = typeof(Dranovex.Mobile.Android.Resource.Id).GetField(id) ?? throw new ArgumentException($"no view id {id}");
+            var root = (Screen is IExtendedMvxPageViewModel pages ? (Pager(pages)?.Adapter as MvxFragmentPagerAdapter)?.PrimaryItem?.View : null) ?? Activity.Top?.Window.Content;
+            (root?.FindViewById((int)view.GetValue(null)) ?? throw new ArgumentException($"no {id} on the screen")).PerformClick();
         }
 
         public Task Back() => Activity.Top is { } activity && activity.GetType().Name.StartsWith(Screen?.GetType().Name.Replace("ViewModel", "View") ?? "-")

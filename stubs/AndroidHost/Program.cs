@@ -1,5 +1,5 @@
 // The Android host example: starts the app on the stand-ins and acts as the user, one command a
-// line on stdin: screen [PATH], set PATH value, tap PATH [arg], tab N, back, swipe N, press BUTTON, reader NAME,
+// line on stdin: screen [PATH], set PATH value, tap PATH [arg], tab N, back, swipe N, click VIEWID, press BUTTON, reader NAME,
 // scan TAG, offline, online, quit. DRANOVEX_API_URL points the app at the backend (default http://127.0.0.1:5080/api/).
 using System;
 using System.Threading.Tasks;
@@ -42,6 +42,7 @@ namespace AndroidHost
                         case "reader": host.Reader(words[1]); break;
                         case "scan": host.Scan(words[1]); break;
                         case "swipe": host.Swipe(int.Parse(words[1])); break;
+                        case "click": host.Click(words[1]); break;
                         case "offline": host.Online(false); break;
                         case "online": host.Online(true); break;
                         case "quit": return;

@@ -91,6 +91,12 @@ namespace Dranovex.Tests
             Assert.Equal(new[] { 104, 106 }, (await _app.Until(() => herd.Cows.ToList(), c => c.Count == 2)).Select(c => c.CowNumber).OrderBy(n => n));
             _app.Host.Set("CowNumberFilter", "");
             await _app.Until(() => herd.Cows.Count, n => n == 6);
+            // A tap on the EID pill of the herd tab selects that identifier: the search matches electronic ids.
+            _app.Host.Click("pill_layout" + (herd.IdentityFilters.ToList().FindIndex(f => f.ItemDefinition.StandardItemNumber == (int)Dranovex.Models.Herd.StandardItemNumber.EID) + 1));
+            _app.Host.Set("CowNumberFilter", "3005");
+            Assert.Equal(105, Assert.Single(await _app.Until(() => herd.Cows.ToList(), c => c.Count == 1)).CowNumber);
+            _app.Host.Set("CowNumberFilter", "");
+            await _app.Until(() => herd.Cows.Count, n => n == 6);
 
             await _app.Host.Tap("GoToFiltersCommand");
             var filters = (HerdFilterViewModel)await _app.Screen("HerdFilterViewModel");
@@ -120,6 +126,7 @@ namespace Dranovex.Tests
             await _app.Until(() => herd.Cows.Count, n => n == 6);
             await _app.Host.Tap("SelectCowCommand", "@Cows[" + herd.Cows.ToList().FindIndex(c => c.CowNumber == 103) + "]");
             var card = (CowCardViewModel)await _app.Screen("CowCardViewModel");
+            Assert.Contains(_app.Log, l => l.StartsWith("[jni] track.") && l.EndsWith(" Event_AnimalList_Select"));
 
             var items = await CardTab<CowItemsViewModel>(card);
             await _app.Until(() => items.Items.SelectMany(s => s.Items).Count(), n => n > 0);

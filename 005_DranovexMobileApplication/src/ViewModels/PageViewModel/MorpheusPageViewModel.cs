@@ -41,7 +41,7 @@ namespace Dranovex.Mobile.Application.ViewModels.PageViewModel
             // Position must lie within PageTypes, or the indexer throws.
             if (_cachedViewModels.TryGetValue(PageTypes[position], out var viewModel))
                 return viewModel;
-            return _cachedViewModels[PageTypes[position]] = Mvx.IoCProvider.Resolve<IMvxViewModelLoader>()
+            return Mvx.IoCProvider.Resolve<IMvxViewModelLoader>()
                 .LoadViewModel(new MvxViewModelRequest(PageTypes[position], null, null), null, null);
         }
 
