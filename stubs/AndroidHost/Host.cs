@@ -21,6 +21,10 @@ using MvvmCross.Platforms.Android.Presenters;
 using MvvmCross.ViewModels;
 using Dranovex.Mobile.Application.ViewModels;
 using Dranovex.Mobile.Application.ViewModels.PageViewModel;
+using Dranovex.Mobile.Application.ViewModels.BatchEntries;
+using Dranovex.Mobile.Application.ViewModels.Tasks;
+using Dranovex.Mobile.Application.ViewModels.Worklist;
+using Dranovex.Mobile.Android.Fragments;
 
 namespace AndroidHost
 {
@@ -37,7 +41,87 @@ namespace AndroidHost
             Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
             global::Android.Views.LayoutResources.Register(typeof(Dranovex.Mobile.Android.Resource), System.IO.Path.Combine(AppContext.BaseDirectory, "Resources"));
             await new Dranovex.Mobile.Android.Setup().Initialize(Application.Context);
-            return new Host();
+            var host = new Host();
+            var navigation = Mvx.IoCProvider.Resolve<IMvxNavigationService>();
+            navigation.AfterNavigate += host.AddLists;
+            navigation.AfterClose += host.RemoveLists;
+            return host;
+        }
+
+        // Screens 004 holds no activity for, with the fragments 004 has for their lists, tab by tab (null: a tab the
+        // screen's own view shows), and the member that holds the tab shown (none: the host keeps it).
+        private static readonly System.Collections.Generic.Dictionary<Type, (Type[] Tabs, string Tab)> ListsOf = new()
+        {
+            [typeof(TasksViewModel)] = (new[] { typeof(TaskToDoFragment), typeof(TaskDoneFragment) }, nameof(TasksViewModel.CurrentTaskTab)),
+            [typeof(WorklistAnimalsViewModel)] = (new[] { null, typeof(WorklistDoneAnimalFragment), null }, "NavigationService.CurrentList.ActiveList"),
+            [typeof(EmbryoSelectionViewModel)] = (new[] { typeof(FreshInventoryFragment) }, null),
+        };
+
+        // The activity 004 does not hold for such a screen, played by the host: as the screen shows, it holds the
+        // screen's fragments, created with the screen's view model and resumed until the screen closes. It stays off the
+        // activity stack, so the screen is still shown over the top activity.
+        private sealed class ScreenActivity : global::AndroidX.Fragment.App.FragmentActivity
+        {
+            public ScreenActivity(IMvxViewModel screen, Type[] tabs)
+            {
+                AttachBaseContext(Application.Context);
+                Screen = screen;
+                var container = new global::Android.Widget.FrameLayout(this);
+                container.Id = container.GetHashCode();
+                SetContentView(container);
+                OnResume();
+                Tabs = tabs.Select(t => t == null ? null : (MvxFragment)Activator.CreateInstance(t)).ToArray();
+                var transaction = SupportFragmentManager.BeginTransaction();
+                foreach (var tab in Tabs.Where(t => t != null))
+                {
+                    tab.ViewModel = screen;
+                    transaction.Add(container.Id, tab);
+                }
+                transaction.Commit();
+            }
+
+            public IMvxViewModel Screen { get; }
+            public MvxFragment[] Tabs { get; }
+            public int Tab { get; set; }
+
+            public void Close()
+            {
+                var transaction = SupportFragmentManager.BeginTransaction();
+                foreach (var tab in Tabs.Where(t => t != null)) transaction.Remove(tab);
+                transaction.Commit();
+            }
+        }
+
+        private readonly System.Collections.Generic.List<ScreenActivity> _lists = new();
+
+        private void AddLists(object sender, MvvmCross.Navigation.EventArguments.IMvxNavigateEventArgs e)
+        {
+            if (!ListsOf.TryGetValue(e.ViewModel.GetType(), out var made)) return;
+            var lists = new ScreenActivity(e.ViewModel, made.Tabs);
+            lock (_lists) _lists.Add(lists);
+        }
+
+        private void RemoveLists(object sender, MvvmCross.Navigation.EventArguments.IMvxNavigateEventArgs e)
+        {
+            ScreenActivity lists;
+            lock (_lists) if ((lists = _lists.LastOrDefault(l => l.Screen == e.ViewModel)) == null || !_lists.Remove(lists)) return;
+            lists.Close();
+        }
+
+        private ScreenActivity ListsShown()
+        {
+            lock (_lists) return _lists.LastOrDefault(l => l.Screen == Screen);
+        }
+
+        // The fragment of the shown tab of the shown screen (null: no lists, or a tab without a fragment).
+        private MvxFragment ShownList()
+        {
+            var shown = ListsShown();
+            if (shown == null) return null;
+            var tab = ListsOf[shown.Screen.GetType()].Tab is { } member ? System.Convert.ToInt32(Value(member)) : shown.Tab;
+            for (var i = 0; i < shown.Tabs.Length; i++)
+                if (shown.Tabs[i]?.View != null) shown.Tabs[i].View.Visibility = i == tab ? global::Android.Views.ViewStates.Visible : global::Android.Views.ViewStates.Gone;
+            return shown.Tabs.ElementAtOrDefault(tab);
         }
 
         /// <summary>
@@ -93,6 +177,8 @@ namespace AndroidHost
             }
             if (path == null && Activity.Top is { } activity)
                 text.AppendLine("== activity " + activity.GetType().Name + ": " + global::Android.HostLog.Describe(activity.Window.Content));
+            if (path == null && ShownList() is { View: { } list } fragment)
+                text.AppendLine("== " + fragment.GetType().Name + ": " + global::Android.HostLog.Describe(list));
             // The app's own dialogs are view models with no view in 004: their texts as the phone shows them.
             if (path == null && Screen?.GetType().GetProperty("Configuration")?.GetValue(Screen) is MorpheusDialogParameters dialog)
                 text.AppendLine("[dialog] " + string.Join(" | ", new[] { "Title", "Subtitle", "Description", "ErrorMessage", "PrimaryActionText", "SecondaryActionText" }
@@ -137,6 +223,7 @@ namespace AndroidHost
 
         public void Tab(int index)
         {
+            if (TabOfLists(index)) return;
             if (Screen is CowCardViewModel && (Activity.Top as MvxAppCompatActivity)?.ViewModel != Screen && _pages.Screen != Screen)
             {
                 (_pages.Pager?.Parent as global::Android.Views.ViewGroup)?.RemoveView(_pages.Pager);
@@ -147,6 +234,16 @@ namespace AndroidHost
             ((IExtendedMvxPageViewModel)Screen).CurrentPageIndex = index;
         }
 
+        // A screen with lists shows tab N: the member that holds its tab is set, as its tabs would set it.
+        private bool TabOfLists(int index)
+        {
+            var lists = ListsShown();
+            if (lists == null) return false;
+            if (ListsOf[Screen.GetType()].Tab is { } member) Set(member, index.ToString());
+            else lists.Tab = index;
+            return true;
+        }
+
         public Task Back() => Activity.Top is { } activity && activity.GetType().Name.StartsWith(Screen?.GetType().Name.Replace("ViewModel", "View") ?? "-")
             ? Task.Run(activity.OnBackPressed)
             : Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(Screen);
@@ -155,6 +252,11 @@ namespace AndroidHost
         // no activity of its own (event entry) has its list swiped through 004's swipe handler and the screen's action.
         public void Swipe(int position)
         {
+            if (ShownList() is { View: { } shown })
+            {
+                (Lists(shown).FirstOrDefault(l => l.TouchHelper != null) ?? throw new ArgumentException("no swipeable list on the screen")).TouchHelper.Swipe(position, global::AndroidX.RecyclerView.Widget.ItemTouchHelper.Left);
+                return;
+            }
             if ((Activity.Top as MvvmCross.Platforms.Android.Views.IMvxAndroidView)?.ViewModel != Screen)
             {
                 var actions = Screen.GetType().GetProperties().Where(p => p.PropertyType.IsGenericType && p.PropertyType.GetGenericTypeDefinition() == typeof(IUserAction<>)).ToList();

@@ -1,5 +1,5 @@
 // Stand-in for MvvmCross (not served here): the navigation service. It builds the view model through the loader,
-// hands the request to the IMvxViewPresenter registered by the platform setup, and raises AfterClose.
+// hands the request to the IMvxViewPresenter registered by the platform setup, and raises AfterNavigate and AfterClose.
 // With no presenter registered it keeps a plain stack of shown view models and runs their view lifecycle itself.
 using System;
 using System.Collections.Generic;
@@ -32,6 +32,8 @@ namespace MvvmCross.Navigation
 {
     public interface IMvxNavigationService
     {
+        event EventHandler<IMvxNavigateEventArgs> AfterNavigate;
+
         event EventHandler<IMvxNavigateEventArgs> AfterClose;
 
         Task<bool> Navigate<TViewModel>(IMvxBundle presentationBundle = null, CancellationToken cancellationToken = default)
@@ -57,6 +59,8 @@ namespace MvvmCross.Navigation
         {
             _ioc = ioc;
         }
+
+        public event EventHandler<IMvxNavigateEventArgs> AfterNavigate;
 
         public event EventHandler<IMvxNavigateEventArgs> AfterClose;
 
@@ -103,7 +107,12 @@ namespace MvvmCross.Navigation
             if (cancellationToken.IsCancellationRequested) return false;
             var viewModel = load();
             var presenter = Presenter;
-            if (presenter != null) return await presenter.Show(request);
+            if (presenter != null)
+            {
+                var shown = await presenter.Show(request);
+                if (shown) AfterNavigate?.Invoke(this, new MvxNavigateEventArgs(viewModel));
+                return shown;
+            }
 
             IMvxViewModel previous;
             lock (_stack)
@@ -115,6 +124,7 @@ namespace MvvmCross.Navigation
             previous?.ViewDisappeared();
             viewModel.ViewAppearing();
             viewModel.ViewAppeared();
+            AfterNavigate?.Invoke(this, new MvxNavigateEventArgs(viewModel));
             return true;
         }
 
