@@ -326,6 +326,7 @@ namespace Dranovex.Mobile.Android
             public const int item_option = 0x7f0c0030;
             public const int item_event_entry = 0x7f0c0031;
             public const int item_active_protocol = 0x7f0c0032;
+            public const int item_embryo = 0x7f0c0033;
         }
         public static class Menu
         {
