@@ -143,6 +143,30 @@ namespace Dranovex.Tests
             }
             finally { (task.ActionStatus, task.CompletedAt) = (ActionStatus.ToDo, null); }
         }
+
+        [Fact]
+        public async Task SkippedTask_SwipedOnTheDoneTab_IsOpenAgainAfterConfirming()
+        {
+            var task = _app.Store.Herds[101].Tasks.First(t => t.Id == 708);
+            try
+            {
+                await _app.OpenDairy101();
+                var tasks = await OpenTasks();
+                await _app.Host.Tap("SelectTaskCommand", $"@ToDoTasks[{tasks.ToDoTasks.ToList().FindIndex(t => t.ProtocolAction.TaskId == 708)}]");
+                await _app.Host.Tap("MarkTaskAsSkippedCommand");
+                // The done tab shows the done tasks through its fragment, where a swipe undoes one.
+                _app.Host.Tab(1);
+                Assert.Equal(TaskTabs.Done, tasks.CurrentTaskTab);
+                Assert.Contains("== TaskDoneFragment: 106 | VACCINE DOSE 1 |", _app.Host.Describe());
+                _app.Host.Swipe(tasks.DoneTasks.ToList().FindIndex(t => t.ProtocolAction.TaskId == 708));
+                await _app.Screen("MorpheusDialogViewModel");
+                await _app.Host.Tap("SecondaryActionCommand");
+                await _app.Screen("TasksViewModel");
+                Assert.Equal(ActionStatus.ToDo, await _app.Until(() => task.ActionStatus, s => s == ActionStatus.ToDo));
+                Assert.Contains(tasks.ToDoTasks, t => t.ProtocolAction.TaskId == 708);
+            }
+            finally { (task.ActionStatus, task.CompletedAt) = (ActionStatus.ToDo, null); }
+        }
     }
 
     public class TaskFilterTests

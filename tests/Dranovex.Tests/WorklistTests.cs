@@ -114,6 +114,20 @@ namespace Dranovex.Tests
         });
 
         [Fact]
+        public async Task DoneTab_ASwipedDoneAnimalAsksToUndoIt() => await Keeping(601, async () =>
+        {
+            var animals = await MarkedAndOpenedAgain(await OpenPen("PREG CHECK", 1), "840003003", 103, 1);
+            // The done tab shows the done animals through its fragment, where a swipe asks to undo one.
+            _app.Host.Tab(1);
+            Assert.Matches("== WorklistDoneAnimalFragment: .*840003003", _app.Host.Describe());
+            _app.Host.Swipe(animals.DoneAnimals.ToList().FindIndex(a => a.CowNumber == 103));
+            var dialog = (MorpheusDialogViewModel)await _app.Screen("MorpheusDialogViewModel");
+            Assert.Equal(LocalizedResources.Worklist_Undo_Description, dialog.Configuration.Description);
+            await _app.Host.Tap("PrimaryActionCommand");
+            await _app.Screen("WorklistAnimalsViewModel");
+        });
+
+        [Fact]
         public async Task ScannedAnimal_NotOnTheList_Buzzes()
         {
             var animals = await OpenPen("FRESH CHECKS", 2);
