@@ -8,9 +8,9 @@ namespace Dranovex.Mobile.Data.Enums
     public enum NationalItemType
     {
         RegistrationEID = 5,
-        StandardRegistrationEID = 9101,
-        ReverseRegistrationDeviceID = 9102,
-        OfficialVisualTagID = 9103,
+        StandardRegistrationEID = 9107,
+        ReverseRegistrationDeviceID = 9108,
+        OfficialVisualTagID = 9109,
         CowReplacementNumber = 9104,
         ProducerTagNumber = 9105,
         SecondaryNumber = 9106

@@ -276,14 +276,48 @@ namespace Dranovex.Tests
 
                 // The herd's new package is loaded from the options page; the search then finds the cow.
                 Assert.Equal(1, await _app.Until(() => home.NotificationCount, n => n == 1));
-                _app.Host.Tab(4);
-                var options = (OptionsViewModel)await _app.Page("OptionsViewModel");
-                await _app.Host.Tap("SelectOptionCommand", "@Options[" + options.Options.ToList().FindIndex(o => o.Option == MoreMenuOption.RefreshHerd) + "]");
-                var navigation = MvvmCross.Mvx.IoCProvider.Resolve<Dranovex.Mobile.Application.Navigation.IMorpheusNavigationService>();
-                await _app.Until(() => navigation.CurrentDairySummary.HerdPackageMetadata?.ETag, e => e == $"\"101-{herd.Version}\"");
+                await RefreshHerd(herd);
                 _app.Host.Tab(0);
                 var search = await Search("107");
                 Assert.Equal(107, Assert.Single(search.SearchResults).CowNumber);
+            }
+            finally
+            {
+                herd.Cows.RemoveRange(before, herd.Cows.Count - before);
+            }
+        }
+
+        // Loads the herd's new package from the options page.
+        private async Task RefreshHerd(DranovexApi.Herd herd)
+        {
+            _app.Host.Tab(4);
+            var options = (OptionsViewModel)await _app.Page("OptionsViewModel");
+            await _app.Host.Tap("SelectOptionCommand", "@Options[" + options.Options.ToList().FindIndex(o => o.Option == MoreMenuOption.RefreshHerd) + "]");
+            var navigation = MvvmCross.Mvx.IoCProvider.Resolve<Dranovex.Mobile.Application.Navigation.IMorpheusNavigationService>();
+            await _app.Until(() => navigation.CurrentDairySummary.HerdPackageMetadata?.ETag, e => e == $"\"101-{herd.Version}\"");
+        }
+
+        [Fact]
+        public async Task AddAnimal_AHeiferIsInNoReproductionFilter()
+        {
+            var herd = _app.Store.Herds[101];
+            var before = herd.Cows.Count;
+            try
+            {
+                await _app.OpenDairy101();
+                var add = await _app.OpenAddAnimal();
+                await _app.Host.Tap("SelectHeiferTypeCommand");
+                await _app.FillAddAnimal(add);
+                await Task.Delay(1100);
+                await _app.Host.Tap("AddAnimalCommand");
+                await _app.Screen("HomeTabViewModel");
+                await RefreshHerd(herd);
+                _app.Host.Tab(1);
+                var list = (HerdViewModel)await _app.Page("HerdViewModel");
+                var heifer = await _app.Until(() => list.Cows.FirstOrDefault(c => c.CowNumber == 107), c => c != null);
+                await _app.Host.Tap("GoToFiltersCommand");
+                var filters = (HerdFilterViewModel)await _app.Screen("HerdFilterViewModel");
+                Assert.DoesNotContain(filters.ReproFilters, f => f.Evaluate(heifer));
             }
             finally
             {

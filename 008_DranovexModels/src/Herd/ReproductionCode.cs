@@ -14,7 +14,7 @@ namespace Dranovex.Models.Herd
         Dry,
         SoldOrDead,
         BullCalf,
-        BullTeaser = 20,
-        Unsuitable = 21
+        BullTeaser = 31,
+        Unsuitable = 32
     }
 }
