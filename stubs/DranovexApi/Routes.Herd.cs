@@ -38,6 +38,10 @@ namespace DranovexApi
     {
         public static DateTimeOffset Today() => new DateTimeOffset(DateTime.UtcNow.Date, TimeSpan.Zero);
 
+        // The dairy's time zone (its dairy's, set at start): an event day is that day there.
+        public string TimeZone { get; set; }
+        public DateTimeOffset Day(DateTime day) => new DateTimeOffset(day.Date, TimeZoneInfo.FindSystemTimeZoneById(TimeZone ?? "UTC").GetUtcOffset(day.Date));
+
         public void Rebase(DateTimeOffset today)
         {
             foreach (var w in Worklists) { w.ListDate = w.CreatedAt = today.AddDays(w.Day).AddHours(6); w.DairyId = DairyId; }
@@ -101,7 +105,7 @@ namespace DranovexApi
             var items = e.Items ?? new List<ItemChangeDataDto>();
             string Text(ItemChangeDataDto i) => i?.Value is JToken j ? j.ToString() : Convert.ToString(i?.Value, System.Globalization.CultureInfo.InvariantCulture);
             var date = items.Where(i => i.ValueType == ItemValueType.Date || i.ValueType == ItemValueType.DateTime)
-                .OrderBy(i => i.ItemNumber != (int)StandardItemNumber.EDAY).Select(i => DateTimeOffset.TryParse(Text(i), out var d) ? d : (DateTimeOffset?)null).FirstOrDefault(d => d != null) ?? Store.Now();
+                .OrderBy(i => i.ItemNumber != (int)StandardItemNumber.EDAY).Select(i => DateTimeOffset.TryParse(Text(i), out var d) ? i.ValueType == ItemValueType.Date ? Day(d.DateTime) : d : (DateTimeOffset?)null).FirstOrDefault(d => d != null) ?? Store.Now();
             var code = e.StandardEventCode ?? def.StandardEventCode;
             var penItem = items.FirstOrDefault(i => i.ItemNumber == (int)StandardItemNumber.PEN || i.ValueType == ItemValueType.Pen);
             var pen = penItem == null ? null : Pens.FirstOrDefault(p => p.PenNumber.ToString() == Text(penItem) || p.Id.ToString() == Text(penItem));
@@ -119,7 +123,7 @@ namespace DranovexApi
                 case StandardEventCode.HEAT: c.Cow.HeatDate = date; break;
                 case StandardEventCode.BRED: c.Cow.TimesBred++; c.Cow.ReproductionCode = (byte)ReproductionCode.Bred; c.Cow.ConceptionDate = date; break;
                 case StandardEventCode.PREG: c.Cow.ReproductionCode = (byte)ReproductionCode.Pregnant; c.Cow.PregOpenDate = date;
-                    if (items.FirstOrDefault(i => i.ItemNumber == (int)StandardItemNumber.CDAT) is { } cdat && DateTimeOffset.TryParse(Text(cdat), out var conceived)) c.Cow.ConceptionDate = conceived;
+                    if (items.FirstOrDefault(i => i.ItemNumber == (int)StandardItemNumber.CDAT) is { } cdat && DateTimeOffset.TryParse(Text(cdat), out var conceived)) c.Cow.ConceptionDate = Day(conceived.DateTime);
                     break;
                 case StandardEventCode.OPEN: c.Cow.ReproductionCode = (byte)ReproductionCode.Open; c.Cow.PregOpenDate = date; break;
                 case StandardEventCode.DNB: c.Cow.ReproductionCode = (byte)ReproductionCode.DoNotBreed; break;

@@ -118,6 +118,7 @@ namespace DranovexApi
             foreach (var h in Herds.Values)
                 foreach (var (file, token) in h.Config)
                     if (ConfigTypes.TryGetValue(file, out var type)) token.ToObject(type);
+            foreach (var h in Herds.Values) h.TimeZone = Dairies.First(d => d.Id == h.DairyId).TimeZone;
             foreach (var h in Herds.Values) h.Rebase(Now().Date);
             foreach (var f in Directory.GetFiles(Path.Combine(seedDir, "images")))
                 Files["images/" + Path.GetFileName(f)] = File.ReadAllBytes(f);

@@ -92,8 +92,20 @@ namespace Dranovex.Tests
             await processing;
             var bred = Assert.Single(_app.Store.Herds[101].Cows.First(c => c.Cow.CowNumber == 105).Events, e => e.EventName == "BRED");
             Assert.Equal("AI AM", bred.Remark);
-            Assert.Equal(new DateTimeOffset(day), bred.EventDate);
+            // The day picked is that day in the dairy's time zone, and the cow card's row shows it so.
+            var there = DateTime.SpecifyKind(day, DateTimeKind.Unspecified);
+            Assert.Equal(new DateTimeOffset(there, TimeZoneInfo.FindSystemTimeZoneById("America/Chicago").GetUtcOffset(there)), bred.EventDate);
             Assert.Empty(entry.Events);
+            await _app.Host.Back();
+            _app.Host.Tab(1);
+            var herd = (HerdViewModel)await _app.Page("HerdViewModel");
+            await _app.Host.Tap("SelectCowCommand", "@Cows[" + herd.Cows.ToList().FindIndex(c => c.CowNumber == 105) + "]");
+            var card = (CowCardViewModel)await _app.Screen("CowCardViewModel");
+            _app.Host.Tab(card.PageTypes.IndexOf(typeof(CowEventsViewModel)));
+            var events = (CowEventsViewModel)await _app.Page("CowEventsViewModel");
+            var shown = await _app.Until(() => events.Events.FirstOrDefault(e => e.Event.Name == "BRED"), e => e != null);
+            var text = (Android.Widget.TextView)new Dranovex.Mobile.Android.Utilities.CowCardEventItemLayout(Android.App.Application.Context, shown, events.DateFormat).GetChildAt(0);
+            Assert.Equal(day.ToString(shown.EventDateFormatter), text.Text);
         }
 
         [Fact]
