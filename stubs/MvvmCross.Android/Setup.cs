@@ -162,8 +162,9 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
                 List<IMvxViewModel> dropped;
                 lock (_screens) { dropped = _screens.Select(s => s.ViewModel).Reverse().ToList(); _screens.Clear(); }
                 foreach (var vm in dropped) Destroy(vm);
+                // Bottom first, so that, as on a phone, no cleared activity shows again on its way out.
                 if (intent.ComponentType == null)
-                    foreach (var activity in Activity.Activities.Reverse()) activity.Finish();
+                    foreach (var activity in Activity.Activities) activity.Finish();
             }
             if (intent.ComponentType != null)
             {

@@ -90,24 +90,24 @@ namespace Dranovex.Tests
 
             await _app.Screen("DairyTabsViewModel");
             _app.Host.Tab(0);
-            await _app.Host.Tap("SelectDairyCommand", Row(dairies, 102));
+            await _app.Host.Tap("SelectDairyCommand", Row(dairies, 103));
             await _app.Screen("DairyInfoViewModel");
             await _app.Host.Tap("ShowDeclineConfirmCommand");
             _app.Host.Press(Dranovex.Mobile.Application.LocalizedResources.Dairy_InviteDecline);
             await _app.Screen("DairyTabsViewModel");
-            Assert.False(user.Dairies.ContainsKey(102));
+            Assert.False(user.Dairies.ContainsKey(103));
             await _app.Until(() => dairies.Dairies.Count, n => n == 2);
-            Assert.DoesNotContain(dairies.Dairies, d => d.Summary.Id == 102);
+            Assert.DoesNotContain(dairies.Dairies, d => d.Summary.Id == 103);
 
-            await _app.Host.Tap("SelectDairyCommand", Row(dairies, 103));
-            info = (DairyInfoViewModel)await _app.Screen("DairyInfoViewModel");
+            // Accepting an invitation opens the dairy's herd.
+            await _app.Host.Tap("SelectDairyCommand", Row(dairies, 102));
+            await _app.Screen("DairyInfoViewModel");
             await _app.Host.Tap("AcceptInviteCommand");
-            Assert.Equal(Status.Connected, user.Dairies[103].Status);
-            // Dairy 103 has no herd to open (the backend seeds one for 101 only), so the info screen stays.
-            await _app.Until(() => info.IsBusy, busy => !busy, 2);
-            await _app.Host.Back();
-            await _app.Screen("DairyTabsViewModel");
-            Assert.True(await _app.Until(() => dairies.Dairies.FirstOrDefault(d => d.Summary.Id == 103)?.AccessStatus.IsConnected == true, c => c));
+            Assert.Equal(Status.Connected, user.Dairies[102].Status);
+            await _app.Screen("HomeTabViewModel");
+            _app.Host.Tab(1);
+            var herd = (HerdViewModel)await _app.Page("HerdViewModel");
+            Assert.Equal(new[] { 201, 202, 203 }, (await _app.Until(() => herd.Cows.ToList(), c => c.Count == 3)).Select(c => c.CowNumber));
         }
 
         [Fact]

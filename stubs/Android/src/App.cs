@@ -64,8 +64,9 @@ namespace Android.App
                 HostLog.Write("intent", intent.Action ?? intent.ComponentType?.Name ?? "");
                 return;
             }
+            // Bottom first, so that, as on a phone, no cleared activity shows again on its way out.
             if (intent.Flags.HasFlag(ActivityFlags.ClearTask))
-                foreach (var old in Activities.AsEnumerable().Reverse()) old.Finish();
+                foreach (var old in Activities) old.Finish();
             var top = Top;
             var activity = (Activity)Activator.CreateInstance(intent.ComponentType);
             activity.Intent = intent;
