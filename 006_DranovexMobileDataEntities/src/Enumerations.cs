@@ -266,7 +266,6 @@ namespace Dranovex.Mobile.Data.Entities {
     Completed = 20,
     ProcessError = 21,
     None = 30,
-    ToBeProcessed = 31,
     Draft = 32,
     SystemFail = 33,
     Processed = 34,

@@ -93,7 +93,7 @@ namespace Dranovex.Tests
         });
 
         [Fact]
-        public async Task UndoOfADeliveredAnimal_AsksAndKeepsItsChangeOnTheBackend() => await Keeping(605, async () =>
+        public async Task UndoOfADeliveredAnimal_AsksAndItsChangeIsDeletedWhenTheListIsOpenedAgain() => await Keeping(605, async () =>
         {
             var animals = await OpenPen("FRESH CHECKS", 2);
             await Read(animals, "840003002", 102);
@@ -111,7 +111,27 @@ namespace Dranovex.Tests
             await _app.Host.Tap("SecondaryActionCommand");
             await undo;
             Assert.Contains(List(605).Changes, c => c.DairyCowId == 9002 && !c.IsDeleted);
+            // Opening the list from the overview sends the deletion of her undone change; the
+            // opening after that finds her among the to-do animals again.
+            await OpenAgain("FRESH CHECKS", 2);
+            Assert.False(await _app.Until(() => List(605).Changes.Any(c => c.DairyCowId == 9002 && !c.IsDeleted), kept => !kept));
+            animals = await OpenAgain("FRESH CHECKS", 2);
+            Assert.Contains(102, await _app.Until(() => animals.ToDoAnimals.Select(a => a.CowNumber).ToList(), l => l.Contains(102)));
         });
+
+        // Goes back to the overview and opens the list's pen again.
+        private async Task<WorklistAnimalsViewModel> OpenAgain(string list, int pen)
+        {
+            await _app.Host.Back();
+            await _app.Screen("WorklistLandingViewModel");
+            await _app.Host.Back();
+            await _app.Screen("HomeTabViewModel");
+            var lists = (WorklistsViewModel)await _app.Page("WorklistsViewModel");
+            await _app.Host.Tap("SelectListCommand", "@Lists[" + lists.Lists.ToList().FindIndex(l => l.Title == list) + "]");
+            var landing = (WorklistLandingViewModel)await _app.Screen("WorklistLandingViewModel");
+            await _app.Host.Tap("SelectPenCommand", "@Pens[" + landing.Pens.ToList().FindIndex(p => p.PenNumber == pen) + "]");
+            return (WorklistAnimalsViewModel)await _app.Screen("WorklistAnimalsViewModel");
+        }
 
         [Fact]
         public async Task ScannedAnimal_NotOnTheList_Buzzes()
@@ -168,10 +188,12 @@ namespace Dranovex.Tests
         });
 
         [Fact]
-        public async Task VetList_AnEventPickedFromTheEventListIsAddedToTheAnimal() => await Keeping(603, async () =>
+        public async Task VetList_AnEventAddedOfflineReachesTheAnimalOnTheBackendWhenTheListIsProcessed() => await Keeping(603, async () =>
         {
             var animals = await MarkedAndOpenedAgain(await OpenPen("VET CHECK", 2), "840003002", 102, 2);
             var host = _app.Host;
+            // Saved offline, the event waits on her change, which processing the list sends with it.
+            host.Online(false);
             // A tag read selects the animal as a vet list animal, with the dairy's events as options.
             await Read(animals, "840003002", 102);
             await _app.Until(() => animals.EventsOptions.Count, n => n > 0);
@@ -184,15 +206,25 @@ namespace Dranovex.Tests
             await host.Tap("SaveCommand");
             await _app.Screen("WorklistAnimalsViewModel");
             await _app.Until(() => animals.AddedEvents.Count(e => e.EventCode == 21), n => n == 1);
+            host.Online(true);
+            await host.Back();
+            await _app.Screen("WorklistLandingViewModel");
+            var process = host.Tap("ProcessChangesCommand");
+            await _app.Screen("MorpheusDialogViewModel");
+            await host.Tap("SecondaryActionCommand");
+            await process;
+            Assert.Contains(_app.Store.Herds[101].Cows.First(c => c.Cow.Id == 9002).Events, e => e.EventCode == 21 && e.EventDate.Date == DateTime.Today);
         });
 
-        // Restores a list's backend state after a test that changes it, so the other tests find it as seeded.
+        // Restores a list's backend state and the herd's cows after a test that changes them, so the
+        // other tests find them as seeded.
         private async Task Keeping(ulong id, Func<Task> work)
         {
             var herd = _app.Store.Herds[101];
             var saved = DranovexApi.Store.As<DranovexApi.WorklistRec>(List(id));
+            var cows = herd.Cows.Select(DranovexApi.Store.As<DranovexApi.CowRec>).ToList();
             try { await work(); }
-            finally { herd.Worklists[herd.Worklists.FindIndex(w => w.Id == id)] = saved; }
+            finally { herd.Worklists[herd.Worklists.FindIndex(w => w.Id == id)] = saved; herd.Cows = cows; Android.Net.ConnectivityManager.SetOnline(true); }
         }
 
         [Fact]

@@ -230,10 +230,10 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist
         {
             try
             {
-                if (NavigationService.CurrentWorlistAnimal.Status == ChangeStatus.ToBeProcessed)
+                if (NavigationService.CurrentWorlistAnimal.Status == ChangeStatus.Open)
                 {
                     var herdItems = _worklistService.GetUserWorklistChanges(NavigationService.CurrentDairySummary.Id,
-                        NavigationService.CurrentList.Id, NavigationService.CurrentUser.User.Id, new List<ChangeStatus> { ChangeStatus.ToBeProcessed });
+                        NavigationService.CurrentList.Id, NavigationService.CurrentUser.User.Id, new List<ChangeStatus> { ChangeStatus.Open });
 
                     // This takes the first non-deleted ToBeProcessed change for this cow in the
                     // current list and user.
