@@ -93,7 +93,7 @@ namespace Dranovex.Tests
         });
 
         [Fact]
-        public async Task UndoOfADeliveredAnimal_AsksAndItsChangeIsDeletedWhenTheListIsOpenedAgain() => await Keeping(605, async () =>
+        public async Task UndoOfADeliveredAnimal_PutsHerBackToDo_AndItsChangeIsDeletedWhenTheListIsOpenedAgain() => await Keeping(605, async () =>
         {
             var animals = await OpenPen("FRESH CHECKS", 2);
             await Read(animals, "840003002", 102);
@@ -103,20 +103,18 @@ namespace Dranovex.Tests
             await _app.Host.Tap("SelectPenCommand", "@Pens[" + landing.Pens.ToList().FindIndex(p => p.PenNumber == 2) + "]");
             animals = (WorklistAnimalsViewModel)await _app.Screen("WorklistAnimalsViewModel");
             await Read(animals, "840003002", 102);
-            // A change read back from the backend is Open, which the undo takes for one never
-            // sent: it clears the phone's queue only.
+            // A change read back from the backend is Open, which the undo takes for one never sent.
             Assert.Equal(ChangeStatus.Open, animals.SelectedAnimal.Status);
             var undo = _app.Host.Tap("UndoCommand");
             await _app.Screen("MorpheusDialogViewModel");
             await _app.Host.Tap("SecondaryActionCommand");
             await undo;
-            Assert.Contains(List(605).Changes, c => c.DairyCowId == 9002 && !c.IsDeleted);
-            // Opening the list from the overview sends the deletion of her undone change; the
-            // opening after that finds her among the to-do animals again.
-            await OpenAgain("FRESH CHECKS", 2);
-            Assert.False(await _app.Until(() => List(605).Changes.Any(c => c.DairyCowId == 9002 && !c.IsDeleted), kept => !kept));
+            // She is to do again at once; opening the list from the overview sends the deletion of her undone change.
+            Assert.Contains(102, animals.ToDoAnimals.Select(a => a.CowNumber));
+            Assert.DoesNotContain(102, animals.DoneAnimals.Select(a => a.CowNumber));
             animals = await OpenAgain("FRESH CHECKS", 2);
-            Assert.Contains(102, await _app.Until(() => animals.ToDoAnimals.Select(a => a.CowNumber).ToList(), l => l.Contains(102)));
+            Assert.False(await _app.Until(() => List(605).Changes.Any(c => c.DairyCowId == 9002 && !c.IsDeleted), kept => !kept));
+            Assert.Contains(102, animals.ToDoAnimals.Select(a => a.CowNumber));
         });
 
         // Goes back to the overview and opens the list's pen again.

@@ -1247,6 +1247,8 @@ namespace Dranovex.Mobile.Domain.Mapper
                     .ToList(),
                 TodoCount = dto.TodoCount
             };
+            // Each cow knows the list it is on: the undo and the event clean-up read these.
+            response.DairyCows.ForEach(c => (c.DairyId, c.WorklistId, c.ListType) = (response.DairyId, response.Id, response.ListType));
 
             return response;
         }

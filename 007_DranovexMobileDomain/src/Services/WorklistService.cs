@@ -961,9 +961,18 @@ namespace Dranovex.Mobile.Domain.Services
         public Task UpdateListWithAnimalDetails(WorklistCow cow) => UpdateWorklistCowAsync(cow, cow.DairyId, cow.WorklistId);
 
         /// <summary>
-        /// Withdraws the animal's change that is still waiting in the queue.
+        /// Withdraws the animal's change that is still waiting in the queue, and marks her stored change deleted, so
+        /// her pen shows her to do again; a deleted Open change is deleted on the backend when the lists are next sent
+        /// (SendDeletedAnimalsQueued).
         /// </summary>
-        public void ExecuteUndoAnimalAction(WorklistCow cow) => DeleteQueuedWorklistChange(cow.DairyId, cow.WorklistId, cow.DairyCowId);
+        public void ExecuteUndoAnimalAction(WorklistCow cow)
+        {
+            DeleteQueuedWorklistChange(cow.DairyId, cow.WorklistId, cow.DairyCowId);
+            var change = _dbContext.WorklistChanges.FindOne(c => c.DairyId == cow.DairyId && c.HerdWorklistId == cow.WorklistId && c.DairyCowId == cow.DairyCowId && !c.IsDeleted);
+            if (change == null) return;
+            change.IsDeleted = true;
+            _dbContext.WorklistChanges.Update(change);
+        }
 
         /// <summary>
         /// Drops the event changes kept on the phone for the animal on its worklist.

@@ -899,6 +899,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
         private async Task UndoDoneCommandExecuteAsync(WorklistAnimalViewModel animal)
         {
+            // Joined here: nothing else starts the undo's own list update (.10).
+            await UpdateQueueList(animal);
             _worklistService.ExecuteUndoAnimalAction(animal.WorklistCow);
 
             _stopWatch.Restart();
