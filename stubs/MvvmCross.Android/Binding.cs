@@ -57,11 +57,15 @@ namespace MvvmCross.Binding
             Refresh();
         }
 
-        public void Detach()
+        public void Detach() => OnMainThread(() =>
         {
             _source = null;
             Unwatch();
-        }
+        });
+
+        // A binding updates its target on the main thread, as MvvmCross's do: one update at a time, whichever thread
+        // raised the change.
+        private static void OnMainThread(Action action) => Mvx.IoCProvider.Resolve<MvvmCross.Base.IMvxMainThreadDispatcher>().RequestMainThreadAction(action, false);
 
         private void Unwatch()
         {
@@ -69,7 +73,7 @@ namespace MvvmCross.Binding
             _watches.Clear();
         }
 
-        private void Refresh()
+        private void Refresh() => OnMainThread(() =>
         {
             Unwatch();
             if (_source == null) return;
@@ -81,7 +85,7 @@ namespace MvvmCross.Binding
                 current = Read(current, step);
             }
             Push(current);
-        }
+        });
 
         private void Watch(object owner, (string Name, object[] Args) step)
         {

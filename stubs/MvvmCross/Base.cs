@@ -1,4 +1,5 @@
-// Stand-in for MvvmCross (not served here): main-thread dispatchers. There is no UI thread here: actions run inline.
+// Stand-in for MvvmCross (not served here): main-thread dispatchers. There is no UI thread here: actions run inline,
+// one at a time, as they would on the one UI thread.
 using System;
 using System.Threading.Tasks;
 
@@ -16,11 +17,13 @@ namespace MvvmCross.Base
 
     public class MvxMainThreadDispatcher : IMvxMainThreadDispatcher, IMvxMainThreadAsyncDispatcher
     {
+        private static readonly object MainThread = new object();
+
         public bool RequestMainThreadAction(Action action, bool maskExceptions = true)
         {
             try
             {
-                action();
+                lock (MainThread) action();
             }
             catch (Exception e) when (maskExceptions)
             {

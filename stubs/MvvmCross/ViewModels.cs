@@ -22,9 +22,10 @@ namespace MvvmCross.ViewModels
 
         public IMvxMainThreadAsyncDispatcher AsyncDispatcher => Mvx.IoCProvider.Resolve<IMvxMainThreadAsyncDispatcher>();
 
+        // Raised on the main thread, as MvvmCross raises it: its handlers run one at a time, whichever thread raised it.
         public Task RaisePropertyChanged([CallerMemberName] string whichProperty = "")
         {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(whichProperty));
+            InvokeOnMainThread(() => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(whichProperty)), false);
             return Task.CompletedTask;
         }
 
