@@ -134,15 +134,15 @@ namespace AndroidHost
             : ((Pager(pages)?.Adapter as MvxFragmentPagerAdapter)?.PrimaryItem as MvxFragment)?.ViewModel;
 
         // The pager showing a screen's pages: its activity's, else (004 holds no activity for sign-in, the home tabs, the cow
-        // card) one of 004's pagers made when the screen is first looked at: the home tabs' on a window of their own (no
-        // activity is left under them), the others' over the top activity.
+        // card) one of 004's pagers made when the screen is first looked at: the home tabs' and the cow card's on a window of
+        // their own (a fragment manager creates their pages' fragments), sign-in's over the top activity.
         private global::AndroidX.ViewPager.Widget.ViewPager Pager(IExtendedMvxPageViewModel screen)
         {
             if (Activity.Top is MvxAppCompatActivity { ViewModel: var shown } && shown == screen) return Pager(Activity.Top.Window.Content);
             lock (_pagers)
             {
                 if (_pagers.TryGetValue(screen, out var pager)) return pager;
-                var window = screen is HomeTabViewModel ? new PagesWindow() : Activity.Top;
+                var window = screen is HomeTabViewModel or CowCardViewModel ? new PagesWindow() : Activity.Top;
                 _pagers[screen] = pager = new Dranovex.Mobile.Android.Utilities.MorpheusViewPager((global::Android.Content.Context)window ?? Application.Context);
                 window?.Window.Content.AddView(pager);
                 pager.PagedViewModel = screen;

@@ -104,8 +104,7 @@ namespace Dranovex.Tests
             _app.Host.Tab(card.PageTypes.IndexOf(typeof(CowEventsViewModel)));
             var events = (CowEventsViewModel)await _app.Page("CowEventsViewModel");
             var shown = await _app.Until(() => events.Events.FirstOrDefault(e => e.Event.Name == "BRED"), e => e != null);
-            var text = (Android.Widget.TextView)new Dranovex.Mobile.Android.Utilities.CowCardEventItemLayout(Android.App.Application.Context, shown, events.DateFormat).GetChildAt(0);
-            Assert.Equal(day.ToString(shown.EventDateFormatter), text.Text);
+            Assert.Contains($"{day.ToString(shown.EventDateFormatter)} | BRED", await _app.Until(() => _app.Host.Describe(), d => d.Contains(" | BRED")));
         }
 
         [Fact]
@@ -135,7 +134,7 @@ namespace Dranovex.Tests
             var row = await _app.Until(() => entry.Events.FirstOrDefault(), r => r != null);
             await Cell(row, "Embryo", "EmbryoSelectionViewModel");
             var embryos = (EmbryoSelectionViewModel)_app.Host.Screen;
-            await _app.Until(() => embryos.FreshItems.Count + embryos.FrozenItems.Count, n => n > 0);
+            await _app.Until(() => embryos.FrozenItems.Count, n => n > 0);
             Assert.Equal(new ulong[] { 801, 802, 803 }, embryos.FreshItems.Select(e => e.DairyEmbryo.Id).OrderBy(i => i));
             Assert.Equal(new ulong[] { 811, 812, 813 }, embryos.FrozenItems.Select(e => e.DairyEmbryo.Id).OrderBy(i => i));
             // The fresh ones show through the fresh inventory fragment.
