@@ -44,6 +44,8 @@ namespace DranovexApi
 
         public void Rebase(DateTimeOffset today)
         {
+            // A seeded event's day is that day in the dairy's time zone, as an entered one's is.
+            foreach (var ev in Cows.SelectMany(c => c.Events).Where(e => e.EventDate != default)) ev.EventDate = Day(ev.EventDate.DateTime);
             foreach (var w in Worklists) { w.ListDate = w.CreatedAt = today.AddDays(w.Day).AddHours(6); w.DairyId = DairyId; }
             foreach (var t in Tasks)
             {
