@@ -44,8 +44,9 @@ namespace DranovexApi
 
         public void Rebase(DateTimeOffset today)
         {
-            // A seeded event's day is that day in the dairy's time zone, as an entered one's is.
+            // A seeded event's (and test's) day is that day in the dairy's time zone, as an entered one's is.
             foreach (var ev in Cows.SelectMany(c => c.Events).Where(e => e.EventDate != default)) ev.EventDate = Day(ev.EventDate.DateTime);
+            foreach (var t in Cows.SelectMany(c => c.TestDays)) t.TestDate = Day(t.TestDate.DateTime);
             foreach (var w in Worklists) { w.ListDate = w.CreatedAt = today.AddDays(w.Day).AddHours(6); w.DairyId = DairyId; }
             foreach (var t in Tasks)
             {

@@ -49,7 +49,7 @@ namespace Dranovex.Tests
             await _app.Screen("TaskFilterViewModel");
             await _app.Host.Tap("ApplyFiltersCommand");
             await _app.Screen("TasksViewModel");
-            Assert.Equal(new ulong[] { 706, 707 }, tasks.ToDoTasks.Select(t => t.ProtocolAction.TaskId).OrderBy(id => id).ToArray());
+            Assert.Equal(new ulong[] { 706, 707 }, await _app.Until(() => tasks.ToDoTasks.Select(t => t.ProtocolAction.TaskId).OrderBy(id => id).ToArray(), ids => ids.Length == 2));
 
             // Done: sent to the backend and moved to the done list.
             await _app.Host.Tap("SelectTaskCommand", Row(tasks.ToDoTasks, "ToDoTasks", 706));
