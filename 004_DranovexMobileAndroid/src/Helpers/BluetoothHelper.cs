@@ -48,9 +48,9 @@ namespace Dranovex.Mobile.Android.Helpers
         public event AsyncEventHandler<string> Scanned;
 
         /// <summary>
-        /// The last tag the reader read.
+        /// The last tag the reader read; empty, as the worklist takes "no tag", until one is read.
         /// </summary>
-        public string Rfid { get; private set; }
+        public string Rfid { get; private set; } = string.Empty;
         public event EventHandler<BluetoothEventArgs> DeviceStatusChanged;
         public event EventHandler<BluetoothDeviceEventArgs> DeviceDiscovered;
         public event EventHandler<BluetoothDeviceEventArgs> DevicePaired;

@@ -575,7 +575,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 }
                 else
                 {
-                    var backendCowId = (ulong?)await _herdService.FetchCowIdByElectronicIdAsync(_bluetoothHelper.Rfid, NavigationService.CurrentDairySummary.Id, NavigationService.DairyScannableIdsItems);
+                    var backendCowId = NavigationService.DairyScannableIdsItems.FirstOrDefault(d => d.Value == _bluetoothHelper.Rfid)?.BackendCowId;
                     var cowIndex = backendCowId == null ? null : _herdService.GetCowFromIndex(backendCowId.GetValueOrDefault());
                     cow = cowIndex == null ? null : _herdService.GetCow(_dairyId, cowIndex.CowNumber, DateTimeOffset.UtcNow);
                 }
