@@ -161,10 +161,19 @@ namespace Dranovex.Tests
             await MarkedAndOpenedAgain(await OpenPen("HOSPITAL", 9), "840003005", 105, 9);
             _app.Host.Scan("840003005");
             await _app.Screen("HospitalAnimalDetailsViewModel");
+            // Her details are shown (she is announced done) before the next tag is read.
+            await _app.Until(() => _app.Log.ToList().Count(l => l == "[sound] done_cow"), n => n >= 2);
             _app.Host.Scan("840003004");
             var pen = (PenCorrectionViewModel)await _app.Screen("PenCorrectionViewModel");
             Assert.Equal(104, pen.Cow.CowNumber);
             Assert.Contains("[sound] wrong_pen", _app.Log);
+            // Keep: the details show the scanned cow, and neither this nor opening the pen
+            // before any tag was read reports an error.
+            await _app.Host.Tap("SelectItemCommand", "@Items[0]");
+            var details = (HospitalAnimalDetailsViewModel)await _app.Screen("HospitalAnimalDetailsViewModel");
+            await _app.Until(() => details.Cow?.Cow.CowNumber, n => n == 104);
+            await _app.Until(() => _app.Log.ToList().Any(l => l.StartsWith("[firebase] exception")), e => e, 2);
+            Assert.DoesNotContain(_app.Log.ToList(), l => l.StartsWith("[firebase] exception"));
         });
 
         [Fact]

@@ -178,8 +178,6 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             }
 
             await WorklistAnimalsViewModel.CheckAddEventAsync();
-            // Nothing else loads the animal and its protocols for this screen.
-            await RefreshCowInformation();
             await RaisePropertyChanged(nameof(WorklistAnimalsViewModel.SelectedAnimal));
             await RaisePropertyChanged(nameof(WorklistAnimalsViewModel.AddedEvents));
             await RaisePropertyChanged(nameof(WorklistAnimalsViewModel.ShowEventList));
@@ -257,6 +255,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
 
             UpdateQueue?.Invoke(this, EventArgs.Empty);
+            // Nothing else loads the animal and its protocols for this screen; loaded before the
+            // pen dialog's flag is cleared below, which its sounds read.
+            await RefreshCowInformation();
 
             // Runs only when coming back from the pen dialog, not on the first appearance.
             if (WorklistAnimalsViewModel.PenDialogDisplayed && _alreadyAppeared)
