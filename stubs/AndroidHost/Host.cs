@@ -30,13 +30,24 @@ namespace AndroidHost
 {
     public class Host
     {
+        // The output of the last start. The stand-ins' events are the process's: their listeners are added at the first
+        // start and write to the last start's output, as an ended start leaves no listener (added at each start, they
+        // wrote each line once for every start so far).
+        private static Action<string> _output;
+
         public static async Task<Host> StartAsync(Action<string> output)
         {
-            global::Android.HostLog.Written += (kind, text) => output($"[{kind}] {text}");
-            Xamarin.Essentials.Browser.OpenRequested += uri => output($"[browser] {uri}");
-            Microsoft.AppCenter.Crashes.Crashes.ErrorTracked += e => output($"[appcenter] {e}");
+            var listening = _output != null;
+            _output = output;
+            if (!listening)
+            {
+                global::Android.HostLog.Written += (kind, text) => _output($"[{kind}] {text}");
+                Xamarin.Essentials.Browser.OpenRequested += uri => _output($"[browser] {uri}");
+                Microsoft.AppCenter.Crashes.Crashes.ErrorTracked += e => _output($"[appcenter] {e}");
+            }
             foreach (var activity in Activity.Activities.Reverse()) activity.Finish();
             global::Android.Content.Context.ForgetReceivers();
+            BluetoothAdapter.ForgetSockets();
             // Android makes the app's data folder before the app runs.
             Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
             global::Android.Views.LayoutResources.Register(typeof(Dranovex.Mobile.Android.Resource), System.IO.Path.Combine(AppContext.BaseDirectory, "Resources"));

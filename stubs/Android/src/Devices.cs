@@ -170,6 +170,15 @@ namespace Android.Bluetooth
             return sockets.Count;
         }
 
+        // A new start of the app (the host's) closes the sockets the last start connected, as its process would have ended;
+        // their readers no longer take the tags fed to the next start's reader.
+        public static void ForgetSockets()
+        {
+            List<BluetoothSocket> sockets;
+            lock (Sockets) sockets = Sockets.ToList();
+            foreach (var socket in sockets) socket.Close();
+        }
+
         public bool Enable() => IsEnabled = true;
         public BluetoothDevice GetRemoteDevice(string address) => InRange.FirstOrDefault(d => d.Address == address);
 
