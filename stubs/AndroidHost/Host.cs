@@ -69,19 +69,16 @@ namespace AndroidHost
             [typeof(EmbryoSelectionViewModel)] = (new[] { typeof(FreshInventoryFragment) }, null),
         };
 
-        // The activity 004 does not hold for such a screen, played by the host: as the screen shows, it holds the
-        // screen's fragments, created with the screen's view model and resumed until the screen closes. It stays off the
-        // activity stack, so the screen is still shown over the top activity.
-        private sealed class ScreenActivity : global::AndroidX.Fragment.App.FragmentActivity
+        // The activity 004 does not hold for such a screen, played by the host: as the screen shows, a window of its own
+        // holds the screen's fragments, created with the screen's view model and resumed until the screen closes.
+        private sealed class ScreenActivity : PagesWindow
         {
             public ScreenActivity(IMvxViewModel screen, Type[] tabs)
             {
-                AttachBaseContext(Application.Context);
                 Screen = screen;
                 var container = new global::Android.Widget.FrameLayout(this);
                 container.Id = container.GetHashCode();
                 SetContentView(container);
-                OnResume();
                 Tabs = tabs.Select(t => t == null ? null : (MvxFragment)Activator.CreateInstance(t)).ToArray();
                 var transaction = SupportFragmentManager.BeginTransaction();
                 foreach (var tab in Tabs.Where(t => t != null))
@@ -96,11 +93,12 @@ namespace AndroidHost
             public MvxFragment[] Tabs { get; }
             public int Tab { get; set; }
 
-            public void Close()
+            public override void Close()
             {
                 var transaction = SupportFragmentManager.BeginTransaction();
                 foreach (var tab in Tabs.Where(t => t != null)) transaction.Remove(tab);
                 transaction.Commit();
+                base.Close();
             }
         }
 
@@ -163,9 +161,9 @@ namespace AndroidHost
 
         private readonly System.Collections.Generic.Dictionary<IMvxViewModel, Dranovex.Mobile.Android.Utilities.MorpheusViewPager> _pagers = new();
 
-        // A plain resumed window holding the pages' fragments, kept off the activity stack, so the screens the presenter shows
+        // A plain resumed window holding a screen's fragments (its pages', or its lists'), kept off the activity stack, so the screens the presenter shows
         // stay as they are; it closes, and its fragments with it, when its screen closes.
-        private sealed class PagesWindow : global::AndroidX.Fragment.App.FragmentActivity
+        private class PagesWindow : global::AndroidX.Fragment.App.FragmentActivity
         {
             public PagesWindow()
             {
@@ -175,7 +173,7 @@ namespace AndroidHost
                 OnResume();
             }
 
-            public void Close()
+            public virtual void Close()
             {
                 OnPause();
                 Finish();
