@@ -120,16 +120,23 @@ namespace Dranovex.Tests
             return tasks;
         }
 
+        // Opens today's tasks of dairy 101 and skips task 708.
+        private async Task<TasksViewModel> SkipTask708()
+        {
+            await _app.OpenDairy101();
+            var tasks = await OpenTasks();
+            await _app.Host.Tap("SelectTaskCommand", $"@ToDoTasks[{tasks.ToDoTasks.ToList().FindIndex(t => t.ProtocolAction.TaskId == 708)}]");
+            await _app.Host.Tap("MarkTaskAsSkippedCommand");
+            return tasks;
+        }
+
         [Fact]
         public async Task SkippedTask_StaysInTodaysDoneListAfterAReload()
         {
             var task = _app.Store.Herds[101].Tasks.First(t => t.Id == 708);
             try
             {
-                await _app.OpenDairy101();
-                var tasks = await OpenTasks();
-                await _app.Host.Tap("SelectTaskCommand", $"@ToDoTasks[{tasks.ToDoTasks.ToList().FindIndex(t => t.ProtocolAction.TaskId == 708)}]");
-                await _app.Host.Tap("MarkTaskAsSkippedCommand");
+                var tasks = await SkipTask708();
                 Assert.Equal(ActionStatus.Skipped, task.ActionStatus);
 
                 // Reloaded from the lists and opened again, the done list still holds it.
@@ -150,10 +157,7 @@ namespace Dranovex.Tests
             var task = _app.Store.Herds[101].Tasks.First(t => t.Id == 708);
             try
             {
-                await _app.OpenDairy101();
-                var tasks = await OpenTasks();
-                await _app.Host.Tap("SelectTaskCommand", $"@ToDoTasks[{tasks.ToDoTasks.ToList().FindIndex(t => t.ProtocolAction.TaskId == 708)}]");
-                await _app.Host.Tap("MarkTaskAsSkippedCommand");
+                var tasks = await SkipTask708();
                 // The done tab shows the done tasks through its fragment, where a swipe undoes one.
                 _app.Host.Tab(1);
                 Assert.Equal(TaskTabs.Done, tasks.CurrentTaskTab);
