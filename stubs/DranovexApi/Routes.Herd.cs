@@ -47,6 +47,18 @@ namespace DranovexApi
             // A seeded event's (and test's) day is that day in the dairy's time zone, as an entered one's is.
             foreach (var ev in Cows.SelectMany(c => c.Events).Where(e => e.EventDate != default)) ev.EventDate = Day(ev.EventDate.DateTime);
             foreach (var t in Cows.SelectMany(c => c.TestDays)) t.TestDate = Day(t.TestDate.DateTime);
+            // So are her own days, her previous lactations', her daily milk's and the embryos'.
+            DateTimeOffset? D(DateTimeOffset? d) => d == null ? null : Day(d.Value.DateTime);
+            foreach (var c in Cows)
+            {
+                var cow = c.Cow;
+                (cow.BirthDate, cow.FreshDate, cow.ConceptionDate, cow.DryDate, cow.HeatDate, cow.PregOpenDate, cow.ProjectedCalving) =
+                    (D(cow.BirthDate), D(cow.FreshDate), D(cow.ConceptionDate), D(cow.DryDate), D(cow.HeatDate), D(cow.PregOpenDate), D(cow.ProjectedCalving));
+                foreach (var p in c.PrevLacts) (p.FreshDate, p.ConceptionDate, p.CalvingDate, p.DryDate) = (D(p.FreshDate), D(p.ConceptionDate), D(p.CalvingDate), D(p.DryDate));
+                foreach (var m in c.Daily?.DailyMilk ?? new List<CowDailyMilkDto>()) m.Date = D(m.Date);
+                Count(c);
+            }
+            foreach (var e in Embryos) (e.TransferDate, e.FrozenDate) = (D(e.TransferDate), D(e.FrozenDate));
             foreach (var w in Worklists) { w.ListDate = w.CreatedAt = today.AddDays(w.Day).AddHours(6); w.DairyId = DairyId; }
             foreach (var t in Tasks)
             {
@@ -59,6 +71,17 @@ namespace DranovexApi
             }
             // A heartbeat keeps the date its seed gives it (valid as of that date unless the seed says otherwise); an undated one came in at start.
             foreach (var b in Heartbeats) { if (b.HeartbeatDate == default) b.HeartbeatDate = Store.Now(); b.ValidAsOf ??= b.HeartbeatDate; }
+        }
+
+        // Her days as of today in the dairy's zone: since her last HEAT or BRED, and carrying the calf she conceived while she is pregnant.
+        public void Count(CowRec c)
+        {
+            var zone = TimeZoneInfo.FindSystemTimeZoneById(TimeZone ?? "UTC");
+            int Since(DateTimeOffset d) => (TimeZoneInfo.ConvertTime(Store.Now(), zone).Date - TimeZoneInfo.ConvertTime(d, zone).Date).Days;
+            var heat = c.Events.Where(e => e.StandardEventCode is StandardEventCode.HEAT or StandardEventCode.BRED).Select(e => (DateTimeOffset?)e.EventDate).Max();
+            c.Cow.DaysSinceLastHeat = heat == null ? 0 : Since(heat.Value);
+            var pregnant = c.Cow.ReproductionCode == (byte)ReproductionCode.Pregnant || c.Cow.ReproductionCode == (byte)ReproductionCode.Dry && c.Cow.ConceptionDate > c.Cow.FreshDate;
+            c.Cow.DaysCarriedCalf = pregnant && c.Cow.ConceptionDate is { } conceived ? Since(conceived) : 0;
         }
 
         public CowRec Cow(ulong id) => Cows.FirstOrDefault(c => c.Cow.Id == id && !c.Cow.IsDeleted);
@@ -145,6 +168,7 @@ namespace DranovexApi
                 AgeInDays = c.Cow.BirthDate == null ? 0 : (int)(date - c.Cow.BirthDate.Value).TotalDays, Pen = c.Cow.Pen
             };
             c.Events.Add(ev);
+            Count(c);
             var protocol = e.Protocol == null ? null : Conf<ProtocolDefinitionDto>("config/protocols.json").FirstOrDefault(p => p.ProtocolNumber == e.Protocol.ProtocolNumber);
             if (protocol != null)
             {
@@ -171,7 +195,7 @@ namespace DranovexApi
             if (Cow(t.DairyCowId) is { } c)
             {
                 dto.CowNumber = c.Cow.CowNumber; dto.DisplayCowNumber = c.Cow.DisplayCowNumber; dto.PenNumber = c.Cow.PenNumber; dto.PenId = c.Cow.Pen?.Id;
-                dto.Lactation = c.Cow.Lactation; dto.DaysInMilk = c.Cow.DaysInMilk; dto.Age = c.Cow.Age; dto.TimesBred = c.Cow.TimesBred; dto.HerdStatus = (DairyCowHerdStatus)c.Cow.HerdStatus;
+                dto.Lactation = c.Cow.Lactation; dto.DaysInMilk = c.Cow.DaysInMilk; dto.Age = c.Cow.Age; dto.TimesBred = c.Cow.TimesBred; dto.DaysCarriedCalf = c.Cow.DaysCarriedCalf; dto.HerdStatus = (DairyCowHerdStatus)c.Cow.HerdStatus;
             }
             return dto;
         }
