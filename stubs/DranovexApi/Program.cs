@@ -36,7 +36,9 @@ namespace DranovexApi
             {
                 store.PublicBase = $"{c.Request.Scheme}://{c.Request.Host}{prefix.TrimEnd('/')}/";
                 await next();
-                if (!quiet) Console.WriteLine($"{c.Request.Method} {c.Request.Path}{c.Request.QueryString} -> {c.Response.StatusCode}");
+                var line = $"{c.Request.Method} {c.Request.Path}{c.Request.QueryString} -> {c.Response.StatusCode}";
+                lock (store.Requests) store.Requests.Add(line);
+                if (!quiet) Console.WriteLine(line);
             });
             Routes.Map(app.MapGroup(prefix), store);
             // UsernamePasswordAuthentication posts to the absolute "/api/auth/login", whatever the base path.

@@ -105,6 +105,8 @@ namespace DranovexApi
         public Dictionary<string, byte[]> Files { get; } = new Dictionary<string, byte[]>();
         public List<Mail> Outbox { get; } = new List<Mail>();
         public List<Feedback> Feedbacks { get; } = new List<Feedback>();
+        // The requests answered, as the log prints them.
+        public List<string> Requests { get; } = new List<string>();
         public TimeSpan TokenLifetime { get; set; } = TimeSpan.FromSeconds(int.TryParse(Environment.GetEnvironmentVariable("DRANOVEX_TOKEN_SECONDS"), out var s) ? s : 3600);
 
         public Store(string seedDir)

@@ -95,6 +95,7 @@ namespace Dranovex.Tests
         [Fact]
         public async Task UndoOfADeliveredAnimal_PutsHerBackToDo_AndItsChangeIsDeletedWhenTheListIsOpenedAgain() => await Keeping(605, async () =>
         {
+            var heard = _app.Store.Requests.Count;
             var animals = await OpenPen("FRESH CHECKS", 2);
             await Read(animals, "840003002", 102);
             await _app.Host.Tap("MarkAnimalDoneCommand");
@@ -115,6 +116,11 @@ namespace Dranovex.Tests
             animals = await OpenAgain("FRESH CHECKS", 2);
             Assert.False(await _app.Until(() => List(605).Changes.Any(c => c.DairyCowId == 9002 && !c.IsDeleted), kept => !kept));
             Assert.Contains(102, animals.ToDoAnimals.Select(a => a.CowNumber));
+            // Nothing of it stays on the phone to be sent again, and the backend was asked to delete it once.
+            var db = MvvmCross.Mvx.IoCProvider.Resolve<Dranovex.Mobile.Data.Context.LocalDbContext>();
+            Assert.False(await _app.Until(() => db.WorklistChanges.Exists(c => c.DairyCowId == 9002 && c.HerdWorklistId == 605) || db.WorklistChangeQueue.Exists(c => c.DairyCowId == 9002 && c.WorklistId == 605), kept => !kept));
+            var id = List(605).Changes.Single(c => c.DairyCowId == 9002).Id;
+            Assert.Single(_app.Store.Requests.ToArray().Skip(heard), r => r.StartsWith($"DELETE /api/dairies/101/worklists/605/changes/{id} "));
         });
 
         // Goes back to the overview and opens the list's pen again.

@@ -963,12 +963,14 @@ namespace Dranovex.Mobile.Domain.Services
         /// <summary>
         /// Withdraws the animal's change that is still waiting in the queue, and marks her stored change deleted, so
         /// her pen shows her to do again; a deleted Open change is deleted on the backend when the lists are next sent
-        /// (SendDeletedAnimalsQueued).
+        /// (SendDeletedAnimalsQueued). Her queue entry that was sent as that stored change goes at once, so the change
+        /// is deleted there once and nothing of it stays here.
         /// </summary>
         public void ExecuteUndoAnimalAction(WorklistCow cow)
         {
-            DeleteQueuedWorklistChange(cow.DairyId, cow.WorklistId, cow.DairyCowId);
             var change = _dbContext.WorklistChanges.FindOne(c => c.DairyId == cow.DairyId && c.HerdWorklistId == cow.WorklistId && c.DairyCowId == cow.DairyCowId && !c.IsDeleted);
+            if (change != null) _dbContext.WorklistChangeQueue.DeleteMany(q => q.DairyId == cow.DairyId && q.WorklistId == cow.WorklistId && q.ChangeId == change.Id);
+            DeleteQueuedWorklistChange(cow.DairyId, cow.WorklistId, cow.DairyCowId);
             if (change == null) return;
             change.IsDeleted = true;
             _dbContext.WorklistChanges.Update(change);
