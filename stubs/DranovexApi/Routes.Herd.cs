@@ -40,7 +40,8 @@ namespace DranovexApi
 
         // The dairy's time zone (its dairy's, set at start): an event day is that day there.
         public string TimeZone { get; set; }
-        public DateTimeOffset Day(DateTime day) => new DateTimeOffset(day.Date, TimeZoneInfo.FindSystemTimeZoneById(TimeZone ?? "UTC").GetUtcOffset(day.Date));
+        public TimeZoneInfo Zone => TimeZoneInfo.FindSystemTimeZoneById(TimeZone ?? "UTC");
+        public DateTimeOffset Day(DateTime day) => new DateTimeOffset(day.Date, Zone.GetUtcOffset(day.Date));
 
         public void Rebase(DateTimeOffset today)
         {
@@ -76,7 +77,7 @@ namespace DranovexApi
         // Her days as of today in the dairy's zone: since her last HEAT or BRED, and carrying the calf she conceived while she is pregnant.
         public void Count(CowRec c)
         {
-            var zone = TimeZoneInfo.FindSystemTimeZoneById(TimeZone ?? "UTC");
+            var zone = Zone;
             int Since(DateTimeOffset d) => (TimeZoneInfo.ConvertTime(Store.Now(), zone).Date - TimeZoneInfo.ConvertTime(d, zone).Date).Days;
             var heat = c.Events.Where(e => e.StandardEventCode is StandardEventCode.HEAT or StandardEventCode.BRED).Select(e => (DateTimeOffset?)e.EventDate).Max();
             c.Cow.DaysSinceLastHeat = heat == null ? 0 : Since(heat.Value);

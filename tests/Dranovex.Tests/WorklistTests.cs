@@ -96,13 +96,7 @@ namespace Dranovex.Tests
         public async Task UndoOfADeliveredAnimal_PutsHerBackToDo_AndItsChangeIsDeletedWhenTheListIsOpenedAgain() => await Keeping(605, async () =>
         {
             var heard = _app.Store.Requests.Count;
-            var animals = await OpenPen("FRESH CHECKS", 2);
-            await Read(animals, "840003002", 102);
-            await _app.Host.Tap("MarkAnimalDoneCommand");
-            await _app.Screen("WorklistLandingViewModel");
-            var landing = (WorklistLandingViewModel)_app.Host.Screen;
-            await _app.Host.Tap("SelectPenCommand", "@Pens[" + landing.Pens.ToList().FindIndex(p => p.PenNumber == 2) + "]");
-            animals = (WorklistAnimalsViewModel)await _app.Screen("WorklistAnimalsViewModel");
+            var animals = await MarkedAndOpenedAgain(await OpenPen("FRESH CHECKS", 2), "840003002", 102, 2);
             await Read(animals, "840003002", 102);
             // A change read back from the backend is Open, which the undo takes for one never sent.
             Assert.Equal(ChangeStatus.Open, animals.SelectedAnimal.Status);
