@@ -135,9 +135,9 @@ namespace AndroidHost
         }
 
         /// <summary>
-        /// The shown view model; on a screen with pages, the page that is shown.
+        /// The shown view model (none while an activity is still being launched); on a screen with pages, the page that is shown.
         /// </summary>
-        public IMvxViewModel Screen => ((MvxAppCompatViewPresenter)Mvx.IoCProvider.Resolve<IMvxAndroidViewPresenter>()).CurrentViewModel;
+        public IMvxViewModel Screen => Activity.Top is { IsShown: false } ? null : ((MvxAppCompatViewPresenter)Mvx.IoCProvider.Resolve<IMvxAndroidViewPresenter>()).CurrentViewModel;
 
         public IMvxViewModel Page => Screen is not IExtendedMvxPageViewModel pages ? null
             : ((Pager(pages)?.Adapter as MvxFragmentPagerAdapter)?.PrimaryItem as MvxFragment)?.ViewModel;

@@ -146,7 +146,7 @@ namespace Dranovex.Tests
             Assert.Equal(1, await _app.Until(() => home.NotificationCount, n => n == 1));
 
             var refresh = options.Options.First(o => o.Option == MoreMenuOption.RefreshHerd);
-            Assert.Equal(1, refresh.NotificationCount);
+            Assert.Equal(1, await _app.Until(() => refresh.NotificationCount, n => n == 1));
             await _app.Host.Tap("SelectOptionCommand", "@Options[" + options.Options.IndexOf(refresh) + "]");
             await _app.Until(() => refresh.NotificationCount, n => n == 0);
             var herdVersion = _app.Store.Herds[101].Version;

@@ -109,7 +109,7 @@ namespace Dranovex.Tests
             Assert.DoesNotContain(102, animals.DoneAnimals.Select(a => a.CowNumber));
             animals = await OpenAgain("FRESH CHECKS", 2);
             Assert.False(await _app.Until(() => List(605).Changes.Any(c => c.DairyCowId == 9002 && !c.IsDeleted), kept => !kept));
-            Assert.Contains(102, animals.ToDoAnimals.Select(a => a.CowNumber));
+            Assert.Contains(102, await _app.Until(() => animals.ToDoAnimals.Select(a => a.CowNumber).ToList(), todo => todo.Contains(102)));
             // Nothing of it stays on the phone to be sent again, and the backend was asked to delete it once.
             var db = MvvmCross.Mvx.IoCProvider.Resolve<Dranovex.Mobile.Data.Context.LocalDbContext>();
             Assert.False(await _app.Until(() => db.WorklistChanges.Exists(c => c.DairyCowId == 9002 && c.HerdWorklistId == 605) || db.WorklistChangeQueue.Exists(c => c.DairyCowId == 9002 && c.WorklistId == 605), kept => !kept));

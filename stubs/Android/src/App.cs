@@ -51,6 +51,8 @@ namespace Android.App
         public Intent Intent { get; set; }
         public string Title { get; set; }
         public bool IsFinishing { get; private set; }
+        // Whether its launch has run OnCreate, OnStart and OnResume: a finger reaches it only then.
+        public bool IsShown { get; private set; }
         public Window Window => _window ??= new Window(this);
         public MenuInflater MenuInflater { get; } = new MenuInflater();
         public LayoutInflater LayoutInflater => LayoutInflater.FromContext(this);
@@ -79,6 +81,7 @@ namespace Android.App
             activity.OnStart();
             activity.OnResume();
             if (top != null && (Attribute.GetCustomAttribute(top.GetType(), typeof(ActivityAttribute)) as ActivityAttribute)?.NoHistory == true) top.Finish();
+            activity.IsShown = true;
             Shown?.Invoke(activity);
         }
 

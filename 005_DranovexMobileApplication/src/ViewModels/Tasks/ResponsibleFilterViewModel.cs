@@ -73,11 +73,11 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 
         public IMvxAsyncCommand<Responsible> SelectResponsibleCommand { get; }
 
-        private void LoadList()
+        private Task LoadList()
         {
             // A missing dairy summary falls back to id 0, so the call still runs rather than
             // throwing.
-            RunSafe(() => Task.FromResult(_worklistService.LoadResponsibles(NavigationService?.CurrentDairySummary?.Id ?? 0U)));
+            return RunSafe(() => _worklistService.LoadResponsibles(NavigationService?.CurrentDairySummary?.Id ?? 0U));
         }
         private void LoadAvatars()
         {
@@ -108,7 +108,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
         public override async Task Initialize()
         {
             await base.Initialize();
-            LoadList();
+            await LoadList();
             // This is awaited before the responsible list is built, so the scannable and
             // assignable items are updated first.
             await UpdateScannableAndAssignableItemsAsync(_herdService, NavigationService?.CurrentDairySummary?.Id ?? 0U);
