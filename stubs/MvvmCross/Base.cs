@@ -1,5 +1,5 @@
 // Stand-in for MvvmCross (not served here): main-thread dispatchers. There is no UI thread here: actions run inline,
-// one at a time, as they would on the one UI thread.
+// one at a time, as they would on the one UI thread (a caller that would wait long posts it instead).
 using System;
 using System.Threading.Tasks;
 
@@ -21,21 +21,31 @@ namespace MvvmCross.Base
 
         public bool RequestMainThreadAction(Action action, bool maskExceptions = true)
         {
+            ExecuteOnMainThreadAsync(action, maskExceptions);
+            return true;
+        }
+
+        // A caller that finds the UI thread held past a moment posts the action, as Android posts to a busy UI thread,
+        // and goes on: waiting, it would deadlock with a UI action that waits on a lock the caller holds.
+        public Task ExecuteOnMainThreadAsync(Action action, bool maskExceptions = true)
+        {
+            if (!System.Threading.Monitor.TryEnter(MainThread, 100))
+                return Task.Run(() => { lock (MainThread) Run(action, maskExceptions); });
+            try { Run(action, maskExceptions); }
+            finally { System.Threading.Monitor.Exit(MainThread); }
+            return Task.CompletedTask;
+        }
+
+        private static void Run(Action action, bool maskExceptions)
+        {
             try
             {
-                lock (MainThread) action();
+                action();
             }
             catch (Exception e) when (maskExceptions)
             {
                 Console.Error.WriteLine("MvvmCross: exception masked on the main thread: " + e);
             }
-            return true;
-        }
-
-        public Task ExecuteOnMainThreadAsync(Action action, bool maskExceptions = true)
-        {
-            RequestMainThreadAction(action, maskExceptions);
-            return Task.CompletedTask;
         }
     }
 }
