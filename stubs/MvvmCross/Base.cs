@@ -25,15 +25,41 @@ namespace MvvmCross.Base
             return true;
         }
 
+        // Actions posted to the UI thread, run in the order posted, before any later action.
+        private static readonly System.Collections.Generic.Queue<Action> Posted = new System.Collections.Generic.Queue<Action>();
+
         // A caller that finds the UI thread held past a moment posts the action, as Android posts to a busy UI thread,
         // and goes on: waiting, it would deadlock with a UI action that waits on a lock the caller holds.
         public Task ExecuteOnMainThreadAsync(Action action, bool maskExceptions = true)
         {
             if (!System.Threading.Monitor.TryEnter(MainThread, 100))
-                return Task.Run(() => { lock (MainThread) Run(action, maskExceptions); });
-            try { Run(action, maskExceptions); }
+            {
+                var done = new TaskCompletionSource();
+                lock (Posted) Posted.Enqueue(() =>
+                {
+                    try { Run(action, maskExceptions); done.SetResult(); }
+                    catch (Exception e) { done.SetException(e); }
+                });
+                Task.Run(() => { lock (MainThread) RunPosted(); });
+                return done.Task;
+            }
+            try
+            {
+                RunPosted();
+                Run(action, maskExceptions);
+            }
             finally { System.Threading.Monitor.Exit(MainThread); }
             return Task.CompletedTask;
+        }
+
+        private static void RunPosted()
+        {
+            while (true)
+            {
+                Action next;
+                lock (Posted) if (!Posted.TryDequeue(out next)) return;
+                next();
+            }
         }
 
         private static void Run(Action action, bool maskExceptions)

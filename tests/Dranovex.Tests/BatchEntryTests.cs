@@ -95,7 +95,7 @@ namespace Dranovex.Tests
             // The day picked is that day in the dairy's time zone, and the cow card's row shows it so.
             var there = DateTime.SpecifyKind(day, DateTimeKind.Unspecified);
             Assert.Equal(new DateTimeOffset(there, TimeZoneInfo.FindSystemTimeZoneById("America/Chicago").GetUtcOffset(there)), bred.EventDate);
-            Assert.Empty(entry.Events);
+            Assert.Empty(await _app.Until(() => entry.Events.ToList(), e => e.Count == 0));
             await _app.Host.Back();
             _app.Host.Tab(1);
             var herd = (HerdViewModel)await _app.Page("HerdViewModel");
