@@ -97,6 +97,9 @@ namespace Dranovex.Tests
         {
             var heard = _app.Store.Requests.Count;
             var animals = await MarkedAndOpenedAgain(await OpenPen("FRESH CHECKS", 2), "840003002", 102, 2);
+            // Delivered: the backend's answer, her change, is kept on the phone.
+            var db = MvvmCross.Mvx.IoCProvider.Resolve<Dranovex.Mobile.Data.Context.LocalDbContext>();
+            await _app.Until(() => db.WorklistChanges.Exists(c => c.DairyCowId == 9002 && c.HerdWorklistId == 605 && !c.IsDeleted), kept => kept);
             await Read(animals, "840003002", 102);
             // A change read back from the backend is Open, which the undo takes for one never sent.
             Assert.Equal(ChangeStatus.Open, animals.SelectedAnimal.Status);
@@ -111,7 +114,6 @@ namespace Dranovex.Tests
             Assert.False(await _app.Until(() => List(605).Changes.Any(c => c.DairyCowId == 9002 && !c.IsDeleted), kept => !kept));
             Assert.Contains(102, await _app.Until(() => animals.ToDoAnimals.Select(a => a.CowNumber).ToList(), todo => todo.Contains(102)));
             // Nothing of it stays on the phone to be sent again, and the backend was asked to delete it once.
-            var db = MvvmCross.Mvx.IoCProvider.Resolve<Dranovex.Mobile.Data.Context.LocalDbContext>();
             Assert.False(await _app.Until(() => db.WorklistChanges.Exists(c => c.DairyCowId == 9002 && c.HerdWorklistId == 605) || db.WorklistChangeQueue.Exists(c => c.DairyCowId == 9002 && c.WorklistId == 605), kept => !kept));
             var id = List(605).Changes.Single(c => c.DairyCowId == 9002).Id;
             Assert.Single(_app.Store.Requests.ToArray().Skip(heard), r => r.StartsWith($"DELETE /api/dairies/101/worklists/605/changes/{id} "));
