@@ -440,7 +440,7 @@ namespace Dranovex.Mobile.Application.ViewModels
 
             // Queued changes are sent in the background. Reconcile below merges them into the
             // local copy before navigation.
-            Task.Run(async () =>
+            var sending = Task.Run(async () =>
                 await RunSafe(() => _worklistService.ProcessChangeQueue(_dairyId, NavigationService.CurrentUser.User.Id,
                     true)));
             var herdWorklist = await _worklistService.GetWorklist(_dairyId, vm.Id);
@@ -458,7 +458,9 @@ namespace Dranovex.Mobile.Application.ViewModels
                 Tags.Trace);
 
             // Reconcile runs before vm.Worklist is set, so the landing page receives the merged
-            // list.
+            // list. It reads the server's changes once the queued ones are sent, as the lists'
+            // refresh does, so a change deleted meanwhile is not stored again.
+            await sending;
             await RunSafe(() => _worklistService.ReconcileWorklistChangesAsync(_dairyId, vm.Id,
                 NavigationService.CurrentUser.User.Id, herdWorklist));
 
