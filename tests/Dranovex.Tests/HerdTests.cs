@@ -147,8 +147,9 @@ namespace Dranovex.Tests
             Assert.Equal(new[] { 3.1m, 3.1m, 3.1m, 3.1m }, tests.Graph.RightAxisValues.Item2.Cast<decimal>());
 
             var lacts = await CardTab<CowPrevLactsViewModel>(card);
+            // The totals are summed once the rows are in.
             await _app.Until(() => lacts.Items.Count, n => n == 2);
-            Assert.Equal(19500, lacts.TotalMilk);
+            Assert.Equal(19500, await _app.Until(() => lacts.TotalMilk, t => t == 19500));
 
             var daily = await CardTab<CowDailyViewModel>(card);
             // One row a milking shift, over the days up to the last one milked.
