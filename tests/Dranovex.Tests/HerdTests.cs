@@ -138,7 +138,7 @@ namespace Dranovex.Tests
             // The chart shows milk on the left and the chosen series on the right, oldest test first.
             var tests = await CardTab<CowTestDaysViewModel>(card);
             await _app.Until(() => tests.TestDays.Count, n => n == 4);
-            Assert.Equal(new[] { 45.5m, 41m, 39.5m, 38m }, tests.Graph.LeftAxisValues.Item2.Cast<decimal>());
+            Assert.Equal(new[] { 45.5m, 41m, 39.5m, 38m }, await _app.Until(() => tests.Graph.LeftAxisValues.Item2.Cast<decimal>().ToList(), v => v.Count == 4));
             await _app.Host.Tap("ShowAxisSelectionCommand");
             var axes = (CowTestDaysAxisSelectionViewModel)await _app.Screen("CowTestDaysAxisSelectionViewModel");
             await _app.Host.Tap("SelectAxisItemCommand", "@AxisItems[" + axes.AxisItems.ToList().FindIndex(a => a.AxisType == Dranovex.Mobile.Application.Graphs.TestDaysChartDefinition.Axis.ProteinPercentage) + "]");
