@@ -203,7 +203,9 @@ namespace Dranovex.Tests
                 var events = (Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist.VetlistEventListViewModel)await _app.Screen("VetlistEventListViewModel");
                 await _app.Until(() => events.List.Count, n => n > 0);
                 await _app.Host.Tap("SelectEventCommand", "@List[" + events.List.ToList().FindIndex(e => e.EventName == "VACC") + "]");
-                await _app.Screen("AddEventViewModel");
+                var add = (Dranovex.Mobile.Application.ViewModels.BatchEntries.AddEventViewModel)await _app.Screen("AddEventViewModel");
+                // The screen holds its event once the cow is fetched.
+                await _app.Until(() => add.Events.Count, n => n == 1);
                 await _app.Host.Tap("SaveCommand");
                 Assert.Equal(1, await _app.Until(() => herd.Cows[at].Events.Count(e => e.EventName == "VACC" && e.EventDate.Date == DateTime.Today), n => n == 1));
             }
