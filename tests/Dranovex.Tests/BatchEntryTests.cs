@@ -138,7 +138,7 @@ namespace Dranovex.Tests
             Assert.Equal(new ulong[] { 801, 802, 803 }, embryos.FreshItems.Select(e => e.DairyEmbryo.Id).OrderBy(i => i));
             Assert.Equal(new ulong[] { 811, 812, 813 }, embryos.FrozenItems.Select(e => e.DairyEmbryo.Id).OrderBy(i => i));
             // The fresh ones show through the fresh inventory fragment.
-            Assert.Matches("== FreshInventoryFragment: .*802 \\| 101 DAISY \\| 7HO1234", _app.Host.Describe());
+            Assert.Matches("== FreshInventoryFragment: .*802 \\| 101 DAISY \\| 7HO1234", await _app.Until(() => _app.Host.Describe(), d => d.Contains("802 | 101 DAISY")));
             var chosen = embryos.FreshItems.ToList().FindIndex(e => e.DairyEmbryo.Id == 802);
             await _app.Host.Tap("SelectFreshAndFrozenItemCommand", $"@FreshItems[{chosen}]");
             await _app.Screen("EventEntryViewModel");
