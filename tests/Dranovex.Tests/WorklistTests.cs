@@ -73,7 +73,7 @@ namespace Dranovex.Tests
         {
             var animals = await OpenPen("PREG CHECK", 1);
             await Read(animals, "840003003", 103);
-            Assert.Contains("[sound] needed_cow", _app.Log);
+            Assert.Contains("[sound] needed_cow", _app.Log.ToList());
             await _app.Host.Tap("MarkAnimalDoneCommand");
             // Marking done saves the change and goes back to the pens.
             await _app.Screen("WorklistLandingViewModel");
@@ -200,7 +200,7 @@ namespace Dranovex.Tests
             _app.Host.Scan("840003004");
             var pen = (PenCorrectionViewModel)await _app.Screen("PenCorrectionViewModel");
             Assert.Equal(104, pen.Cow.CowNumber);
-            Assert.Contains("[sound] wrong_pen", _app.Log);
+            Assert.Contains("[sound] wrong_pen", _app.Log.ToList());
             // Keep: the details show the scanned cow, and neither this nor opening the pen
             // before any tag was read reports an error.
             await _app.Host.Tap("SelectItemCommand", "@Items[0]");
