@@ -25,6 +25,8 @@ namespace Dranovex.Tests
 
         public Store Store => _backend.Services.GetRequiredService<Store>();
         public List<string> Log { get; } = new List<string>();
+        // The log's lines so far, copied under the lock that the host's lines are added with.
+        public List<string> Logged { get { lock (Log) return Log.ToList(); } }
         public Host Host { get; private set; }
 
         public async Task InitializeAsync()

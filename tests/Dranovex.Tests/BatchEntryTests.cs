@@ -73,7 +73,7 @@ namespace Dranovex.Tests
             var sires = (SireSearchViewModel)_app.Host.Screen;
             // My sires: the cow's sire options, the herd's sires, with no error logged.
             Assert.Equal(new[] { "7HO1234", "29HO777", "1HO555" }, (await _app.Until(() => sires.SiresChoices.ToList(), c => c.Count == 3)).Select(c => c.ValueDisplay));
-            Assert.DoesNotContain(_app.Log.ToList(), l => l.Contains("JsonSerializationException"));
+            Assert.DoesNotContain(_app.Logged, l => l.Contains("JsonSerializationException"));
             _app.Host.Set("CowNumberFilter", "GOLD");
             await _app.Until(() => sires.SearchResults.Count, n => n > 0);
             await _app.Host.Tap("SelectAnimalCommand", "@SearchResults[0]");

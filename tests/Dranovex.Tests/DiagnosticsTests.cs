@@ -38,7 +38,7 @@ namespace Dranovex.Tests
             Assert.Equal("1", error.Properties["User Id"]);
             Assert.Equal("Online", error.Properties["Connection"]);
             Assert.Equal("Production", error.Properties["Environment"]);
-            Assert.Contains(_app.Log.ToList(), l => l.StartsWith("[appcenter] ") && l.Contains("Mars/Olympus") && l.Contains("User Email = alice@example.com"));
+            Assert.Contains(_app.Logged, l => l.StartsWith("[appcenter] ") && l.Contains("Mars/Olympus") && l.Contains("User Email = alice@example.com"));
         }
 
         [Fact]
@@ -60,7 +60,7 @@ namespace Dranovex.Tests
                 var error = await _app.Until(() => Crashes.Tracked.Skip(before).FirstOrDefault(), e => e != null);
                 Assert.IsType<InvalidOperationException>(error.Exception);
                 Assert.Equal("alice@example.com", error.Properties["User Email"]);
-                var logged = await _app.Until(() => _app.Log.ToList().FirstOrDefault(l => l.StartsWith("[firebase] exception InvalidOperationException")), l => l != null);
+                var logged = await _app.Until(() => _app.Logged.FirstOrDefault(l => l.StartsWith("[firebase] exception InvalidOperationException")), l => l != null);
                 Assert.Contains("User Email=alice@example.com", logged);
                 Assert.Contains("Connection=Online", logged);
             }

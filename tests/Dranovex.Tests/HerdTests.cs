@@ -126,7 +126,7 @@ namespace Dranovex.Tests
             await _app.Until(() => herd.Cows.Count, n => n == 6);
             await _app.Host.Tap("SelectCowCommand", "@Cows[" + herd.Cows.ToList().FindIndex(c => c.CowNumber == 103) + "]");
             var card = (CowCardViewModel)await _app.Screen("CowCardViewModel");
-            Assert.Contains(_app.Log.ToList(), l => l.StartsWith("[jni] track.") && l.EndsWith(" Event_AnimalList_Select"));
+            Assert.Contains(_app.Logged, l => l.StartsWith("[jni] track.") && l.EndsWith(" Event_AnimalList_Select"));
 
             var items = await CardTab<CowItemsViewModel>(card);
             await _app.Until(() => items.Items.SelectMany(s => s.Items).Count(), n => n > 0);
@@ -161,7 +161,7 @@ namespace Dranovex.Tests
 
             // Each tab shown reaches Pendo with its event name.
             foreach (var tab in new[] { "Items", "Events", "TestDays", "PrevLacts", "Daily", "Tasks" })
-                Assert.Contains(_app.Log.ToList(), l => l.StartsWith("[jni] track.") && l.EndsWith(" Event_CowCard_" + tab + "_Tab"));
+                Assert.Contains(_app.Logged, l => l.StartsWith("[jni] track.") && l.EndsWith(" Event_CowCard_" + tab + "_Tab"));
 
             // The header's arrows (no activity of 004 binds them, so the test taps them) step through the herd list.
             card.CowCardHeader.ShowNextCow.Execute(null);
@@ -255,7 +255,7 @@ namespace Dranovex.Tests
                 var items = await CardTab<CowItemsViewModel>(card);
                 var shown = await _app.Until(() => items.Items.SelectMany(s => s.Items).ToList(), l => l.Any(i => i.Value == "LAME LEFT"));
                 Assert.Equal("5", shown.First(i => i.Title == "PEN").Value);
-                Assert.Contains(_app.Log.ToList(), l => l.StartsWith("[toast] Success"));
+                Assert.Contains(_app.Logged, l => l.StartsWith("[toast] Success"));
             }
             finally
             {
@@ -282,7 +282,7 @@ namespace Dranovex.Tests
                 await _app.Screen("HomeTabViewModel");
                 var cow = Assert.Single(herd.Cows.Skip(before)).Cow;
                 Assert.Equal((107, (ushort)2, (byte)Dranovex.Models.Herd.ReproductionCode.Open, (ulong?)72), (cow.CowNumber, cow.PenNumber, cow.ReproductionCode, cow.SourceFarmId));
-                Assert.Contains(_app.Log.ToList(), l => l.StartsWith("[toast] AnimalAdded"));
+                Assert.Contains(_app.Logged, l => l.StartsWith("[toast] AnimalAdded"));
 
                 // The herd's new package is loaded from the options page; the search then finds the cow.
                 Assert.Equal(1, await _app.Until(() => home.NotificationCount, n => n == 1));

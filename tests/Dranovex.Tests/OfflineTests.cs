@@ -41,7 +41,7 @@ namespace Dranovex.Tests
             Assert.True(await _app.Until(sent, s => s));
         }
 
-        private bool SaysOffline() { lock (_app.Log) return _app.Log.Any(l => l.Contains("Network status is offline")); }
+        private bool SaysOffline() => _app.Logged.Any(l => l.Contains("Network status is offline"));
 
         [Fact]
         public async Task EnteredEvent_IsKeptOfflineAndSentBackOnline()

@@ -73,7 +73,7 @@ namespace Dranovex.Tests
         {
             var animals = await OpenPen("PREG CHECK", 1);
             await Read(animals, "840003003", 103);
-            Assert.Contains("[sound] needed_cow", _app.Log.ToList());
+            Assert.Contains("[sound] needed_cow", _app.Logged);
             await _app.Host.Tap("MarkAnimalDoneCommand");
             // Marking done saves the change and goes back to the pens.
             await _app.Screen("WorklistLandingViewModel");
@@ -152,7 +152,7 @@ namespace Dranovex.Tests
         {
             var animals = await OpenPen("FRESH CHECKS", 2);
             _app.Host.Scan("840003006");
-            await _app.Until(() => _app.Log.Contains("[sound] buzz"), b => b);
+            await _app.Until(() => _app.Logged.Contains("[sound] buzz"), b => b);
             Assert.Null(animals.SelectedAnimal);
         }
 
@@ -196,18 +196,18 @@ namespace Dranovex.Tests
             _app.Host.Scan("840003005");
             await _app.Screen("HospitalAnimalDetailsViewModel");
             // Her details are shown (she is announced done) before the next tag is read.
-            await _app.Until(() => _app.Log.ToList().Count(l => l == "[sound] done_cow"), n => n >= 2);
+            await _app.Until(() => _app.Logged.Count(l => l == "[sound] done_cow"), n => n >= 2);
             _app.Host.Scan("840003004");
             var pen = (PenCorrectionViewModel)await _app.Screen("PenCorrectionViewModel");
             Assert.Equal(104, pen.Cow.CowNumber);
-            Assert.Contains("[sound] wrong_pen", _app.Log.ToList());
+            Assert.Contains("[sound] wrong_pen", _app.Logged);
             // Keep: the details show the scanned cow, and neither this nor opening the pen
             // before any tag was read reports an error.
             await _app.Host.Tap("SelectItemCommand", "@Items[0]");
             var details = (HospitalAnimalDetailsViewModel)await _app.Screen("HospitalAnimalDetailsViewModel");
             await _app.Until(() => details.Cow?.Cow.CowNumber, n => n == 104);
-            await _app.Until(() => _app.Log.ToList().Any(l => l.StartsWith("[firebase] exception")), e => e, 2);
-            Assert.DoesNotContain(_app.Log.ToList(), l => l.StartsWith("[firebase] exception"));
+            await _app.Until(() => _app.Logged.Any(l => l.StartsWith("[firebase] exception")), e => e, 2);
+            Assert.DoesNotContain(_app.Logged, l => l.StartsWith("[firebase] exception"));
         });
 
         [Fact]
