@@ -211,23 +211,32 @@ namespace Dranovex.Tests
         });
 
         [Fact]
-        public async Task VetList_AnEventAddedOfflineReachesTheAnimalOnTheBackendWhenTheListIsProcessed() => await Keeping(603, async () =>
+        public async Task VetList_EventsAddedOnlineAndOfflineReachTheAnimalOnTheBackendWhenTheListIsProcessed() => await Keeping(603, async () =>
         {
-            var animals = await MarkedAndOpenedAgain(await OpenPen("VET CHECK", 2), "840003002", 102, 2);
+            // Online, an event added before she is done goes with her done change.
+            var animals = await OpenPen("VET CHECK", 2);
             var host = _app.Host;
+            async Task AddEvent(string name)
+            {
+                await host.Tap("AddEventCommand");
+                var events = (Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist.VetlistEventListViewModel)await _app.Screen("VetlistEventListViewModel");
+                await _app.Until(() => events.List?.Count ?? 0, n => n > 0);
+                await host.Tap("SelectEventCommand", "@List[" + events.List.ToList().FindIndex(e => e.EventName == name) + "]");
+                var entry = (Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist.VetlistAddEventViewModel)await _app.Screen("VetlistAddEventViewModel");
+                await _app.Until(() => entry.Events.Count, n => n == 1);
+                await host.Tap("SaveCommand");
+                await _app.Screen("WorklistAnimalsViewModel");
+            }
+            await Read(animals, "840003002", 102);
+            await AddEvent("HEAT");
+            animals = await MarkedAndOpenedAgain(animals, "840003002", 102, 2);
+            Assert.Contains("eventcode", await _app.Until(() => List(603).Changes.FirstOrDefault(c => c.DairyCowId == 9002 && !c.IsDeleted)?.ChangeData?.ToLowerInvariant() ?? "", d => d.Contains("eventcode")));
             // Saved offline, the event waits on her change, which processing the list sends with it.
             host.Online(false);
             // A tag read selects the animal as a vet list animal, with the dairy's events as options.
             await Read(animals, "840003002", 102);
             await _app.Until(() => animals.EventsOptions.Count, n => n > 0);
-            await host.Tap("AddEventCommand");
-            var events = (Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist.VetlistEventListViewModel)await _app.Screen("VetlistEventListViewModel");
-            await _app.Until(() => events.List.Count, n => n > 0);
-            await host.Tap("SelectEventCommand", "@List[" + events.List.ToList().FindIndex(e => e.EventName == "VACC") + "]");
-            var entry = (Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist.VetlistAddEventViewModel)await _app.Screen("VetlistAddEventViewModel");
-            await _app.Until(() => entry.Events.Count, n => n == 1);
-            await host.Tap("SaveCommand");
-            await _app.Screen("WorklistAnimalsViewModel");
+            await AddEvent("VACC");
             await _app.Until(() => animals.AddedEvents.Count(e => e.EventCode == 21), n => n == 1);
             host.Online(true);
             await host.Back();
@@ -236,7 +245,8 @@ namespace Dranovex.Tests
             await _app.Screen("MorpheusDialogViewModel");
             await host.Tap("SecondaryActionCommand");
             await process;
-            Assert.Contains(_app.Store.Herds[101].Cows.First(c => c.Cow.Id == 9002).Events, e => e.EventCode == 21 && e.EventDate.Date == DateTime.Today);
+            foreach (var code in new[] { 4, 21 })
+                Assert.Contains(_app.Store.Herds[101].Cows.First(c => c.Cow.Id == 9002).Events, e => e.EventCode == code && e.EventDate.Date == DateTime.Today);
         });
 
         // Restores a list's backend state and the herd's cows after a test that changes them, so the

@@ -949,7 +949,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         }
 
         /// <summary>
-        /// Any list type other than pregnancy, health or treatment maps to a breeding change. Only
+        /// Any list type other than pregnancy, health or treatment maps to a breeding change, or to a
+        /// vet list change (sent with the cow's stored events) on a veterinary list. Only
         /// pregnancy lists marked online start as Synced; everything else starts as SyncError.
         /// </summary>
         private HerdChangeUpsert GetWorklistChange(WorklistAnimalViewModel animal)
@@ -960,7 +961,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 ? HerdChangeType.PregnancyWorklist
                 : NavigationService.CurrentList?.ListType == WorklistType.HealthWorklist
                     ? HerdChangeType.HealthWorklist
-                    : NavigationService.CurrentList?.ListType == WorklistType.TreatmentWorklist ? HerdChangeType.TreatmentWorklist : HerdChangeType.BreedingWorklist;
+                    : NavigationService.CurrentList?.ListType == WorklistType.TreatmentWorklist ? HerdChangeType.TreatmentWorklist
+                        : NavigationService.CurrentList?.ListType == WorklistType.Veterinary ? HerdChangeType.VetList : HerdChangeType.BreedingWorklist;
 
             return new HerdChangeUpsert()
             {
@@ -991,6 +993,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 : NavigationService.CurrentList?.ListType == WorklistType.HealthWorklist
                     ? HerdChangeType.HealthWorklist
                     : NavigationService.CurrentList?.ListType == WorklistType.TreatmentWorklist ? HerdChangeType.TreatmentWorklist
+                        : NavigationService.CurrentList?.ListType == WorklistType.Veterinary ? HerdChangeType.VetList
                         : HerdChangeType.BreedingWorklist;
 
             return new HerdChangeUpsert()

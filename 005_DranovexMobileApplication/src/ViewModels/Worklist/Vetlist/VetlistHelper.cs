@@ -125,13 +125,15 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist
         }
 
         /// <summary>
-        /// Returns null unless the current list type is Vaccination, HealthIssue or NotEditable. It
+        /// Returns null unless the current list type is Vaccination, HealthIssue, NotEditable or one
+        /// that sets events up (Veterinary, Hospital, Event). It
         /// also returns null when the cow has no pending changes, so callers must handle null and
         /// never get an empty payload.
         /// </summary>
         public string GetEventChanges(ulong dairyCowId, ulong dairyId, ulong userId, Navigation.IMorpheusNavigationService navigationService, IWorklistService worklistService, ulong worklistId)
         {
-            if (navigationService?.CurrentList?.ListType != WorklistType.Vaccination && navigationService?.CurrentList?.ListType != WorklistType.HealthIssue && navigationService?.CurrentList?.ListType != WorklistType.NotEditable)
+            if (navigationService?.CurrentList?.ListType != WorklistType.Vaccination && navigationService?.CurrentList?.ListType != WorklistType.HealthIssue && navigationService?.CurrentList?.ListType != WorklistType.NotEditable
+                && navigationService?.CurrentList?.ListType != WorklistType.Veterinary && navigationService?.CurrentList?.ListType != WorklistType.Hospital && navigationService?.CurrentList?.ListType != WorklistType.Event)
                 return null;
 
             var eventsChangeVetlist = worklistService.GetEventChanges(dairyCowId, dairyId, userId, worklistId);
