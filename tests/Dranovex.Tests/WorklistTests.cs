@@ -213,7 +213,6 @@ namespace Dranovex.Tests
         [Fact]
         public async Task VetList_EventsAddedOnlineAndOfflineReachTheAnimalOnTheBackendWhenTheListIsProcessed() => await Keeping(603, async () =>
         {
-            // Online, an event added before she is done goes with her done change.
             var animals = await OpenPen("VET CHECK", 2);
             var host = _app.Host;
             async Task AddEvent(string name)
@@ -227,6 +226,7 @@ namespace Dranovex.Tests
                 await host.Tap("SaveCommand");
                 await _app.Screen("WorklistAnimalsViewModel");
             }
+            // Online, an event added before she is done goes with her done change.
             await Read(animals, "840003002", 102);
             await AddEvent("HEAT");
             animals = await MarkedAndOpenedAgain(animals, "840003002", 102, 2);
