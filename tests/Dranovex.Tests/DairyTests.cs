@@ -56,6 +56,8 @@ namespace Dranovex.Tests
 
             _app.Host.Tab(1);
             var search = (DairySearchViewModel)await _app.Page("DairySearchViewModel");
+            // Typed as a user types, after the page has appeared: text typed in the instant it appears can be lost to the search the page starts then for its empty text.
+            await Task.Delay(400);
             _app.Host.Set("SearchBy", "hill");
             await _app.Until(() => search.SearchResults.Count, n => n > 0);
             Assert.Equal("Hilltop Holsteins", Assert.Single(search.SearchResults).Summary.Name);
@@ -74,6 +76,7 @@ namespace Dranovex.Tests
 
             _app.Host.Tab(1);
             var search = (DairySearchViewModel)await _app.Page("DairySearchViewModel");
+            await Task.Delay(400);
             _app.Host.Set("SearchBy", "Hilltop");
             await _app.Until(() => search.SearchResults.Count, n => n == 1);
             await _app.Host.Tap("SelectDairyCommand", "@SearchResults[0]");
