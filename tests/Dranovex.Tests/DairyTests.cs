@@ -41,6 +41,16 @@ namespace Dranovex.Tests
             return dairies;
         }
 
+        // The Find a Dairy tab, ready for text typed as a user types, after the page has appeared: text typed in the
+        // instant it appears can be lost to the search the page starts then for its empty text.
+        private async Task<DairySearchViewModel> OpenSearch()
+        {
+            _app.Host.Tab(1);
+            var search = (DairySearchViewModel)await _app.Page("DairySearchViewModel");
+            await Task.Delay(400);
+            return search;
+        }
+
         private static string Row(DairiesViewModel dairies, ulong id) => "@Dairies[" + dairies.Dairies.ToList().FindIndex(d => d.Summary.Id == id) + "]";
 
         [Fact]
@@ -54,10 +64,7 @@ namespace Dranovex.Tests
             Assert.Equal(new[] { (101UL, RequestStatus.Connected), (102UL, RequestStatus.Invited), (103UL, RequestStatus.Submitted) },
                 dairies.Dairies.Select(d => (d.Summary.Id, d.AccessStatus.Status)).ToArray());
 
-            _app.Host.Tab(1);
-            var search = (DairySearchViewModel)await _app.Page("DairySearchViewModel");
-            // Typed as a user types, after the page has appeared: text typed in the instant it appears can be lost to the search the page starts then for its empty text.
-            await Task.Delay(400);
+            var search = await OpenSearch();
             _app.Host.Set("SearchBy", "hill");
             await _app.Until(() => search.SearchResults.Count, n => n > 0);
             Assert.Equal("Hilltop Holsteins", Assert.Single(search.SearchResults).Summary.Name);
@@ -74,9 +81,7 @@ namespace Dranovex.Tests
             var user = NewUser((101, Status.Connected), (102, Status.Invited), (103, Status.Invited));
             var dairies = await SignIn(user);
 
-            _app.Host.Tab(1);
-            var search = (DairySearchViewModel)await _app.Page("DairySearchViewModel");
-            await Task.Delay(400);
+            var search = await OpenSearch();
             _app.Host.Set("SearchBy", "Hilltop");
             await _app.Until(() => search.SearchResults.Count, n => n == 1);
             await _app.Host.Tap("SelectDairyCommand", "@SearchResults[0]");
