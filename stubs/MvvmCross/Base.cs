@@ -1,5 +1,6 @@
 // Stand-in for MvvmCross (not served here): main-thread dispatchers. There is no UI thread here: actions run inline,
-// one at a time, as they would on the one UI thread (a caller that would wait long posts it instead).
+// one at a time, as they would on the one UI thread (a caller that would wait long posts it instead). Raised property
+// changes, bindings' updates and the changes to an MvxObservableCollection all run as such actions.
 using System;
 using System.Threading.Tasks;
 

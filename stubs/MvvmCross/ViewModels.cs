@@ -1,5 +1,7 @@
 // Stand-in for MvvmCross (not served here): view models, their lifecycle, property change notification,
-// observable collections, bundles, requests, the view model loader and the application object.
+// observable collections, bundles, requests, the view model loader and the application object. Property changes, and an
+// observable collection's changes with their notices, run through the main-thread dispatcher, as on the one UI thread:
+// a UI-thread handler never reads a list in the middle of a change (one Add, Remove or Clear, or a whole range change).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -107,6 +109,7 @@ namespace MvvmCross.ViewModels
         }
     }
 
+    // The app changes its bound lists on Android's UI thread; here each change runs as a main-thread action.
     public class MvxObservableCollection<T> : ObservableCollection<T>
     {
         public MvxObservableCollection() { }
@@ -115,23 +118,45 @@ namespace MvvmCross.ViewModels
 
         public virtual void AddRange(IEnumerable<T> items)
         {
-            foreach (var item in items.ToList()) Items.Add(item);
-            RaiseReset();
+            var list = items.ToList();
+            OnMainThread(() =>
+            {
+                foreach (var item in list) Items.Add(item);
+                RaiseReset();
+            });
         }
 
         public virtual void ReplaceWith(IEnumerable<T> items)
         {
             var list = items.ToList();
-            Items.Clear();
-            foreach (var item in list) Items.Add(item);
-            RaiseReset();
+            OnMainThread(() =>
+            {
+                Items.Clear();
+                foreach (var item in list) Items.Add(item);
+                RaiseReset();
+            });
         }
 
         public void RemoveItems(IEnumerable<T> items)
         {
-            foreach (var item in items.ToList()) Items.Remove(item);
-            RaiseReset();
+            var list = items.ToList();
+            OnMainThread(() =>
+            {
+                foreach (var item in list) Items.Remove(item);
+                RaiseReset();
+            });
         }
+
+        protected override void InsertItem(int index, T item) => OnMainThread(() => base.InsertItem(index, item));
+
+        protected override void RemoveItem(int index) => OnMainThread(() => base.RemoveItem(index));
+
+        protected override void ClearItems() => OnMainThread(base.ClearItems);
+
+        protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e) => OnMainThread(() => base.OnCollectionChanged(e));
+
+        private static void OnMainThread(Action change) =>
+            Mvx.IoCProvider.Resolve<IMvxMainThreadAsyncDispatcher>().ExecuteOnMainThreadAsync(change, false);
 
         private void RaiseReset()
         {
