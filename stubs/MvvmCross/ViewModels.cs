@@ -1,7 +1,8 @@
 // Stand-in for MvvmCross (not served here): view models, their lifecycle, property change notification,
 // observable collections, bundles, requests, the view model loader and the application object. Property changes, and an
 // observable collection's changes with their notices, run through the main-thread dispatcher, as on the one UI thread:
-// a UI-thread handler never reads a list in the middle of a change (one Add, Remove or Clear, or a whole range change).
+// a UI-thread handler never reads a list in the middle of a change (one Add, Remove or Clear, or a whole range change of
+// this class; a subclass's refill made of single changes may be read between two of them).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
