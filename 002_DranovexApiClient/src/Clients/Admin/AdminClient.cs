@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -244,10 +245,10 @@ namespace Dranovex.Api.Client.Clients.Admin
         public async Task<RestResult<CollectionDto<DairyActivityDto>>> GetDairyActivitiesAsync(ulong dairyId, DateTimeOffset date)
         {
             // Only the calendar date is sent, and any time or offset is discarded.
-            // ToShortDateString formats with the current thread culture, so the text of the date
-            // parameter depends on the culture the client runs under.
+            // The short date pattern of the invariant culture is used, so the text of the date
+            // parameter does not depend on the culture the client runs under.
             return await _restClient.GetAsync<CollectionDto<DairyActivityDto>>(
-                $"{BaseAdminUri}/dairies/{dairyId}/activities?date={date.Date.ToShortDateString()}");
+                $"{BaseAdminUri}/dairies/{dairyId}/activities?date={date.Date.ToString("d", CultureInfo.InvariantCulture)}");
         }
 
         public async Task<RestResult<CollectionDto<ZoneIntegrationStatisticsDto>>> GetZoneIntegrationStatisticsAsync()
