@@ -59,7 +59,7 @@ namespace Dranovex.Api.Client.Clients.Admin
         /// <param name="companyId">The Id of the company.</param>
         /// <param name="outgoingIntegrationId">The Id of the outgoing integration to be undeleted.</param>
         /// <returns>Boolean that indicates whether or not the undeletion was successful.</returns>
-        [Put("/company/{companyId}/outgoingintegrations/{outgoingIntegrationId}")]
+        [Put("/company/{companyId}/outgoingintegrations/{outgoingIntegrationId}/undelete")]
         Task<RestResult<bool>> UndeleteOutgoingIntegrationAsync(ulong companyId, ulong outgoingIntegrationId);
 
         /// <summary>
