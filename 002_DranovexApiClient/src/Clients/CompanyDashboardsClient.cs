@@ -42,11 +42,10 @@ namespace Dranovex.Api.Client.Clients
 
         public async Task<RestResult<QueryResultDto<DashboardSummaryDto>>> GetCompanyDashboardsSummaryAsync(ulong companyId, DashboardDefinitionQueryDto queryDto, SortingDto<Dranovex.Models.Sorting.DashboardSort> sortingDto)
         {
-            // Either DTO may be null and then adds nothing. The two query strings are put together
-            // with no "&", so when both are present the first one's last value runs into the
-            // second one's first key.
+            // Either DTO may be null and then adds nothing. When both are present the two query
+            // strings are joined with "&".
             var result = await _restClient.GetAsync<QueryResultDto<DashboardSummaryDto>>(
-                $"{BaseUri}/{companyId}/dashboards/summary?{queryDto?.AsQueryString() ?? string.Empty}{sortingDto?.AsQueryString() ?? string.Empty}");
+                $"{BaseUri}/{companyId}/dashboards/summary?{queryDto?.AsQueryString() ?? string.Empty}{(queryDto != null && sortingDto != null ? "&" : string.Empty)}{sortingDto?.AsQueryString() ?? string.Empty}");
 
             return result;
         }

@@ -66,10 +66,10 @@ namespace Dranovex.Api.Client.Clients
         public async Task<RestResult<QueryResultDto<DashboardSummaryDto>>> GetDashboardsSummaryAsync(ulong dairyId,
             DashboardDefinitionQueryDto queryDto, SortingDto<DashboardSort> sortingDto)
         {
-            // Either part may be null and is then left out. The two fragments are joined directly,
-            // so each one's AsQueryString output has to bring its own separators.
+            // Either part may be null and is then left out. When both are present the two
+            // fragments are joined with "&".
             var uri =
-                $"{_baseUri}/{dairyId}/dashboards/summary?{queryDto?.AsQueryString() ?? string.Empty}{sortingDto?.AsQueryString() ?? string.Empty}";
+                $"{_baseUri}/{dairyId}/dashboards/summary?{queryDto?.AsQueryString() ?? string.Empty}{(queryDto != null && sortingDto != null ? "&" : string.Empty)}{sortingDto?.AsQueryString() ?? string.Empty}";
 
             return await _restClient.GetAsync<QueryResultDto<DashboardSummaryDto>>(uri);
         }
