@@ -37,11 +37,11 @@ namespace Dranovex.Api.Client.Clients
             => await _restClient.GetAsync<UserAccountDto>($"my/account");
 
         /// <summary>
-        /// queryDto is not put on the URL, so paging and filtering here are whatever the server
-        /// defaults to.
+        /// queryDto is put on the URL as a query string; when it is null, paging and filtering
+        /// are whatever the server defaults to.
         /// </summary>
         public async Task<RestResult<PaginatedResult<UserLoginSessionDto>>> GetUserLoginHistoryAsync(QueryDto queryDto)
-            => await _restClient.GetAsync<PaginatedResult<UserLoginSessionDto>>($"my/loginHistory");
+            => await _restClient.GetAsync<PaginatedResult<UserLoginSessionDto>>($"my/loginHistory?{queryDto?.AsQueryString()}");
 
         public async Task<RestResult<CollectionDto<UserDairyRoleDto>>> AcceptInviteToDairyAsync(ulong dairyId)
         {
