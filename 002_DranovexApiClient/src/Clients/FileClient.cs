@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Threading.Tasks;
 using Dranovex.Api.Client.Clients.Interfaces;
@@ -121,8 +122,8 @@ namespace Dranovex.Api.Client.Clients
             var domainTypeParameter = new KeyValuePair<string, string>("DomainType", domainType.ToString());
             var titleParameter = new KeyValuePair<string, string>("Title", title);
             // A null date is sent as a null form value rather than left out; a set date uses the
-            // default DateTimeOffset formatting, which depends on the current culture.
-            var fileDateParam = new KeyValuePair<string, string>("FileDate", (fileDate != null) ? fileDate.ToString() : null);
+            // invariant culture formatting, so it does not depend on the current culture.
+            var fileDateParam = new KeyValuePair<string, string>("FileDate", (fileDate != null) ? fileDate.Value.ToString(CultureInfo.InvariantCulture) : null);
             // "File" is the form field name that carries the file contents.
             var request = await _restClient.PostFileAsync<DairyAvailableFileDto>($"{BaseUri}/{dairyId}/files", file, "File", domainTypeParameter, titleParameter, fileDateParam);
             return request;
@@ -140,7 +141,7 @@ namespace Dranovex.Api.Client.Clients
         public async Task<RestResult<DairyAvailableFileDto>> UpdateDairyFileAsync(ulong dairyId, ulong dairyFileTransferId, UploadFile file, string title, DateTimeOffset? fileDate)
         {
             // Same null and culture handling of the date as in the upload above.
-            var fileDateParam = new KeyValuePair<string, string>("FileDate", (fileDate != null) ? fileDate.ToString() : null);
+            var fileDateParam = new KeyValuePair<string, string>("FileDate", (fileDate != null) ? fileDate.Value.ToString(CultureInfo.InvariantCulture) : null);
             var titleParameter = new KeyValuePair<string, string>("Title", title);
             // Unlike the upload, no domain type is sent, and posting to the transfer id replaces
             // the existing file rather than creating a new one.
