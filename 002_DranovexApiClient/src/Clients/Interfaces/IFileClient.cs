@@ -39,7 +39,7 @@ namespace Dranovex.Api.Client.Clients.Interfaces
         /// from GetFileDownloadToken. When attachment is null, Refit leaves it out of the query
         /// string.
         /// </summary>
-        [Get("/{dairyFileTransferId}")]
+        [Get("/{token}")]
         Task<RestResult<Stream>> GetDairyFileDownloadAsync(Guid token, bool? attachment = null);
 
         /// <summary>
