@@ -22,7 +22,7 @@ namespace Dranovex.Api.Client.Clients.Interfaces
         /// <summary>
         /// The create DTO is the JSON body.
         /// </summary>
-        [Put("/dairies/{dairyId}/cows/{dairyCowId}")]
+        [Put("/dairies/{dairyId}/cows")]
         Task<RestResult<CowDto>> CreateCowAsync(ulong dairyId, DairyCowCreateDto cowCreateDto);
 
         [Get("/dairies/{dairyId}/cows/{dairyCowId}/lactations/last/milking-performance")]
