@@ -16,7 +16,6 @@ namespace Dranovex.Api.Client.Clients.Interfaces
         /// <summary>
         /// Sent as multipart form data, so each UploadFile becomes a separate part in one request.
         /// </summary>
-        [Headers("Content-Type: multipart/form-data")]
         [Multipart]
         [Post("/dairies/{dairyId}/sounds")]
         Task<RestResult<bool>> UploadSoundsAsync(ulong dairyId, List<UploadFile> sounds);
