@@ -45,11 +45,11 @@ namespace Dranovex.Api.Client.Clients
             await _restClient.GetAsync<Dranovex.Models.PaginatedResult<SavedCommandDto>>($"{BaseUri}/{dairyId}/savedCommands?{savedCommandQueryDto.AsQueryString()}");
 
         /// <summary>
-        /// The statement is inserted into the path without escaping, so characters such as "/" or
-        /// "?" change the route. It also shares its path shape with the id-based routes.
+        /// The statement is escaped before being inserted into the path, so characters such as "/" or
+        /// "?" do not change the route. It also shares its path shape with the id-based routes.
         /// </summary>
         public async Task<RestResult<SavedCommandDto>> GetSavedCommandByStatementAsync(ulong dairyId, string statement) =>
-            await _restClient.GetAsync<SavedCommandDto>($"{BaseUri}/{dairyId}/savedCommands/{statement}");
+            await _restClient.GetAsync<SavedCommandDto>($"{BaseUri}/{dairyId}/savedCommands/{System.Uri.EscapeDataString(statement)}");
 
         /// <summary>
         /// Favoriting goes under reportCommands, not savedCommands, and returns the resulting saved

@@ -35,10 +35,10 @@ namespace Dranovex.Api.Client.Clients.Admin
             bool includeDeleted = false)
         {
 
-            // A null find becomes an empty find parameter; find is inserted unencoded, so an
-            // ampersand or hash in it splits or cuts the query.
+            // A null find becomes an empty find parameter; find is escaped, so an ampersand or
+            // hash in it stays part of the value.
             return await _restClient.GetAsync<CollectionDto<OutgoingIntegrationDto>>(
-                $"{BaseOutgoingIntegrationsUri}?find={find}&includeDeleted={includeDeleted}");
+                $"{BaseOutgoingIntegrationsUri}?find={System.Uri.EscapeDataString(find ?? string.Empty)}&includeDeleted={includeDeleted}");
         }
 
         public async Task<RestResult<OutgoingIntegrationDto>> GetOutgoingIntegrationAsync(

@@ -69,9 +69,9 @@ namespace Dranovex.Api.Client.Clients.Admin
         {
 
             // Flags are written as True or False by bool formatting; a null find is sent empty,
-            // and find is inserted unencoded.
+            // and find is escaped.
             return await _restClient.GetAsync<IEnumerable<VendorIntegrationDto>>(
-                    $"{BaseVendorIntegrationUri}?find={find}&includeDeleted={includeDeleted}&populateUsagePlan={populateUsagePlan}");
+                    $"{BaseVendorIntegrationUri}?find={System.Uri.EscapeDataString(find ?? string.Empty)}&includeDeleted={includeDeleted}&populateUsagePlan={populateUsagePlan}");
         }
 
         /// <summary>
