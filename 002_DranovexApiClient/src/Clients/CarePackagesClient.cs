@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -98,7 +99,7 @@ namespace Dranovex.Api.Client.Clients
                     case string k when k.Equals("Last-Modified", StringComparison.InvariantCultureIgnoreCase):
                         // A missing Last-Modified leaves the property unset; a header with a null
                         // value gives DateTimeOffset.MinValue.
-                        fileMetaData.LastModified = value != null ? DateTimeOffset.Parse(value) : DateTimeOffset.MinValue;
+                        fileMetaData.LastModified = value != null ? DateTimeOffset.Parse(value, CultureInfo.InvariantCulture) : DateTimeOffset.MinValue;
                         break;
                 }
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -128,7 +129,7 @@ namespace Dranovex.Api.Client.Clients
             if (!string.IsNullOrEmpty(title))
                 additional.Add(new KeyValuePair<string, string>(key: "Title", value: title));
             if (fileDate.HasValue)
-                additional.Add(new KeyValuePair<string, string>(key: "FileDate", value: fileDate.Value.ToString()));
+                additional.Add(new KeyValuePair<string, string>(key: "FileDate", value: fileDate.Value.ToString(CultureInfo.InvariantCulture)));
             
             // "File" is the multipart field name the upload goes under; Title and FileDate are
             // only added as extra fields when supplied.
@@ -204,8 +205,8 @@ namespace Dranovex.Api.Client.Clients
                         break;
                     case {} when key.Equals("Last-Modified", System.StringComparison.InvariantCultureIgnoreCase):
                         // A missing value gives DateTimeOffset.MinValue; an unparsable one throws,
-                        // and parsing uses the current culture.
-                        integrationVersionDto.LastModified = value != null ? System.DateTimeOffset.Parse(value) : System.DateTimeOffset.MinValue;
+                        // and parsing uses the invariant culture.
+                        integrationVersionDto.LastModified = value != null ? System.DateTimeOffset.Parse(value, CultureInfo.InvariantCulture) : System.DateTimeOffset.MinValue;
                         break;
                 }
             }
