@@ -251,7 +251,8 @@ namespace Dranovex.Api.Client.RestClient
                 }
             } while (partialBytesDownloaded > 0);
 
-            // The stream is returned positioned at its end, just after the last write.
+            // The stream is returned rewound to its start, ready to be read.
+            outputStream.Position = 0;
             return outputStream;
         }
 

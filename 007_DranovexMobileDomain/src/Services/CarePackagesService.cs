@@ -72,7 +72,7 @@ namespace Dranovex.Mobile.Domain.Services
                     {
                         await DeletePackagesAsync(user.Id, dairy.Id);
                         Directory.CreateDirectory(path);
-                        // The client hands the download back positioned at its end.
+                        // The client hands the download back rewound to its start.
                         result.SuccessValue.Position = 0;
                         using (var file = File.Create(zip))
                             await result.SuccessValue.CopyToAsync(file);
