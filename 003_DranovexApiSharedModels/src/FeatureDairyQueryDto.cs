@@ -1,3 +1,5 @@
+using System;
+
 namespace Dranovex.Api.Shared.Models
 {
     /// <summary>
@@ -10,9 +12,9 @@ namespace Dranovex.Api.Shared.Models
 
         public override string AsQueryString()
         {
-            // consultantName is always sent and is empty when null; the name is not escaped, so
-            // '&' or '#' in it would break the query.
-            var queryString = base.AsQueryString() + "&consultantName=" + ConsultantName;
+            // consultantName is always sent and is empty when null; the name is escaped so that
+            // reserved characters in it stay part of the value.
+            var queryString = base.AsQueryString() + "&consultantName=" + Uri.EscapeDataString(ConsultantName ?? string.Empty);
             if (IsAssigned.HasValue)
             {
                 queryString += $"&isAssigned={IsAssigned}";
