@@ -97,8 +97,8 @@ namespace Dranovex.Api.Shared.Models.Herd
 
             if (!string.IsNullOrEmpty(TaskName))
             {
-                // TaskName is not URL-encoded, so a name holding & or = breaks the query string.
-                queryStringComponents.Add("TaskName="+TaskName);
+                // TaskName is URL-encoded, so a name holding & or = stays a single value.
+                queryStringComponents.Add("TaskName="+Uri.EscapeDataString(TaskName));
             }
 
             if (AnimalType.HasValue)
