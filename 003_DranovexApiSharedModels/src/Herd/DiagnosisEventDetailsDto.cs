@@ -12,10 +12,9 @@ namespace Dranovex.Api.Shared.Models.Herd
     public class DiagnosisEventDetailsDto : ProtocolEventDetailsDto
     {
         /// <summary>
-        /// The private setter means external code cannot assign this, though a deserializer may
-        /// still populate it.
+        /// Has a public setter, so the dates can be assigned and deserialized.
         /// </summary>
-        public DateTimeOffset? MilkWithdrawalDate { get; private set; }
-        public DateTimeOffset? BeefWithdrawalDate { get; private set; }
+        public DateTimeOffset? MilkWithdrawalDate { get; set; }
+        public DateTimeOffset? BeefWithdrawalDate { get; set; }
     }
 }

@@ -13,9 +13,9 @@ namespace Dranovex.Api.Shared.Models.Herd
         public int Depth { get; set; }
 
         /// <summary>
-        /// Has a private setter, so this type cannot change the count from outside.
+        /// Has a public setter, so the count can be assigned and deserialized.
         /// </summary>
-        public int Count { get; private set; }
+        public int Count { get; set; }
 
         public decimal Percentage { get; set; }
 
