@@ -63,12 +63,12 @@ namespace Dranovex.Api.Shared.Models.Herd
             // "2020-01-05T00:00:00.0000000+00:00".
             if (FromDate.HasValue)
             {
-                queryStrings.Add($"{nameof(FromDate)}={FromDate:O}");
+                queryStrings.Add($"{nameof(FromDate)}={Uri.EscapeDataString(FromDate.Value.ToString("O"))}");
             }
 
             if (ToDate.HasValue)
             {
-                queryStrings.Add($"{nameof(ToDate)}={ToDate:O}");
+                queryStrings.Add($"{nameof(ToDate)}={Uri.EscapeDataString(ToDate.Value.ToString("O"))}");
             }
 
             // With no filters set this returns an empty string, with no leading '?'.
