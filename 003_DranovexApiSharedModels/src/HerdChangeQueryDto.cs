@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Dranovex.Models.Herd;
 
@@ -24,9 +25,8 @@ namespace Dranovex.Api.Shared.Models
 
             if (Date != null)
             {
-                // The date uses the default culture format and is not escaped, so its spaces and
-                // slashes go into the URL as they are.
-                conditions.Add($"{nameof(Date)}={Date.Value}");
+                // The date uses the invariant round-trip format and is escaped for the URL.
+                conditions.Add($"{nameof(Date)}={Uri.EscapeDataString(Date.Value.ToString("o", CultureInfo.InvariantCulture))}");
             }
 
             if (HerdChangeGroups != null && HerdChangeGroups.Any())
