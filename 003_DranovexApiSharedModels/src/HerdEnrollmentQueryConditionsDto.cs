@@ -25,13 +25,11 @@ namespace Dranovex.Api.Shared.Models
             var entryMaximumDate = !string.IsNullOrEmpty(EntryMaximumDate) ? $"entryMaximumDate={EntryMaximumDate}" : string.Empty;
             var bornMinimumDate = BornMinimumDate != null ? $@"bornMinimumDate={Uri.EscapeDataString(BornMinimumDate?.ToString("o"))}" : string.Empty;
             var bornMaximumDate = BornMaximumDate != null ? $@"bornMaximumDate={Uri.EscapeDataString(BornMaximumDate?.ToString("o"))}" : string.Empty;
-            // This joined group repeats the four values above, so every date that is set shows up
-            // twice in the result.
+            // This joined group repeats the four values above and is not added to the result.
             var entryDatesQueryParamsConcatenated = string.Join("&", entryMinimumDate, entryMaximumDate, bornMinimumDate, bornMaximumDate);
             IEnumerable<string> parameters = new[] { 
-                entryMaximumDate, entryMinimumDate, bornMaximumDate, bornMinimumDate, entryDatesQueryParamsConcatenated }; 
-            // Blank entries are dropped; when no date is set, the joined group is only "&&&",
-            // which is not whitespace and so is kept.
+                entryMaximumDate, entryMinimumDate, bornMaximumDate, bornMinimumDate }; 
+            // Blank entries are dropped.
             return string.Join("&", parameters.Where(p => !string.IsNullOrWhiteSpace(p)));
         }
     }
