@@ -18,8 +18,8 @@ namespace Dranovex.Api.Shared.Models.Ops {
         public virtual string AsQueryString()
             => string.Format(
                     "{0}&{1}&{2}={3}",
-                    From.HasValue ? $"{nameof(From)}={From.Value:o}" : string.Empty,
-                    To.HasValue ? $"{nameof(To)}={To.Value:o}" : string.Empty,
+                    From.HasValue ? $"{nameof(From)}={Uri.EscapeDataString(From.Value.ToString("o"))}" : string.Empty,
+                    To.HasValue ? $"{nameof(To)}={Uri.EscapeDataString(To.Value.ToString("o"))}" : string.Empty,
                     nameof(IncludeDeleted), IncludeDeleted);
     }
 }
