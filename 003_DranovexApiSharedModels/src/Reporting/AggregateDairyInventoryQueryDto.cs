@@ -26,12 +26,12 @@ namespace Dranovex.Api.Shared.Models.Reporting
 
         /// <summary>
         /// The two "&amp;" separators are always written, so unset parts leave empty segments, for
-        /// example "&amp;FromDate=...&amp;". Dates use the round-trip "o" format without escaping.
+        /// example "&amp;FromDate=...&amp;". Dates use the round-trip "o" format, escaped.
         /// </summary>
         public string QueryString =>
             (ProductType.HasValue ? nameof(ProductType) + "=" + ProductType : null) +
-            "&" + (FromDate.HasValue ? nameof(FromDate) + "=" + FromDate.Value.ToString("o") : null) +
-            "&" + (ToDate.HasValue ? nameof(ToDate) + "=" + ToDate.Value.ToString("o") : null);
+            "&" + (FromDate.HasValue ? nameof(FromDate) + "=" + Uri.EscapeDataString(FromDate.Value.ToString("o")) : null) +
+            "&" + (ToDate.HasValue ? nameof(ToDate) + "=" + Uri.EscapeDataString(ToDate.Value.ToString("o")) : null);
 
 
     }

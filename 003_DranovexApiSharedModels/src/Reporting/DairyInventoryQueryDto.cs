@@ -23,9 +23,9 @@ public class DairyInventoryQueryDto
             // trip format o keeps the full date and time.
             sb.Append(LactationGroup.HasValue ? $"{nameof(LactationGroup)}={LactationGroup}" : null);
             sb.Append('&');
-            sb.Append(FromDate.HasValue ? $"{nameof(FromDate)}={FromDate:o}" : null);
+            sb.Append(FromDate.HasValue ? $"{nameof(FromDate)}={Uri.EscapeDataString(FromDate.Value.ToString("o"))}" : null);
             sb.Append('&');
-            sb.Append(ToDate.HasValue ? $"{nameof(ToDate)}={ToDate:o}" : null);
+            sb.Append(ToDate.HasValue ? $"{nameof(ToDate)}={Uri.EscapeDataString(ToDate.Value.ToString("o"))}" : null);
 
             return sb.ToString();
         }
