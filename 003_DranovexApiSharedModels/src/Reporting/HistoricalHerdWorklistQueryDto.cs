@@ -1,4 +1,5 @@
 #nullable enable
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dranovex.Models.Herd;
@@ -27,15 +28,15 @@ public class HistoricalHerdWorklistQueryDto : BaseQueryDto
                         };
 
 
-        // Values are added as given, without URL encoding.
+        // Values are URL encoded before being added.
         if (!string.IsNullOrEmpty(ListName))
         {
-            queryList.Add($"{"ListName"}={ListName}");
+            queryList.Add($"{"ListName"}={Uri.EscapeDataString(ListName)}");
         }
 
         if (!string.IsNullOrEmpty(ListDesc))
         {
-            queryList.Add($"{"ListDesc"}={ListDesc}");
+            queryList.Add($"{"ListDesc"}={Uri.EscapeDataString(ListDesc)}");
         }
 
         // Zero is still sent; only a null value is left out.
