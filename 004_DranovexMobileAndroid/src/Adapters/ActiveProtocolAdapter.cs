@@ -147,8 +147,8 @@ namespace Dranovex.Mobile.Android.Adapters
         private void PopulateCells(ActiveProtocolItemViewModel viewModel)
         {
             // A null Details list skips the loop, since a null count makes the comparison false;
-            // more than five entries would overrun the five slots.
-            for (var i = 0; i < viewModel.Details?.Count; i++)
+            // entries beyond the five slots are not shown.
+            for (var i = 0; i < viewModel.Details?.Count && i < _detailLabels.Count; i++)
             {
                 // populate cells
                 _detailLabels[i].Text = viewModel.Details[i]?.Note;
