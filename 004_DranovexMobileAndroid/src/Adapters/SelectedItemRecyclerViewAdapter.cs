@@ -31,6 +31,7 @@ namespace Dranovex.Mobile.Android.Adapters
             // Only the remembered position whose animal is still flagged as selected is drawn as
             // selected; every other recycled row is cleared.
             holder.ItemView.Selected = SelectedPosition == position && (GetItem(position) as WorklistAnimalViewModel).IsSelected;
+            holder.ItemView.Activated = holder.ItemView.Selected;
         }
     }
     public class SelectedItemListener : Java.Lang.Object, AView.IOnClickListener

@@ -34,6 +34,7 @@ namespace Dranovex.Mobile.Android.Adapters
             // A row is marked selected only when it is the remembered position and its task is
             // flagged selected.
             holder.ItemView.Selected = (SelectedPosition == position) && (GetItem(position) as TaskItemViewModel).IsSelected;
+            holder.ItemView.Activated = holder.ItemView.Selected;
 
             base.OnBindViewHolder(holder, position);
         }
