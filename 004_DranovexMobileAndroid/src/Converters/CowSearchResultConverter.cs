@@ -44,9 +44,9 @@ namespace Dranovex.Mobile.Android.Converters
             int indexOfCommaParam = stringToHighlight.IndexOf(".");
             if (indexOfComma == -1)
             {
-                // The search text is compiled as a Java regex, so characters like "." or "(" act
-                // as pattern syntax, and a bad pattern throws.
-                matcherFindOccurrence = Pattern.Compile(stringToHighlight, RegexOptions.CaseInsensitive).Matcher(value);
+                // The search text is quoted before compiling, so characters like "." or "(" are
+                // matched literally.
+                matcherFindOccurrence = Pattern.Compile(Pattern.Quote(stringToHighlight), RegexOptions.CaseInsensitive).Matcher(value);
             }
             else
             {
@@ -56,7 +56,7 @@ namespace Dranovex.Mobile.Android.Converters
                 {
                     if (indexOfCommaParam > -1)
                         stringToHighlight = stringToHighlight.Substring(0, indexOfCommaParam);
-                    matcherFindOccurrence = Pattern.Compile(stringToHighlight, RegexOptions.CaseInsensitive).Matcher(value.Substring(0, indexOfComma));
+                    matcherFindOccurrence = Pattern.Compile(Pattern.Quote(stringToHighlight), RegexOptions.CaseInsensitive).Matcher(value.Substring(0, indexOfComma));
                 }
                 else
                 {
@@ -64,7 +64,7 @@ namespace Dranovex.Mobile.Android.Converters
                     // against the whole label.
                     if (indexOfCommaParam > -1)
                         stringToHighlight = stringToHighlight.Substring(indexOfCommaParam + 1);
-                    matcherFindOccurrence = Pattern.Compile(stringToHighlight, RegexOptions.CaseInsensitive).Matcher(value);
+                    matcherFindOccurrence = Pattern.Compile(Pattern.Quote(stringToHighlight), RegexOptions.CaseInsensitive).Matcher(value);
                 }
             }
             // All matches are highlighted, not just the first.

@@ -54,6 +54,8 @@ namespace Java.Util.Regex
         private Pattern(System.Text.RegularExpressions.Regex regex) { _regex = regex; }
         public static Pattern Compile(string regex, RegexOptions flags) =>
             new Pattern(new System.Text.RegularExpressions.Regex(regex, flags.HasFlag(RegexOptions.CaseInsensitive) ? System.Text.RegularExpressions.RegexOptions.IgnoreCase : System.Text.RegularExpressions.RegexOptions.None));
+        // Quotes for the regex dialect Compile uses here.
+        public static string Quote(string text) => System.Text.RegularExpressions.Regex.Escape(text);
         public Matcher Matcher(string input) => new Matcher(_regex, input);
     }
 
