@@ -50,11 +50,11 @@ namespace Dranovex.Mobile.Android.Converters
 
             Matcher match;
 
-            // The search text is compiled as a Java regex, so characters such as "(" or "*" change
-            // the match or throw.
+            // The search text is quoted before being compiled as a Java regex, so characters such as
+            // "(" or "*" are matched literally.
             if (index == -1)
             {
-                match = Pattern.Compile(stringToSearch, RegexOptions.CaseInsensitive).Matcher(value);
+                match = Pattern.Compile(Pattern.Quote(stringToSearch), RegexOptions.CaseInsensitive).Matcher(value);
             }
             else if (index > 2)
             {
@@ -62,7 +62,7 @@ namespace Dranovex.Mobile.Android.Converters
                 {
                     stringToSearch = stringToSearch.Substring(0, stringToSearchIndex);
                 }
-                match = Pattern.Compile(stringToSearch, RegexOptions.CaseInsensitive).Matcher(value.Substring(0, index));
+                match = Pattern.Compile(Pattern.Quote(stringToSearch), RegexOptions.CaseInsensitive).Matcher(value.Substring(0, index));
             }
             else
             {
@@ -70,7 +70,7 @@ namespace Dranovex.Mobile.Android.Converters
                 {
                     stringToSearch = stringToSearch.Substring(stringToSearchIndex + 1);
                 }
-                match = Pattern.Compile(stringToSearch, RegexOptions.CaseInsensitive).Matcher(value);
+                match = Pattern.Compile(Pattern.Quote(stringToSearch), RegexOptions.CaseInsensitive).Matcher(value);
             }
 
             while (match.Find())
