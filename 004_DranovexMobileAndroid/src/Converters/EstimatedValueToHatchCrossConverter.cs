@@ -65,7 +65,7 @@ namespace Dranovex.Mobile.Android.Converters
             var color = index == 0 ?
                 (dailyMilkViewModel.Milking % 2 == 0 ? _theme.Loafer.ToNativeColor() : _theme.Tana.ToNativeColor()) :
                 (dailyMilkViewModel.Milking % 2 == 0 ? _theme.White.ToNativeColor() : _theme.GreyBackgroundRows.ToNativeColor());
-            colorDrawable.SetTint(color);
+            colorDrawable.Color = color;
 
             return colorDrawable;
         }
