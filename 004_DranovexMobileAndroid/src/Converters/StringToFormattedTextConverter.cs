@@ -71,7 +71,12 @@ namespace Dranovex.Mobile.Android.Converters
                     // TwoLines needs a "\n" in the text. The first line is bold and the rest,
                     // newline included, is 80% size. For "Cow 12\nPen 3" the bold span is 0..6.
                     int indexOfNewLine = value.IndexOf("\n");
-                    // With no newline the index is -1 and SetSpan is called with a negative start.
+                    // With no newline the index is -1 and the whole text is bold.
+                    if (indexOfNewLine < 0)
+                    {
+                        content.SetSpan(new StyleSpan(TypefaceStyle.Bold), 0, value.Length, SpanTypes.ExclusiveExclusive);
+                        break;
+                    }
                     content.SetSpan(new StyleSpan(TypefaceStyle.Bold), 0, indexOfNewLine, SpanTypes.ExclusiveExclusive);
                     content.SetSpan(new RelativeSizeSpan(0.8f), indexOfNewLine, value.Length, SpanTypes.ExclusiveExclusive);
                     break;
