@@ -80,14 +80,15 @@ namespace Dranovex.Mobile.Android.Fragments
 
         /// <summary>
         /// Repaints every pill background from its filter's IsSelected. Indexes _pillsViews by
-        /// filter position, so more than eight filters would run past the list here, unlike
-        /// CustomizeFilterBar, which checks the count.
+        /// filter position and, like CustomizeFilterBar, skips filters past the eighth pill.
         /// </summary>
         public void ClearSelection()
         {
             int index = 0;
             foreach (var layout in ViewModel.IdentityFilters)
             {
+                if (index >= _pillsViews.Count)
+                    break;
                 _pillsViews[index].Background = layout.IsSelected ? ContextCompat.GetDrawable(Context, Resource.Drawable.button_square_green) : ContextCompat.GetDrawable(Context, Resource.Drawable.button_square);
                 index += 1;
             }
@@ -208,6 +209,8 @@ namespace Dranovex.Mobile.Android.Fragments
             int index = 0;
             foreach (var layout in ViewModel.IdentityFilters)
             {
+                if (index >= _pillsViews.Count)
+                    break;
                 _pillsViews[index].SetOnClickListener(new OnClickPillHerdListener(ViewModel, layout, _pillsViews[index], this));
                 index += 1;
             }
