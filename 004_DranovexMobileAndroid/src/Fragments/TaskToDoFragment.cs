@@ -202,7 +202,10 @@ namespace Dranovex.Mobile.Android.Fragments
                     ToDoRecyclerView.ScrollToPosition(index);
                 }
             }
-            (ToDoRecyclerView.Adapter as SelectedTaskItemRecyclerViewAdapter).NotifyItemInserted((ToDoRecyclerView.Adapter as SelectedTaskItemRecyclerViewAdapter).SelectedPosition);
+            if ((ToDoRecyclerView.Adapter as SelectedTaskItemRecyclerViewAdapter).SelectedPosition >= 0)
+            {
+                (ToDoRecyclerView.Adapter as SelectedTaskItemRecyclerViewAdapter).NotifyItemChanged((ToDoRecyclerView.Adapter as SelectedTaskItemRecyclerViewAdapter).SelectedPosition);
+            }
         }
     }
 }
