@@ -136,7 +136,7 @@ namespace Dranovex.Mobile.Android.Utilities
 			}
 			else
 			{
-				Drawable drawble = new ColorDrawable();
+				Drawable drawble = new ColorDrawable(Color.White);
 				// Cell 0 uses the Loafer/Tana pair like the deviation column. Cells 1 to 7 use the
 				// White/grey pair like the milking row, each alternating on an even or odd
 				// milking.
