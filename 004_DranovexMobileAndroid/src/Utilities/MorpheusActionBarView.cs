@@ -62,9 +62,21 @@ namespace Dranovex.Mobile.Android.Utilities
                 _viewRefreshDate.Text = customSubtitle;
             }
 
-            // The handler is never removed here, so the view model keeps a reference to this view
-            // for as long as the view model itself lives.
+            // The handler is removed when the view leaves the window and added again when it returns.
             ViewModel.PropertyChanged += ViewModelOnPropertyChanged;
+        }
+
+        protected override void OnAttachedToWindow()
+        {
+            base.OnAttachedToWindow();
+            ViewModel.PropertyChanged -= ViewModelOnPropertyChanged;
+            ViewModel.PropertyChanged += ViewModelOnPropertyChanged;
+        }
+
+        protected override void OnDetachedFromWindow()
+        {
+            ViewModel.PropertyChanged -= ViewModelOnPropertyChanged;
+            base.OnDetachedFromWindow();
         }
 
         private void InitView()

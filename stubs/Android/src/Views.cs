@@ -96,6 +96,9 @@ namespace Android.Views
         public void BringToFront() { }
         public bool RequestFocus() => Focusable;
         protected virtual void OnDraw(Canvas canvas) { }
+        // Windows are not modelled here, so no view is ever attached to or detached from one.
+        protected virtual void OnAttachedToWindow() { }
+        protected virtual void OnDetachedFromWindow() { }
 
         public interface IOnClickListener { void OnClick(View v); }
         public interface IOnTouchListener { bool OnTouch(View v, MotionEvent e); }
