@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using Android.Content;
 using AndroidX.SwipeRefreshLayout.Widget;
 using MvvmCross.Commands;
@@ -32,7 +33,7 @@ namespace Dranovex.Mobile.Android.Utilities
             }
 
             // The continuation stops the spinner whether the command succeeds or fails.
-            await RefreshCommand.ExecuteAsync(null).ContinueWith(_ => Refreshing = false);
+            await RefreshCommand.ExecuteAsync(null).ContinueWith(_ => Refreshing = false, TaskScheduler.FromCurrentSynchronizationContext());
         }
     }
 }
