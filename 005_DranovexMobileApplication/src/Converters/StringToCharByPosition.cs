@@ -13,7 +13,7 @@ namespace Dranovex.Mobile.Application.Converters
 		{
 			var position = System.Convert.ToInt32(parameter);
 
-			return value.Length >= position ? value[position - 1].ToString() : string.Empty;
+			return value != null && value.Length >= position ? value[position - 1].ToString() : string.Empty;
 		}
 	}
 }
