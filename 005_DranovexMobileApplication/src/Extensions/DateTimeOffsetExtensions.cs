@@ -63,15 +63,15 @@ namespace Dranovex.Mobile.Application.Extensions
             var timeFormat = UserViewModel.UseMilitaryTime ? AppResources.TimeFormat24H : AppResources.TimeFormat12H;
             var convertedDateTime = Instant.FromDateTimeOffset(date).InZone(timeZone).ToDateTimeOffset();
 
-            // Labels compare only DayOfYear, so the same day number in another year also counts as
-            // today or yesterday.
+            // Labels compare the full calendar date, so the same day number in another year does not
+            // count as today or yesterday.
             if (withLabels)
             {
                 var currentDateTime = Instant.FromDateTimeOffset(DateTimeOffset.Now).InZone(timeZone).ToDateTimeOffset();
 
-                if (convertedDateTime.DayOfYear == currentDateTime.DayOfYear)
+                if (convertedDateTime.Date == currentDateTime.Date)
                     format = "\'" + GetClearFormat(LocalizedResources.Misc_Today, CurrentLanguage??string.Empty) + "' '<b>'" + timeFormat + "'</b>'";
-                else if (convertedDateTime.DayOfYear == currentDateTime.AddDays(-1).DayOfYear)
+                else if (convertedDateTime.Date == currentDateTime.AddDays(-1).Date)
                     format = "\'" + LocalizedResources.Misc_Yesterday + "' '<b>'" + timeFormat + "'</b>'";
             }
             else
