@@ -48,8 +48,8 @@ namespace Dranovex.Mobile.Application.Helpers
             // Without a current dairy, state, country and role are empty strings rather than null.
             info.Add("state", _navigationService.CurrentDairy != null ? _navigationService.CurrentDairy?.Summary?.Summary?.Address?.StateProvince : string.Empty);
             info.Add("country", _navigationService.CurrentDairy != null ? _navigationService.CurrentDairy?.Summary?.Summary?.Address?.Country : string.Empty);
-            // string.Join throws on a null array, so a dairy with no herd codes throws here.
-            info.Add("dairyRole", _navigationService.CurrentDairy != null ? string.Join(", ", _navigationService.CurrentDairy?.Summary?.Summary?.HerdCodes?.ToArray()) : string.Empty);
+            // A dairy with no herd codes gives an empty role.
+            info.Add("dairyRole", _navigationService.CurrentDairy?.Summary?.Summary?.HerdCodes != null ? string.Join(", ", _navigationService.CurrentDairy?.Summary?.Summary?.HerdCodes?.ToArray()) : string.Empty);
             return info;
         }
 
@@ -70,7 +70,7 @@ namespace Dranovex.Mobile.Application.Helpers
             info.Add("dairyName", _navigationService.CurrentDairy?.Model?.Name);
             info.Add("dairyCountry", _navigationService.CurrentDairy?.Summary?.Summary?.Address?.Country);
             info.Add("dairyState", _navigationService.CurrentDairy?.Summary?.Summary?.Address?.StateProvince);
-            info.Add("herdcode", _navigationService.CurrentDairy != null ? string.Join(", ", _navigationService.CurrentDairy?.Summary?.Summary?.HerdCodes?.ToArray()) : string.Empty);
+            info.Add("herdcode", _navigationService.CurrentDairy?.Summary?.Summary?.HerdCodes != null ? string.Join(", ", _navigationService.CurrentDairy?.Summary?.Summary?.HerdCodes?.ToArray()) : string.Empty);
             info.Add("productType", productType);
             return info;
         }
@@ -93,8 +93,8 @@ namespace Dranovex.Mobile.Application.Helpers
         }
 
         /// <summary>
-        /// Unlike GetUserInfo, Details and Model are accessed without '?.', so a user without
-        /// Details or a dairy without Model throws here.
+        /// As in GetUserInfo, Details and Model are accessed with '?.', so a user without
+        /// Details or a dairy without Model gives empty values.
         /// </summary>
         public Dictionary<string, string> GetExceptionInfo()
         {
@@ -103,10 +103,10 @@ namespace Dranovex.Mobile.Application.Helpers
                 { "Environment", $"{_configuration.Environment}" },
                 { "User Email", _navigationService.CurrentUser?.Email },
                 { "User Id", $"{_navigationService.CurrentUser?.User.Id}" },
-                { "User Language", _navigationService.CurrentUser?.Details.Language },
+                { "User Language", _navigationService.CurrentUser?.Details?.Language },
                 { "Connection", _networkHelper.IsInternetConnectionAvailable ? "Online" : "Offline" },
-                { "Dairy Id", $"{_navigationService.CurrentDairy?.Model.Id}" },
-                { "Dairy Name", _navigationService.CurrentDairy?.Model.Name },
+                { "Dairy Id", $"{_navigationService.CurrentDairy?.Model?.Id}" },
+                { "Dairy Name", _navigationService.CurrentDairy?.Model?.Name },
                 { "Cow Id", $"{_navigationService.CurrentCow?.Cow?.Id}" },
                 { "Cow Number", $"{_navigationService.CurrentCow?.Cow?.CowNumber}" },
                 { "Last Package Update", $"{_navigationService.CurrentDairySummary?.HerdPackageMetadata?.LastModified}" },

@@ -154,7 +154,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                     {"dairyId", Dairy.Summary?.Summary?.Id.ToString()},
                     {"dairyName", Dairy.Summary?.Summary?.Name},
                     {"dairyState", Dairy.Summary?.Summary?.Address.StateProvince},
-                    {"herdcode", (string.Join(", ", Dairy.Summary.Summary?.HerdCodes?.ToArray()))},
+                    {"herdcode", Dairy.Summary?.Summary?.HerdCodes != null ? string.Join(", ", Dairy.Summary.Summary.HerdCodes.ToArray()) : string.Empty},
                     {"productType", ((int) Dairy.Summary?.Summary?.ProductType).ToString()}
                 };
 
