@@ -35,13 +35,22 @@ namespace Dranovex.Mobile.Application.Helpers
                     // faulted or was cancelled.
                     _currentTask.ContinueWith(t =>
                     {
-                        var nt = task.Invoke();
+                        Task<T> nt;
+                        try
+                        {
+                            nt = task.Invoke() ?? throw new System.InvalidOperationException("The task delegate returned null.");
+                        }
+                        catch (System.Exception ex)
+                        {
+                            d.SetException(ex);
+                            return;
+                        }
                         nt.ContinueWith(__ =>
                         {
                             if (nt.Status == TaskStatus.RanToCompletion)
                                 d.SetResult(nt.Result);
                             else if (nt.IsFaulted)
-                                d.SetException(nt.Exception);
+                                d.SetException(nt.Exception.InnerExceptions);
                             else
                                 d.SetCanceled();
 
