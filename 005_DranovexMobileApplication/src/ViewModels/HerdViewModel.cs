@@ -285,7 +285,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                 // A blank search matches every animal. When DotIdFactor is above 0, matching uses
                 // the display number; otherwise it uses the raw cow number. Either way it is a
                 // case-sensitive prefix match.
-                result = NavigationService.FilteredHerd.Where(c => (string.IsNullOrWhiteSpace(filterBy)) || (_herdService.DotIdFactor > 0 ? c.DisplayCowNumber.StartsWith(filterBy) : c.CowNumber.ToString().StartsWith(filterBy))).Select(c =>
+                result = NavigationService.FilteredHerd.Where(c => (string.IsNullOrWhiteSpace(filterBy)) || (_herdService.DotIdFactor > 0 ? c.DisplayCowNumber?.StartsWith(filterBy) == true : c.CowNumber.ToString().StartsWith(filterBy))).Select(c =>
                 {
                     // These assignments change the shared herd items themselves, so every view of
                     // FilteredHerd sees the new display values.

@@ -34,7 +34,7 @@ namespace Dranovex.Mobile.Application.Helpers.Tasks
             {
                 // With DotIdFactor above zero the search runs on the dotted DisplayCowNumber,
                 // otherwise on the plain CowNumber. A blank search keeps every task.
-                taskByCowIds = searchSource.Where(c => string.IsNullOrWhiteSpace(findBy) || (_herdService.DotIdFactor > 0 ? c.DisplayCowNumber.StartsWith(findBy) : c.CowNumber.ToString().StartsWith(findBy)))
+                taskByCowIds = searchSource.Where(c => string.IsNullOrWhiteSpace(findBy) || (_herdService.DotIdFactor > 0 ? (c.DisplayCowNumber?.StartsWith(findBy) ?? false) : c.CowNumber.ToString().StartsWith(findBy)))
                                                     .Select(c =>
                 { c.SearchBy = findBy; c.DisplayIdenfityNumber = (_herdService.DotIdFactor > 0 && currentIdentifierByDefault.StandardItemNumber == 1) ? (c.DisplayCowNumber?.ToString() ?? "-") : (c.CowNumber.ToString() ?? "-"); return c; }).ToList();
 
