@@ -185,7 +185,15 @@ namespace Dranovex.Mobile.Application.ViewModels
             {
                 await APIClientService?.EnsureSessionClient();
                 NavigationService?.FirebaseTracker.LogException(ex_unauthorized_access, NavigationService?.GetExceptionInfo());
-                return await task();
+                try
+                {
+                    return await task();
+                }
+                catch (Exception ex_retry)
+                {
+                    NavigationService?.FirebaseTracker.LogException(ex_retry, NavigationService?.GetExceptionInfo());
+                    return default(T);
+                }
             }
             catch (Exception e)
             {
@@ -209,7 +217,14 @@ namespace Dranovex.Mobile.Application.ViewModels
             {
                 NavigationService?.FirebaseTracker.LogException(ex_unauthorized_access, NavigationService?.GetExceptionInfo());
                 await APIClientService?.EnsureSessionClient();
-                await task();
+                try
+                {
+                    await task();
+                }
+                catch (Exception ex_retry)
+                {
+                    NavigationService?.FirebaseTracker.LogException(ex_retry, NavigationService?.GetExceptionInfo());
+                }
             }
             catch (Exception e)
             {
@@ -346,9 +361,10 @@ namespace Dranovex.Mobile.Application.ViewModels
             foreach (var itemDefinition in NavigationService.DairyCowIdentityFilters)
                 IdentityFilters.Add(new CowIdentityFilter(itemDefinition, false));
 
-            if (NavigationService.CurrentUser.CurrentIdentityFilter == null) NavigationService.CurrentUser.CurrentIdentityFilter = IdentityFilters[0];
+            if (NavigationService.CurrentUser.CurrentIdentityFilter == null) NavigationService.CurrentUser.CurrentIdentityFilter = IdentityFilters.FirstOrDefault();
 
-            NavigationService.CurrentUser.CurrentIdentityFilter.IsSelected = true;
+            if (NavigationService.CurrentUser.CurrentIdentityFilter != null)
+                NavigationService.CurrentUser.CurrentIdentityFilter.IsSelected = true;
 
             if (IdentityFilters.Count > 0)
                 RaisePropertyChanged(nameof(IdentityFilters));

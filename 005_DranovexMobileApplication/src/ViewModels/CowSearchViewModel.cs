@@ -186,8 +186,9 @@ namespace Dranovex.Mobile.Application.ViewModels
             base.ViewAppearing();
             GetIdentifyFilters();
             // The user's saved identity filter wins. Otherwise the first filter in the list is
-            // used, which assumes GetIdentifyFilters produced at least one.
-            SelectIdentifyFilterCommandExecuteAsync(NavigationService.CurrentUser.CurrentIdentityFilter ?? IdentityFilters[0]);
+            // used, if GetIdentifyFilters produced one.
+            var identityFilter = NavigationService.CurrentUser.CurrentIdentityFilter ?? IdentityFilters.FirstOrDefault();
+            if (identityFilter != null) SelectIdentifyFilterCommandExecuteAsync(identityFilter);
             InitializeSearchHistory();
         }
 

@@ -182,9 +182,10 @@ namespace Dranovex.Mobile.Application.ViewModels
         {
             base.ViewAppearing();
             GetIdentifyFilters();
-            // Uses the user's saved identifier, or the first available one if none is saved. This
-            // needs IdentityFilters to hold at least one entry.
-            SelectIdentifyFilterCommandExecuteAsync(NavigationService.CurrentUser.CurrentIdentityFilter ?? IdentityFilters[0]);
+            // Uses the user's saved identifier, or the first available one if none is saved; with
+            // neither, none is selected.
+            var identityFilter = NavigationService.CurrentUser.CurrentIdentityFilter ?? IdentityFilters.FirstOrDefault();
+            if (identityFilter != null) SelectIdentifyFilterCommandExecuteAsync(identityFilter);
             TotalAnimals = NavigationService?.Herd?.Count ?? 0;
         }
 
