@@ -73,6 +73,11 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             NavigationService.CurrentEvent = parameter;
             
             var cow = await RunSafe(() => _herdService.FetchCowAsync(NavigationService.CurrentDairySummary.Id, EventChange.DairyCowId));
+            if (cow == null)
+            {
+                await BackCommandExecuteAsync();
+                return;
+            }
             
             SelectedFemale = new CowViewModel(cow, _herdService);
 
