@@ -310,8 +310,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                     }
                 };
 
-                // Unlike the branch below, CalfValueEntryDefinitions.Items is not null-checked
+                // As in the branch below, CalfValueEntryDefinitions.Items is null-checked
                 // here.
+                if (CalfValueEntryDefinitions?.Items != null)
                 foreach (var calfItemDefinition in CalfValueEntryDefinitions.Items)
                 {
                     string displayValue = string.Empty;
@@ -643,7 +644,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                     IsDead = _statusSelection == StatusOptions.Dead,
                     IsMale = _genderSelection == GenderOptions.Male,
                     IsSold = _statusSelection == StatusOptions.AliveAndSold,
-                    Items = list.Count > 0 ? list : null,
+                    Items = list.Count > 0 && _statusSelection == StatusOptions.Alive ? list : null,
                 };
 
                 // A dead or sold calf keeps no CowNumber even if an ID was typed, so a reopened
@@ -663,11 +664,6 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             // marker PopulateCalfChange looks for.
             if (UnKnownSwitchChecked)
             {
-                NavigationService.CurrentEvent.Cells[CalfDefinition.Index].Title = LocalizedResources.Calf_Entry_Unknown;
-                // The cell value is cleared first and only set again if the change is accepted, so
-                // a rejected save leaves the cell with the unknown title and no value.
-                NavigationService.CurrentEvent.Cells[CalfDefinition.Index].Value = null;
-
                 var calfChange = new CalfChangeData { IsDead = true, IsMale = true, IsSold = true, Items = null };
                 var itemNoInformation = new ItemChangeData
                 {
@@ -686,6 +682,11 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                     || NavigationService?.CurrentList?.ListType == WorklistType.Treatment
                     || NavigationService.AddEventFromCowcard)
                 {
+                    NavigationService.CurrentEvent.Cells[CalfDefinition.Index].Title = LocalizedResources.Calf_Entry_Unknown;
+                    // The cell value is cleared and then set again only once the change is accepted,
+                    // so a rejected save leaves the cell as it was.
+                    NavigationService.CurrentEvent.Cells[CalfDefinition.Index].Value = null;
+
                     EventItemChangeViewModel currentEvent = NavigationService.CurrentEvent;
                     ItemChangeData itemChange = currentEvent?.Items?.FirstOrDefault(x => x.ItemNumber == itemNoInformation.ItemNumber);
 
