@@ -99,11 +99,11 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                         DisableOk = true;
                     }
 
-                    // The message reads Constraint.MinimumValue and MaximumValue, so this path
-                    // expects Constraint to be set.
+                    // The message reads Constraint.MinimumValue and MaximumValue when a Constraint
+                    // is set, and leaves them empty otherwise.
                     if (ShowError && !string.IsNullOrEmpty(value))
                     {
-                        ErrorMessage = string.Format(LocalizedResources.Batch_Entry_Error_Integer_Constraint, Constraint.MinimumValue, Constraint.MaximumValue);
+                        ErrorMessage = string.Format(LocalizedResources.Batch_Entry_Error_Integer_Constraint, Constraint?.MinimumValue, Constraint?.MaximumValue);
                         OnPropertyChanged(nameof(ShowError));
                         OnPropertyChanged(nameof(ErrorMessage));
                         OnPropertyChanged(nameof(DisableOk));
@@ -114,6 +114,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                         ShowError = false;
                         DisableOk = false;
                         ErrorMessage=string.Empty;
+                        OnPropertyChanged(nameof(ShowError));
+                        OnPropertyChanged(nameof(ErrorMessage));
+                        OnPropertyChanged(nameof(DisableOk));
                     }
                 }
                 
