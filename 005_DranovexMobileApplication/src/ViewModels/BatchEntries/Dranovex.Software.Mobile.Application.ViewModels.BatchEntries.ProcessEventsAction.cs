@@ -40,6 +40,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
         {
             this.morpheusNavigationService = morpheusNavigationService;
             this.batchEntryService = batchEntryService;
+            _navigationService = morpheusNavigationService;
+            _batchEntryService = batchEntryService;
+            _networkHelper = MvvmCross.Mvx.IoCProvider.Resolve<INetworkHelper>();
         }
 
         public bool RequiresConfirmation => true;
