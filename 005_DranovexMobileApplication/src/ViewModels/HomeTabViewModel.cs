@@ -75,8 +75,19 @@ namespace Dranovex.Mobile.Application.ViewModels
             GoToAccountSettingsCommand = new MvxAsyncCommand(GoToAccountSettingsCommandExecuteAsync);
             GoToHelpDocumentationCommand = new MvxAsyncCommand(GoToHelpDocumentationCommandExecuteAsync);
 
-            _bluetoothHelper.DeviceStatusChanged -= (s, e) => OnScannerStatusChanged();
-            _bluetoothHelper.DeviceStatusChanged += (s, e) => OnScannerStatusChanged();
+            _bluetoothHelper.DeviceStatusChanged -= OnDeviceStatusChanged;
+            _bluetoothHelper.DeviceStatusChanged += OnDeviceStatusChanged;
+        }
+
+        public override void ViewDestroy(bool viewFinishing = true)
+        {
+            if (viewFinishing) _bluetoothHelper.DeviceStatusChanged -= OnDeviceStatusChanged;
+            base.ViewDestroy(viewFinishing);
+        }
+
+        private void OnDeviceStatusChanged(object sender, BluetoothEventArgs e)
+        {
+            OnScannerStatusChanged();
         }
 
         public int NotificationCount

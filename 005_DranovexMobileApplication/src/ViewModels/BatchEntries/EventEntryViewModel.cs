@@ -64,8 +64,8 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             NavigationService = navigationService;
             APIClientService = _herdService = herdService;
             _bluetoothHelper = bluetoothHelper;
-            _bluetoothHelper.DeviceStatusChanged -= (sender, e) => OnScannerStatusChanged();
-            _bluetoothHelper.DeviceStatusChanged += (sender, e) => OnScannerStatusChanged();
+            _bluetoothHelper.DeviceStatusChanged -= OnDeviceStatusChanged;
+            _bluetoothHelper.DeviceStatusChanged += OnDeviceStatusChanged;
             NavigationService.RetainScannerStatus = false;
             _notificationHelper = notificationHelper;
             _soundHelper = soundHelper;
@@ -223,11 +223,12 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
         /// <summary>
         /// Handles one RFID scan at a time. The lock makes the check and set of BlockedScanning one
         /// step, so two scan events arriving together cannot both get through. The finally block
-        /// always clears the block and sets EventAlreadyAdded, including on early returns and
-        /// exceptions.
+        /// clears the block and sets EventAlreadyAdded for the scan that set the block, including
+        /// on early returns and exceptions.
         /// </summary>
         private async Task OnScanReceivedAsync(object sender, string electronicId)
         {
+            var scanAcquired = false;
             try
             {
                 lock (_lock)
@@ -237,6 +238,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                     if (NavigationService.BlockedScanning) return; // Discard all scans from scanner while one is being processed
                     EventAlreadyAdded = false;
                     NavigationService.BlockedScanning = true;
+                    scanAcquired = true;
                 }
 
                 // Matches of TrimPattern are stripped from the raw tag before lookup, so the same
@@ -308,8 +310,11 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             }
             finally
             {
-                EventAlreadyAdded = true;
-                NavigationService.BlockedScanning = false;
+                if (scanAcquired)
+                {
+                    EventAlreadyAdded = true;
+                    NavigationService.BlockedScanning = false;
+                }
             }
         }
 
@@ -363,7 +368,11 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 var lastItemEntryChange = Events.FirstOrDefault();
                 var addAnimal = await CanBeAdded(lastItemEntryChange);
 
-                if (!addAnimal) return;
+                if (!addAnimal)
+                {
+                    EventAlreadyAdded = true;
+                    return;
+                }
 
                 var eventItem = BuildEventChange(lastItemEntryChange);
 
@@ -557,7 +566,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
         private ulong TryGetUlong(object input)
         {
-            return ulong.TryParse(input.ToString(), out var result) ? result : Convert.ToUInt64(-1);
+            return ulong.TryParse(input.ToString(), out var result) ? result : unchecked((ulong)(-1));
         }
 
         private async Task AddFemaleCommandAsync()
@@ -672,6 +681,11 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 _bluetoothHelper.Cancel();
             ShowScannerNotification();
             PlayScannerSound();
+        }
+
+        private void OnDeviceStatusChanged<TArgs>(object sender, TArgs e)
+        {
+            OnScannerStatusChanged();
         }
 
         private void ShowScannerNotification()
@@ -829,6 +843,12 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             // time.
             NavigationService.FemaleSelected = null;
             _alreadyAppeared = false;
+        }
+
+        public override void ViewDestroy(bool viewFinishing = true)
+        {
+            if (viewFinishing) _bluetoothHelper.DeviceStatusChanged -= OnDeviceStatusChanged;
+            base.ViewDestroy(viewFinishing);
         }
 
         /// <summary>

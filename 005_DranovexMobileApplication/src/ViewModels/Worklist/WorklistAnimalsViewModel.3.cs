@@ -138,8 +138,14 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             NavigationService.CurrentList = null;
             _networkHelper.NetworkStatusChanged -= NetworkHelperOnStatusChanged;
+            if (viewFinishing) _bluetoothHelper.DeviceStatusChanged -= OnDeviceStatusChanged;
 
             base.ViewDestroy(viewFinishing);
+        }
+
+        private void OnDeviceStatusChanged(object sender, Helpers.BluetoothEventArgs e)
+        {
+            OnScannerStatusChanged();
         }
 
         #endregion

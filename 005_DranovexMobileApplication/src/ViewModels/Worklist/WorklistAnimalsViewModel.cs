@@ -157,8 +157,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             // Scanner status is only tracked for users with write access.
             if (HasWriteAccess)
             {
-                _bluetoothHelper.DeviceStatusChanged -= (sender, e) => OnScannerStatusChanged();
-                _bluetoothHelper.DeviceStatusChanged += (sender, e) => OnScannerStatusChanged();
+                _bluetoothHelper.DeviceStatusChanged -= OnDeviceStatusChanged;
+                _bluetoothHelper.DeviceStatusChanged += OnDeviceStatusChanged;
             }
             _notificationHelper = notificationHelper;
             // Removing the handler before adding it keeps this method group registered only once
