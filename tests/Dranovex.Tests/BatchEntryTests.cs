@@ -78,6 +78,12 @@ namespace Dranovex.Tests
             await _app.Until(() => sires.SearchResults.Count, n => n > 0);
             await _app.Host.Tap("SelectAnimalCommand", "@SearchResults[0]");
             await Cell(row, "Technician", "EventOptionsViewModel");
+            // Widening the filter brings back the options a narrower one hid.
+            var technicians = (EventOptionsViewModel)_app.Host.Screen;
+            _app.Host.Set("OptionNameFilter", "ALICEX");
+            await _app.Until(() => technicians.Options.Count, n => n == 0);
+            _app.Host.Set("OptionNameFilter", "ALI");
+            await _app.Until(() => technicians.Options.Count, n => n > 0, 5);
             await _app.Host.Tap("SelectOptionCommand", "@Options[0]");
             await Cell(row, "Remark", "EditEntryDialogViewModel");
             ((EditEntryDialogViewModel)_app.Host.Screen).Configuration.Description = "AI AM";

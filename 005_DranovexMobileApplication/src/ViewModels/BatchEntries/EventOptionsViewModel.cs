@@ -43,6 +43,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
         private IList<OptionItemViewModel> _options = new List<OptionItemViewModel>();
         private string _optionNameFilter = string.Empty;
+        private IList<OptionItemViewModel> _allOptions = new List<OptionItemViewModel>();
 
         public EventOptionsViewModel(IMorpheusNavigationService navigationService,
             IBatchEntryService batchEntryService,
@@ -144,6 +145,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 NavigationService?.FirebaseTracker.LogException(e, NavigationService?.GetExceptionInfo());
             }
 
+            _allOptions = _options;
             Options.ReplaceWith(_options);
 
             HintValue = GetHintValueFromStandardItemNumber(_eventItem.ItemNumber);
@@ -497,9 +499,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             }
             else
             {
-                // Each search narrows the list already shown, not the full set. Only an empty
-                // filter rebuilds the complete list.
-                _options = Options.Where(x => x.ValueDisplay.ToUpper().Contains(OptionNameFilter.ToUpper())).ToList();
+                // Each search filters the full set of options built in Prepare, not the list
+                // already shown.
+                _options = _allOptions.Where(x => x.ValueDisplay.ToUpper().Contains(OptionNameFilter.ToUpper())).ToList();
                 Options.ReplaceWith(_options);
             }
         }
