@@ -107,10 +107,10 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                         : LocalizedResources.Protocol_Quarter_Selection_All;
                 }
 
-                // ItemRemark comes from FirstOrDefault, so this line throws if the event has no
+                // ItemRemark comes from FirstOrDefault, so it may be null if the event has no
                 // item 21 definition. In 8-character mode only one quarter may be picked.
                 Is8RemarkMaximumLength =
-                    ItemRemark.Constraints.MaximumLength == 8 ||
+                    ItemRemark?.Constraints.MaximumLength == 8 ||
                     _navigationService.CurrentEvent.EventCode == CultureEventCode;
                 // This is the cap on picked quarters that RefreshEnabled compares
                 // ToBeProcessedCount against: 1 in 8-character mode, otherwise 4.
@@ -422,7 +422,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                 _navigationService.AddEventFromCowcard)
             {
                 // With an empty protocol remark there is nothing to fill in. The pen change is
-                // skipped too, because it is nested inside this block.
+                // handled after this block.
                 if (ProtocolsDetail.Remark != null && !string.IsNullOrWhiteSpace(ProtocolsDetail.Remark))
                 {
                     if (ItemRemark != null)
@@ -492,6 +492,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                                 true;
                         }
                     }
+                }
 
                     var itemPensModel =
                         _navigationService.CurrentEvent.ItemsDefinitions.FirstOrDefault(x => x.ItemNumber == 2);
@@ -533,7 +534,6 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                             _navigationService.CurrentEvent.Items.Add(penChange);
                         }
                     }
-                }
             }
         }
 
