@@ -271,6 +271,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                         NavigationService.CurrentDairySummary.Id,
                         NavigationService.CurrentUser.User.Id, remarkChange)
                             || NavigationService?.CurrentList?.ListType == WorklistType.MultiTreatment
+                            || NavigationService?.CurrentList?.ListType == WorklistType.MultiProtocol
                             || NavigationService?.CurrentList?.ListType == WorklistType.Protocol
                             || NavigationService.AddEventFromCowcard)
                         {
