@@ -23,7 +23,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs.EditCowItem
         private readonly CohsHelper _cohsHelper;
         private readonly Action<string> _debouncedSearch;
         private string _itemNameFilter;
-        private IList<EditCowItemViewModel> _originalItems;
+        private IList<EditCowItemViewModel> _originalItems = new List<EditCowItemViewModel>();
         private string _currentCowNumber;
         private bool _isNotResultState;
 
@@ -103,9 +103,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs.EditCowItem
 
         private async Task CancelCommandExecute()
         {
-            // Closing without a prompt is allowed only when no visible item is edited; otherwise
-            // the user must confirm the discard.
-            var canClose = !ItemDefinitions.Any(x => x.IsEdited);
+            // Closing without a prompt is allowed only when no item in the full list is edited;
+            // otherwise the user must confirm the discard.
+            var canClose = !_originalItems.Any(x => x.IsEdited);
             if (!canClose)
                 canClose = await AskForConfirmation();
 
