@@ -25,10 +25,10 @@ namespace Dranovex.Mobile.Application.ViewModels
     public class CowCardHeaderViewModel : BaseViewModel
     {
         /// <summary>
-        /// Captured once per process, so withdrawal alerts and day counts are measured against app
-        /// start time, not the moment a card is refreshed.
+        /// Read on each use, so withdrawal alerts and day counts are measured against the moment a
+        /// card is refreshed.
         /// </summary>
-        private static readonly DateTimeOffset DefaultAlertComparisonDate = DateTimeOffset.UtcNow;
+        private static DateTimeOffset DefaultAlertComparisonDate => DateTimeOffset.UtcNow;
         private readonly IHerdService _herdService;
         private readonly Action<Cow> _debouncedCowLoader;
         private readonly DairyProductsHelper _dairyProductsHelper;
@@ -216,8 +216,8 @@ namespace Dranovex.Mobile.Application.ViewModels
         {
             try
             {
-                // Guards against a second tap while a fetch is running; only ChangeCow clears the
-                // flag, so a failed fetch leaves both arrows inert.
+                // Guards against a second tap while a fetch is running; ChangeCow clears the flag,
+                // and a failed fetch clears it in the catch block.
                 if (_isBusy) return;
                 _isBusy = true;
                 // Walks the list backwards to the current cow and takes the one after it; if the
@@ -235,6 +235,7 @@ namespace Dranovex.Mobile.Application.ViewModels
             }
             catch (Exception ex)
             {
+                _isBusy = false;
                 DiagnosticsHelper.Instance.ProcessException(ex);
                 NavigationService.FirebaseTracker.AddLog($"{nameof(CowCardHeaderViewModel)} - Exception on Previous action.", PriorityLevel.Error, Tags.Error);
                 NavigationService.FirebaseTracker.LogException(ex, NavigationService?.GetExceptionInfo());
@@ -261,6 +262,7 @@ namespace Dranovex.Mobile.Application.ViewModels
             }
             catch (Exception ex)
             {
+                _isBusy = false;
                 DiagnosticsHelper.Instance.ProcessException(ex);
                 NavigationService.FirebaseTracker.AddLog($"{nameof(CowCardHeaderViewModel)} - Exception on Next action.", PriorityLevel.Error, Tags.Error);
                 NavigationService.FirebaseTracker.LogException(ex, NavigationService?.GetExceptionInfo());
