@@ -92,9 +92,17 @@ namespace Dranovex.Mobile.Application.ViewModels
                 _navigationService.FirebaseTracker.AddLog("CowEventsViewModel - Refreshing Cow Events",
                     PriorityLevel.Trace, Tags.Trace);
                 // The definitions are read before the events are fetched. This call is not wrapped
-                // in RunSafe, and the method has no catch, so an exception here reaches the async
-                // void callers.
-                var eventDefinition = await _dairyService.GetCowEventsDefinitionAsync();
+                // in RunSafe; if it fails, no definitions are used and the rows fall back to the
+                // theme's colours.
+                IEnumerable<CowEventDefinition> eventDefinition;
+                try
+                {
+                    eventDefinition = await _dairyService.GetCowEventsDefinitionAsync();
+                }
+                catch (Exception)
+                {
+                    eventDefinition = Enumerable.Empty<CowEventDefinition>();
+                }
                 var eventsResult = await RunSafe(() =>
                     _herdService.FetchCowEventsAsync(_navigationService.CurrentDairySummary.Id,
                                                      _navigationService.CurrentCow.Cow.Id,
