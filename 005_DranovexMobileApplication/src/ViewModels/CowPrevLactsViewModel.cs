@@ -157,10 +157,10 @@ namespace Dranovex.Mobile.Application.ViewModels
                     return;
                 }
 
-                // Sorted newest lactation first. SkipWhile only drops zero-numbered entries at the
-                // front of this order, so a lactation 0 is kept if any higher number exists.
+                // Sorted newest lactation first. Zero-numbered entries are dropped wherever they
+                // fall in this order.
                 var orderedPrevLacts = prevLactsResult.SuccessValue.OrderByDescending(pl => pl.Lactation)
-                                                                .SkipWhile(l => l.Lactation == 0)
+                                                                .Where(l => l.Lactation != 0)
                                                                 .ToList();
                 // Replacing the rows and recomputing the totals happen together so the totals
                 // always describe the rows now in Items.
