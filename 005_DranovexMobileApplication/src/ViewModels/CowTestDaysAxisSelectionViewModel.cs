@@ -50,6 +50,7 @@ namespace Dranovex.Mobile.Application.ViewModels
 
         private async Task CancelCommandExecute()
         {            
+            SelectedAxis = _parent.Graph.RightAxis;
             await _navigationService.Navigation.Close(this);
         }
 
