@@ -49,12 +49,12 @@ namespace Dranovex.Mobile.Application.ViewModels
 
             var expected = DailyMilkProduction.Expected.MilkWeights.FirstOrDefault(m => m.Milking == milking)?.Weight.WeightInUserSystem();
 
-            Expected = expected.Value.GetRound();
+            Expected = expected.GetValueOrDefault().GetRound();
             var average = DailyMilkProduction.Average.MilkWeights.FirstOrDefault(m => m.Milking == milking)?.Weight.WeightInUserSystem();
-            Average = average.Value.GetRound();
+            Average = average.GetValueOrDefault().GetRound();
 
             var deviation = DailyMilkProduction.Deviation.MilkWeights.FirstOrDefault(m => m.Milking == milking)?.Weight.WeightInUserSystem();
-            Deviation = deviation.Value.GetRound();
+            Deviation = deviation.GetValueOrDefault().GetRound();
 
             // Newest first, so key 0 is the most recent day, shown under the Today column.
             var orderedMilkings = DailyMilkProduction.DailyMilk.OrderByDescending(dm => dm.Date).ToList();
@@ -112,7 +112,7 @@ namespace Dranovex.Mobile.Application.ViewModels
         /// 1, the same day Columns[n] reads through GetValue(n - 1); for example, column 2 shows
         /// the second newest day.
         /// </summary>
-        public string GetColumnNameForIndex(int index) => index <= 1? Columns[index].ColumnTitle :_orderedMilkings[index - 1].Date?.ToString(UserViewModel.DayAndMonthFormat);
+        public string GetColumnNameForIndex(int index) => index <= 1? Columns[index].ColumnTitle : _orderedMilkings.TryGetValue(index - 1, out var day) ? day.Date?.ToString(UserViewModel.DayAndMonthFormat) : string.Empty;
 
         /// <summary>
         /// A missing day, or a day with no weight for this row's milking, shows "0" rather than an
