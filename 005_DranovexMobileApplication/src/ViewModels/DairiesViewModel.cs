@@ -145,7 +145,14 @@ namespace Dranovex.Mobile.Application.ViewModels
             // A farm that is not connected cannot be opened, so its profile page is shown instead.
             if (!dairySummary.AccessStatus.IsConnected)
             {
-                await GoToDairyInfoView(dairySummary);
+                try
+                {
+                    await GoToDairyInfoView(dairySummary);
+                }
+                catch (Exception ex)
+                {
+                    NavigationService?.FirebaseTracker.LogException(ex, NavigationService?.GetExceptionInfo());
+                }
 
                 IsBusy = false;
                 _loadingCP = false;
