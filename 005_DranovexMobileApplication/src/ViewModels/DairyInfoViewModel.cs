@@ -236,10 +236,20 @@ namespace Dranovex.Mobile.Application.ViewModels
         {
             await Task.Delay(delay);
             _loaderHelper.ShowLoader();
-            await _dairyService.FetchDairiesAsync(NavigationService
-                .CurrentUser.User);
-            await BackCommandExecuteAsync();
-            _loaderHelper.DismissLoader();
+            try
+            {
+                await _dairyService.FetchDairiesAsync(NavigationService
+                    .CurrentUser.User);
+            }
+            catch (Exception e)
+            {
+                NavigationService.FirebaseTracker.AddLog($"{nameof(DairyInfoViewModel)} - Fetch dairies failed - {e.Message}", PriorityLevel.Trace, Tags.Trace);
+            }
+            finally
+            {
+                await BackCommandExecuteAsync();
+                _loaderHelper.DismissLoader();
+            }
         }
 
         /// <summary>
@@ -298,17 +308,22 @@ namespace Dranovex.Mobile.Application.ViewModels
         }
 
         /// <summary>
-        /// Does nothing when a command is already running or there is no connection. IsBusy is not
-        /// reset in a finally block, so an exception from the action leaves it true and blocks
-        /// later commands.
+        /// Does nothing when a command is already running or there is no connection. IsBusy is
+        /// reset in a finally block, so an exception from the action does not block later commands.
         /// </summary>
         private async Task RunWithBusyFlag(Func<Task> action)
         {
             if (IsBusy) return;
             if (!_networkHelper.CheckConnection(true, false)) return;
             IsBusy = true;
-            await action();
-            IsBusy = false;
+            try
+            {
+                await action();
+            }
+            finally
+            {
+                IsBusy = false;
+            }
         }
     }
 }
