@@ -45,8 +45,8 @@ namespace Dranovex.Mobile.Application.ViewModels
             Model = model;
             Summary = new DairySummaryViewModel(summary);
             Profile = new DairyProfileViewModel(profile, image);
-            // Starts empty; the zones argument is not copied into this list.
-            Zones = new List<Zone>();
+            // Holds the zones argument; an empty list when none is given.
+            Zones = zones ?? new List<Zone>();
             Items = items;
             BnameEnabled = bnameEnabled;
             SourceFarms = sourceFarms;
