@@ -120,9 +120,10 @@ namespace Dranovex.Mobile.Application.ViewModels
 					// open.
 					if (!shouldBeContinued) return;
 				}
-				// The raw picked date is set on the event before the calf-item check, so it is set
-				// on both paths.
-				NavigationService.CurrentEvent.EventDate = date;
+				// For the event date item, the raw picked date is set on the event before the
+				// calf-item check, so it is set on both paths.
+				if (ItemNumber == StandardItemNumber.EDAY)
+					NavigationService.CurrentEvent.EventDate = date;
 				if (Options.CalfItem != null)
 				{
 					Options.CalfItem.DisplayValue = date.ToString(UserViewModel.ShortDateFormat);
