@@ -217,8 +217,10 @@ namespace Dranovex.Mobile.Application.ViewModels
         public override void ViewDestroy(bool viewFinishing = true)
         {
             base.ViewDestroy(viewFinishing);
-            // Unsubscribes the handler added in the constructor, so the FilteredHerd collection no
-            // longer refers to this instance. This line assumes FilteredHerd is not null.
+            NavigationService.AddedNewAnimal -= AddedNewAnimal;
+            // Unsubscribes the handlers added in the constructor, so the navigation service and the
+            // FilteredHerd collection no longer refer to this instance. This line assumes
+            // FilteredHerd is not null.
             NavigationService.FilteredHerd.CollectionChanged -= OnFilteredHerdOnCollectionChanged;
         }
        
