@@ -212,12 +212,16 @@ namespace Dranovex.Mobile.Application.ViewModels
                 _alreadyScanned = true;
             }
 
-            if (await DisplayTagAssignationDialog(electronicId, _herdService))
-                await NavigationService.Navigation.Navigate<CowSearchViewModel, object>(this);
-
-            // Reset outside the lock; an exception in the dialog leaves the flag set and ignores
-            // later scans.
-            _alreadyScanned = false;
+            try
+            {
+                if (await DisplayTagAssignationDialog(electronicId, _herdService))
+                    await NavigationService.Navigation.Navigate<CowSearchViewModel, object>(this);
+            }
+            finally
+            {
+                // Reset outside the lock, also when the dialog throws.
+                _alreadyScanned = false;
+            }
         }
         
         private void RunFlowAfterTagAssignment(object sender, TagAssignationEvent e)

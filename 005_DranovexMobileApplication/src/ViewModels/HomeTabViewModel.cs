@@ -256,12 +256,17 @@ namespace Dranovex.Mobile.Application.ViewModels
                 _alreadyScanned = true;
             }
 
-            var processed = await DisplayTagAssignationDialog(electronicId, _herdService);
+            try
+            {
+                var processed = await DisplayTagAssignationDialog(electronicId, _herdService);
 
-            // The cow search opens only if the dialog reports the tag as processed.
-            if (processed) await NavigationService.Navigation.Navigate<CowSearchViewModel, object>(this);
-
-            _alreadyScanned = false;
+                // The cow search opens only if the dialog reports the tag as processed.
+                if (processed) await NavigationService.Navigation.Navigate<CowSearchViewModel, object>(this);
+            }
+            finally
+            {
+                _alreadyScanned = false;
+            }
         }
 
         private void OnNewPackageMessageReceived(NewPackageMessage msg)
