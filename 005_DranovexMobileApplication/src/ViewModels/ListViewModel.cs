@@ -101,14 +101,15 @@ namespace Dranovex.Mobile.Application.ViewModels
         public int ClosedPlusToBeProcessed
         {
             get => _closedPlusToBeProcessed;
-            // Unlike the other two counters, this one does not raise ProgressDonePlusToBeProcess,
-            // even though that ratio reads it.
+            // Like the other two counters, this one raises ProgressDonePlusToBeProcess, since that
+            // ratio reads it.
             set
             {
                 _closedPlusToBeProcessed = value;
                 RaisePropertyChanged(nameof(ClosedPlusToBeProcessed));
                 RaisePropertyChanged(nameof(ProgressLabel));
                 RaisePropertyChanged(nameof(Progress));
+                RaisePropertyChanged(nameof(ProgressDonePlusToBeProcess));
             }
         }
 
