@@ -137,13 +137,23 @@ namespace Dranovex.Mobile.Application.ViewModels
 
                 if (_morpheusNavigationService.CurrentDairySummary != null)
                 {
-                    // This catch only covers starting the task. A failure inside the awaited send
-                    // is not caught, so the flag stays true and later reconnects skip the send.
+                    // The outer catch only covers starting the task. The task itself resets the
+                    // flag once the send ends, even when the send fails.
                     Task.Run(async () =>
                     {
-                        await _herdService.SendDairyCowsCreatedQueueAsync(_morpheusNavigationService.CurrentDairySummary.Id);
-                        _isSendingPendingDairyCowsCreated = false;
+                        try
+                        {
+                            await _herdService.SendDairyCowsCreatedQueueAsync(_morpheusNavigationService.CurrentDairySummary.Id);
+                        }
+                        finally
+                        {
+                            _isSendingPendingDairyCowsCreated = false;
+                        }
                     });
+                }
+                else
+                {
+                    _isSendingPendingDairyCowsCreated = false;
                 }
             }
             catch
@@ -160,17 +170,26 @@ namespace Dranovex.Mobile.Application.ViewModels
             {
                 _isSendingPendingItems = true;
 
-                // With no dairy summary the flag is set and never reset, which blocks every later
-                // call.
+                // With no dairy summary the flag is reset at once, so later calls can still send.
                 if (_morpheusNavigationService.CurrentDairySummary != null)
                 {
                     Task.Run(async () =>
                     {
-                        // New cow items are sent before edits to them.
-                        await _herdService.SendCowItemQueueAsync(_morpheusNavigationService.CurrentDairySummary.Id);
-                        await _herdService.SendCowItemEditionQueueAsync(_morpheusNavigationService.CurrentDairySummary.Id);
-                        _isSendingPendingItems = false;
+                        try
+                        {
+                            // New cow items are sent before edits to them.
+                            await _herdService.SendCowItemQueueAsync(_morpheusNavigationService.CurrentDairySummary.Id);
+                            await _herdService.SendCowItemEditionQueueAsync(_morpheusNavigationService.CurrentDairySummary.Id);
+                        }
+                        finally
+                        {
+                            _isSendingPendingItems = false;
+                        }
                     });
+                }
+                else
+                {
+                    _isSendingPendingItems = false;
                 }
             }
             catch
