@@ -30,9 +30,10 @@ namespace Dranovex.Mobile.Application.ViewModels
 
             // Events stay off while the list is cleared and refilled, so bound views never see the
             // half-filled state.
+            var toList = items.ToList();
             _supressEvents = true;
             Clear();
-            AddRange(items);
+            AddRange(toList);
             _supressEvents = false;
 
             // notify of changes
