@@ -185,7 +185,11 @@ namespace Dranovex.Mobile.Application.ViewModels
         public async Task ReloadCarePackageOnDemand()
         {
             if (!_networkHelper.CheckConnection(true, false))              // online
+            {
+                _loaderHelper.DismissLoader();
+                _refreshingCP = false;
                 return;
+            }
 
             try
             {
@@ -260,7 +264,11 @@ namespace Dranovex.Mobile.Application.ViewModels
         private void RefreshCarePackagePreGeneration()
         {
             if (!_networkHelper.CheckConnection(true, false))              // online
+            {
+                _loaderHelper.DismissLoader();
+                _refreshingCP = false;
                 return;
+            }
 
             Task.Run(async () =>
             {
