@@ -55,18 +55,18 @@ namespace Dranovex.Mobile.Application.ViewModels.PageViewModel
             // IndexOf returns -1 when the view model's type is not a page type.
             var currentPosition = PageTypes.IndexOf(currentViewModel.GetType());
 
-            // A next page exists only while more than PAGES entries lie beyond the current one;
-            // with 10 types, position 3 passes and position 4 does not.
-            return PageTypes.Count > currentPosition + PAGES ? GetViewModel(currentPosition + 1) : null;
+            // A next page exists while at least one entry lies beyond the current one;
+            // with 10 types, position 8 passes and position 9 does not.
+            return PageTypes.Count > currentPosition + 1 ? GetViewModel(currentPosition + 1) : null;
         }
 
         public IMvxViewModel GetPreviousViewModel(IMvxViewModel currentViewModel)
         {
             var currentPosition = PageTypes.IndexOf(currentViewModel.GetType());
 
-            // A previous page exists only once the position exceeds PAGES, so positions 0 through
-            // 6 return null.
-            return currentPosition > PAGES ? GetViewModel(currentPosition - 1) : null;
+            // A previous page exists once the position exceeds 0, so position 0 (and -1)
+            // return null.
+            return currentPosition > 0 ? GetViewModel(currentPosition - 1) : null;
         }
     }
 
