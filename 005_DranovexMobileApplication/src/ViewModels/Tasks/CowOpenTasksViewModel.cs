@@ -106,9 +106,13 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
                     await RunSafe(() => _protocolService.GetCowOpenTaskAsync(
                         NavigationService.CurrentDairySummary.Id,
                         NavigationService.CurrentCow.Cow.Id));
-                // A null result keeps the previous NoInformationAvailable value, which can skip
-                // the rebuild and return early.
-                if (taskResults != null) NoInformationAvailable = taskResults.Count == 0;
+                // A null result clears the list and returns without marking the cow as loaded.
+                if (taskResults == null)
+                {
+                    OpenTasks.Clear();
+                    return;
+                }
+                NoInformationAvailable = taskResults.Count == 0;
 
                 if (NoInformationAvailable)
                 {
