@@ -142,7 +142,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 
             // One entry is kept per protocol number, taken from the first task that has it, and
             // the list is sorted by number.
-            var protocolPlans = tasks.Select(task => new ProtocolPlan
+            var protocolPlans = tasks.Where(task => task.ProtocolAction.ProtocolNumber != null).Select(task => new ProtocolPlan
             {
                 ProtocolName = task.ProtocolAction.ProtocolName,
                 ProtocolNumber = (ulong)task.ProtocolAction.ProtocolNumber,

@@ -13,8 +13,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks.Filters
 
         public override bool ApplyFilter(TaskItemViewModel task)
         {
-            // Throws when the task has no ProtocolNumber, since Value is read without a check.
-            return (ulong)task.ProtocolAction.ProtocolNumber.Value == _option.ProtocolNumber;
+            // A task with no ProtocolNumber matches no protocol.
+            return task.ProtocolAction.ProtocolNumber.HasValue && (ulong)task.ProtocolAction.ProtocolNumber.Value == _option.ProtocolNumber;
         }
     }
 }
