@@ -64,9 +64,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
             }
             set
             {
-                // No change notification is raised, so bound views only see a new message when
-                // another property refresh occurs.
+                // A change notification is raised so bound views show the new message at once.
                 _systemFailMessage = value;
+                RaisePropertyChanged(() => SystemFailMessage);
             }
         }
 
