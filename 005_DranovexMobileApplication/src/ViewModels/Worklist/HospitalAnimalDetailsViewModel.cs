@@ -439,10 +439,11 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             var protocolDefinitions = (List<ProtocolDefinition>)await this.RunSafe(() => _protocolService.GetProtocolsAsync(Cow.Cow.DairyId));
             var eventDefinitions = NavigationService.CurrentWorlistAnimal?.EventsDefinitions;
 
-            // Without event definitions, the protocol list stays empty and the earlier sound set
-            // is kept unchanged.
+            // Without event definitions, the protocol list stays empty and the sound set
+            // is cleared.
             if (eventDefinitions == null)
             {
+                soundsToReproduce = new List<HospitalListSounds>();
                 await RaisePropertyChanged(nameof(ShowProtocols));
                 await RaisePropertyChanged(nameof(Protocols));
                 return;
