@@ -190,12 +190,15 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist
 
             // Removing the entry with the same code first keeps at most one change per event code
             // on the animal.
+            Action restoreRemoved = null;
             if (AlreadyExists)
             {
                 var itemChangeToRemove =
                     NavigationService.CurrentWorlistAnimal.EventChanges.FirstOrDefault(x => x.EventCode == EventChange.EventCode);
 
                 NavigationService.CurrentWorlistAnimal.EventChanges.Remove(itemChangeToRemove);
+                if (itemChangeToRemove != null)
+                    restoreRemoved = () => NavigationService.CurrentWorlistAnimal.EventChanges.Add(itemChangeToRemove);
             }
 
             NavigationService.FirebaseTracker.AddLog($"{nameof(VetlistAddEventViewModel)} - Added EventChange - EventCode: " +
@@ -212,10 +215,12 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist
             var updated = await UpdateHerdChange();
             if (!updated)
             {
-                EventChange.Remark = null;
+                if (restoreRemoved == null)
+                    EventChange.Remark = null;
                 NavigationService.CurrentWorlistAnimal.EventChanges.Remove(EventChange);
                 NavigationService.CurrentWorlistAnimal.WorklistCow.Events.Remove(eventChange);
                 _worklistService.RemoveEventChange(eventChange);
+                restoreRemoved?.Invoke();
             }
 
             await NavigationService.Navigation.Close(this);
