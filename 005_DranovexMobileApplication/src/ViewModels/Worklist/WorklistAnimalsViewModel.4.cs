@@ -224,11 +224,11 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                             // CurrentPenNumber must parse as an int; a FormatException here lands
                             // in the catch.
                             SelectedAnimal.WorklistCow.PenNumber = int.Parse(CurrentPenNumber);
+                            var correctedPenNumber = SelectedAnimal.WorklistCow.PenNumber;
 
                             // The batch entry is built when the task runs, not when it is queued.
-                            // SelectedAnimal may be replaced by then. originalPenNumber is read
-                            // after PenNumber was copied from penNumber, so the two are equal and
-                            // the entry type resolves to DairyCowModification.
+                            // SelectedAnimal may be replaced by then. The entry type compares the
+                            // pen the animal was found in with the current pen captured above.
                             Task.Run(async () =>
                             {
                                 await _batchEntryService.QueuePenCorrectionAsync(new DairyCowPenCorrectionBatchEntry
@@ -236,7 +236,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                                     CurrentDairyCowId = (int)cow.DairyCowId,
                                     CurrentPenNumber = SelectedAnimal.WorklistCow.PenNumber,
                                     CurrentWorklistTypeId = (int)NavigationService.CurrentList.ListType,
-                                    DairyCowBatchEntryTypeId = (int)(penNumber == originalPenNumber
+                                    DairyCowBatchEntryTypeId = (int)(penNumber == correctedPenNumber
                                         ? (int)BatchEntryType.DairyCowModification
                                         : (int)BatchEntryType.PenCorrection),
                                     DairyId = _dairyId,
