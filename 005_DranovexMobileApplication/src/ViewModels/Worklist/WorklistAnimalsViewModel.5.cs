@@ -330,11 +330,11 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
                         if (FilteredAnimals.Any() && FilteredAnimals.Any(x => x != wasSelected))
                         {
-                            SelectedAnimal.IsSelected = false;
+                            if (SelectedAnimal != null) SelectedAnimal.IsSelected = false;
                             // Selection is restored by Index.Id so the same animal stays selected
                             // after the list is rebuilt.
-                            SelectedAnimal = FilteredAnimals.FirstOrDefault(c => c.Index.Id == wasSelected.Index.Id);
-                            SelectedAnimal.IsSelected = true;
+                            SelectedAnimal = FilteredAnimals.FirstOrDefault(c => c.Index.Id == wasSelected?.Index.Id);
+                            if (SelectedAnimal != null) SelectedAnimal.IsSelected = true;
                         }
                         else
                         {
