@@ -17,7 +17,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
             // to be caught and reported here.
             try
             {
-                SelectedAnimal.ShowAddAnimalsLabels = false;
+                if (SelectedAnimal != null)
+                    SelectedAnimal.ShowAddAnimalsLabels = false;
 
                 // Lifted nullable comparison: an animal with no Status counts as not yet worked
                 // and goes back to the queue or the to-do list.
@@ -73,7 +74,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         {
             try
             {
-                SelectedAnimal.ShowAddAnimalsLabels = false;
+                if (SelectedAnimal != null)
+                    SelectedAnimal.ShowAddAnimalsLabels = false;
 
                 if (SelectedAnimal?.Status.HasValue == false || SelectedAnimal?.Status == ChangeStatus.Queued)
                 {
