@@ -80,18 +80,19 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                     _ = Task.Run(
                         async () =>
                         {
-                            if (SelectedAnimal != null)
+                            var selectedAnimal = SelectedAnimal;
+                            if (selectedAnimal != null)
                             {
                                 // The checked list type is set only the first time; once an animal
                                 // with a status is marked rechecked, later scans keep the first
                                 // type.
-                                if (SelectedAnimal.IsRecheckedAnimal == false)
+                                if (selectedAnimal.IsRecheckedAnimal == false)
                                 {
-                                    SelectedAnimal.CheckedWorklistType = SelectedAnimal.ScannableWorklists.FirstOrDefault(list => list.ListType == WorklistType.VetCheck || list.ListType == WorklistType.Hospital || list.ListType == WorklistType.Event);
+                                    selectedAnimal.CheckedWorklistType = selectedAnimal.ScannableWorklists.FirstOrDefault(list => list.ListType == WorklistType.VetCheck || list.ListType == WorklistType.Hospital || list.ListType == WorklistType.Event);
                                 }
-                                if (SelectedAnimal.Status != null)
-                                 SelectedAnimal.IsRecheckedAnimal = true;
-                                await _worklistService.UpdateRecheckedStatus(SelectedAnimal);       
+                                if (selectedAnimal.Status != null)
+                                 selectedAnimal.IsRecheckedAnimal = true;
+                                await _worklistService.UpdateRecheckedStatus(selectedAnimal);       
                             }
                             // Rebuilds the list from the cached data, replacing the collection
                             // instance rather than updating items in place.
