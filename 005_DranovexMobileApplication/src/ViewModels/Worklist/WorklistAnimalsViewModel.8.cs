@@ -102,8 +102,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 if (cow == null)
                 {
                     _notificationHelper.DismissToastNotification();
-                    // This lookup uses DairyCowId, which was just set to null, so it falls back to
-                    // the selected animal's id, and that selection was deselected a few lines up.
+                    // This lookup uses DairyCowId, which is set here to the scanned cow's id.
+                    DairyCowId = dairyCowId;
                     var cowFromCarePkg = await GetCowFromCarePkg(tmpElectronicId);
 
                     if (cowFromCarePkg != null)
