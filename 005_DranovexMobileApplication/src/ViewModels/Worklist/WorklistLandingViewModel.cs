@@ -232,14 +232,15 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
             using (var cts = new CancellationTokenSource())
             {
-                // Changes are handled in parallel. Two changes for the same cow can therefore
-                // touch that cow's EventChanges and Events lists at the same time.
+                // Changes are handled in parallel. Work on one cow is locked, so two changes for
+                // the same cow take turns on that cow's EventChanges and Events lists.
                 Parallel.ForEach(changes, change =>
                 {
                     cts.Token.Register(action);
                     var cow = pen.Animals.FirstOrDefault(a => a.WorklistCow.DairyCowId == change.DairyCowId);
 
                     if (cow != null)
+                    lock (cow)
                     {
                         // Events already on the cow take priority. The view list is rebuilt from
                         // them and the change data is not used.
@@ -259,10 +260,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                             if (cow != null)
                             {
                                 _worklistService.ClearEventChanges(cow.WorklistCow.DairyCowId, cow.WorklistCow.DairyId, cow.WorklistCow.UserId);
-                                // This is a deferred query. It is enumerated once by AddRange and
-                                // again by AddEventChanges, so ToEventChangeData runs twice and
-                                // the stored objects can differ from those added to the cow.
-                                var eventChangeDataList = change.ChangeData.Events.Select(x => x.ToEventChangeData(NavigationService.CurrentDairy.Model.Id, cow.WorklistCow, Worklist.Id,EventHelper.EventsDefinitions));
+                                // The list is built once, so the objects stored are the same
+                                // objects added to the cow.
+                                var eventChangeDataList = change.ChangeData.Events.Select(x => x.ToEventChangeData(NavigationService.CurrentDairy.Model.Id, cow.WorklistCow, Worklist.Id,EventHelper.EventsDefinitions)).ToList();
                                 cow.WorklistCow.Events.AddRange(eventChangeDataList);
                                 for (int i = 0; i < cow.WorklistCow?.Events?.Count; i++)
                                 {
