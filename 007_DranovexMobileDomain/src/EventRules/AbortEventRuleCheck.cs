@@ -18,7 +18,7 @@ namespace Dranovex.Mobile.Domain.EventRules
             var result = base.Validate(cow, ruleParams);
 
             // The TestDay overhead item. Missing params or a missing item gives 0.
-            var testDay = ruleParams?.OverheadItems.Items.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.TestDay)
+            var testDay = ruleParams?.OverheadItems?.Items.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.TestDay)
                               ?.Value ?? 0;
             // Without an event date the check uses the current UTC time.
             var today = ruleParams != null ? ruleParams.EventDate ?? DateTimeOffset.UtcNow : DateTimeOffset.UtcNow;

@@ -43,13 +43,13 @@ namespace Dranovex.Mobile.Domain.EventRules
         {
             // Each setting falls back to a fixed default when absent, for example 260 days carried
             // and 300 days fresh.
-            var localMaxDaysCarriedCalf = ruleParams?.OverheadItems.Items.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.MaxDaysOfCarriedCalf)?.Value ?? 260;
-            var localMaxDaysFresh = ruleParams?.OverheadItems.Items.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.MaxDaysFresh)?.Value ?? 300;
-            var localDaysOfOpenAfterMilking = ruleParams?.OverheadItems.Items.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.OpenAfterDays)?.Value ?? 220;
-            var minDaysDry = ruleParams?.OverheadItems.Items.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.MinDaysOfDry)?.Value ?? 30;
-            var localDryMinAgeInMonths = ruleParams?.OverheadItems.Items.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.DryMinAgeInMonths)?.Value ?? 19;
-            var localWarnAnimalAlreadyMilked = ruleParams?.OverheadItems.Items.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.WarnAnimalAlreadyMilked)?.Value ?? false;
-            var localTdSrcNewLact = ruleParams?.OverheadItems.Items.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.TddSrcMethod)?.Value ?? 0;
+            var localMaxDaysCarriedCalf = ruleParams?.OverheadItems?.Items.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.MaxDaysOfCarriedCalf)?.Value ?? 260;
+            var localMaxDaysFresh = ruleParams?.OverheadItems?.Items.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.MaxDaysFresh)?.Value ?? 300;
+            var localDaysOfOpenAfterMilking = ruleParams?.OverheadItems?.Items.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.OpenAfterDays)?.Value ?? 220;
+            var minDaysDry = ruleParams?.OverheadItems?.Items.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.MinDaysOfDry)?.Value ?? 30;
+            var localDryMinAgeInMonths = ruleParams?.OverheadItems?.Items.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.DryMinAgeInMonths)?.Value ?? 19;
+            var localWarnAnimalAlreadyMilked = ruleParams?.OverheadItems?.Items.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.WarnAnimalAlreadyMilked)?.Value ?? false;
+            var localTdSrcNewLact = ruleParams?.OverheadItems?.Items.FirstOrDefault(i => i.ItemNumber == OverheadItemNumber.TddSrcMethod)?.Value ?? 0;
 
 
             // A cow between 1 day in milk and the open-after limit, 220 by default, is still

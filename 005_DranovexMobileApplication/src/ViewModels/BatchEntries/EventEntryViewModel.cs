@@ -476,7 +476,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                     // setting falls back to 0.
                     if ((int)lastItemEntryChange.Cells[i].ItemNumber == (int)StandardItemNumber.CalfInfo && eventItem.EventCode == (int)StandardEventCode.BORN)
                     {
-                        var sourceTestDay = _herdService?.OverheadItems.Items.FirstOrDefault(x => x.ItemNumber == OverheadItemNumber.CalfInfo)?.Value ?? 0;
+                        var sourceTestDay = _herdService?.OverheadItems?.Items.FirstOrDefault(x => x.ItemNumber == OverheadItemNumber.CalfInfo)?.Value ?? 0;
                         // Records the position of the CalfInfo cell. It is used below to add the
                         // incremented tag as an item.
                         metricWeightCellPos = i;
