@@ -38,6 +38,7 @@ namespace Dranovex.Mobile.Domain.LocalStorage
             if (dairy.HerdPackageMetadata == null && _sessionManager.IsTokenExpired())
             {
                 Herd?.Dispose();
+                Herd = null;
                 return false;
             }
 
