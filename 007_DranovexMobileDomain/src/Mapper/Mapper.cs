@@ -1460,7 +1460,7 @@ namespace Dranovex.Mobile.Domain.Mapper
             return new AnimalTaskDto {
                 ActionType = dto.ActionType,
                 ActionData = dto.ActionData.ToActionDataDto(),
-                IsDeleted = dto.IsRequired,
+                IsDeleted = dto.IsDeleted,
                 IsRequired = dto.IsRequired,
                 IsCancelled = dto.IsCancelled
             };
