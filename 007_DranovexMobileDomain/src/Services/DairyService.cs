@@ -86,7 +86,7 @@ namespace Dranovex.Mobile.Domain.Services
                 PageSize = int.MaxValue,
                 ProductType = DairyProductType.CowManagement,
             });
-            if (myDairiesResult?.IsSuccessResult != false)
+            if (myDairiesResult?.IsSuccessResult == true && myDairiesResult.SuccessValue != null)
             {
                 // Only Accepted, Sent and Invited access states are cached. Any other status is
                 // dropped from the local list.
@@ -140,7 +140,7 @@ namespace Dranovex.Mobile.Domain.Services
         {
             var fetchDairyAsyncResult = await CallApi(_morpheusApiClient.Dairies.GetAsync(dairyId));
 
-            if (fetchDairyAsyncResult?.IsSuccessResult == false)
+            if (fetchDairyAsyncResult?.IsSuccessResult != true)
             {
                 return null;
             }
@@ -191,7 +191,7 @@ namespace Dranovex.Mobile.Domain.Services
         public async Task<bool> RequestAccessAsync(User user, ulong dairyId)
         {
             var requestAccessAsyncResult = await CallApi(_morpheusApiClient.Dairies.RequestAccessToDairyAsync(dairyId));
-            if (requestAccessAsyncResult?.IsSuccessResult == false)
+            if (requestAccessAsyncResult?.IsSuccessResult != true)
             {
                 return false;
             }
@@ -215,7 +215,7 @@ namespace Dranovex.Mobile.Domain.Services
             if (await EnsureSessionClient())
                 cancelRequestAsyncResult = await _morpheusApiClient.CurrentUser.CancelAccessRequestToDairyAsync(dairyId);
 
-            if (cancelRequestAsyncResult?.IsSuccessResult == false)
+            if (cancelRequestAsyncResult?.IsSuccessResult != true)
             {
                 return false;
             }
@@ -417,7 +417,7 @@ namespace Dranovex.Mobile.Domain.Services
             // the local herd overhead items.
             var overheadItems = isOnlineData
                 ? onlineOverheadItems?.SuccessValue?.HospitalListEventCodes?.ToList()
-                : _localStorage.Herd.OverheadItems.HospitalListEventCodes;
+                : _localStorage.Herd.OverheadItems?.HospitalListEventCodes;
             return overheadItems ?? new List<int>();
         }
 
