@@ -561,7 +561,7 @@ namespace Dranovex.Mobile.Domain.Services
 
         public CowItem GetSpecificItemAsync(ulong dairyId, ulong cowId, int id)
         {
-            var d = GetItemsFromLocalStorage(cowId).FirstOrDefault(i => i.ItemNumber == id).ToCowItem();
+            var d = GetItemsFromLocalStorage(cowId).FirstOrDefault(i => i.ItemNumber == id)?.ToCowItem();
             return d;
         }
 
@@ -637,7 +637,7 @@ namespace Dranovex.Mobile.Domain.Services
 
             var overheadItemsList = isOnlineData
                 ? onlineOverheadItemsResult.SuccessValue?.AssignableIds?.ToList()
-                : _localStorage.Herd.OverheadItems.AssignableIds;
+                : _localStorage.Herd.OverheadItems?.AssignableIds;
 
             return overheadItemsList ?? new List<int>();
         }
@@ -651,7 +651,7 @@ namespace Dranovex.Mobile.Domain.Services
 
             var overheadItemsList = isOnlineData
                 ? onlineOverheadItemsResult.SuccessValue?.ScannableIds?.ToList()
-                : _localStorage.Herd.OverheadItems.ScannableIds;
+                : _localStorage.Herd.OverheadItems?.ScannableIds;
 
             return overheadItemsList ?? new List<int>();
         }
@@ -665,7 +665,7 @@ namespace Dranovex.Mobile.Domain.Services
 
             var overheadItemsList = isOnlineData
                 ? onlineOverheadItemsResult.SuccessValue?.Quarters?.ToList()
-                : _localStorage.Herd.OverheadItems.Quarters;
+                : _localStorage.Herd.OverheadItems?.Quarters;
 
             return overheadItemsList ?? new List<string>();
         }
