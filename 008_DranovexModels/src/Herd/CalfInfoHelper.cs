@@ -56,11 +56,11 @@ namespace Dranovex.Models.Herd
             // 3-bit numeric: dead 4, sold 2, male 1 
             int info = (calfInfo.IsDead ? 0b100 : 0) + (calfInfo.IsSold ? 0b010 : 0) + (calfInfo.IsMale ? 0b001 : 0);
 
-            // An active calf without a positive cow number counts as sold. Adding 2 when IsSold is
-            // already set carries into the dead bit: live-sold-female (2) becomes 4.
+            // An active calf without a positive cow number counts as sold. The sold bit is set
+            // rather than added, so a calf already marked sold keeps its other bits.
             if (calfInfo.CowNumber.GetValueOrDefault() <= 0 && calfInfo.IsActive)
             {
-                info += 0b010;
+                info |= 0b010;
             }
 
             // Convert.ToByte throws OverflowException if the shifted code exceeds 255, so CalfBits
