@@ -146,7 +146,9 @@ namespace Dranovex.Models.Herd
 
             // Pads "2" with zeros to 10 - dotIdFactor digits. Factor 5 gives "20000", factor 6
             // gives "2000". The farm digits plus the factor digits then total ten.
-            return ushort.Parse("2".PadRight(10 - dotIdFactor, '0'));
+            // Smaller factors give more than ushort can hold, so the result is capped at
+            // ushort.MaxValue.
+            return (ushort)Math.Min(int.Parse("2".PadRight(10 - dotIdFactor, '0')), ushort.MaxValue);
         }
 
         private static int GetCowNumber(int storedCowNumber, int dotIdFactor)
