@@ -36,7 +36,7 @@ namespace Dranovex.Mobile.Application.ViewModels
         private int _appliedTodoTaskFiltersCount = 0;
         private int _appliedDoneTaskFiltersCount = 0;
 
-        protected bool acs = false;
+        protected bool _isNoMatchDialogShown = false;
 
 
         public IMvxLanguageBinder TextSource => new MvxLanguageBinder(string.Empty, GetType().Name);
@@ -256,7 +256,7 @@ namespace Dranovex.Mobile.Application.ViewModels
             }
             else
             {
-                if (!acs)
+                if (!_isNoMatchDialogShown)
                 {
 
                     if (NavigationService.CurrentDairyWriteAccess && NavigationService.CurrentDairy.EnableEditItems)
@@ -271,13 +271,13 @@ namespace Dranovex.Mobile.Application.ViewModels
                             PreferredAction = MorpheusDialogViewModel.UserAction.SecondaryAction
                         };
 
-                        acs = true;
+                        _isNoMatchDialogShown = true;
                         SoundHelper.PlayNoMatchFoundForRFIDSound();
 
                         var assignConfirmed = await NavigationService.Navigation.Navigate<MorpheusDialogViewModel, MorpheusDialogParameters, MorpheusDialogViewModel.UserAction>(dialogParameters)
                                      == MorpheusDialogViewModel.UserAction.SecondaryAction;
 
-                        acs = false;
+                        _isNoMatchDialogShown = false;
 
                         if (assignConfirmed && showAssingRFIDDialog)
                         {
@@ -298,11 +298,11 @@ namespace Dranovex.Mobile.Application.ViewModels
                             SecondaryActionText = LocalizedResources.Misc_Close.ToUpper()
                         };
 
-                        acs = true;
+                        _isNoMatchDialogShown = true;
                         var manualSearchConfirmed = await NavigationService.Navigation.Navigate<MorpheusDialogViewModel, MorpheusDialogParameters, MorpheusDialogViewModel.UserAction>(dialogParameters)
                                      == MorpheusDialogViewModel.UserAction.PrimaryAction;
 
-                        acs = false;
+                        _isNoMatchDialogShown = false;
 
                         return manualSearchConfirmed;
                     }

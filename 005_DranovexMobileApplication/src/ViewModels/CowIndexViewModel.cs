@@ -57,12 +57,12 @@ namespace Dranovex.Mobile.Application.ViewModels
         /// This overload fills only the private fields; every public property keeps its default,
         /// and Index stays null.
         /// </summary>
-        public CowIndexViewModel(CowIndex c, int dotIdFactor, bool bnameEnabled, object p, bool reverseDotId)
+        public CowIndexViewModel(CowIndex cowIndex, int dotIdFactor, bool bnameEnabled, object sourceFarmName, bool reverseDotId)
         {
-            _c = c;
+            _cowIndex = cowIndex;
             _dotIdFactor = dotIdFactor;
             _bnameEnabled = bnameEnabled;
-            _p = p;
+            _sourceFarmName = sourceFarmName;
             _reverseDotId = reverseDotId;
         }
 
@@ -126,9 +126,9 @@ namespace Dranovex.Mobile.Application.ViewModels
         public string LactLabel { get; }
         public bool ReverseDotId { get; }
         internal CowIndex Index { get; }
-        private CowIndex _c;
+        private CowIndex _cowIndex;
         private bool _bnameEnabled;
-        private object _p;
+        private object _sourceFarmName;
         private bool _reverseDotId;
     }
 }

@@ -199,12 +199,12 @@ namespace Dranovex.Mobile.Application.ViewModels
             if (Devices.Any(d => d.Name == deviceName))
                 return;
 
-            var tmp = new List<RfidConnectionItem>();
-            Devices.ToList().ForEach(d => tmp.Add(d));
-            tmp.Add(new RfidConnectionItem(new Device { Name = deviceName, IsPaired = false, IsConnected = false }));
+            var devices = new List<RfidConnectionItem>();
+            Devices.ToList().ForEach(d => devices.Add(d));
+            devices.Add(new RfidConnectionItem(new Device { Name = deviceName, IsPaired = false, IsConnected = false }));
             // Only known scanners are moved up; other items keep their current order because the
             // sort is stable.
-            Devices.ReplaceWith(tmp.OrderByDescending(d => _knownScanners.Any(s => d.Name.Contains(s))));
+            Devices.ReplaceWith(devices.OrderByDescending(d => _knownScanners.Any(s => d.Name.Contains(s))));
         }
 
         private void OnDevicePaired(string deviceName)

@@ -117,7 +117,7 @@ namespace Dranovex.Mobile.Domain.Services
         /// Gets the cow card configuration.
         /// </summary>
         /// <returns>The card configuration.</returns>
-        public async Task<IList<CowItemCard>> GetowCardConfigAsync()
+        public async Task<IList<CowItemCard>> GetCowCardConfigAsync()
         {
             return await Task.FromResult(_localStorage.Herd.CowCardConfig);
         }

@@ -319,7 +319,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
 
         public int? Dcc => _protocolAction.DaysCarriedCalf;
 
-        public int? Tbdr => _protocolAction.TimesBred;
+        public int? Tbrd => _protocolAction.TimesBred;
 
         public int? Dim => _protocolAction.DaysInMilk;
 

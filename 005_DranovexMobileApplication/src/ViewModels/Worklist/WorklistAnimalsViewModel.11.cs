@@ -38,7 +38,6 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
         private readonly Stopwatch _stopWatch = new Stopwatch();
         private string _saveChangeMessage;
         private bool _isluidData => _herdService.IsLuidData;
-        private IWorklistService _protocolRepository => _worklistService;
 
         public bool IsProcessingWaitActive { get; set; }
 

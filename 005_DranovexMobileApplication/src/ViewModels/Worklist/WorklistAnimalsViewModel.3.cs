@@ -612,7 +612,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
                         if(getUpdatesHerdTask.Result)
                         {
-                            await this.RunSafe(() => _protocolRepository.GetLuidFilters(_dairyId));
+                            await this.RunSafe(() => _worklistService.GetLuidFilters(_dairyId));
                         }
                     }
 
@@ -729,7 +729,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
                     if (getUpdatesHerdTask.Result)
                     {
-                        await this.RunSafe(() => _protocolRepository.GetLuidFilters(_dairyId));
+                        await this.RunSafe(() => _worklistService.GetLuidFilters(_dairyId));
                     }
                 }
 
@@ -744,7 +744,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                     return null;
                 }
 
-                var worklistCow = await this.RunSafe(() => _protocolRepository.FindCowFromWorklist(cowId, _dairyId, WorklistPen.WorklistId, NavigationService.CurrentList.ListType));
+                var worklistCow = await this.RunSafe(() => _worklistService.FindCowFromWorklist(cowId, _dairyId, WorklistPen.WorklistId, NavigationService.CurrentList.ListType));
 
                 if (worklistCow != null)
                 {

@@ -23,7 +23,7 @@ namespace Dranovex.Mobile.Domain.Services.Interfaces
         /// Loads the dairy list without returning it.
         /// </summary>
         Task FetchDairiesAsync(User user);
-        Task<IList<CowItemCard>> GetowCardConfigAsync();
+        Task<IList<CowItemCard>> GetCowCardConfigAsync();
         Task<IList<CowEventDefinition>> GetCowEventsDefinitionAsync();
         Task<IList<int>> GetHospitalEventCodeDefinitionsAsync(ulong dairyId);
         Task<Dairy> FetchDairyAsync(ulong dairyId);
