@@ -40,7 +40,7 @@ namespace Dranovex.Mobile.Android.Converters
                 // Batch entry is the inverse of the worklist case: true is grey here and green
                 // there.
                 case BatchEntryCase:
-                    backgroundColor = (bool)value ? _theme.LightGray.ToNativeColor() : _theme.MidGreen.ToNativeColor();
+                    backgroundColor = value ? _theme.LightGray.ToNativeColor() : _theme.MidGreen.ToNativeColor();
                     break;
                 case WorklistCase:
                     backgroundColor = value ? _theme.MidGreen.ToNativeColor() : _theme.LightGray.ToNativeColor();

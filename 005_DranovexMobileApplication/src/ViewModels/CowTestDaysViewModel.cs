@@ -209,13 +209,13 @@ namespace Dranovex.Mobile.Application.ViewModels
                 case TestDaysChartDefinition.Axis.RelativeValue:
                     return (decimal)testDay.TestDay.RelativeValue;
                 case TestDaysChartDefinition.Axis.SomaticCellCountLinearScore:
-                    return (decimal)testDay.TestDay.LogSomaticCellCount;
+                    return testDay.TestDay.LogSomaticCellCount;
                 case TestDaysChartDefinition.Axis.MilkUreaNitrogen:
                     return testDay.TestDay.MilkUreaNitrogen;
                 // Any axis not listed here, milk included, plots milk weight.
                 default:
                     // Milk
-                    return (decimal)testDay.TestDay.MilkWeight.WeightInUserSystem();
+                    return testDay.TestDay.MilkWeight.WeightInUserSystem();
             }
         }
 

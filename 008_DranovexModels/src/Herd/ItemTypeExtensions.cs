@@ -357,7 +357,7 @@ namespace Dranovex.Models.Herd
                     {
                         DefaultValue = (ulong)0,
                         MinimumValue = (ulong)0,
-                        MaximumValue = (ulong)ulong.MaxValue
+                        MaximumValue = ulong.MaxValue
                     };
                 case ItemType.StoredDecimalType8:
                     return new DecimalItemConstraints

@@ -14,10 +14,9 @@ namespace Dranovex.Api.Shared.Extensions {
                 // ToArray copies the whole buffer whatever the current position is.
                 bytes = (stream as MemoryStream).ToArray();
             } else if (stream is Stream) {
-                var fstream = stream as Stream;
                 // Reads from the current position up to Length, so the stream must support Length
                 // and be positioned at the start.
-                bytes = new BinaryReader(fstream).ReadBytes((int)fstream.Length);
+                bytes = new BinaryReader(stream).ReadBytes((int)stream.Length);
             } else {
                 return null;
             }
