@@ -304,7 +304,7 @@ namespace Dranovex.Mobile.Domain.CarePackages
 
             // Standard item number 2012 being present among the item definitions switches on the
             // Bname search pattern.
-            var isBnameEnabled = ItemsDefinition?.Any(def => def.StandardItemNumber == 2012) == true;
+            var isBnameEnabled = ItemsDefinition?.Any(def => def.StandardItemNumber == (int)StandardItemNumber.BNAME) == true;
             SearchPattern = GetSearchPattern(isBnameEnabled, OverheadItems?.DotIdFactor ?? 0, OverheadItems?.ReverseDotId ?? false);
         }
 

@@ -579,7 +579,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
         {
             // The calf ID row is always built with ItemNumber 1, so it is found by that number
             // rather than by position.
-            ItemID = Items.FirstOrDefault(x => x.ItemDefinition.ItemNumber == 1);
+            ItemID = Items.FirstOrDefault(x => x.ItemDefinition.ItemNumber == (int)StandardItemNumber.ID);
 
             // Despite the name, this is true when a required item still has no value, which blocks
             // saving a live calf.
@@ -600,7 +600,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 {
                     // The ID is skipped because it is stored as CowNumber, not as an item; rows
                     // with no value are left out entirely.
-                    if (calfItem?.ItemDefinition?.ItemNumber == 1 || calfItem.Value == null)
+                    if (calfItem?.ItemDefinition?.ItemNumber == (int)StandardItemNumber.ID || calfItem.Value == null)
                         continue;
 
                     var itemChangeEntryValue = new ItemChangeData

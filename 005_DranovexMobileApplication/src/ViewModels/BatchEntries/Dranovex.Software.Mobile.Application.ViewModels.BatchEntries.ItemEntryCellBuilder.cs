@@ -143,7 +143,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 };
 
                 // Item number 18 is the event date field.
-                if (item.ItemNumber == 18)
+                if (item.ItemNumber == (int)StandardItemNumber.EDAY)
                 {
                     // All events uses "Event Date" field (ItemNumber = 18) pre-populated with today's date
                     eventCell.Title = Instant.FromDateTimeOffset(DateTimeOffset.Now).InZone(_navigationService.CurrentDairy.TimeZone).ToDateTimeOffset().ToString(UserViewModel.ShortDateFormat);

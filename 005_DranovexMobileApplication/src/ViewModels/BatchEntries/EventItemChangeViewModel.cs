@@ -194,9 +194,9 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 // The setter ignores the assigned value and rebuilds the text from Items, so
                 // setting Remark to anything refreshes it; when no item numbered 21 exists, or
                 // Items is null, the label shows "-".
-                _remark = Items != null && Items.Any(x => x.ItemNumber == 21) ?
+                _remark = Items != null && Items.Any(x => x.ItemNumber == (int)StandardItemNumber.REM) ?
                     string.Format(LocalizedResources.Vetlist_Remark_Label,
-                       Items.FirstOrDefault(x => x.ItemNumber == 21)?.Value) : string.Format(LocalizedResources.Vetlist_Remark_Label, RemarkEmpty);
+                       Items.FirstOrDefault(x => x.ItemNumber == (int)StandardItemNumber.REM)?.Value) : string.Format(LocalizedResources.Vetlist_Remark_Label, RemarkEmpty);
                 RaisePropertyChanged();
             }
         }

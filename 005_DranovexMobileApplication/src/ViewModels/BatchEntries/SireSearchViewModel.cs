@@ -102,12 +102,12 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             if (AddAnimalItem == null)
             {
                 await base.Initialize();
-                ItemDefinitions = _herdService.GetCowItemsDefinitionAsync().Where(x => x.StandardItemNumber == 22
-                                                                                    || x.StandardItemNumber == 25
-                                                                                    || x.StandardItemNumber == 26
-                                                                                    || x.StandardItemNumber == 23
-                                                                                    || x.StandardItemNumber == 2016
-                                                                                    || x.StandardItemNumber == 2017).ToList();
+                ItemDefinitions = _herdService.GetCowItemsDefinitionAsync().Where(x => x.StandardItemNumber == (int)StandardItemNumber.SIR1
+                                                                                    || x.StandardItemNumber == (int)StandardItemNumber.LSIR
+                                                                                    || x.StandardItemNumber == (int)StandardItemNumber.SIRC
+                                                                                    || x.StandardItemNumber == (int)StandardItemNumber.SIR2
+                                                                                    || x.StandardItemNumber == (int)StandardItemNumber.SIR3
+                                                                                    || x.StandardItemNumber == (int)StandardItemNumber.SIR4).ToList();
                 // Load the choices before RefreshSireChoices so the list exists when the flag
                 // turns on.
                 await RunSafe(() => GetMySiresAsync());
@@ -143,7 +143,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             // Preferred choices show only while the filter is empty and the screen is on event
             // code 5 or a form item entry. The second null-conditional stops at CurrentEvent, so a
             // null NavigationService still throws here.
-            EnableSireChoices = string.IsNullOrEmpty(_cowNumberFilter) && (NavigationService?.CurrentEvent?.EventCode == 5 || NavigationService.CurrentItemEntry != null);
+            EnableSireChoices = string.IsNullOrEmpty(_cowNumberFilter) && (NavigationService?.CurrentEvent?.EventCode == (int)StandardEventCode.BRED || NavigationService.CurrentItemEntry != null);
         }
 
         private async Task BackCommandExecuteAsync()
@@ -184,7 +184,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
         /// An empty filter shows "options" in the event-5 or form-item modes and "history"
         /// otherwise. Typed text shows results in every mode.
         /// </summary>
-        public string SearchTitle => (NavigationService.CurrentEvent?.EventCode == 5 || NavigationService.CurrentItemEntry != null)  ? (CowNumberFilter.Length > 0 ? LocalizedResources.Herd_Search_Results : LocalizedResources.Event_Entry_Item_Options) : (CowNumberFilter.Length > 0 ? LocalizedResources.Herd_Search_Results : LocalizedResources.Herd_Search_History);
+        public string SearchTitle => (NavigationService.CurrentEvent?.EventCode == (int)StandardEventCode.BRED || NavigationService.CurrentItemEntry != null)  ? (CowNumberFilter.Length > 0 ? LocalizedResources.Herd_Search_Results : LocalizedResources.Event_Entry_Item_Options) : (CowNumberFilter.Length > 0 ? LocalizedResources.Herd_Search_Results : LocalizedResources.Herd_Search_History);
 
         private void OnSearch(string filterBy)
         {
@@ -400,7 +400,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
             // Uses the first of item 25 or 26 defined for the event. First throws if neither is
             // defined.
-            var itemNumber = NavigationService.CurrentEvent.ItemsDefinitions.First(x => x.ItemNumber == 25 || x.ItemNumber == 26).ItemNumber;
+            var itemNumber = NavigationService.CurrentEvent.ItemsDefinitions.First(x => x.ItemNumber == (int)StandardItemNumber.LSIR || x.ItemNumber == (int)StandardItemNumber.SIRC).ItemNumber;
 
             var itemSireChange = GetItemChange(ItemEntryType.Text, (StandardItemNumber)itemNumber, ItemValueType.String, NavigationService.CurrentEvent.Cells[SireCellIndex].Title);
 
@@ -448,7 +448,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 // Item 25 is listed first, shown by its stored display text. Its JSON is parsed
                 // but the result is unused, so bad JSON still aborts the whole list into the
                 // catch.
-                var lastSireUsed = items.FirstOrDefault(x => x.ItemNumber == 25);
+                var lastSireUsed = items.FirstOrDefault(x => x.ItemNumber == (int)StandardItemNumber.LSIR);
                 if (lastSireUsed != null && lastSireUsed.Value != null)
                 {
                     var lastSire = JsonConvert.DeserializeObject<Sire>(lastSireUsed.Value);
@@ -461,7 +461,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                     // The remaining items come in item-number order, and each is shown by the
                     // parsed SireDefault. Any parse failure logs the error and keeps the choices
                     // built so far.
-                    if (choice.Value != null && choice.ItemNumber != 25)
+                    if (choice.Value != null && choice.ItemNumber != (int)StandardItemNumber.LSIR)
                     {
                         var sire = JsonConvert.DeserializeObject<Sire>(choice.Value);
                         if (sire != null)

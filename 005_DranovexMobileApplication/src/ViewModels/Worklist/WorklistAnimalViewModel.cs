@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using StandardItemNumber = Dranovex.Models.Herd.StandardItemNumber;
 using Dranovex.Mobile.Application.Navigation;
 using Dranovex.Mobile.Application.ViewModels.BatchEntries;
 using Dranovex.Mobile.Data.Entities;
@@ -108,7 +109,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                     // The vet code field (standard item 83) is pulled out of the grid into
                     // TitleVetCode and ValueVetcode; if it is absent both become empty and, since
                     // the comparison is then against null, no item is removed.
-                    var vetCodeDefinition = _itemDefinitions?.FirstOrDefault(x => x.StandardItemNumber == 83);
+                    var vetCodeDefinition = _itemDefinitions?.FirstOrDefault(x => x.StandardItemNumber == (int)StandardItemNumber.VETC);
                     var cow = Items?.FirstOrDefault(i => i.ItemNumber == vetCodeDefinition?.ItemNumber);
                     TitleVetCode = cow?.Title ?? string.Empty;
                     ValueVetcode = cow?.Value ?? string.Empty;
@@ -134,8 +135,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                 {
                     // Items with standard numbers 2000 and 2001 are hidden from the grid of
                     // hospital list animals.
-                    var mkdatDefinition = _itemDefinitions?.FirstOrDefault(x => x.StandardItemNumber == 2000);
-                    var bfdatItem = _itemDefinitions?.FirstOrDefault(x => x.StandardItemNumber == 2001);
+                    var mkdatDefinition = _itemDefinitions?.FirstOrDefault(x => x.StandardItemNumber == (int)StandardItemNumber.MKDAT);
+                    var bfdatItem = _itemDefinitions?.FirstOrDefault(x => x.StandardItemNumber == (int)StandardItemNumber.BFDAT);
                     ItemsDisplayed = Items
                         .Where(v => v.ItemNumber != mkdatDefinition?.ItemNumber && v.ItemNumber != bfdatItem?.ItemNumber)
                         .ToList();

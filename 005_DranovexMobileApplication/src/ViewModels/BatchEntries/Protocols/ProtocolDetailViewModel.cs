@@ -495,7 +495,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries.Protocols
                 }
 
                     var itemPensModel =
-                        _navigationService.CurrentEvent.ItemsDefinitions.FirstOrDefault(x => x.ItemNumber == 2);
+                        _navigationService.CurrentEvent.ItemsDefinitions.FirstOrDefault(x => x.ItemNumber == (int)StandardItemNumber.PEN);
 
                     // No pen change is made for an empty pen, the localized "no change" text, or
                     // pen zero. PenNumber must parse as an int or this throws.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Dranovex.Models.Herd;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using MvvmCross.Commands;
@@ -198,13 +199,13 @@ namespace Dranovex.Mobile.Application.ViewModels.Cohs.AddAnimal
             // Item 11 may not be later than the value at index 2 of the reproduction-status list,
             // so its editor's maximum is set from that entry each time it opens. Indexing assumes
             // that list has at least three entries.
-            if (addAnimalItem.ItemDefinition?.ItemNumber == 11 && ReproductionStatusItems[BDATEIndex].Value != null)
+            if (addAnimalItem.ItemDefinition?.ItemNumber == (int)StandardItemNumber.BDAT && ReproductionStatusItems[BDATEIndex].Value != null)
                 addAnimalItem.ItemDefinition.Constraints.MaximumValue = ReproductionStatusItems[BDATEIndex].Value;
 
             // Item 29 may not be earlier than the value at index 2 of the required list, so its
             // editor's minimum is set from that entry. Both limits are written onto the shared
             // item definition before the editor opens, so it sees them.
-            if (addAnimalItem.ItemDefinition?.ItemNumber == 29 && RequiredItems[FDATEIndex].Value != null)
+            if (addAnimalItem.ItemDefinition?.ItemNumber == (int)StandardItemNumber.FDAT && RequiredItems[FDATEIndex].Value != null)
                 addAnimalItem.ItemDefinition.Constraints.MinimumValue = RequiredItems[FDATEIndex].Value;
 
             _cohsHelper.ShowEditor(addAnimalItem.ItemDefinition, addAnimalItem);

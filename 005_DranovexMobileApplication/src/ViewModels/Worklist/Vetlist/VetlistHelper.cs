@@ -115,7 +115,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist.Vetlist
             };
 
             // Embryo ids from loaded 3000 events are recorded on the navigation service.
-            if (eventItem.EventCode == 3000)
+            if (eventItem.EventCode == (int)StandardEventCode.TRANSFER)
                 navigationService.UsedEmbryos.Add(eventItem.EmbryoId);
             // .Result blocks until the definitions started in the constructor have loaded, and
             // rethrows any failure from that load.
