@@ -1,5 +1,5 @@
 // The Android host's part, played on the stand-ins of stubs/: it creates the application context,
-// runs 004's Setup (so App starts at its first screen through the project's own presenter) and then
+// runs Dranovex.Mobile.Android's Setup (so App starts at its first screen through the project's own presenter) and then
 // acts as the user on the screen that is shown. Nothing here replaces project code.
 using System;
 using System.Collections;
@@ -60,7 +60,7 @@ namespace AndroidHost
             return host;
         }
 
-        // Screens 004 holds no activity for, with the fragments 004 has for their lists, tab by tab (null: a tab the
+        // Screens Dranovex.Mobile.Android holds no activity for, with the fragments Dranovex.Mobile.Android has for their lists, tab by tab (null: a tab the
         // screen's own view shows), and the member that holds the tab shown (none: the host keeps it).
         private static readonly System.Collections.Generic.Dictionary<Type, (Type[] Tabs, string Tab)> ListsOf = new()
         {
@@ -69,7 +69,7 @@ namespace AndroidHost
             [typeof(EmbryoSelectionViewModel)] = (new[] { typeof(FreshInventoryFragment) }, null),
         };
 
-        // The activity 004 does not hold for such a screen, played by the host: as the screen shows, a window of its own
+        // The activity Dranovex.Mobile.Android does not hold for such a screen, played by the host: as the screen shows, a window of its own
         // holds the screen's fragments, created with the screen's view model and resumed until the screen closes.
         private sealed class ScreenActivity : PagesWindow
         {
@@ -142,8 +142,8 @@ namespace AndroidHost
         public IMvxViewModel Page => Screen is not IExtendedMvxPageViewModel pages ? null
             : ((Pager(pages)?.Adapter as MvxFragmentPagerAdapter)?.PrimaryItem as MvxFragment)?.ViewModel;
 
-        // The pager showing a screen's pages: its activity's, else (004 holds no activity for sign-in, the home tabs, the cow
-        // card) one of 004's pagers made when the screen is first looked at: the home tabs' and the cow card's on a window of
+        // The pager showing a screen's pages: its activity's, else (Dranovex.Mobile.Android holds no activity for sign-in, the home tabs, the cow
+        // card) one of Dranovex.Mobile.Android's pagers made when the screen is first looked at: the home tabs' and the cow card's on a window of
         // their own (a fragment manager creates their pages' fragments), sign-in's over the top activity.
         private global::AndroidX.ViewPager.Widget.ViewPager Pager(IExtendedMvxPageViewModel screen)
         {
@@ -231,7 +231,7 @@ namespace AndroidHost
                 text.AppendLine("== page " + fragment.GetType().Name + ": " + global::Android.HostLog.Describe(page));
             if (path == null && ShownList() is { View: { } list } shownList)
                 text.AppendLine("== " + shownList.GetType().Name + ": " + global::Android.HostLog.Describe(list));
-            // The app's own dialogs are view models with no view in 004: their texts as the phone shows them.
+            // The app's own dialogs are view models with no view in Dranovex.Mobile.Android: their texts as the phone shows them.
             if (path == null && Screen?.GetType().GetProperty("Configuration")?.GetValue(Screen) is MorpheusDialogParameters dialog)
                 text.AppendLine("[dialog] " + string.Join(" | ", new[] { "Title", "Subtitle", "Description", "ErrorMessage", "PrimaryActionText", "SecondaryActionText" }
                     .Select(name => dialog.GetType().GetProperty(name)?.GetValue(dialog) as string).Where(s => !string.IsNullOrEmpty(s))));
@@ -303,7 +303,7 @@ namespace AndroidHost
             : Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(Screen);
 
         // Swipes row N of the swipeable list on the shown page (else the screen), as a finger does. A screen with
-        // no activity of its own (event entry) has its list swiped through 004's swipe handler and the screen's action.
+        // no activity of its own (event entry) has its list swiped through Dranovex.Mobile.Android's swipe handler and the screen's action.
         public void Swipe(int position)
         {
             if (ShownList() is { View: { } shown })

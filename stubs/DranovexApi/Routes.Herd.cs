@@ -1,5 +1,5 @@
 // Stand-in for the product's backend (not served here): the herd routes the cow card, item edits, add animal,
-// batch event entry, embryos, protocols, worklists and today's tasks reach, as the 002 client classes build them.
+// batch event entry, embryos, protocols, worklists and today's tasks reach, as the Dranovex.Api.Client classes build them.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stand-in for the product's backend (not served here): the routes, as the 002 client classes build them
+// Stand-in for the product's backend (not served here): the routes, as the Dranovex.Api.Client classes build them
 // (Clients/*.cs through IRestClient), relative to the API base path.
 using System;
 using System.Collections.Generic;

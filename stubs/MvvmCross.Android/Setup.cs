@@ -146,7 +146,7 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
             return Task.FromResult(true);
         }
 
-        // An intent for the view model's activity carrying the request; its ComponentType is null when 004 holds no activity for it.
+        // An intent for the view model's activity carrying the request; its ComponentType is null when Dranovex.Mobile.Android holds no activity for it.
         protected virtual Intent CreateIntentForRequest(MvxViewModelRequest request)
         {
             var intent = new Intent(Application.Context, ViewTypeFor(request.ViewModelType));

@@ -163,7 +163,7 @@ namespace Dranovex.Tests
             foreach (var tab in new[] { "Items", "Events", "TestDays", "PrevLacts", "Daily", "Tasks" })
                 Assert.Contains(_app.Logged, l => l.StartsWith("[jni] track.") && l.EndsWith(" Event_CowCard_" + tab + "_Tab"));
 
-            // The header's arrows (no activity of 004 binds them, so the test taps them) step through the herd list.
+            // The header's arrows (no activity of Dranovex.Mobile.Android binds them, so the test taps them) step through the herd list.
             card.CowCardHeader.ShowNextCow.Execute(null);
             Assert.Equal(104, await _app.Until(() => card.CowCardHeader.Cow.Cow.CowNumber, n => n == 104));
             card.CowCardHeader.ShowPreviousCow.Execute(null);
