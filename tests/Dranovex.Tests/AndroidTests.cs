@@ -27,10 +27,13 @@ namespace Dranovex.Tests
             var found = Convert(new CowSearchResultConverter(), "1234", "23");
             Assert.Contains(found.Spans, s => s.Span is StyleSpan && s.Start == 1 && s.End == 3);
             Assert.Equal("-", Convert(new CowSearchResultConverter(), " ", "23").ToString());
+            // Search text is matched as typed, not as a pattern.
+            Assert.Empty(Convert(new CowSearchResultConverter(), "1234", "(").Spans);
 
             var twoLines = Convert(new StringToFormattedTextConverter(), "Cow 12\nPen 3", "TwoLines");
             Assert.Contains(twoLines.Spans, s => s.Span is StyleSpan && s.Start == 0 && s.End == 6);
             Assert.Contains(twoLines.Spans, s => s.Span is RelativeSizeSpan && s.Start == 6);
+            Assert.Contains(Convert(new StringToFormattedTextConverter(), "Cow 12", "TwoLines").Spans, s => s.Span is StyleSpan && s.Start == 0 && s.End == 6);
             Assert.Empty(Convert(new StringToFormattedTextConverter(), "Cow 12", "NoSuchMode").Spans);
         }
 
