@@ -25,8 +25,6 @@ namespace Dranovex.Api.Shared.Models
             var entryMaximumDate = !string.IsNullOrEmpty(EntryMaximumDate) ? $"entryMaximumDate={EntryMaximumDate}" : string.Empty;
             var bornMinimumDate = BornMinimumDate != null ? $@"bornMinimumDate={Uri.EscapeDataString(BornMinimumDate?.ToString("o"))}" : string.Empty;
             var bornMaximumDate = BornMaximumDate != null ? $@"bornMaximumDate={Uri.EscapeDataString(BornMaximumDate?.ToString("o"))}" : string.Empty;
-            // This joined group repeats the four values above and is not added to the result.
-            var entryDatesQueryParamsConcatenated = string.Join("&", entryMinimumDate, entryMaximumDate, bornMinimumDate, bornMaximumDate);
             IEnumerable<string> parameters = new[] { 
                 entryMaximumDate, entryMinimumDate, bornMaximumDate, bornMinimumDate }; 
             // Blank entries are dropped.

@@ -220,7 +220,6 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
                         if (SelectedAnimal != null)
                         {
-                            var originalPenNumber = SelectedAnimal?.WorklistCow?.PenNumber;
                             // CurrentPenNumber must parse as an int; a FormatException here lands
                             // in the catch.
                             SelectedAnimal.WorklistCow.PenNumber = int.Parse(CurrentPenNumber);
