@@ -683,7 +683,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             PlayScannerSound();
         }
 
-        private void OnDeviceStatusChanged<TArgs>(object sender, TArgs e)
+        private void OnDeviceStatusChanged(object sender, BluetoothEventArgs e)
         {
             OnScannerStatusChanged();
         }
