@@ -36,19 +36,19 @@ namespace Dranovex.Mobile.Domain.Services
 
         public async Task<string> GetUserAgreementAsync()
         {
-            var result = await CallApi(_morpheusApiClient.ServiceAgreementClient.GetUserAgreementAsHtmlAsync(ClientType.Mobile));
+            var result = await CallApi(() => _morpheusApiClient.ServiceAgreementClient.GetUserAgreementAsHtmlAsync(ClientType.Mobile));
             return result?.SuccessValue;
         }
 
         public async Task<string> GetPrivacyPolicyAsync()
         {
-            var result = await CallApi(_morpheusApiClient.ServiceAgreementClient.GetPrivacyPolicyAsHtmlAsync(ClientType.Mobile));
+            var result = await CallApi(() => _morpheusApiClient.ServiceAgreementClient.GetPrivacyPolicyAsHtmlAsync(ClientType.Mobile));
             return result?.SuccessValue;
         }
 
         public async Task<string> GetTermsAndConditionsAsync()
         {
-            var result = await CallApi(_morpheusApiClient.ServiceAgreementClient.GetTermsAndConditionsAsHtmlAsync(ClientType.Mobile));
+            var result = await CallApi(() => _morpheusApiClient.ServiceAgreementClient.GetTermsAndConditionsAsHtmlAsync(ClientType.Mobile));
             return result?.SuccessValue;
         }
 

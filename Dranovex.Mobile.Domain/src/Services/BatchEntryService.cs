@@ -294,7 +294,7 @@ namespace Dranovex.Mobile.Domain.Services
             // If no session can be set up, result stays null and the call ends as Offline with the
             // entry still queued.
             if (await EnsureSessionClient())
-                result = await CallApi(_morpheusApiClient.EventEntry.CreateCowEventBatchAsync(dairyId, changes));
+                result = await CallApi(() => _morpheusApiClient.EventEntry.CreateCowEventBatchAsync(dairyId, changes));
 
             if (result != null && result.IsSuccessResult)
             {
@@ -355,7 +355,7 @@ namespace Dranovex.Mobile.Domain.Services
             RestResult<EventChangeBatchDto> result = null;
 
             if (await EnsureSessionClient())
-                result = await CallApi(_morpheusApiClient.EventEntry.CreateCowEventBatchAsync(dairyId, changes));
+                result = await CallApi(() => _morpheusApiClient.EventEntry.CreateCowEventBatchAsync(dairyId, changes));
 
             if (result != null && result.IsSuccessResult)
             {
@@ -411,7 +411,7 @@ namespace Dranovex.Mobile.Domain.Services
             RestResult<EventChangeBatchDto> result = null;
 
             if (await EnsureSessionClient())
-                result = await CallApi(_morpheusApiClient.EventEntry.CreateCowEventBatchAsync(dairyId, changes));
+                result = await CallApi(() => _morpheusApiClient.EventEntry.CreateCowEventBatchAsync(dairyId, changes));
 
             if (result != null && result.IsSuccessResult)
             {

@@ -59,12 +59,12 @@ namespace Dranovex.Mobile.Domain.Services
 
             if (online)
             {
-                var metadata = (await CallApi(_morpheusApiClient.CarePackages.GetHerdCarePackageMetadataAsync(dairy.Id)))?.SuccessValue?.ToFileMetadata();
+                var metadata = (await CallApi(() => _morpheusApiClient.CarePackages.GetHerdCarePackageMetadataAsync(dairy.Id)))?.SuccessValue?.ToFileMetadata();
                 if (onDemand || !File.Exists(zip) || metadata == null || metadata.ETag != dairy.HerdPackageMetadata?.ETag)
                 {
                     var size = metadata?.SizeInBytes ?? 0;
                     var progress = new Progress<long>(bytes => progressInPercentage?.Invoke(size > 0 ? (int)Math.Min(100, bytes * 100 / size) : 0));
-                    var download = onDemand
+                    Func<Task<RestResult<Stream>>> download = () => onDemand
                         ? _morpheusApiClient.CarePackages.GetHerdCarePackageOnDemandAsync(dairy.Id, progress)
                         : _morpheusApiClient.CarePackages.GetHerdCarePackageAsync(dairy.Id, progress);
                     var result = await CallApi(download);

@@ -138,7 +138,7 @@ namespace Dranovex.Mobile.Domain.Services
         /// <param name="dairyId">Dairy identifier.</param>
         public async Task<Dairy> FetchDairyAsync(ulong dairyId)
         {
-            var fetchDairyAsyncResult = await CallApi(_morpheusApiClient.Dairies.GetAsync(dairyId));
+            var fetchDairyAsyncResult = await CallApi(() => _morpheusApiClient.Dairies.GetAsync(dairyId));
 
             if (fetchDairyAsyncResult?.IsSuccessResult != true)
             {
@@ -159,7 +159,7 @@ namespace Dranovex.Mobile.Domain.Services
         /// <param name="dairyId">Dairy identifier.</param>
         public async Task<Address> FetchDairyAddressAsync(ulong dairyId)
         {
-            var restResult = await CallApi(_morpheusApiClient.Addresses.GetDairyAddressAsync(dairyId, AddressType.Main));
+            var restResult = await CallApi(() => _morpheusApiClient.Addresses.GetDairyAddressAsync(dairyId, AddressType.Main));
             return restResult?.SuccessValue?.ToAddress();
         }
 
@@ -171,7 +171,7 @@ namespace Dranovex.Mobile.Domain.Services
         public async Task<IList<Zone>> FetchDairyZonesAsync(ulong dairyId)
         {
             // Offset 0 with count int.MaxValue fetches every zone in one call.
-            var fetchDairyZonesAsyncResult = await CallApi(_morpheusApiClient.Zones.GetZonesAsync(dairyId, 0, int.MaxValue, false, false));
+            var fetchDairyZonesAsyncResult = await CallApi(() => _morpheusApiClient.Zones.GetZonesAsync(dairyId, 0, int.MaxValue, false, false));
 
             // A null or failed result gives an empty list, never null.
             if (fetchDairyZonesAsyncResult?.IsSuccessResult != true)
@@ -190,7 +190,7 @@ namespace Dranovex.Mobile.Domain.Services
         /// <param name="dairyId">Dairy identifier.</param>
         public async Task<bool> RequestAccessAsync(User user, ulong dairyId)
         {
-            var requestAccessAsyncResult = await CallApi(_morpheusApiClient.Dairies.RequestAccessToDairyAsync(dairyId));
+            var requestAccessAsyncResult = await CallApi(() => _morpheusApiClient.Dairies.RequestAccessToDairyAsync(dairyId));
             if (requestAccessAsyncResult?.IsSuccessResult != true)
             {
                 return false;
@@ -288,7 +288,7 @@ namespace Dranovex.Mobile.Domain.Services
         {
             try
             {
-                var fetchDairiesResult = await CallApi(_morpheusApiClient.Dairies.FindDairiesAsync(new DairyQueryDto
+                var fetchDairiesResult = await CallApi(() => _morpheusApiClient.Dairies.FindDairiesAsync(new DairyQueryDto
                 {
                     Page = page,
                     PageSize = pageSize,
@@ -334,7 +334,7 @@ namespace Dranovex.Mobile.Domain.Services
                 return dairy;
             }
 
-            var dairyProfile = await CallApi(_morpheusApiClient.Dairies.GetDairyProfileAsync(dairyId));
+            var dairyProfile = await CallApi(() => _morpheusApiClient.Dairies.GetDairyProfileAsync(dairyId));
 
             if (dairyProfile?.IsSuccessResult != true)
             {
@@ -370,7 +370,7 @@ namespace Dranovex.Mobile.Domain.Services
             {
                 var heartbeats =
                     await CallApi(
-                        _morpheusApiClient.ZoneIntegrations.GetHeartbeatsByDairyAsync(dairyId));
+                        () => _morpheusApiClient.ZoneIntegrations.GetHeartbeatsByDairyAsync(dairyId));
 
                 // Only the CowVantageAutomated integration is considered, and the first matching
                 // heartbeat in server order is taken.
@@ -394,7 +394,7 @@ namespace Dranovex.Mobile.Domain.Services
         public async Task<VetCodeDefinition> GetVetCodeAsync(ulong dairyId, int vetCode)
         {
             var onlineVetcodes =
-                await CallApi(_morpheusApiClient.DairyConfigs.GetVetCodeDefinitionsAsync(dairyId));
+                await CallApi(() => _morpheusApiClient.DairyConfigs.GetVetCodeDefinitionsAsync(dairyId));
 
             // A null result or a failed call both fall back to the herd data in local storage.
             var isOnlineData = onlineVetcodes?.IsSuccessResult ?? false;
@@ -410,7 +410,7 @@ namespace Dranovex.Mobile.Domain.Services
         public async Task<IList<int>> GetHospitalEventCodeDefinitionsAsync(ulong dairyId)
         {
             var onlineOverheadItems =
-                await CallApi(_morpheusApiClient.OverheadItems.GetOverheadItemsAsync(dairyId));
+                await CallApi(() => _morpheusApiClient.OverheadItems.GetOverheadItemsAsync(dairyId));
 
             var isOnlineData = onlineOverheadItems?.IsSuccessResult ?? false;
             // The online list is used only when the call succeeded. Otherwise the codes come from
@@ -424,7 +424,7 @@ namespace Dranovex.Mobile.Domain.Services
         public async Task<IList<ItemEntryDefinition>> GetItemEntryDefinitionAsync(ulong dairyId, int[] ids)
         {
             var onlineItemDefinitions =
-                await CallApi(_morpheusApiClient.DairyConfigs.GetItemEntryDefinitions(dairyId, ids));
+                await CallApi(() => _morpheusApiClient.DairyConfigs.GetItemEntryDefinitions(dairyId, ids));
 
             var isOnlineData = onlineItemDefinitions?.IsSuccessResult ?? false;
             var itemDefinitions = isOnlineData
@@ -467,7 +467,7 @@ namespace Dranovex.Mobile.Domain.Services
                 }
             }
 
-            var productFeatureResponse = await CallApi(_morpheusApiClient.ProductFeatureManagement
+            var productFeatureResponse = await CallApi(() => _morpheusApiClient.ProductFeatureManagement
                 .GetProductTypeFeaturesAsync(dairyId));
             if (productFeatureResponse?.IsSuccessResult ?? false)
             {

@@ -131,7 +131,7 @@ namespace Dranovex.Mobile.Domain.Services
             // Ask the server only for the item numbers the card shows, each once, even when groups
             // share items.
             var itemIds = cowCardConfig.SelectMany(ccc => ccc.Items).Distinct().ToArray();
-            var onlineItemsResult = await CallApi(_morpheusApiClient.Herd.GetCowItemsAsync(dairyId, cowId, itemIds));
+            var onlineItemsResult = await CallApi(() => _morpheusApiClient.Herd.GetCowItemsAsync(dairyId, cowId, itemIds));
             var isOnlineData = onlineItemsResult?.IsSuccessResult == true;
             var cowItems = (isOnlineData && onlineItemsResult.SuccessValue?.Items.Count > 0)
                 ? onlineItemsResult.SuccessValue.Items
@@ -198,7 +198,7 @@ namespace Dranovex.Mobile.Domain.Services
                         itemChangeData.ToItemChangeDataDto()
                     }
                 };
-                RestResult<bool> itemsSent = await CallApi(_morpheusApiClient.Items
+                RestResult<bool> itemsSent = await CallApi(() => _morpheusApiClient.Items
                     .SetItemsAsync(dairyId, cowId, itemParam));
                 if (!itemsSent.IsSuccessResult)
                     return false;
@@ -243,7 +243,7 @@ namespace Dranovex.Mobile.Domain.Services
                 if (!_networkHelper.IsInternetConnectionAvailable)
                     return true;
 
-                RestResult<CowDto> createCowResult = await CallApi(_morpheusApiClient.Herd
+                RestResult<CowDto> createCowResult = await CallApi(() => _morpheusApiClient.Herd
                     .CreateCowAsync(dairyId, dairyCowCreate.ToDairyCowCreateDto()));
                 bool wasSentSuccessfully = createCowResult?.IsSuccessResult == true;
                 if (!wasSentSuccessfully)
@@ -290,7 +290,7 @@ namespace Dranovex.Mobile.Domain.Services
                         item.ToItemChangeDataDto()
                     }
                 };
-                RestResult<bool> itemsSent = await CallApi(_morpheusApiClient.Items
+                RestResult<bool> itemsSent = await CallApi(() => _morpheusApiClient.Items
                     .SetItemsAsync(dairyId, item.CowId, itemParam));
                 if (!itemsSent.IsSuccessResult)
                 {
@@ -330,7 +330,7 @@ namespace Dranovex.Mobile.Domain.Services
                 var itemParam = new ItemsChangeDataDto();
                 itemParam.Items = new List<ItemChangeDataDto>(itemGroup.Select(x => x.ToItemChangeDataDto()));
 
-                RestResult<bool> itemsSent = await CallApi(_morpheusApiClient.Items
+                RestResult<bool> itemsSent = await CallApi(() => _morpheusApiClient.Items
                     .SetItemsAsync(dairyId, itemGroup.Key, itemParam));
                 if (!itemsSent.IsSuccessResult)
                 {
@@ -366,7 +366,7 @@ namespace Dranovex.Mobile.Domain.Services
             //attempt to send them one by one since at the moment only allows one at a time
             foreach (var dairyCow in dairyCowsCreated)
             {
-                RestResult<CowDto> createCowResult = await CallApi(_morpheusApiClient.Herd
+                RestResult<CowDto> createCowResult = await CallApi(() => _morpheusApiClient.Herd
                     .CreateCowAsync(dairyId, dairyCow.ToDairyCowCreateDto()));
                 bool wasSentSuccessfully = createCowResult?.IsSuccessResult == true;
                 if (!wasSentSuccessfully)
@@ -459,7 +459,7 @@ namespace Dranovex.Mobile.Domain.Services
         {
             RestResult <QueryResultDto<CowEventDto>> onlineEventsResult = null;
             if (await EnsureSessionClient())
-                onlineEventsResult = await CallApi(_morpheusApiClient.Herd.GetCowEventsAsync(dairyId, cowId, lactation, new List<StandardEventCode>(), 0, int.MaxValue));
+                onlineEventsResult = await CallApi(() => _morpheusApiClient.Herd.GetCowEventsAsync(dairyId, cowId, lactation, new List<StandardEventCode>(), 0, int.MaxValue));
             var isOnlineData = onlineEventsResult?.IsSuccessResult == true;
             var cowEvents = isOnlineData
                 ? onlineEventsResult.SuccessValue?.Items
@@ -473,7 +473,7 @@ namespace Dranovex.Mobile.Domain.Services
         {
             RestResult<QueryResultDto<CowTestDayDto>> onlineTestDaysResult = null;
             if (await EnsureSessionClient())
-                onlineTestDaysResult = await CallApi(_morpheusApiClient.Herd.GetCowTestDaysAsync(dairyId, cowId, lactation:null, 0, int.MaxValue));
+                onlineTestDaysResult = await CallApi(() => _morpheusApiClient.Herd.GetCowTestDaysAsync(dairyId, cowId, lactation:null, 0, int.MaxValue));
             var isOnlineData = onlineTestDaysResult?.IsSuccessResult == true;
             var cowTestDays = isOnlineData
                 ? onlineTestDaysResult.SuccessValue.Items
@@ -549,7 +549,7 @@ namespace Dranovex.Mobile.Domain.Services
         /// </summary>
         public async Task<IList<CowItem>> GetSpecificItemsAsync(ulong dairyId, ulong cowId, int[] ids)
         {
-            var onlineItemsResult = await CallApi(_morpheusApiClient.Herd.GetCowItemsAsync(dairyId, cowId, ids));
+            var onlineItemsResult = await CallApi(() => _morpheusApiClient.Herd.GetCowItemsAsync(dairyId, cowId, ids));
             var isOnlineData = onlineItemsResult?.IsSuccessResult == true;
             var cowItems = (isOnlineData && onlineItemsResult.SuccessValue?.Items.Count > 0)
                 ? onlineItemsResult.SuccessValue.Items
@@ -587,7 +587,7 @@ namespace Dranovex.Mobile.Domain.Services
         /// </summary>
         public async Task<string> GetNextCowNumberAsync(ulong dairyId)
         {
-            RestResult<CowNumberDto> onlineNextCowNumberResult = await CallApi(_morpheusApiClient.Herd.GetNextCowNumberAsync(dairyId));
+            RestResult<CowNumberDto> onlineNextCowNumberResult = await CallApi(() => _morpheusApiClient.Herd.GetNextCowNumberAsync(dairyId));
 
             return onlineNextCowNumberResult?.IsSuccessResult == true ? onlineNextCowNumberResult.SuccessValue.CowNumber.ToString() : string.Empty;
         }
@@ -600,7 +600,7 @@ namespace Dranovex.Mobile.Domain.Services
         public async Task<ItemEntryDefinition> LoadItemDefinitionsByItemId(ulong dairyId, int itemNumber)
         {
             RestResult<ItemEntryDefinitionDto> onlineItemDefinitions
-                = await CallApi(_morpheusApiClient.DairyConfigs.GetItemEntryDefinition(dairyId, itemNumber));
+                = await CallApi(() => _morpheusApiClient.DairyConfigs.GetItemEntryDefinition(dairyId, itemNumber));
 
             return (onlineItemDefinitions?.IsSuccessResult == true)
                 ? onlineItemDefinitions.SuccessValue.ToItemEntryDefinition()
@@ -610,7 +610,7 @@ namespace Dranovex.Mobile.Domain.Services
         public async Task<QueryResult<IList<SourceFarm>>> FetchSourceFarmsAsync(ulong dairyId)
         {
             RestResult<CollectionDto<SourceFarmDto>> onlineSFResult
-                = await CallApi(_morpheusApiClient.SourceFarms.GetSourceFarmsAsync(dairyId));
+                = await CallApi(() => _morpheusApiClient.SourceFarms.GetSourceFarmsAsync(dairyId));
 
             var isOnlineData = onlineSFResult?.IsSuccessResult == true;
 
@@ -631,7 +631,7 @@ namespace Dranovex.Mobile.Domain.Services
         public async Task<IList<int>> GetAssignableIdsItemsAsync(ulong dairyId)
         {
             RestResult<OverheadItemsDto> onlineOverheadItemsResult =
-                await CallApi(_morpheusApiClient?.OverheadItems?.GetOverheadItemsAsync(dairyId));
+                await CallApi(() => _morpheusApiClient?.OverheadItems?.GetOverheadItemsAsync(dairyId));
 
             var isOnlineData = onlineOverheadItemsResult?.IsSuccessResult == true;
 
@@ -645,7 +645,7 @@ namespace Dranovex.Mobile.Domain.Services
         public async Task<IList<int>> GetScannableIdsItemsAsync(ulong dairyId)
         {
             RestResult<OverheadItemsDto> onlineOverheadItemsResult =
-                await CallApi(_morpheusApiClient.OverheadItems.GetOverheadItemsAsync(dairyId));
+                await CallApi(() => _morpheusApiClient.OverheadItems.GetOverheadItemsAsync(dairyId));
 
             var isOnlineData = onlineOverheadItemsResult?.IsSuccessResult == true;
 
@@ -659,7 +659,7 @@ namespace Dranovex.Mobile.Domain.Services
         public async Task<IList<string>> GetQuartersAsync(ulong dairyId)
         {
             RestResult<OverheadItemsDto> onlineOverheadItemsResult =
-                await CallApi(_morpheusApiClient.OverheadItems.GetOverheadItemsAsync(dairyId));
+                await CallApi(() => _morpheusApiClient.OverheadItems.GetOverheadItemsAsync(dairyId));
 
             var isOnlineData = onlineOverheadItemsResult?.IsSuccessResult == true;
 
@@ -720,7 +720,7 @@ namespace Dranovex.Mobile.Domain.Services
             {
                 Items = itemsChangeData.Select(x => x.ToItemChangeDataDto()).ToList()
             };
-            RestResult<bool> itemsSent = await CallApi(_morpheusApiClient.Items
+            RestResult<bool> itemsSent = await CallApi(() => _morpheusApiClient.Items
                 .SetItemsAsync(dairyId, cowId, itemParam));
             if (!itemsSent.IsSuccessResult)
                 return false;

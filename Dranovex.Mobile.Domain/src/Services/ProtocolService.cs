@@ -163,7 +163,7 @@ namespace Dranovex.Mobile.Domain.Services
         public async Task<IList<ProtocolDefinition>> GetProtocolsAsync(ulong dairyId)
         {
             // Page size int.MaxValue requests every definition in one page.
-            var result = await CallApi(_morpheusApiClient.ProtocolDefinitions.GetProtocolDefinitionsAsync(dairyId,new ProtocolDefinitionsQueryDto(){Page = 0, PageSize = int.MaxValue }));
+            var result = await CallApi(() => _morpheusApiClient.ProtocolDefinitions.GetProtocolDefinitionsAsync(dairyId,new ProtocolDefinitionsQueryDto(){Page = 0, PageSize = int.MaxValue }));
 
             // When the call fails, the protocols cached in local storage are returned instead.
             return result?.IsSuccessResult == true
@@ -222,7 +222,7 @@ namespace Dranovex.Mobile.Domain.Services
 
         public async Task<List<ProtocolAction>> GetCowOpenTaskAsync(ulong dairyId, ulong dairyCowId)
         {
-            var result = await CallApi(_morpheusApiClient.AnimalTasks.GetTodaysTasksAsync(dairyId,
+            var result = await CallApi(() => _morpheusApiClient.AnimalTasks.GetTodaysTasksAsync(dairyId,
                                                                                           new AnimalTaskQueryDto
                                                                                           {
                                                                                               DairyCowIds =

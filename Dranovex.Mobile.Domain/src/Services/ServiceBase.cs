@@ -31,10 +31,9 @@ namespace Dranovex.Mobile.Domain.Services
         public bool IsConnectionAvalaible => _morpheusAuthenticationHelper.IsConnectionAvalaible;
 
         /// <summary>
-        /// The task is awaited inside the retry delegate, so a retry re-awaits the same task rather
-        /// than issuing a new request.
+        /// The request is started inside the retry delegate, so each retry sends a new request.
         /// </summary>
-        protected async Task<RestResult<T>> CallApi<T>(Task<RestResult<T>> func = null)
+        protected async Task<RestResult<T>> CallApi<T>(Func<Task<RestResult<T>>> func = null)
         {
             // Outer 30-second timeout wraps the retries, so waits and all attempts share one
             // budget; the default optimistic strategy needs the inner call to observe cancellation
@@ -51,7 +50,7 @@ namespace Dranovex.Mobile.Domain.Services
             {
                 if (await EnsureSessionClient())
                 {
-                    var result = await func;
+                    var result = await func();
                     return _validator.ValidateRequest(result);
                 }
 

@@ -83,7 +83,7 @@ namespace Dranovex.Mobile.Domain.Services
         {
             if (_networkHelper.IsInternetConnectionAvailable is false) return;
 
-            var worklists = await CallApi(_morpheusApiClient.AnimalTasks.GetWorkSummaryAsync(dairyId));
+            var worklists = await CallApi(() => _morpheusApiClient.AnimalTasks.GetWorkSummaryAsync(dairyId));
 
             if (worklists?.IsSuccessResult != true)
                 return;
@@ -215,7 +215,7 @@ namespace Dranovex.Mobile.Domain.Services
         {
             if (_networkHelper.IsInternetConnectionAvailable is false) return Mapper.Mapper.ToHerdWorklistStatus(new HerdWorklistStatusDto());
 
-            var status = await CallApi(_morpheusApiClient.Worklists.GetWorklistStatusAsync(dairyId, worklistId));
+            var status = await CallApi(() => _morpheusApiClient.Worklists.GetWorklistStatusAsync(dairyId, worklistId));
             return status?.IsSuccessResult == true ? Mapper.Mapper.ToHerdWorklistStatus(status.SuccessValue) : Mapper.Mapper.ToHerdWorklistStatus(new HerdWorklistStatusDto());
         }
 
@@ -223,7 +223,7 @@ namespace Dranovex.Mobile.Domain.Services
         {
             if (_networkHelper.IsInternetConnectionAvailable is false) return null;
 
-            var changes = await CallApi(_morpheusApiClient.Worklists.GetWorklistChangesAsync(dairyId, worklistId));
+            var changes = await CallApi(() => _morpheusApiClient.Worklists.GetWorklistChangesAsync(dairyId, worklistId));
 
             if (changes == null) return null;
 
@@ -445,7 +445,7 @@ namespace Dranovex.Mobile.Domain.Services
                 }
 
 
-                var result = await CallApi(_morpheusApiClient.Worklists.CreateChangeAsync(dairyId, change.WorklistId, Mapper.Mapper.ToHerdChangeUpsertDto(change)));
+                var result = await CallApi(() => _morpheusApiClient.Worklists.CreateChangeAsync(dairyId, change.WorklistId, Mapper.Mapper.ToHerdChangeUpsertDto(change)));
                 // Status moves on success to Open. A first failure goes from Queued to Rejected; a
                 // second failure on an entry that is already Rejected goes to Failed.
                 change.ChangeStatus = (result?.IsSuccessResult is true) ? ChangeStatus.Open : change.ChangeStatus == ChangeStatus.Rejected ? ChangeStatus.Failed : ChangeStatus.Rejected;
@@ -652,7 +652,7 @@ namespace Dranovex.Mobile.Domain.Services
         {
             if (_networkHelper.IsInternetConnectionAvailable is false) return null;
 
-            var result = await CallApi(_morpheusApiClient.Worklists.GetWorklistPensAsync(dairyId,
+            var result = await CallApi(() => _morpheusApiClient.Worklists.GetWorklistPensAsync(dairyId,
                 worklistId, new QueryDto
                 {
                     Page = 0,
@@ -726,7 +726,7 @@ namespace Dranovex.Mobile.Domain.Services
                                 change.ChangeData = JsonConvert.SerializeObject(new EventsChangeData { Events = eventsCow.Select(x=>Mapper.Mapper.ToEventChangeDataVetlist(x)).ToList() });
                         }
 
-                        var result = await CallApi(_morpheusApiClient.Worklists.CreateChangeAsync(dairyId, change.WorklistId, Mapper.Mapper.ToHerdChangeUpsertDto(change)));
+                        var result = await CallApi(() => _morpheusApiClient.Worklists.CreateChangeAsync(dairyId, change.WorklistId, Mapper.Mapper.ToHerdChangeUpsertDto(change)));
                         change.ChangeStatus = (result?.IsSuccessResult is true) ? ChangeStatus.Open : change.ChangeStatus == ChangeStatus.Rejected ? ChangeStatus.Failed : ChangeStatus.Rejected;
 
                         // Unlike the per-worklist overload, a result with no payload removes the
@@ -887,7 +887,7 @@ namespace Dranovex.Mobile.Domain.Services
 
         private async Task<bool> GetWorklistAsync(ulong dairyId, ulong worklistId)
         {
-            var worklist = await CallApi(_morpheusApiClient?.Worklists?.GetWorklistAsync(dairyId, worklistId));
+            var worklist = await CallApi(() => _morpheusApiClient?.Worklists?.GetWorklistAsync(dairyId, worklistId));
 
             if (worklist?.IsSuccessResult != true)
                 return false;
@@ -905,7 +905,7 @@ namespace Dranovex.Mobile.Domain.Services
         {
             // Requests every task in one page by using int.MaxValue as the page size. A failed
             // call still dereferences SuccessValue below.
-            var result = await CallApi(_morpheusApiClient.AnimalTasks.GetTodaysTasksAsync(dairyId, new AnimalTaskQueryDto { PageSize = int.MaxValue }));
+            var result = await CallApi(() => _morpheusApiClient.AnimalTasks.GetTodaysTasksAsync(dairyId, new AnimalTaskQueryDto { PageSize = int.MaxValue }));
             List<ProtocolAction> tasks = result.IsSuccessResult ? result.SuccessValue?.Items?.Select(x => Mapper.Mapper.ToProtocolAction(x, _localStorage.Herd.GetCow(x.DairyCowId))).ToList() : new List<ProtocolAction>();
             IEnumerable<ProtocolPlan> protocolPlans = result.SuccessValue.ProtocolPlans.Select(x => Mapper.Mapper.ToProtocolPlan(x));
             // Protocol plans and responsibles are replaced wholesale from the same response as the
@@ -923,7 +923,7 @@ namespace Dranovex.Mobile.Domain.Services
 
         private async Task<bool> LoadResponsiblesAsync(ulong dairyId)
         {
-            var responseProtocolActions = await CallApi(_morpheusApiClient.AnimalTasks.GetTodaysTasksAsync(dairyId, new AnimalTaskQueryDto { PageSize = int.MaxValue }));
+            var responseProtocolActions = await CallApi(() => _morpheusApiClient.AnimalTasks.GetTodaysTasksAsync(dairyId, new AnimalTaskQueryDto { PageSize = int.MaxValue }));
             IEnumerable<Responsible> responsibles =
                 responseProtocolActions.SuccessValue.Responsibles.Select(x => Mapper.Mapper.ToResponsible(x));
             _dbContext.Responsibles(dairyId).DeleteMany(x => true);
@@ -933,7 +933,7 @@ namespace Dranovex.Mobile.Domain.Services
 
         private async Task<bool> LoadProtocolPlansAsync(ulong dairyId)
         {
-            var responseProtocolActions = await CallApi(_morpheusApiClient.AnimalTasks.GetTodaysTasksAsync(dairyId, new AnimalTaskQueryDto { PageSize = int.MaxValue }));
+            var responseProtocolActions = await CallApi(() => _morpheusApiClient.AnimalTasks.GetTodaysTasksAsync(dairyId, new AnimalTaskQueryDto { PageSize = int.MaxValue }));
             IEnumerable<ProtocolPlan> protocolPlans =
                 responseProtocolActions.SuccessValue.ProtocolPlans.Select(x => Mapper.Mapper.ToProtocolPlan(x));
             _dbContext.ProtocolPlans(dairyId).DeleteMany(x => true);
