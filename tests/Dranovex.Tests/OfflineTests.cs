@@ -93,6 +93,22 @@ namespace Dranovex.Tests
             return (WorklistAnimalsViewModel)await _app.Screen("WorklistAnimalsViewModel");
         }
 
+        // Marks cow 102 of the FRESH CHECKS list done by a tag read while offline.
+        private async Task MarkCow102DoneOffline()
+        {
+            var lists = await OpenLists(l => l.Lists.Count(w => w.DetailStatus == DetailStatus.Complete) >= 5, true);
+            await _app.Until(() => lists.Lists.Any(l => l.Title == "FRESH CHECKS" && l.DetailStatus == DetailStatus.Complete), r => r);
+            await _app.Host.Tap("SelectListCommand", "@Lists[" + lists.Lists.ToList().FindIndex(l => l.Title == "FRESH CHECKS") + "]");
+            var landing = (WorklistLandingViewModel)await _app.Screen("WorklistLandingViewModel");
+            await _app.Host.Tap("SelectPenCommand", "@Pens[" + landing.Pens.ToList().FindIndex(p => p.PenNumber == 2) + "]");
+            var animals = await ShownByEid((WorklistAnimalsViewModel)await _app.Screen("WorklistAnimalsViewModel"), 2);
+            await Offline();
+            _app.Host.Scan("840003002");
+            await _app.Until(() => animals.SelectedAnimal?.CowNumber, n => n == 102);
+            await _app.Host.Tap("MarkAnimalDoneCommand");
+            await _app.Screen("WorklistLandingViewModel");
+        }
+
         [Fact]
         public async Task WorklistAnimalMarkedDone_IsKeptOfflineAndSentBackOnline()
         {
@@ -100,17 +116,7 @@ namespace Dranovex.Tests
             var saved = DranovexApi.Store.As<DranovexApi.WorklistRec>(herd.Worklists.First(w => w.Id == 605));
             try
             {
-                var lists = await OpenLists(l => l.Lists.Count(w => w.DetailStatus == DetailStatus.Complete) >= 5, true);
-                await _app.Until(() => lists.Lists.Any(l => l.Title == "FRESH CHECKS" && l.DetailStatus == DetailStatus.Complete), r => r);
-                await _app.Host.Tap("SelectListCommand", "@Lists[" + lists.Lists.ToList().FindIndex(l => l.Title == "FRESH CHECKS") + "]");
-                var landing = (WorklistLandingViewModel)await _app.Screen("WorklistLandingViewModel");
-                await _app.Host.Tap("SelectPenCommand", "@Pens[" + landing.Pens.ToList().FindIndex(p => p.PenNumber == 2) + "]");
-                var animals = await ShownByEid((WorklistAnimalsViewModel)await _app.Screen("WorklistAnimalsViewModel"), 2);
-                await Offline();
-                _app.Host.Scan("840003002");
-                await _app.Until(() => animals.SelectedAnimal?.CowNumber, n => n == 102);
-                await _app.Host.Tap("MarkAnimalDoneCommand");
-                await _app.Screen("WorklistLandingViewModel");
+                await MarkCow102DoneOffline();
                 Assert.Single(Db.WorklistChangeQueue.FindAll(), c => c.DairyCowId == 9002 && c.ChangeStatus == ChangeStatus.Queued);
 
                 // The header skips the worklist queue while a worklist page is open.
@@ -124,6 +130,28 @@ namespace Dranovex.Tests
             finally
             {
                 herd.Worklists[herd.Worklists.FindIndex(w => w.Id == 605)] = saved;
+            }
+        }
+
+        [Fact]
+        public async Task WorklistAnimalMarkedDone_RefusedBackOnline_StaysInTheQueue()
+        {
+            var herd = _app.Store.Herds[101];
+            var saved = DranovexApi.Store.As<DranovexApi.WorklistRec>(herd.Worklists.First(w => w.Id == 605));
+            try
+            {
+                await MarkCow102DoneOffline();
+                await _app.Host.Back();
+                await _app.Screen("HomeTabViewModel");
+                _app.Host.Tab(0);
+                // The backend refuses her change, as she has left the list meanwhile.
+                lock (_app.Store) herd.Worklists.First(w => w.Id == 605).CowIds.Remove(9002);
+                await Online(() => Db.WorklistChangeQueue.Exists(c => c.DairyCowId == 9002 && c.ChangeStatus == ChangeStatus.Rejected));
+            }
+            finally
+            {
+                herd.Worklists[herd.Worklists.FindIndex(w => w.Id == 605)] = saved;
+                Db.WorklistChangeQueue.DeleteMany(c => c.DairyCowId == 9002 && c.ChangeStatus == ChangeStatus.Rejected);
             }
         }
 

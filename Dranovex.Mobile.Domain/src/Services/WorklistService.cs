@@ -729,11 +729,12 @@ namespace Dranovex.Mobile.Domain.Services
                         var result = await CallApi(() => _morpheusApiClient.Worklists.CreateChangeAsync(dairyId, change.WorklistId, Mapper.Mapper.ToHerdChangeUpsertDto(change)));
                         change.ChangeStatus = (result?.IsSuccessResult is true) ? ChangeStatus.Open : change.ChangeStatus == ChangeStatus.Rejected ? ChangeStatus.Failed : ChangeStatus.Rejected;
 
-                        // Unlike the per-worklist overload, a result with no payload removes the
-                        // entry from the queue instead of saving its status.
+                        // Unlike the per-worklist overload, an accepted result with no payload
+                        // removes the entry from the queue; a failed one saves its new status.
                         if (result is not null && result.SuccessValue is null)
                         {
-                            _dbContext.WorklistChangeQueue.DeleteMany(x => x.Id == change.Id);
+                            if (result.IsSuccessResult) _dbContext.WorklistChangeQueue.DeleteMany(x => x.Id == change.Id);
+                            else _dbContext.WorklistChangeQueue.Update(change);
                             _lock.Remove(change.DairyCowId);
                         }
                         else
