@@ -189,8 +189,8 @@ namespace Dranovex.Tests
             Assert.Equal(105, details.Cow.Cow.CowNumber);
         });
 
-        [Fact]
-        public async Task HospitalDetails_ACowScannedFromAnotherPen_AsksForPenCorrection() => await Keeping(604, async () =>
+        // Cow 105's details in the hospital pen, then a tag of cow 104, from another pen.
+        private async Task<PenCorrectionViewModel> CorrectionOfCow104FromHospitalDetails()
         {
             await MarkedAndOpenedAgain(await OpenPen("HOSPITAL", 9), "840003005", 105, 9);
             _app.Host.Scan("840003005");
@@ -198,7 +198,13 @@ namespace Dranovex.Tests
             // Her details are shown (she is announced done) before the next tag is read.
             await _app.Until(() => _app.Logged.Count(l => l == "[sound] done_cow"), n => n >= 2);
             _app.Host.Scan("840003004");
-            var pen = (PenCorrectionViewModel)await _app.Screen("PenCorrectionViewModel");
+            return (PenCorrectionViewModel)await _app.Screen("PenCorrectionViewModel");
+        }
+
+        [Fact]
+        public async Task HospitalDetails_ACowScannedFromAnotherPen_AsksForPenCorrection() => await Keeping(604, async () =>
+        {
+            var pen = await CorrectionOfCow104FromHospitalDetails();
             Assert.Equal(104, pen.Cow.CowNumber);
             Assert.Contains("[sound] wrong_pen", _app.Logged);
             // Keep: the details show the scanned cow, and neither this nor opening the pen
@@ -208,6 +214,20 @@ namespace Dranovex.Tests
             await _app.Until(() => details.Cow?.Cow.CowNumber, n => n == 104);
             await _app.Until(() => _app.Logged.Any(l => l.StartsWith("[firebase] exception")), e => e, 2);
             Assert.DoesNotContain(_app.Logged, l => l.StartsWith("[firebase] exception"));
+        });
+
+        [Fact]
+        public async Task HospitalPen_OnceAMoveIsChosen_AScannedAnimalOfThePenAsksForItsCorrection() => await Keeping(604, async () =>
+        {
+            await CorrectionOfCow104FromHospitalDetails();
+            await _app.Host.Tap("SelectItemCommand", "@Items[1]");
+            await _app.Screen("HospitalAnimalDetailsViewModel");
+            await _app.Host.Back();
+            var animals = (WorklistAnimalsViewModel)await _app.Screen("WorklistAnimalsViewModel");
+            _app.Host.Scan("840003005");
+            var pen = (PenCorrectionViewModel)await _app.Screen("PenCorrectionViewModel");
+            Assert.Equal(105, pen.Cow.CowNumber);
+            Assert.Equal("9", animals.CurrentPenNumber);
         });
 
         [Fact]

@@ -455,11 +455,11 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                                                                  WorklistPen.PenCorrection == PenCorrectionOption.Vetlist ||
                                                                  WorklistPen.PenCorrection == PenCorrectionOption.MoveNone))
             {
-                // CurrentPenNumber is cleared before the dialog is shown. ShowPenCorrectionDialog
-                // parses it with int.Parse, so this has to be refilled first; an empty string
-                // throws there.
-                CurrentPenNumber = string.Empty;
-                PenDialogDisplayed = true;
+                // CurrentPenNumber is set to this pen before the dialog is shown, since
+                // ShowPenCorrectionDialog parses it with int.Parse. The flag is cleared so that
+                // the dialog opens; ShowPenCorrectionDialog sets it again.
+                CurrentPenNumber = WorklistPen.PenNumber.ToString();
+                PenDialogDisplayed = false;
 
                 // Looks in the to-do list before the done list. When the same tag is in both, the
                 // to-do entry wins.
