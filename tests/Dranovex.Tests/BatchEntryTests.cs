@@ -152,6 +152,19 @@ namespace Dranovex.Tests
             Assert.True(embryo.IsReserved);
             Assert.Equal(row.DairyCowId, embryo.RecipientId);
             Assert.Equal("101 DAISY", row.Cells.First(c => c.Label == "Donor").Title);
+            // The embryo's own stage is shown, and declining to replace it with 803 leaves 803
+            // free.
+            Assert.Equal("5", row.Cells.First(c => c.Label == "Stage").Title);
+            await Cell(row, "Embryo", "EmbryoSelectionViewModel");
+            embryos = (EmbryoSelectionViewModel)_app.Host.Screen;
+            var other = await _app.Until(() => embryos.FreshItems.ToList().FindIndex(e => e.DairyEmbryo.Id == 803), i => i >= 0);
+            await _app.Host.Tap("SelectFreshAndFrozenItemCommand", $"@FreshItems[{other}]");
+            await _app.Screen("MorpheusDialogViewModel");
+            await _app.Host.Tap("PrimaryActionCommand");
+            await _app.Screen("EmbryoSelectionViewModel");
+            Assert.False(await _app.Until(() => _app.Store.Herds[101].Embryos.First(e => e.Id == 803).IsReserved, r => !r));
+            await _app.Host.Back();
+            await _app.Screen("EventEntryViewModel");
 
             var asking = entry.UndoDoneAction.AskForConfirmation(row);
             await _app.Screen("MorpheusDialogViewModel");

@@ -264,8 +264,8 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
 
             // The override prompt appears only when the transfer batch cell no longer shows its
             // default title, which means an embryo or the no-embryo option was already recorded.
-            // Answering No leaves the event unchanged and returns. On this path the embryo has
-            // already been reserved by that point.
+            // Answering No leaves the event unchanged, releases the embryo just reserved and
+            // returns.
             var showOverride = NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_ID]].Title !=
                                NavigationService.CurrentEvent.Cells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_ID]]
                                    .GetDefaultTitle(true);
@@ -274,7 +274,10 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                 showOverride = !await ShowOverrideDialogAsync();
 
             if (showOverride)
+            {
+                await _batchEntryService.ReleaseEmbryo(NavigationService.CurrentDairySummary.Id, freshAndFrozenItem.DairyEmbryo.Id);
                 return;
+            }
             NavigationService.CurrentFreshAndFrozenEmbryo = freshAndFrozenItem;
 
             var currentEventCells = NavigationService.CurrentEvent.Cells;
@@ -307,14 +310,20 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
             currentEventCells[indexDictionary[StandardItemNumber.EMBRYO_DONOR]].Title = selectedEmbryo.Donor;
             _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_DONOR]], selectedEmbryo.Donor, isEnabled: false));
 
+            currentEventCells[indexDictionary[StandardItemNumber.EMBRYO_BREED]].Title = selectedEmbryo.Breed;
             _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_BREED]], selectedEmbryo.Breed, isEnabled: false));
+            currentEventCells[indexDictionary[StandardItemNumber.EMBRYO_STAGE]].Title = selectedEmbryo.Stage.ToString();
             _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_STAGE]], selectedEmbryo.Stage));
+            currentEventCells[indexDictionary[StandardItemNumber.EMBRYO_GRADE]].Title = selectedEmbryo.Grade.ToString();
             _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_GRADE]], selectedEmbryo.Grade));
+            currentEventCells[indexDictionary[StandardItemNumber.EMBRYO_STORAGE]].Title = selectedEmbryo.Storage.ToString();
             _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_STORAGE]], selectedEmbryo.Storage, isEnabled: false));
+            currentEventCells[indexDictionary[StandardItemNumber.RECOVERY_TYPE]].Title = selectedEmbryo.RecoveryType.ToString();
             _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.RECOVERY_TYPE]],
                 selectedEmbryo.RecoveryType, isEnabled: false));
             // EmbryoAge is a decimal and decimal.ToInt32 truncates toward zero, so 6.8 is stored
             // as 6.
+            currentEventCells[indexDictionary[StandardItemNumber.EMBRYO_AGE]].Title = decimal.ToInt32(selectedEmbryo.EmbryoAge).ToString();
             _itemsChanges.Add(GetItemChange(currentEventCells[EmbryoDefinition.IndexDictionary[StandardItemNumber.EMBRYO_AGE]],
                 decimal.ToInt32(selectedEmbryo.EmbryoAge), isEnabled: false));
 
