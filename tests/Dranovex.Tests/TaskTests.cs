@@ -89,8 +89,8 @@ namespace Dranovex.Tests
             await _app.Screen("TaskFilterViewModel");
             await _app.Host.Tap("SelectResponsibleFilterCommand");
             var responsibles = (ResponsibleFilterViewModel)await _app.Screen("ResponsibleFilterViewModel");
-            // Listed: who did the done tasks and has an avatar; bob, who has none, is not.
-            Assert.Equal(new ulong[] { 1 }, (await _app.Until(() => responsibles.Responsibles.ToList(), r => r.Count > 0)).Select(r => r.Id).ToArray());
+            // Listed: who did the done tasks, bob too, who has no avatar.
+            Assert.Equal(new ulong[] { 1, 2 }, (await _app.Until(() => responsibles.Responsibles.ToList(), r => r.Count > 1)).Select(r => r.Id).ToArray());
             await _app.Host.Tap("SelectResponsibleCommand", "@Responsibles[0]");
             await _app.Screen("TaskFilterViewModel");
             await _app.Host.Tap("ApplyFiltersCommand");

@@ -131,8 +131,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
         {
             try
             {
-                // Only people with an avatar URL reach Responsibles, so anyone without one is
-                // never listed for selection.
+                // Everyone is listed for selection; only people with an avatar URL get a picture.
                 foreach (var responsible in _responsiblesAvatars)
                 { 
                     if (!string.IsNullOrEmpty(responsible?.AvatarUrl))
@@ -140,8 +139,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
                         // Downloads run one at a time, so the list keeps the name order even
                         // though it grows gradually.
                         responsible.Avatar =  await DownloadImage(responsible?.AvatarUrl);
-                        Responsibles.Add(responsible);
                     }
+                    Responsibles.Add(responsible);
                 }
                 
             }
