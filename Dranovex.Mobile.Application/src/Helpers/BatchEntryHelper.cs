@@ -39,6 +39,9 @@ namespace Dranovex.Mobile.Application.Helpers
         /// </summary>
         public void CheckProtocol(IList<ProtocolDefinition> protocols)
         {
+            // Only the protocols of the animal's lactation group are checked and applied below.
+            protocols = protocols?.Where(x => _navigationService.CurrentEvent?.CowCurrentLactation == HeiferLactation && x.IsHeiferProtocol ||
+                                              _navigationService.CurrentEvent?.CowCurrentLactation >= AdultLactation && x.IsAdultProtocol).ToList();
             if (protocols != null
                 && protocols.Where(x => _navigationService.CurrentEvent?.CowCurrentLactation == HeiferLactation && x.IsHeiferProtocol ||
                                         _navigationService.CurrentEvent?.CowCurrentLactation >= AdultLactation && x.IsAdultProtocol)
@@ -59,7 +62,7 @@ namespace Dranovex.Mobile.Application.Helpers
                     _navigationService.CurrentEvent.RemarkIndex =
                         _navigationService.CurrentEvent.CellBuilder.ActionEntryDispacher.IndexDictionary[StandardItemNumber.REM];
                 // Templates holding the quarter marker are not applied here.
-                if (!protocols.First().RemarkTemplate.Contains(QuarterString))
+                if (protocols.First().RemarkTemplate?.Contains(QuarterString) != true)
                     AddProtocolItemDataChange(protocols?.First());
             }
         }

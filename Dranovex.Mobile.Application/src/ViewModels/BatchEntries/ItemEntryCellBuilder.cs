@@ -97,7 +97,7 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
                     hasProtocols = false;
                 // A first protocol whose remark template contains the quarter marker keeps the
                 // cell enabled even after the rules above disabled it.
-                if(eventChangeItem?.Protocols != null && !hasProtocols && eventChangeItem.Protocols.First().RemarkTemplate.Contains(QuarterString))
+                if(eventChangeItem?.Protocols != null && !hasProtocols && eventChangeItem.Protocols.First().RemarkTemplate?.Contains(QuarterString) == true)
                     hasProtocols = true;
 
                 // Reassigns eventCell to the protocol cell at id 1; the identity cell is already
