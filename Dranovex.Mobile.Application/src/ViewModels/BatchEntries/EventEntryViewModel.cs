@@ -753,15 +753,14 @@ namespace Dranovex.Mobile.Application.ViewModels.BatchEntries
         }
 
         /// <summary>
-        /// Does nothing when no entry is marked to be processed. Changes are executed only when the
-        /// action requires confirmation and the user confirms.
+        /// Does nothing when no entry is marked to be processed. Changes are executed unless the
+        /// action asks for confirmation and the user declines.
         /// </summary>
         private async Task ProcessChangesCommandAsync()
         {
             if (!HasChangesToBeProcessed) return;
             await ValidChanges();
-            if (!_eventAction.RequiresConfirmation) return;
-            if (!await _eventAction.AskForConfirmation(this)) return;
+            if (_eventAction.RequiresConfirmation && !await _eventAction.AskForConfirmation(this)) return;
             await _eventAction.Execute(this);
             NavigationService.FirebaseTracker.AddLog($"{nameof(EventEntryViewModel)} - EventChanges Processed", PriorityLevel.Trace, Tags.Trace);
         }

@@ -304,15 +304,12 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
 
         private async Task ProcessChangesCommandAsync()
         {
-            // Exits quietly when there are no queued changes, and also when the action needs no
-            // confirmation, so the action only runs after the user confirms.
+            // Exits quietly when there are no queued changes, or when the action asks for
+            // confirmation and the user declines.
             if (!HasChangesToBeProcessed)
                 return;
             
-            if (!_userAction.RequiresConfirmation)
-                return;
-            
-            if (!await _userAction.AskForConfirmation(this))
+            if (_userAction.RequiresConfirmation && !await _userAction.AskForConfirmation(this))
                 return;
 
             IsBusy = true;
