@@ -39,12 +39,12 @@ namespace Dranovex.Mobile.Application.ViewModels
             _userService = userService;
             _networkHelper = networkHelper;
             _bluetoothHelper = (IDiscoverBluetoothHelper)bluetoothHelper;
-            // Each lambda is a new delegate, so these removals never detach an earlier handler;
-            // every construction adds one more subscription.
-            _bluetoothHelper.DeviceDiscovered -= (sender, e) => OnDeviceDiscovered(e.DeviceName);
-            _bluetoothHelper.DeviceDiscovered += (sender, e) => OnDeviceDiscovered(e.DeviceName);
-            _bluetoothHelper.DevicePaired -= (sender, e) => OnDevicePaired(e.DeviceName);
-            _bluetoothHelper.DevicePaired += (sender, e) => OnDevicePaired(e.DeviceName);
+            // Named handlers, so each removal detaches the handler added here and the screen holds
+            // one subscription of each.
+            _bluetoothHelper.DeviceDiscovered -= OnDeviceDiscovered;
+            _bluetoothHelper.DeviceDiscovered += OnDeviceDiscovered;
+            _bluetoothHelper.DevicePaired -= OnDevicePaired;
+            _bluetoothHelper.DevicePaired += OnDevicePaired;
             SelectDeviceCommand = new MvxAsyncCommand<RfidConnectionItem>(SelectDeviceAsync);
             BackCommand = new MvxAsyncCommand(BackCommandExecuteAsync);
             Devices = new MorpheusObservableCollection<RfidConnectionItem>();
@@ -54,6 +54,11 @@ namespace Dranovex.Mobile.Application.ViewModels
 
         public override void ViewAppearing()
         {
+            // Attached again after ViewDisappeared detached them.
+            _bluetoothHelper.DeviceDiscovered -= OnDeviceDiscovered;
+            _bluetoothHelper.DeviceDiscovered += OnDeviceDiscovered;
+            _bluetoothHelper.DevicePaired -= OnDevicePaired;
+            _bluetoothHelper.DevicePaired += OnDevicePaired;
             _bluetoothHelper.StartDiscovery();
             LoadDevices();
             base.ViewAppearing();
@@ -62,10 +67,8 @@ namespace Dranovex.Mobile.Application.ViewModels
 
         public override void ViewDisappeared()
         {
-            // These lambdas differ from those added in the constructor, so the handlers stay
-            // attached; only discovery is actually cancelled.
-            _bluetoothHelper.DeviceDiscovered -= (sender, e) => OnDeviceDiscovered(e.DeviceName);
-            _bluetoothHelper.DevicePaired -= (sender, e) => OnDevicePaired(e.DeviceName);
+            _bluetoothHelper.DeviceDiscovered -= OnDeviceDiscovered;
+            _bluetoothHelper.DevicePaired -= OnDevicePaired;
             _bluetoothHelper.CancelDiscovery();
             base.ViewDisappeared();
         }
@@ -192,6 +195,10 @@ namespace Dranovex.Mobile.Application.ViewModels
             if (selection == MorpheusDialogViewModel.UserAction.SecondaryAction)
                 await TryConnect(device);
         }
+
+        private void OnDeviceDiscovered(object sender, BluetoothDeviceEventArgs e) => OnDeviceDiscovered(e.DeviceName);
+
+        private void OnDevicePaired(object sender, BluetoothDeviceEventArgs e) => OnDevicePaired(e.DeviceName);
 
         private void OnDeviceDiscovered(string deviceName)
         {
