@@ -27,12 +27,8 @@ namespace Dranovex.Models.Ops
         FeatureGalleryManagement = 1ul << 15, // 32768
         UserFeatureManagement = 1ul << 16, // 65536 
 
-        /// <summary>
-        /// All leaves out CommandGalleryManagement (8192), so holding All does not grant that
-        /// right.
-        /// </summary>
         All = Admin | SystemMessagesAccess | PlatformMetricsAccess |
-            MessageManagement | OutgoingIntegrationsManagement |
+            MessageManagement | OutgoingIntegrationsManagement | CommandGalleryManagement |
             ProductFeatureManagement | FeatureGalleryManagement | UserFeatureManagement
     }
 }
