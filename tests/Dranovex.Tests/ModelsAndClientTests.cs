@@ -29,6 +29,17 @@ namespace Dranovex.Tests
             Assert.Null(Read("{\"unknown\":1}").EventDetails);
         }
 
+        [Fact]
+        public void ItemConstraintsConverter_PicksTheTypeByItsMinimumAndKeepsRequiredAndDefaultWithoutOne()
+        {
+            ItemEntryDefinitionDto Read(string constraints) => JsonConvert.DeserializeObject<ItemEntryDefinitionDto>($"{{\"constraints\":{constraints}}}");
+
+            Assert.IsType<IntegerItemConstraintsDto>(Read("{\"isRequired\":true,\"minimumIntValue\":1}").Constraints);
+            var plain = Read("{\"isRequired\":true,\"defaultValue\":\"HO\"}").Constraints;
+            Assert.True(plain.IsRequired);
+            Assert.Equal("HO", plain.DefaultValue);
+        }
+
         private class Responder : HttpMessageHandler
         {
             public HttpStatusCode Status;

@@ -55,8 +55,8 @@ namespace Dranovex.Api.Shared.Models.Herd
             if (null != jObject.SelectToken("minimumStringLength".Camelize())) { return jObject.ToObject<StringItemConstraintsDto>(); }
 
             // Constraints carrying only IsRequired or DefaultValue match no probe and are read as
-            // null, dropping those values.
-            return null;
+            // the base type, which keeps those values.
+            return jObject.ToObject<ItemConstraintsDto>();
         }
 
         /// <summary>
