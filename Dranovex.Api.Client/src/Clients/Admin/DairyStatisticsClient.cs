@@ -31,13 +31,12 @@ namespace Dranovex.Api.Client.Clients.Admin
         }
 
         /// <summary>
-        /// The route is per state within one country, but the declared payload is the support
-        /// vendor type collection; the country is inserted into the path unencoded, so spaces or
-        /// slashes change the route.
+        /// The route is per state within one country; the country is inserted into the path
+        /// unencoded, so spaces or slashes change the route.
         /// </summary>
-        public async Task<RestResult<CollectionDto<DairyStatisticsBySupportVendorTypeDto>>> GetDairiesStatisticsByState(string country)
+        public async Task<RestResult<CollectionDto<DairyStatisticsByStateDto>>> GetDairiesStatisticsByState(string country)
         {
-            return await _restClient.GetAsync<CollectionDto<DairyStatisticsBySupportVendorTypeDto>>($"{BaseUri}/bycountry/{country}/bystate");
+            return await _restClient.GetAsync<CollectionDto<DairyStatisticsByStateDto>>($"{BaseUri}/bycountry/{country}/bystate");
         }
 
         /// <summary>

@@ -21,10 +21,9 @@ namespace Dranovex.Api.Client.Clients.Admin
         Task<RestResult<CollectionDto<DairyStatisticsByCountryDto>>> GetDairiesStatisticsByCountry();
 
         /// <summary>
-        /// Returns items typed as by-support-vendor-type, not by-state, even though it is filtered
-        /// by country; callers read that shape.
+        /// Returns the states of one country with their dairy counts.
         /// </summary>
-        Task<RestResult<CollectionDto<DairyStatisticsBySupportVendorTypeDto>>> GetDairiesStatisticsByState(string country);
+        Task<RestResult<CollectionDto<DairyStatisticsByStateDto>>> GetDairiesStatisticsByState(string country);
 
         /// <summary>
         /// Groups by country, then state, across every country, with no country parameter.
