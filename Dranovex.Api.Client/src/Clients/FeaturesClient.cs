@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Dranovex.Api.Client.Clients.Interfaces;
@@ -37,11 +38,10 @@ namespace Dranovex.Api.Client.Clients
                 $"{BaseUri}/{featureKey}/roles/{featureRoleId}/users?{queryDto.AsQueryString()}");
 
         /// <summary>
-        /// The email is inserted into the query string without encoding, so characters such as '+'
-        /// or '&amp;' reach the server changed.
+        /// The email is escaped, so characters such as '+' or '&amp;' reach the server as typed.
         /// </summary>
         public async Task<RestResult<FeatureEmailStatusDto>> GetEmailStatusAsync(string featureKey, string email)
-            => await _restClient.GetAsync<FeatureEmailStatusDto>($"features/{featureKey}/assign?email={email}");
+            => await _restClient.GetAsync<FeatureEmailStatusDto>($"features/{featureKey}/assign?email={Uri.EscapeDataString(email)}");
 
         /// <summary>
         /// The same "assign" route serves GET (email status), POST (a new assignment) and PUT (role
