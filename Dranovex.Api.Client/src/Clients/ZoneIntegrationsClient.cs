@@ -138,26 +138,31 @@ namespace Dranovex.Api.Client.Clients
 
         public async Task<RestResult<string>> QueueUpdatesFromDairyCompAsync(List<TableChangeDto> changes, DispatchType dispatchType)
         {
-            // The header is set on the shared rest client before posting, so it stays in place for
-            // later requests on the same client until overwritten; concurrent queue calls with
-            // different dispatch types can race on it. The enum goes as its number, e.g. a member
-            // with value 2 sends "2".
+            // The header is set on the shared rest client and removed again once the request has
+            // been built, which happens before the post first awaits, so no other request carries
+            // it. The enum goes as its number, e.g. a member with value 2 sends "2".
             _restClient.AddOrUpdateHeader("DispatchType", ((int) dispatchType).ToString());
-            return await _restClient.PostAsync<string>("integrations/zones/dairycomp", changes);
+            var posting = _restClient.PostAsync<string>("integrations/zones/dairycomp", changes);
+            _restClient.RemoveHeader("DispatchType");
+            return await posting;
         }
 
         public async Task<RestResult<string>> QueueUpdatesFromFeedWatchAsync(List<TableChangeDto> changes, DispatchType dispatchType)
         {
             // Same shared-header behaviour as the herd queue call above.
             _restClient.AddOrUpdateHeader("DispatchType", ((int) dispatchType).ToString());
-            return await _restClient.PostAsync<string>("integrations/zones/feedwatch", changes);
+            var posting = _restClient.PostAsync<string>("integrations/zones/feedwatch", changes);
+            _restClient.RemoveHeader("DispatchType");
+            return await posting;
         }
         
         public async Task<RestResult<string>> QueueUpdatesFromParlorCompAsync(List<TableChangeDto> changes, DispatchType dispatchType)
         {
             // Same shared-header behaviour as the herd queue call above.
             _restClient.AddOrUpdateHeader("DispatchType", ((int) dispatchType).ToString());
-            return await _restClient.PostAsync<string>("integrations/zones/parlorcomp", changes);
+            var posting = _restClient.PostAsync<string>("integrations/zones/parlorcomp", changes);
+            _restClient.RemoveHeader("DispatchType");
+            return await posting;
         }
 
         public async Task<RestResult<HerdWorklistDto>> StoreDC305WorklistAsync(DC305WorklistDto dc305WorklistDto)
@@ -246,9 +251,8 @@ namespace Dranovex.Api.Client.Clients
         public async Task<RestResult<DatedCollectionDto<DairyCowIdentityDto>>> GetDairyCowIdentitiesAsync(
             DairyCowsQueryConditionsDto queryDto, bool includeDeleted = false)
         {
-            // The query conditions and includeDeleted are not sent; the request is the same
-            // whatever they hold.
-            return await _restClient.GetAsync<DatedCollectionDto<DairyCowIdentityDto>>("integrations/zones/dairyCowIdentities");
+            return await _restClient.GetAsync<DatedCollectionDto<DairyCowIdentityDto>>(
+                $"integrations/zones/dairyCowIdentities?{queryDto.AsQueryString()}&includeDeleted={includeDeleted}");
         }
     }
 }
