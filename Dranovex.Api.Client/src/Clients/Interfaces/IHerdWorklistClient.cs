@@ -49,12 +49,12 @@ namespace Dranovex.Api.Client.Clients.Interfaces
         [Get("/dairies/{dairyId}/cow-worklists")]
         Task<RestResult<CollectionDto<HerdOpenListsDto>>> GetAllOpenWorklistsAsync(ulong dairyId);
 
-        [Delete("/dairies/{dairyId}/cow-worklists/{worklistId}/user/{userId}")]
+        [Delete("/dairies/{dairyId}/cow-worklists/{worklistId}/user")]
         Task<RestResult<bool>> CloseUserOpenWorklistAsync(ulong dairyId, ulong worklistId);
 
         /// <summary>
-        /// Closes the worklist for everyone, unlike CloseUserOpenWorklistAsync, whose path names
-        /// one user.
+        /// Closes the worklist for everyone, unlike CloseUserOpenWorklistAsync, which closes it for
+        /// the calling user.
         /// </summary>
         [Patch("/dairies/{dairyId}/cow-worklists/{worklistId}/close")]
         Task<RestResult<bool>> CloseOpenWorklistAsync(ulong dairyId, ulong worklistId);
