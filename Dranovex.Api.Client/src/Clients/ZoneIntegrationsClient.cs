@@ -138,29 +138,26 @@ namespace Dranovex.Api.Client.Clients
 
         public async Task<RestResult<string>> QueueUpdatesFromDairyCompAsync(List<TableChangeDto> changes, DispatchType dispatchType)
         {
-            // The header is set on the shared rest client and removed again once the request has
-            // been built, which happens before the post first awaits, so no other request carries
-            // it. The enum goes as its number, e.g. a member with value 2 sends "2".
-            _restClient.AddOrUpdateHeader("DispatchType", ((int) dispatchType).ToString());
-            var posting = _restClient.PostAsync<string>("integrations/zones/dairycomp", changes);
-            _restClient.RemoveHeader("DispatchType");
-            return await posting;
+            return await QueueUpdatesAsync("integrations/zones/dairycomp", changes, dispatchType);
         }
 
         public async Task<RestResult<string>> QueueUpdatesFromFeedWatchAsync(List<TableChangeDto> changes, DispatchType dispatchType)
         {
-            // Same shared-header behaviour as the herd queue call above.
-            _restClient.AddOrUpdateHeader("DispatchType", ((int) dispatchType).ToString());
-            var posting = _restClient.PostAsync<string>("integrations/zones/feedwatch", changes);
-            _restClient.RemoveHeader("DispatchType");
-            return await posting;
+            return await QueueUpdatesAsync("integrations/zones/feedwatch", changes, dispatchType);
         }
         
         public async Task<RestResult<string>> QueueUpdatesFromParlorCompAsync(List<TableChangeDto> changes, DispatchType dispatchType)
         {
-            // Same shared-header behaviour as the herd queue call above.
+            return await QueueUpdatesAsync("integrations/zones/parlorcomp", changes, dispatchType);
+        }
+
+        private async Task<RestResult<string>> QueueUpdatesAsync(string route, List<TableChangeDto> changes, DispatchType dispatchType)
+        {
+            // The header is set on the shared rest client and removed again once the request has
+            // been built, which happens before the post first awaits, so no other request carries
+            // it. The enum goes as its number, e.g. a member with value 2 sends "2".
             _restClient.AddOrUpdateHeader("DispatchType", ((int) dispatchType).ToString());
-            var posting = _restClient.PostAsync<string>("integrations/zones/parlorcomp", changes);
+            var posting = _restClient.PostAsync<string>(route, changes);
             _restClient.RemoveHeader("DispatchType");
             return await posting;
         }

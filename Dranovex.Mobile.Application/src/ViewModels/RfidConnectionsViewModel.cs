@@ -39,12 +39,7 @@ namespace Dranovex.Mobile.Application.ViewModels
             _userService = userService;
             _networkHelper = networkHelper;
             _bluetoothHelper = (IDiscoverBluetoothHelper)bluetoothHelper;
-            // Named handlers, so each removal detaches the handler added here and the screen holds
-            // one subscription of each.
-            _bluetoothHelper.DeviceDiscovered -= OnDeviceDiscovered;
-            _bluetoothHelper.DeviceDiscovered += OnDeviceDiscovered;
-            _bluetoothHelper.DevicePaired -= OnDevicePaired;
-            _bluetoothHelper.DevicePaired += OnDevicePaired;
+            AttachDeviceHandlers();
             SelectDeviceCommand = new MvxAsyncCommand<RfidConnectionItem>(SelectDeviceAsync);
             BackCommand = new MvxAsyncCommand(BackCommandExecuteAsync);
             Devices = new MorpheusObservableCollection<RfidConnectionItem>();
@@ -52,13 +47,21 @@ namespace Dranovex.Mobile.Application.ViewModels
             GoToHelpDocumentationCommand = new MvxAsyncCommand(GoToHelpDocumentationCommandExecuteAsync);
         }
 
-        public override void ViewAppearing()
+        /// <summary>
+        /// Named handlers, so each removal detaches the handler added here and the screen holds one
+        /// subscription of each, also when this runs again after ViewDisappeared detached them.
+        /// </summary>
+        private void AttachDeviceHandlers()
         {
-            // Attached again after ViewDisappeared detached them.
             _bluetoothHelper.DeviceDiscovered -= OnDeviceDiscovered;
             _bluetoothHelper.DeviceDiscovered += OnDeviceDiscovered;
             _bluetoothHelper.DevicePaired -= OnDevicePaired;
             _bluetoothHelper.DevicePaired += OnDevicePaired;
+        }
+
+        public override void ViewAppearing()
+        {
+            AttachDeviceHandlers();
             _bluetoothHelper.StartDiscovery();
             LoadDevices();
             base.ViewAppearing();
