@@ -35,6 +35,8 @@ namespace Dranovex.Tests
             // Due today or overdue and still open, or done today: 9 of the 10 seeded tasks, in pens 1, 2, 5 and 9 after the all-pens entry.
             Assert.Equal(9, await _app.Until(() => landing.TotalTasks, n => n == 9));
             Assert.Equal(new[] { 0, 1, 2, 5, 9 }, await _app.Until(() => landing.Pens.Select(p => p.PenNumber).ToArray(), p => p.Length == 5));
+            // Each row of a pen counts its own animal's tasks: in pen 1, cow 101 has one done and cow 103 two open.
+            Assert.Equal(new[] { (0, 1), (2, 0), (2, 0) }, ((TaskPenViewModel)landing.Pens.First(p => p.PenNumber == 1)).Tasks.OrderBy(t => t.CowNumber).Select(t => (t.TotalTodoByAnimal, t.TotalDoneByAnimal)));
             await _app.Host.Tap("SelectPenCommand", "@Pens[0]");
             var tasks = (TasksViewModel)await _app.Screen("TasksViewModel");
             Assert.Equal((7, 2), await _app.Until(() => (tasks.ToDoTasks.Count, tasks.DoneTasks.Count), c => c == (7, 2)));

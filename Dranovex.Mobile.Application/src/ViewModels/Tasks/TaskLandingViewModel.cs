@@ -106,9 +106,8 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
                     var animalsToAdd = new List<TaskItemViewModel>();
                     foreach (var pentask in animalsFromPen)
                     {
-                        // Counts done or skipped across the whole pen group, not per animal, so
-                        // every row in a pen gets the same totals.
-                        var numDone = item.Where(x => x.ActionStatus == ActionStatus.Completed || x.ActionStatus == ActionStatus.Skipped).Count();
+                        // Counts this animal's done or skipped tasks of the pen group.
+                        var numDone = item.Where(x => x.DairyCowId == pentask.DairyCowId && (x.ActionStatus == ActionStatus.Completed || x.ActionStatus == ActionStatus.Skipped)).Count();
                         var cowIndex = NavigationService.Herd.FirstOrDefault(c => c.Index.DairyCowId == pentask.DairyCowId);
                         // Tasks for animals missing from the loaded herd get no row and do not
                         // count in the pen's totals.
@@ -116,7 +115,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Tasks
                             continue;
                         var animalTask = new TaskItemViewModel(NavigationService, _herdService, pentask, cowIndex)
                         {
-                            TotalTodoByAnimal = item.Count() - numDone,
+                            TotalTodoByAnimal = item.Count(x => x.DairyCowId == pentask.DairyCowId) - numDone,
                             TotalDoneByAnimal = numDone
                         };
 
