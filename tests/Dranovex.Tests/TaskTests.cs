@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Dranovex.Mobile.Application;
 using Dranovex.Mobile.Application.ViewModels;
 using Dranovex.Mobile.Application.ViewModels.Tasks;
 using Dranovex.Mobile.Application.ViewModels.Tasks.Filters;
@@ -64,7 +65,7 @@ namespace Dranovex.Tests
             _app.Host.Set("CurrentTaskTab", "Done");
             await _app.Host.Tap("SelectTaskCommand", Row(tasks.DoneTasks, "DoneTasks", 706));
             _ = _app.Host.Tap("UndoCommand");
-            await _app.Screen("MorpheusDialogViewModel");
+            Assert.Equal(LocalizedResources.Worklist_Undo, ((MorpheusDialogViewModel)await _app.Screen("MorpheusDialogViewModel")).Configuration.Title);
             await _app.Host.Tap("SecondaryActionCommand");
             await _app.Screen("TasksViewModel");
             Assert.Equal(ActionStatus.ToDo, await _app.Until(() => Stored(706), s => s == ActionStatus.ToDo));

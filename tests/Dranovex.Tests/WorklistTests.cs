@@ -142,6 +142,7 @@ namespace Dranovex.Tests
             Assert.Matches("== WorklistDoneAnimalFragment: .*840003003", _app.Host.Describe());
             _app.Host.Swipe(animals.DoneAnimals.ToList().FindIndex(a => a.CowNumber == 103));
             var dialog = (MorpheusDialogViewModel)await _app.Screen("MorpheusDialogViewModel");
+            Assert.Equal(LocalizedResources.Worklist_Undo, dialog.Configuration.Title);
             Assert.Equal(LocalizedResources.Worklist_Undo_Description, dialog.Configuration.Description);
             await _app.Host.Tap("PrimaryActionCommand");
             await _app.Screen("WorklistAnimalsViewModel");

@@ -68,7 +68,7 @@ namespace Dranovex.Mobile.Application.ViewModels
                 // Primary is No and Secondary is Yes, so the comparison below tests for Yes.
                 var dialogParams = new MorpheusDialogParameters
                 {
-                    Title = LocalizedResources.Account_SignOutQuestion,
+                    Title = LocalizedResources.Worklist_Undo,
                     Description = string.Format(LocalizedResources.Worklist_Undo_Description, viewModel?.DisplayIdenfityNumber),
                     PrimaryActionText = LocalizedResources.Misc_No,
                     SecondaryActionText = LocalizedResources.Misc_Yes,

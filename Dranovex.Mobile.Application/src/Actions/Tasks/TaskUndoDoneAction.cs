@@ -67,7 +67,7 @@ namespace Dranovex.Mobile.Application.Actions.Tasks
         {
             var dialogParams = new MorpheusDialogParameters
             {
-                Title = LocalizedResources.Account_SignOutQuestion,
+                Title = LocalizedResources.Worklist_Undo,
                 Description = string.Format(LocalizedResources.Task_Undo_Description, task.CowNumber),
                 PrimaryActionText = LocalizedResources.Misc_No,
                 SecondaryActionText = LocalizedResources.Misc_Yes,
