@@ -77,7 +77,7 @@ namespace Dranovex.Api.Client.Clients.Admin
         /// </summary>
         /// <param name="outgoingIntegrationId">The id of the outgoing integration.</param>
         /// <returns>OutgoingIntegrationDairies.</returns>
-        [Get("/company/{outgoingIntegrationId}/dairies")]
+        [Get("/outgoingintegrations/{outgoingIntegrationId}/dairies")]
         Task<RestResult<CollectionDto<DairyDto>>> GetConnectedDairiesAsync(ulong outgoingIntegrationId);
 
         /// <summary>

@@ -32,11 +32,11 @@ namespace Dranovex.Api.Client.Clients.Interfaces
             ulong dairyId, IList<DairyCowsGroupDto> dairyCowsGroupDtos);
 
         /// <summary>
-        /// This call has no dairyId parameter, yet its path contains a dairyId placeholder.
+        /// This call has no dairyId parameter, so its path has no dairy segment.
         /// </summary>
-        [Post("/dairies/{dairyId}/genetics-herd-export/groups/stillbirth-percentage")]
+        [Post("/genetics-herd-export/groups/stillbirth-percentage")]
         Task<RestResult<IList<DairyCowsGroupStillbirthPercentageDto>>> GetStillBirthPercentagesGroupsAsync(
-            IList<DairyCowsGroupDto> dairyCowsGroupsDtos, DateRangeQueryDto queryDto);
+            [Body] IList<DairyCowsGroupDto> dairyCowsGroupsDtos, DateRangeQueryDto queryDto);
 
         /// <summary>
         /// Uses the same path as ExportIsoIdDuplicateAnimalsAsync. This one deserializes the
