@@ -204,6 +204,31 @@ namespace Dranovex.Tests
         }
 
         [Fact]
+        public async Task Protocol_WithADestinationPenAndNoRemark_SetsAndLocksThePen()
+        {
+            var config = _app.Store.Herds[101].Config;
+            var saved = config["config/eventEntryDefinitions.json"];
+            try
+            {
+                var definitions = saved.DeepClone();
+                definitions.First(e => (string)e["eventName"] == "MOVE")["protocols"] = Newtonsoft.Json.Linq.JArray.Parse(
+                    "[{\"protocolNumber\":5,\"name\":\"Hospital move\",\"eventCode\":9,\"standardEventCode\":9,\"destinationPen\":9,\"remarkTemplate\":\"\",\"isEnabled\":true,\"isAdultProtocol\":true,\"details\":[]}]");
+                lock (_app.Store) config["config/eventEntryDefinitions.json"] = definitions;
+                var entry = await OpenEvent("MOVE");
+                await Search("103");
+                var row = await _app.Until(() => entry.Events.FirstOrDefault(), r => r != null);
+                // The event's one required protocol is applied as the cow is added.
+                Assert.Equal("Hospital move", row.Cells.First(c => c.Label == "Event with Protocol").Title);
+                var pen = row.Cells.First(c => c.Label == "Pen");
+                Assert.Equal(("9", false), (pen.Title, pen.IsEnabled));
+            }
+            finally
+            {
+                lock (_app.Store) config["config/eventEntryDefinitions.json"] = saved;
+            }
+        }
+
+        [Fact]
         public async Task CalfEntry_ADeadBullCalfOnAFreshEventIsSentWithIt()
         {
             var entry = await OpenEvent("FRESH");

@@ -134,55 +134,55 @@ namespace Dranovex.Mobile.Application.Helpers
                             _navigationService.CurrentEvent.Items.Add(remarkChange);
                         }
                     }
-
-                    //set data change on pen
-                    var penItem = _navigationService.CurrentEvent.ItemsDefinitions.FirstOrDefault(x => x.ItemNumber == (ushort)StandardItemNumber.PEN);
-                    // The pen is set only for a real destination. An empty value, the localized
-                    // "no change" text and PenZero all leave the pen untouched.
-                    if (penItem != null
-                        && protocolAction.DestinationPen != null && !string.IsNullOrEmpty(protocolAction.DestinationPen.ToString())
-                        && protocolAction.DestinationPen.ToString() != LocalizedResources.Event_With_Protocols_Item_Pen_Value_No_Change
-                        && protocolAction.DestinationPen != ProtocolSelectionViewModel.PenZero)
-                    {
-                        // A protocol's pen is locked, so the user cannot edit it.
-                        var penChange = new ItemChangeData
-                        {
-                            ItemNumber = (ushort)StandardItemNumber.PEN,
-                            EntryType = penItem.EntryType,
-                            ValueType = penItem.ValueType,
-                            Value = protocolAction.DestinationPen,
-                            IsEnabled = false
-                        };
-
-                        if (_batchEntryService.AddEventItemChange(_navigationService.CurrentEvent.DairyCowId, _navigationService.CurrentEvent.EventCode,
-                            _navigationService.CurrentDairySummary.Id, _navigationService.CurrentUser.User.Id, penChange)
-                            || _navigationService?.CurrentList?.ListType == WorklistType.HerdEvents
-                            || _navigationService?.CurrentList?.ListType == WorklistType.StoredEvents
-                            || _navigationService?.CurrentList?.ListType == WorklistType.LocalEvents || _navigationService.AddEventFromCowcard)
-                        {
-                            // Any earlier pen change is removed first, so only one pen entry
-                            // remains.
-                            var penRemoveChange = _navigationService.CurrentEvent.Items.FirstOrDefault(x => x.ItemNumber == penChange.ItemNumber);
-                            if (penRemoveChange != null) _navigationService.CurrentEvent.Items.Remove(penRemoveChange);
-                            try
-                            {
-                                _navigationService.CurrentEvent.Cells[_navigationService.CurrentEvent.PenIndex].Title =
-                                    protocolAction.DestinationPen.ToString();
-                                _navigationService.CurrentEvent.Cells[_navigationService.CurrentEvent.PenIndex].IsEnabled = false;
-                            }
-                            catch (Exception ex)
-                            {
-                                DiagnosticsHelper.Instance?.ProcessException(ex);
-                            }
-
-                            _navigationService.CurrentEvent.Items.Add(penChange);
-                        }
-                    }
                 }
                 else
                 {
                     // Without a remark template the remark cell stays editable.
                     _navigationService.CurrentEvent.Cells[_navigationService.CurrentEvent.RemarkIndex].IsEnabled = true;
+                }
+
+                //set data change on pen
+                var penItem = _navigationService.CurrentEvent.ItemsDefinitions.FirstOrDefault(x => x.ItemNumber == (ushort)StandardItemNumber.PEN);
+                // The pen is set only for a real destination. An empty value, the localized
+                // "no change" text and PenZero all leave the pen untouched.
+                if (penItem != null
+                    && protocolAction.DestinationPen != null && !string.IsNullOrEmpty(protocolAction.DestinationPen.ToString())
+                    && protocolAction.DestinationPen.ToString() != LocalizedResources.Event_With_Protocols_Item_Pen_Value_No_Change
+                    && protocolAction.DestinationPen != ProtocolSelectionViewModel.PenZero)
+                {
+                    // A protocol's pen is locked, so the user cannot edit it.
+                    var penChange = new ItemChangeData
+                    {
+                        ItemNumber = (ushort)StandardItemNumber.PEN,
+                        EntryType = penItem.EntryType,
+                        ValueType = penItem.ValueType,
+                        Value = protocolAction.DestinationPen,
+                        IsEnabled = false
+                    };
+
+                    if (_batchEntryService.AddEventItemChange(_navigationService.CurrentEvent.DairyCowId, _navigationService.CurrentEvent.EventCode,
+                        _navigationService.CurrentDairySummary.Id, _navigationService.CurrentUser.User.Id, penChange)
+                        || _navigationService?.CurrentList?.ListType == WorklistType.HerdEvents
+                        || _navigationService?.CurrentList?.ListType == WorklistType.StoredEvents
+                        || _navigationService?.CurrentList?.ListType == WorklistType.LocalEvents || _navigationService.AddEventFromCowcard)
+                    {
+                        // Any earlier pen change is removed first, so only one pen entry
+                        // remains.
+                        var penRemoveChange = _navigationService.CurrentEvent.Items.FirstOrDefault(x => x.ItemNumber == penChange.ItemNumber);
+                        if (penRemoveChange != null) _navigationService.CurrentEvent.Items.Remove(penRemoveChange);
+                        try
+                        {
+                            _navigationService.CurrentEvent.Cells[_navigationService.CurrentEvent.PenIndex].Title =
+                                protocolAction.DestinationPen.ToString();
+                            _navigationService.CurrentEvent.Cells[_navigationService.CurrentEvent.PenIndex].IsEnabled = false;
+                        }
+                        catch (Exception ex)
+                        {
+                            DiagnosticsHelper.Instance?.ProcessException(ex);
+                        }
+
+                        _navigationService.CurrentEvent.Items.Add(penChange);
+                    }
                 }
 
                 // Cell 1 shows the protocol name, and CurrentProtocol marks the protocol as
