@@ -73,11 +73,9 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                     ActiveList = animal.Status.HasValue ? 1 : 0;
                     if (animal.IsQueueAnimal)
                         ActiveList = 0;
-                    // Fire-and-forget: this runs alongside the pen check below, so the wrong-pen
-                    // sound and this notification sound can play in either order. The reassignment
-                    // of animal at the end happens on another thread and may or may not be seen by
-                    // the code after this call.
-                    _ = Task.Run(
+                    // Awaited, so the pen check below runs after the rebuild and uses the animal
+                    // it swaps in.
+                    await Task.Run(
                         async () =>
                         {
                             var selectedAnimal = SelectedAnimal;
@@ -164,7 +162,7 @@ namespace Dranovex.Mobile.Application.ViewModels.Worklist
                         {
                             // The pen number is compared as text with the current pen's number.
                             var samePen = (animal.WorklistCow.PenNumber.ToString() == CurrentPenNumber);
-                            // Awaited, unlike the earlier Task.Run, so the list is rebuilt before
+                            // Awaited, like the earlier Task.Run, so the list is rebuilt before
                             // the buzz and the not-found event.
                             await Task.Run(async () =>
                             {
