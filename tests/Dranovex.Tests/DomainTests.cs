@@ -104,6 +104,40 @@ namespace Dranovex.Tests
             Assert.Single(batch.GetEventChanges(5, dairyId, 1));
         }
 
+        // Boots the domain with an expired session that can't be renewed, as no backend answers here.
+        private static IMvxIoCProvider BootWithoutASession()
+        {
+            var provider = Boot(new Reachability());
+            ((ISessionManager)provider.Resolve(typeof(ISessionManager))).SetToken(new MorpheusToken(new TokenService().Decode(Jwt("Login", DateTimeOffset.Now.AddMinutes(-1)))));
+            return provider;
+        }
+
+        [Fact]
+        public async Task WorklistQueue_WithoutASession_FailsTheChangeAndTriesItAgainOnTheNextPass()
+        {
+            var provider = BootWithoutASession();
+            var worklists = (IWorklistService)provider.Resolve(typeof(IWorklistService));
+            var db = provider.Resolve<Dranovex.Mobile.Data.Context.LocalDbContext>();
+            var dairyId = (ulong)new Random().Next(1, int.MaxValue);
+            worklists.QueueWorklistChange(new Dranovex.Mobile.Data.Entities.HerdChangeUpsert { Id = Guid.NewGuid(), DairyId = dairyId, WorklistId = 5, DairyCowId = 7, ResponsibleId = 1, ChangeStatus = Dranovex.Mobile.Data.Entities.ChangeStatus.Queued });
+
+            Assert.False((await worklists.ProcessChangeQueue(dairyId, 5, 1))[7]);
+            Assert.Equal(Dranovex.Mobile.Data.Entities.ChangeStatus.Rejected, db.WorklistChangeQueue.FindOne(c => c.DairyId == dairyId).ChangeStatus);
+            // The cow is free again, so the dairy's pass tries her change once more.
+            await worklists.ProcessChangeQueue(dairyId, 1, true);
+            Assert.Equal(Dranovex.Mobile.Data.Entities.ChangeStatus.Failed, db.WorklistChangeQueue.FindOne(c => c.DairyId == dairyId).ChangeStatus);
+        }
+
+        [Fact]
+        public async Task TaskLists_WithoutASession_AreReportedNotLoaded()
+        {
+            var worklists = (IWorklistService)BootWithoutASession().Resolve(typeof(IWorklistService));
+
+            Assert.False(await worklists.FetchList(42, Dranovex.Mobile.Data.Entities.WorklistType.Todo, 0));
+            Assert.False(await worklists.LoadResponsibles(42));
+            Assert.False(await worklists.LoadProtocolPlans(42));
+        }
+
         [Fact]
         public void Mapper_ReadsCalvesOfAParturitionAndLocksTheLactationOfAFreshEventUnderAProtocol()
         {

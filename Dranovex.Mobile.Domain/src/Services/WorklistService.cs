@@ -450,12 +450,12 @@ namespace Dranovex.Mobile.Domain.Services
                 // second failure on an entry that is already Rejected goes to Failed.
                 change.ChangeStatus = (result?.IsSuccessResult is true) ? ChangeStatus.Open : change.ChangeStatus == ChangeStatus.Rejected ? ChangeStatus.Failed : ChangeStatus.Rejected;
 
-                // A null result throws here, and the cow id is then never removed from _lock.
-                results.Add((ulong)change.DairyCowId, result.IsSuccessResult);
+                // A null result, when no session could be had, counts as a failure.
+                results.Add((ulong)change.DairyCowId, result?.IsSuccessResult is true);
 
-                // With a result but no payload, only the new status is saved and nothing is added
+                // With no result or no payload, only the new status is saved and nothing is added
                 // to WorklistChanges.
-                if (result is not null && result.SuccessValue is null)
+                if (result?.SuccessValue is null)
                 {
                     _dbContext.WorklistChangeQueue.Update(change);
                     // The cow claims are removed outside the lock, unlike where they are added.
@@ -730,18 +730,16 @@ namespace Dranovex.Mobile.Domain.Services
                         change.ChangeStatus = (result?.IsSuccessResult is true) ? ChangeStatus.Open : change.ChangeStatus == ChangeStatus.Rejected ? ChangeStatus.Failed : ChangeStatus.Rejected;
 
                         // Unlike the per-worklist overload, an accepted result with no payload
-                        // removes the entry from the queue; a failed one saves its new status.
-                        if (result is not null && result.SuccessValue is null)
+                        // removes the entry from the queue; a failed or missing one saves its new
+                        // status.
+                        if (result?.SuccessValue is null)
                         {
-                            if (result.IsSuccessResult) _dbContext.WorklistChangeQueue.DeleteMany(x => x.Id == change.Id);
+                            if (result?.IsSuccessResult is true) _dbContext.WorklistChangeQueue.DeleteMany(x => x.Id == change.Id);
                             else _dbContext.WorklistChangeQueue.Update(change);
                             _lock.Remove(change.DairyCowId);
                         }
                         else
                         {
-                            // A null result reaches this line and throws. The finally block resets
-                            // processing, but the cow id stays in _lock, so later passes keep
-                            // skipping that cow.
                             change.ChangeId = result.SuccessValue.Id;
                             bool r= _dbContext.WorklistChangeQueue.Update(change);
                             _lock.Remove(change.DairyCowId);
@@ -905,8 +903,9 @@ namespace Dranovex.Mobile.Domain.Services
         private async Task<bool> GetTaskAsync(ulong dairyId)
         {
             // Requests every task in one page by using int.MaxValue as the page size. A failed
-            // call still dereferences SuccessValue below.
+            // call keeps the stored tasks and returns false.
             var result = await CallApi(() => _morpheusApiClient.AnimalTasks.GetTodaysTasksAsync(dairyId, new AnimalTaskQueryDto { PageSize = int.MaxValue }));
+            if (result?.SuccessValue == null) return false;
             List<ProtocolAction> tasks = result.IsSuccessResult ? result.SuccessValue?.Items?.Select(x => Mapper.Mapper.ToProtocolAction(x, _localStorage.Herd.GetCow(x.DairyCowId))).ToList() : new List<ProtocolAction>();
             IEnumerable<ProtocolPlan> protocolPlans = result.SuccessValue.ProtocolPlans.Select(x => Mapper.Mapper.ToProtocolPlan(x));
             // Protocol plans and responsibles are replaced wholesale from the same response as the
@@ -925,6 +924,7 @@ namespace Dranovex.Mobile.Domain.Services
         private async Task<bool> LoadResponsiblesAsync(ulong dairyId)
         {
             var responseProtocolActions = await CallApi(() => _morpheusApiClient.AnimalTasks.GetTodaysTasksAsync(dairyId, new AnimalTaskQueryDto { PageSize = int.MaxValue }));
+            if (responseProtocolActions?.SuccessValue == null) return false;
             IEnumerable<Responsible> responsibles =
                 responseProtocolActions.SuccessValue.Responsibles.Select(x => Mapper.Mapper.ToResponsible(x));
             _dbContext.Responsibles(dairyId).DeleteMany(x => true);
@@ -935,6 +935,7 @@ namespace Dranovex.Mobile.Domain.Services
         private async Task<bool> LoadProtocolPlansAsync(ulong dairyId)
         {
             var responseProtocolActions = await CallApi(() => _morpheusApiClient.AnimalTasks.GetTodaysTasksAsync(dairyId, new AnimalTaskQueryDto { PageSize = int.MaxValue }));
+            if (responseProtocolActions?.SuccessValue == null) return false;
             IEnumerable<ProtocolPlan> protocolPlans =
                 responseProtocolActions.SuccessValue.ProtocolPlans.Select(x => Mapper.Mapper.ToProtocolPlan(x));
             _dbContext.ProtocolPlans(dairyId).DeleteMany(x => true);
